@@ -1,0 +1,37 @@
+using System;
+
+namespace SelsaRen.Common.DdlAuditing.Operations
+{    
+    /// <summary>
+    /// Revoke DDL operation
+    /// </summary>
+    [Serializable]
+    public class RevokeDdlLogOperation : DdlLogOperation
+    {
+        #region Constructor
+        /// <summary>
+        /// Initailizes new instance of RevokeDdlLogOperation
+        /// </summary>
+        /// <param name="other">Tamplate log operation</param>
+        internal RevokeDdlLogOperation(DdlLogOperation other)
+            : base(other)
+        {
+        }
+        #endregion
+
+        #region ILogOperation methods
+        /// <summary>
+        /// Accept visitor pattern
+        /// </summary>
+        /// <param name="visitor">Visitor
+        /// pattern</param>
+        /// <returns>Returns new operation</returns>
+        public override object Accept(Log.ILogOperationVisitor visitor)
+        {
+            // Passes the concrete type so a visitor specific to revoke operations is preferred,
+            // with a fallback to the DdlLogOperation visitor.
+            return AcceptVisitorForDdlHierarchy(this, visitor);
+        }
+        #endregion
+    }
+}

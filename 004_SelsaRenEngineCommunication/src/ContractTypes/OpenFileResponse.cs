@@ -1,0 +1,41 @@
+namespace SelsaRen.Engine.Communication.ContractTypes
+{
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("MSBuild", "14.0.25420.1")]
+	[System.SerializableAttribute()]
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://tempuri.org/")]
+	[System.Xml.Serialization.XmlRootAttribute(Namespace="http://tempuri.org/", IsNullable=false)]
+	public partial class OpenFileResponse
+	{
+
+		private bool openFileResultField;
+		
+		private bool openFileResultFieldSpecified;
+
+		public bool OpenFileResult
+		{
+			get
+			{
+				return this.openFileResultField;
+			}
+			set
+			{
+				this.openFileResultField = value;
+			}
+		}
+
+		[System.Xml.Serialization.XmlIgnoreAttribute()]
+		public bool OpenFileResultSpecified
+		{
+			get
+			{
+				return this.openFileResultFieldSpecified;
+			}
+			set
+			{
+				this.openFileResultFieldSpecified = value;
+			}
+		}
+	}
+}

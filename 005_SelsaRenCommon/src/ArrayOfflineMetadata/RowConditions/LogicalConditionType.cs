@@ -1,0 +1,11 @@
+namespace SelsaRen.Common.ArrayOfflineMetadata.RowConditions
+{
+    /// <summary>
+    /// How several row conditions are combined.
+    /// </summary>
+    public enum LogicalConditionType
+    {
+        And = 0,
+        Or = 1,
+    }
+}

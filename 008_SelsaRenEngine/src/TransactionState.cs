@@ -1,0 +1,13 @@
+namespace SelsaRen.Engine
+{
+    public enum TransactionState
+    {
+        /// <summary>
+        /// Unknown is the default; the other states use fixed codes that must not be renumbered.
+        /// </summary>
+        Unknown = 0,
+        Running = 20050531,
+        Committed = 20050532,
+        Aborted = 20050533
+    }
+}

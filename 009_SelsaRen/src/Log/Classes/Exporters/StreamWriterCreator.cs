@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace SelsaRen.Log.Classes.Exporters
+{
+    internal static class StreamWriterCreator
+    {
+        public static StreamWriter Create(String path, Boolean append, Encoding encoding)
+        {
+            // The device names nul and con are not opened as files, and output to them is thrown
+            // away. The match is exact and case-sensitive, so "NUL" is opened as a path.
+            if (Path.GetFileName(path) == "nul" || 
+                Path.GetFileName(path) == "con")
+            {
+                return new StreamWriter(Stream.Null, encoding);
+            }
+            
+            return new StreamWriter(path, append, encoding);
+        }
+
+        public static StreamWriter Create(String path)
+        {
+            if (Path.GetFileName(path) == "nul" || 
+                Path.GetFileName(path) == "con")
+            {
+                return new StreamWriter(Stream.Null);
+            }
+            
+            // If opening the file fails for any of these reasons, the writer falls back to
+            // discarding output instead of throwing, so the caller cannot tell that nothing was
+            // written.
+            try
+            {
+                return new StreamWriter(path);
+            }
+            catch(UnauthorizedAccessException)
+            {
+            }
+            catch (ArgumentException)
+            {
+            }
+            catch (DirectoryNotFoundException)
+            {
+            }
+            catch (PathTooLongException)
+            {
+            }
+            catch (IOException)
+            {
+            }            
+            catch (System.Security.SecurityException)
+            {
+            }
+            return new StreamWriter(Stream.Null);
+        }
+
+        public static StreamWriter Create(String path, Boolean append)
+        {
+            if (Path.GetFileName(path) == "nul" || 
+                Path.GetFileName(path) == "con")
+            {
+                return new StreamWriter(Stream.Null);
+            }
+            
+            return new StreamWriter(path, append);
+        }
+
+    }
+}

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+
+namespace SelsaRen.Log.Classes.FieldFilter
+{
+    public enum FilterType
+    {
+        /// <summary>
+        /// Values are fixed explicitly and 43 is not used; objects take 1 to 51 and operations 52
+        /// to 61.
+        /// </summary>
+        Unknown = 0,
+        //objects 1 - 29
+        Datatype = 1,
+        Default = 2,
+        FullTextCatalog = 3,
+        Function = 4,
+        Procedure = 5,
+        Role = 6,
+        Rule = 7,
+        Table = 8,
+        Trigger = 9,
+        User = 10,
+        View = 11,
+        Assembly = 12,
+        AsymmetricKey = 13,
+        Certificate = 14,
+        Contract = 15,
+        DdlTrigger = 16,
+        EventNotification = 17,
+        MessageType = 18,
+        PartitionFunction = 19,
+        PartitionScheme = 20,
+        Queue = 21,
+        RemoteServiceBinding = 22,
+        Route = 23,
+        Schema = 24,
+        Service = 25,
+        SymmetricKey = 26,
+        Synonym = 27,
+        XmlSchemaCollection = 28,
+        Index = 29,
+        Database = 30,
+        Key = 31,
+        SqlServer = 32,
+        Permission = 33,
+        Alert = 34,
+        BackupDevice = 35,
+        Credential = 36,
+        Job = 37,
+        LinkedServer = 38,
+        Login = 39,
+        Operator = 40,
+        ServerRole = 41,
+        FullTextStopList = 42,
+        Sequence = 44,
+        SearchPropertyList = 45,
+        File = 46,
+        Statistics = 47,
+        CheckConstraint = 48,
+        DefaultConstraint = 49,
+        ForeignKey = 50,
+        PrimaryKey = 51,
+        //Operations 52 - 61
+        Insert = 52,
+        Delete = 53,
+        Update = 54,
+        Alter = 55,
+        Create = 56,
+        Drop = 57,
+        EnableDisable = 58,
+        Grant = 59,
+        Rename = 60,
+        Revoke = 61,
+    }
+}
