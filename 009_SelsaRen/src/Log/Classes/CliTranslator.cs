@@ -34,7 +34,7 @@ namespace SelsaRen.Log.Classes
 		/// </summary>
 		/// <param name="project">Project that should be translated</param>
 		/// <returns>The CLI command string</returns>
-		public static string Translate(LogProject project)
+		public static string Translate(LogProject project, bool isVerbose = true, bool overwrite = true)
 		{
 			// Every Append helper leaves a trailing space after what it writes. The final TrimEnd
 			// removes the last one.
@@ -70,9 +70,11 @@ namespace SelsaRen.Log.Classes
 			AppendFilterParams(cmd, project);
 
             // /v and /f are always appended, whatever the project holds.
-            AppendParam(cmd, "/v");
+            if (isVerbose)
+                AppendParam(cmd, "/v");
 
-			AppendParam(cmd, "/f");
+			if (overwrite)
+				AppendParam(cmd, "/f");
 
 			string output = cmd.ToString().TrimEnd();
 
@@ -631,17 +633,17 @@ namespace SelsaRen.Log.Classes
             else
             {
                 // Range
-                if (filter.BeginTimeRangeType == AuditingFilter.TimeRange.Range
+                if (filter.BeginTimeRangeType == AuditingFilter.TimeRange.Custom
                     && filter.BeginTimeRangeFrom != DateTime.MinValue)
                 {
                     AppendParam(command, "/from:",
-                                filter.BeginTimeRangeFrom.DateToString());
+                                ExportVisitorHelpers.DateToString(filter.BeginTimeRangeFrom));
                 }
 
-                if (filter.EndTimeRangeType == AuditingFilter.TimeRange.Range
+                if (filter.EndTimeRangeType == AuditingFilter.TimeRange.Custom
                     && filter.EndTimeRangeTo != DateTime.MaxValue)
                 {
-                    AppendParam(command, "/to:", filter.EndTimeRangeTo.DateToString());
+                    AppendParam(command, "/to:", ExportVisitorHelpers.DateToString(filter.EndTimeRangeTo));
                 }
             }
 
@@ -939,7 +941,7 @@ namespace SelsaRen.Log.Classes
             if (field.ComparisonOp != DmlFilterFieldComparisonOperator.IsNull)
             {
                 sb.Append(" '");
-                sb.Append(field.Value);
+                sb.Append(EscapeValue(field.Value));
                 sb.Append("' ");
             }
 
@@ -967,7 +969,7 @@ namespace SelsaRen.Log.Classes
                         if (condition.ComparisonOp != DmlFilterFieldComparisonOperator.IsNull)
                         {
                             sb.Append(" '");
-                            sb.Append(condition.Value);
+                            sb.Append(EscapeValue(condition.Value));
                             sb.Append("' ");
                         }
                     }
@@ -975,6 +977,15 @@ namespace SelsaRen.Log.Classes
             }
 
             sb.Append(")");
+        }
+
+        /// <summary>
+        /// Doubles single quotes in a value placed inside a quoted literal, e.g. O'Brien becomes
+        /// O''Brien; FieldFilterParser reads them back as one quote.
+        /// </summary>
+        private static string EscapeValue(object value)
+        {
+            return (Convert.ToString(value) ?? string.Empty).Replace("'", "''");
         }
 
         /// <summary>

@@ -200,7 +200,7 @@ namespace SelsaRen.Log.Classes.Auditing
             // Restart pushes the current option values to the engine again, because they may have
             // been changed since Start. Lazy initialization is on only when not exporting to a
             // grid.
-            _clientSideAuditor.LazyInitializate = !IsExportToGrid;
+            _clientSideAuditor.LazyInitialize = !IsExportToGrid;
             _clientSideAuditor.CreateDdlPreviousState = CreateDdlPrevious;
             _clientSideAuditor.CreateDdlSubsequentState = CreateDdlSubsequent;
             _clientSideAuditor.CreateDdlUndo = CreateDdlUndo;
@@ -232,7 +232,7 @@ namespace SelsaRen.Log.Classes.Auditing
             var auditingFilter = (parameters.Filter as AuditingFilter);
             if (auditingFilter != null)
                 auditingFilter.ResetStatistics();
-            _clientSideAuditor.LazyInitializate = !IsExportToGrid;
+            _clientSideAuditor.LazyInitialize = !IsExportToGrid;
             _clientSideAuditor.CreateDdlPreviousState = CreateDdlPrevious;
             _clientSideAuditor.CreateDdlSubsequentState = CreateDdlSubsequent;
             _clientSideAuditor.CreateDdlUndo = CreateDdlUndo;

@@ -815,6 +815,33 @@ public class AuditorEngine : IDisposable {
         return dmlLogOperation.Accept(new GetOperationDetailsVisitor()) as FieldsMap;
     }
 
+    public DmlOperationType GetOperationType(Lsn lsn) {
+        return GetOperation(lsn) is DmlLogOperation operation ? operation.OperationType : DmlOperationType.None;
+    }
+
+    /// <summary>
+    /// Only updates have before and after images; each side is replaced only when present and
+    /// valid, and true means at least one was set.
+    /// </summary>
+    public bool GetOperationUpdateDetails(Lsn lsn, ref FieldsMap rowBeforeDetails, ref FieldsMap rowAfterDetails) {
+        if (!(GetOperation(lsn) is UpdateRowOperation operation)) {
+            return false;
+        }
+
+        bool result = false;
+        if (operation.RowBefore != null && operation.RowBefore.IsValid) {
+            rowBeforeDetails = new FieldsMap(operation.RowBefore);
+            result = true;
+        }
+
+        if (operation.RowAfter != null && operation.RowAfter.IsValid) {
+            rowAfterDetails = new FieldsMap(operation.RowAfter);
+            result = true;
+        }
+
+        return result;
+    }
+
     public RowHistory GetRowHistory(Lsn lsn) {
         return m_source.GetRowHistory(lsn);
     }

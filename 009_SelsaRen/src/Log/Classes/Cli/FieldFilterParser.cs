@@ -1,6 +1,7 @@
-namespace SelsaRen.Log.Gui.Classes.Cli
+namespace SelsaRen.Log.Classes.Cli
 {
-    using SelsaRen.LogCore;
+    using SelsaRen.Engine;
+    using SelsaRen.Log.Classes.Auditing;
     using System;
     using System.Collections.Generic;
     using System.Globalization;
@@ -51,7 +52,7 @@ namespace SelsaRen.Log.Gui.Classes.Cli
             {
                 FieldComparer fieldFilterComparer = new FieldComparer();
                 // OR is the default until an AND appears in the filter.
-                fieldFilterComparer.LogicalOp = SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldLogicalOperator.OR;
+                fieldFilterComparer.LogicalOp = DmlFilterFieldLogicalOperator.Or;
                 int i = 0;
                 if (ParseSyntax(filter, ref i, ref fieldFilterComparer) == false)
                 {
@@ -70,19 +71,19 @@ namespace SelsaRen.Log.Gui.Classes.Cli
             switch (op)
             {
                 case ">":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.Greater;
+                    return DmlFilterFieldComparisonOperator.GreaterThan;
                 case "<":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.Less;
+                    return DmlFilterFieldComparisonOperator.LessThan;
                 case "=":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.Equal;
+                    return DmlFilterFieldComparisonOperator.Equal;
                 case ">=":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.GreaterEqual;
+                    return DmlFilterFieldComparisonOperator.GreaterThanOrEqual;
                 case "<=":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.LessEqual;
+                    return DmlFilterFieldComparisonOperator.LessThanOrEqual;
                 case "<>":
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.NotEqual;
+                    return DmlFilterFieldComparisonOperator.NotEqual;
                 case OPERATOR_LIKE:
-                    return SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldComparisonOperator.Like;
+                    return DmlFilterFieldComparisonOperator.Like;
                 default:
                     throw new ArgumentException("Wrong parameter value for argument", "op");
             }
@@ -420,11 +421,11 @@ namespace SelsaRen.Log.Gui.Classes.Cli
                             {
                                 if (resultName.ToUpperInvariant() == "AND")
                                 {
-                                    fieldComparer.LogicalOp = SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldLogicalOperator.AND;
+                                    fieldComparer.LogicalOp = DmlFilterFieldLogicalOperator.And;
                                 }
                                 else if (resultName.ToUpperInvariant() == "OR")
                                 {
-                                    fieldComparer.LogicalOp = SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldLogicalOperator.OR;
+                                    fieldComparer.LogicalOp = DmlFilterFieldLogicalOperator.Or;
                                 }
                                 else
                                 {
@@ -489,7 +490,7 @@ namespace SelsaRen.Log.Gui.Classes.Cli
                     // Each group starts as OR, like the top-level comparer, until an AND inside it
                     // changes this.
                     FieldComparer fieldComparerNew = new FieldComparer();
-                    fieldComparerNew.LogicalOp = SelsaRen.Log.Gui.Classes.Cli.DmlFilterFieldLogicalOperator.OR;
+                    fieldComparerNew.LogicalOp = DmlFilterFieldLogicalOperator.Or;
                     if (ParseSyntax(fieldFilter, ref index, ref fieldComparerNew))
                     {
                         state = ParseFieldsFilterState.ReadChar;
@@ -534,6 +535,13 @@ namespace SelsaRen.Log.Gui.Classes.Cli
                 {
                     if (parseStringValueFoundQuote)
                     {
+                        // A doubled quote inside the value is one quote, as CliTranslator writes it.
+                        if (index + 1 < fieldFilter.Length && fieldFilter[index + 1] == '\'')
+                        {
+                            value += "'";
+                            index += 2;
+                            continue;
+                        }
                         parseStringValueFoundQuote = false;
                         parserSessionOn = false;
                     }
@@ -548,7 +556,9 @@ namespace SelsaRen.Log.Gui.Classes.Cli
                     {
                         // Continue so the closing quote left by ParseName is handled by the quote
                         // branch above.
-                        ParseName(fieldFilter, ref index, out value, new char[] { '\'' });
+                        string part;
+                        ParseName(fieldFilter, ref index, out part, new char[] { '\'' });
+                        value += part;
                         continue;
                     }
                     else
