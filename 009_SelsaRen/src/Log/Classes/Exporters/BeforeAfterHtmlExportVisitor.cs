@@ -92,9 +92,9 @@ namespace SelsaRen.Log.Classes.Exporters
         {
             // The stylesheet and styles.css must sit beside the executing assembly. A missing file
             // makes the constructor throw.
-            string xslPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\converterBeforeAfter.xsl";
+            string xslPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "converterBeforeAfter.xsl");
             m_xlsTransform = File.ReadAllText(xslPath);
-            string cssFile = File.ReadAllText(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\styles.css");
+            string cssFile = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "styles.css"));
             // CSS_FILE and APPLICATION_NAME are replaced by plain text substitution, so the CSS is
             // inlined into the stylesheet.
             m_xlsTransform = m_xlsTransform.Replace("CSS_FILE", cssFile);

@@ -128,10 +128,10 @@ namespace SelsaRen.Log.Classes.Exporters
         {
             // converter.xsl and styles.css must sit beside the assembly; if either is missing the
             // constructor throws.
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\converter.xsl";
+            string path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "converter.xsl");
             m_xlsTransform = File.ReadAllText(path);
 
-            string cssContent = File.ReadAllText(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\styles.css");
+            string cssContent = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "styles.css"));
             // Inlines the CSS text in place of the CSS_FILE placeholder so the HTML does not
             // depend on an external file.
             m_xlsTransform = m_xlsTransform.Replace("CSS_FILE", cssContent);
