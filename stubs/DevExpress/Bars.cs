@@ -324,8 +324,9 @@ namespace DevExpress.XtraBars
         public bool ScaleIcons { get; set; }
     }
 
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public BarAndDockingController() { }
         public BarAndDockingController(IContainer container) { container?.Add(this); }
         public BarManagerProperties PropertiesBar { get; } = new BarManagerProperties();

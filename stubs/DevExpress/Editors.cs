@@ -175,8 +175,9 @@ namespace DevExpress.XtraEditors
         void OnClickNoToggle() => InvokeOnClick(this, EventArgs.Empty);
     }
 
-    public class CheckEditProperties
+    public class CheckEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly CheckEdit m_owner;
         internal CheckEditProperties(CheckEdit owner) { m_owner = owner; }
         public string Caption { get => m_owner.Text; set => m_owner.Text = value; }
@@ -235,8 +236,9 @@ namespace DevExpress.XtraEditors
         public virtual object EditValue { get => Text; set => Text = value?.ToString() ?? ""; }
     }
 
-    public class ButtonEditProperties
+    public class ButtonEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public event ButtonPressedEventHandler ButtonClick;
         internal void Raise(object sender, EditorButton b) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(b));
@@ -268,8 +270,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ComboBoxProperties
+    public class ComboBoxProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         internal ComboBox Owner;
         public ComboBox.ObjectCollection Items => Owner.Items;
@@ -283,8 +286,9 @@ namespace DevExpress.XtraEditors
         public object EditValue { get => Text; set => Text = value?.ToString() ?? ""; }
     }
 
-    public class MemoEditProperties
+    public class MemoEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly TextBox m_owner;
         internal MemoEditProperties(TextBox owner) { m_owner = owner; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -308,8 +312,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PictureEditProperties
+    public class PictureEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public bool AllowFocused { get; set; }
         public bool ReadOnly { get; set; }
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
@@ -323,8 +328,9 @@ namespace DevExpress.XtraEditors
         public object EditValue { get => Image; set => Image = value as Image; }
     }
 
-    public class SpinEditProperties
+    public class SpinEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly NumericUpDown m_owner;
         internal SpinEditProperties(NumericUpDown owner) { m_owner = owner; }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
@@ -344,8 +350,9 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged { add => ValueChanged += value; remove => ValueChanged -= value; }
     }
 
-    public class ProgressBarProperties
+    public class ProgressBarProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly ProgressBar m_owner;
         internal ProgressBarProperties(ProgressBar owner) { m_owner = owner; }
         public int Maximum { get => m_owner.Maximum; set => m_owner.Maximum = value; }
@@ -455,8 +462,9 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>Settings of an in-place editor for grid cells.</summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool ReadOnly { get; set; }

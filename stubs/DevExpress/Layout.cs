@@ -37,8 +37,9 @@ namespace DevExpress.XtraLayout
     public class AppearanceItemCaption : AppearanceObject { }
 
     /// <summary>An item of a layout: a rectangle in the layout control.</summary>
-    public abstract class BaseLayoutItem : Component
+    public abstract class BaseLayoutItem : Component, ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         LayoutVisibility m_visibility;
         string m_text;
         internal LayoutControlGroup ParentGroup;
@@ -54,7 +55,9 @@ namespace DevExpress.XtraLayout
         public Size MaxSize { get; set; }
         public Size TextSize { get; set; }
         public SizeConstraintsType SizeConstraintsType { get; set; }
-        public DevExpress.XtraLayout.Utils.Padding Padding { get; set; } = new DevExpress.XtraLayout.Utils.Padding(2);
+        DevExpress.XtraLayout.Utils.Padding m_padding = new DevExpress.XtraLayout.Utils.Padding(2);
+        internal bool PaddingSet;
+        public DevExpress.XtraLayout.Utils.Padding Padding { get => m_padding; set { m_padding = value; PaddingSet = true; } }
         public DevExpress.XtraLayout.Utils.Padding Spacing { get; set; }
         public bool AllowHotTrack { get; set; }
         public Image Image { get; set; }
@@ -101,7 +104,7 @@ namespace DevExpress.XtraLayout
     public class LayoutControlGroup : BaseLayoutItem
     {
         internal LayoutControl OwnerControl;
-        public LayoutControlGroup() { Items = new LayoutGroupItemCollection(this); Padding = new DevExpress.XtraLayout.Utils.Padding(0); }
+        public LayoutControlGroup() { Items = new LayoutGroupItemCollection(this); Padding = new DevExpress.XtraLayout.Utils.Padding(0); PaddingSet = false; }
         public LayoutGroupItemCollection Items { get; }
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public bool GroupBordersVisible { get; set; } = true;
@@ -143,30 +146,105 @@ namespace DevExpress.XtraLayout
         public void EndInit() { m_init = false; RequestLayout(); }
         internal void RequestLayout() { if (!m_init) PerformLayout(); }
 
+        /// <summary>Where a group's items start: its padding when indents apply (always for an explicit padding).</summary>
+        static Point Offset(LayoutControlGroup g) =>
+            g.PaddingSet ? new Point(g.Padding.Left, g.Padding.Top)
+            : g.EnableIndentsWithoutBorders == DefaultBoolean.True || g.GroupBordersVisible ? new Point(10, 10) : Point.Empty;
+
+        /// <summary>Each item's rectangle in the layout control at design size (item locations are relative to their group).</summary>
+        Dictionary<BaseLayoutItem, Rectangle> DesignBounds()
+        {
+            var result = new Dictionary<BaseLayoutItem, Rectangle>();
+            void walk(LayoutControlGroup g, Point origin)
+            {
+                var o = Offset(g);
+                var inner = new Point(origin.X + o.X, origin.Y + o.Y);
+                foreach (var i in g.Items)
+                {
+                    var r = new Rectangle(inner.X + i.Location.X, inner.Y + i.Location.Y, i.Size.Width, i.Size.Height);
+                    result[i] = r;
+                    if (i is LayoutControlGroup sub) walk(sub, r.Location);
+                }
+            }
+            walk(m_root, Point.Empty);
+            return result;
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
             if (m_init || m_root == null) return;
-            var items = m_root.AllItems().ToList();
-            var visible = new HashSet<BaseLayoutItem>(items.Where(i => IsShown(i)));
-            var design = m_root.Size.IsEmpty
-                ? new Size(items.Select(i => i.Bounds.Right).DefaultIfEmpty(0).Max(), items.Select(i => i.Bounds.Bottom).DefaultIfEmpty(0).Max())
-                : m_root.Size;
-            var origin = m_root.Location;
+            var bounds = DesignBounds();
+            var items = bounds.Keys.ToList();
             var leaves = items.Where(i => !(i is LayoutControlGroup)).ToList();
-            var mapX = Stretch(leaves.Where(i => visible.Contains(i) && CanGrowX(i)).Select(i => (i.Location.X - origin.X, i.Bounds.Right - origin.X)), ClientSize.Width - design.Width);
-            var mapY = Stretch(leaves.Where(i => visible.Contains(i) && CanGrowY(i)).Select(i => (i.Location.Y - origin.Y, i.Bounds.Bottom - origin.Y)), ClientSize.Height - design.Height);
+            var visible = new HashSet<BaseLayoutItem>(items.Where(IsShown));
+            var design = m_root.Size.IsEmpty
+                ? new Size(bounds.Values.Select(r => r.Right).DefaultIfEmpty(0).Max(), bounds.Values.Select(r => r.Bottom).DefaultIfEmpty(0).Max())
+                : m_root.Size;
+            var mapX = Map(leaves, bounds, visible, r => (r.Left, r.Right), CanGrowX, ClientSize.Width, design.Width);
+            var mapY = Map(leaves, bounds, visible, r => (r.Top, r.Bottom), CanGrowY, ClientSize.Height, design.Height);
             foreach (var item in items)
             {
+                var d = bounds[item];
+                int x0 = mapX(d.Left), x1 = mapX(d.Right), y0 = mapY(d.Top), y1 = mapY(d.Bottom);
+                var r = new Rectangle(x0 + item.Padding.Left, y0 + item.Padding.Top, Math.Max(0, x1 - x0 - item.Padding.Left - item.Padding.Right), Math.Max(0, y1 - y0 - item.Padding.Top - item.Padding.Bottom));
                 bool show = visible.Contains(item);
-                int x0 = mapX(item.Location.X - origin.X), x1 = mapX(item.Bounds.Right - origin.X);
-                int y0 = mapY(item.Location.Y - origin.Y), y1 = mapY(item.Bounds.Bottom - origin.Y);
-                var r = new Rectangle(x0 - AutoScrollPosition.X * 0, y0, Math.Max(0, x1 - x0), Math.Max(0, y1 - y0));
-                r = new Rectangle(r.X + item.Padding.Left, r.Y + item.Padding.Top, Math.Max(0, r.Width - item.Padding.Left - item.Padding.Right), Math.Max(0, r.Height - item.Padding.Top - item.Padding.Bottom));
                 if (item is LayoutControlItem li) PlaceControl(li, r, show);
                 else if (item is SimpleLabelItem sl) PlaceLabel(sl, r, show);
             }
             Invalidate();
+        }
+
+        /// <summary>
+        /// A monotonic map of one axis from design to actual coordinates: bands where only hidden items lie collapse,
+        /// and the space left over (or missing) is shared by the spans of the visible items that can stretch.
+        /// </summary>
+        static Func<int, int> Map(List<BaseLayoutItem> leaves, Dictionary<BaseLayoutItem, Rectangle> bounds, HashSet<BaseLayoutItem> visible,
+            Func<Rectangle, (int a, int b)> axis, Func<BaseLayoutItem, bool> canGrow, int actual, int design)
+        {
+            var shown = Union(leaves.Where(visible.Contains).Select(i => axis(bounds[i])));
+            var hidden = Union(leaves.Where(i => !visible.Contains(i)).Select(i => axis(bounds[i])));
+            var collapse = Subtract(hidden, shown);
+            int collapsed(int v) => collapse.Sum(c => Math.Max(0, Math.Min(v, c.b) - c.a));
+            int total = collapsed(int.MaxValue);
+            var grow = Union(leaves.Where(i => visible.Contains(i) && canGrow(i)).Select(i => axis(bounds[i])).Select(s => (s.a - collapsed(s.a), s.b - collapsed(s.b))));
+            int growTotal = grow.Sum(g => g.b - g.a);
+            int extra = actual - (design - total);
+            if (growTotal == 0) extra = 0;
+            if (extra < -growTotal / 2) extra = -growTotal / 2;
+            return v =>
+            {
+                int w = v - collapsed(v);
+                int covered = grow.Sum(g => Math.Max(0, Math.Min(w, g.b) - g.a));
+                return w + (growTotal == 0 ? 0 : (int)Math.Round((double)extra * covered / growTotal));
+            };
+        }
+
+        static List<(int a, int b)> Union(IEnumerable<(int a, int b)> spans)
+        {
+            var merged = new List<(int a, int b)>();
+            foreach (var s in spans.Where(s => s.b > s.a).OrderBy(s => s.a))
+            {
+                if (merged.Count > 0 && s.a <= merged[merged.Count - 1].b) merged[merged.Count - 1] = (merged[merged.Count - 1].a, Math.Max(merged[merged.Count - 1].b, s.b));
+                else merged.Add(s);
+            }
+            return merged;
+        }
+
+        static List<(int a, int b)> Subtract(List<(int a, int b)> from, List<(int a, int b)> minus)
+        {
+            var result = new List<(int a, int b)>();
+            foreach (var f in from)
+            {
+                int start = f.a;
+                foreach (var m in minus.Where(m => m.b > f.a && m.a < f.b))
+                {
+                    if (m.a > start) result.Add((start, m.a));
+                    start = Math.Max(start, m.b);
+                }
+                if (start < f.b) result.Add((start, f.b));
+            }
+            return result;
         }
 
         static bool IsShown(BaseLayoutItem i)
@@ -195,25 +273,6 @@ namespace DevExpress.XtraLayout
                 return !(c is ButtonBase || c is Label || c is ComboBox || c is NumericUpDown || c is ProgressBar || c is DateTimePicker);
             }
             return false;
-        }
-
-        /// <summary>A monotonic map of design coordinates: extra space is shared by the union of the stretchable spans.</summary>
-        static Func<int, int> Stretch(IEnumerable<(int a, int b)> spans, int extra)
-        {
-            var merged = new List<(int a, int b)>();
-            foreach (var s in spans.Where(s => s.b > s.a).OrderBy(s => s.a))
-            {
-                if (merged.Count > 0 && s.a <= merged[merged.Count - 1].b) merged[merged.Count - 1] = (merged[merged.Count - 1].a, Math.Max(merged[merged.Count - 1].b, s.b));
-                else merged.Add(s);
-            }
-            int total = merged.Sum(m => m.b - m.a);
-            if (total == 0 || extra == 0) return v => v;
-            if (extra < -total / 2) extra = -total / 2;
-            return v =>
-            {
-                int covered = merged.Sum(m => Math.Max(0, Math.Min(v, m.b) - m.a));
-                return v + (int)Math.Round((double)extra * covered / total);
-            };
         }
 
         void PlaceControl(LayoutControlItem item, Rectangle r, bool show)

@@ -75,8 +75,9 @@ namespace DevExpress.Utils
     public class ImageCollectionStreamer { public Image[] Images { get; set; } = new Image[0]; }
 
     /// <summary>A list of images of one size.</summary>
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
         public ImageList.ImageCollection Images => m_list.Images;
