@@ -424,7 +424,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl()
         {
             Dock = DockStyle.Top;
-            Height = 130;
+            Height = 100;
             Controls.Add(m_tabs);
             Pages.Changed += Rebuild;
         }

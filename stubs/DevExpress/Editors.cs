@@ -98,6 +98,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            OnPaintBackground(e);
             var img = Appearance.Image;
             var r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
             if (img != null)
@@ -252,7 +253,6 @@ namespace DevExpress.XtraEditors
         {
             Controls.Add(m_panel);
             Properties.Buttons.Changed += BuildButtons;
-            Properties.Buttons.Add(new EditorButton());
         }
         public ButtonEditProperties Properties { get; } = new ButtonEditProperties();
         public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
@@ -486,7 +486,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public event ButtonPressedEventHandler ButtonClick;
         internal void RaiseButtonClick(object sender, EditorButton b) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(b));
-        public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit

@@ -512,7 +512,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly List<GridColumn> m_shown = new List<GridColumn>();
         readonly GridColumn m_selector = new GridColumn { FieldName = SelectorFieldName, Caption = "Selection" };
         object m_newRow;
-        int m_lastFocused = GridControl.InvalidRowHandle;
+        int m_lastFocused = GridControl.InvalidRowHandle, m_currentLine = -1;
         bool m_building, m_initializing;
 
         public GridView()
@@ -764,7 +764,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.CellValuePushed += OnCellValuePushed;
             dgv.CellMouseClick += OnCellMouseClick;
             dgv.CellMouseDown += (s, e) => { if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0) dgv.CurrentCell = dgv[e.ColumnIndex, e.RowIndex]; };
-            dgv.CurrentCellChanged += (s, e) => { if (!m_building) RaiseFocusedIfChanged(); dgv.Invalidate(); };
+            dgv.CurrentCellChanged += (s, e) =>
+            {
+                int line = dgv.CurrentCell?.RowIndex ?? -1;
+                int prev = m_currentLine;
+                m_currentLine = line;
+                if (!m_building && prev >= 0 && prev == NewRowLine && line != prev && m_newRow != null && !CommitNewRow())
+                    dgv.BeginInvoke(new Action(() => SetCurrentLine(NewRowLine)));
+                if (!m_building) RaiseFocusedIfChanged();
+                dgv.Invalidate();
+            };
             dgv.RowValidating += OnRowValidating;
             dgv.ColumnWidthChanged += (s, e) => { if (!m_building && e.Column.Tag is GridColumn c && c != m_selector) { m_building = true; c.Width = e.Column.Width; m_building = false; } };
             dgv.ColumnHeaderMouseClick += OnHeaderClick;
@@ -956,7 +965,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                         int w = img != null ? img.Width + 6 : 18;
                         var br = new Rectangle(r.Right - w, r.Y + 1, w, r.Height - 1);
                         if (img != null) e.Graphics.DrawImage(img, br.X + (br.Width - img.Width) / 2, br.Y + (br.Height - img.Height) / 2, img.Width, img.Height);
-                        else ComboBoxRenderer.DrawDropDownButton(e.Graphics, br, System.Windows.Forms.VisualStyles.ComboBoxState.Normal);
+                        else ControlPaint.DrawComboButton(e.Graphics, br, ButtonState.Flat);
                         r.Width -= w;
                     }
                 }
@@ -993,10 +1002,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         static void DrawCheck(Graphics g, Rectangle bounds, CheckState state)
         {
-            var s = System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
-            if (state == CheckState.Checked) s = System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal;
-            else if (state == CheckState.Indeterminate) s = System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal;
-            CheckBoxRenderer.DrawCheckBox(g, new Point(bounds.X + (bounds.Width - 13) / 2, bounds.Y + (bounds.Height - 13) / 2), s);
+            var r = new Rectangle(bounds.X + (bounds.Width - 13) / 2, bounds.Y + (bounds.Height - 13) / 2, 12, 12);
+            g.FillRectangle(SystemBrushes.Window, r);
+            g.DrawRectangle(SystemPens.ControlDarkDark, r);
+            if (state == CheckState.Indeterminate) g.FillRectangle(SystemBrushes.ControlDarkDark, r.X + 3, r.Y + 3, 7, 7);
+            else if (state == CheckState.Checked)
+                using (var p = new Pen(SystemColors.ControlText, 2))
+                    g.DrawLines(p, new[] { new Point(r.X + 3, r.Y + 6), new Point(r.X + 5, r.Y + 9), new Point(r.X + 10, r.Y + 3) });
         }
 
         IEnumerable<int> GroupChildren(RowEntry group)

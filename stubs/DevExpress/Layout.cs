@@ -299,8 +299,9 @@ namespace DevExpress.XtraLayout
             if (c.Parent != this) Controls.Add(c);
             bool autoHeight = c is TextBox t && !t.Multiline || c is ComboBox || c is NumericUpDown || c is CheckBox;
             if (autoHeight && !(c is CheckBox)) r = new Rectangle(r.X, r.Y + Math.Max(0, (r.Height - c.Height) / 2), r.Width, Math.Min(r.Height, c.Height));
-            if (c is Label l && l.AutoSize) r = new Rectangle(r.Location, new Size(r.Width, r.Height));
-            c.Bounds = r;
+            if (c is DevExpress.XtraEditors.LabelControl lc && lc.AutoSizeMode == DevExpress.XtraEditors.LabelAutoSizeMode.Vertical) c.SetBounds(r.X, r.Y, r.Width, 0, BoundsSpecified.X | BoundsSpecified.Y | BoundsSpecified.Width);
+            else if (c is Label l && l.AutoSize) c.Location = new Point(r.X, r.Y + Math.Max(0, (r.Height - c.Height) / 2));
+            else c.Bounds = r;
             c.Visible = show;
         }
 
