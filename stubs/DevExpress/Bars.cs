@@ -791,13 +791,13 @@ namespace DevExpress.XtraBars.Navigation
 
     public class NavigationPageCollection : System.Collections.ObjectModel.Collection<NavigationPageBase>
     {
-        internal Control Owner;
-        public void AddRange(NavigationPageBase[] pages) { foreach (var p in pages) Add(p); }
+        internal Action<NavigationPageBase> Added;
+        public void AddRange(NavigationPageBase[] pages) { foreach (var p in pages) if (!Contains(p)) Add(p); }
         protected override void InsertItem(int index, NavigationPageBase item)
         {
             base.InsertItem(index, item);
-            if (item.Parent != Owner) Owner.Controls.Add(item);
             item.Dock = DockStyle.Fill;
+            Added?.Invoke(item);
         }
     }
 
@@ -819,7 +819,7 @@ namespace DevExpress.XtraBars.Navigation
     public class NavigationFrame : Panel, ISupportInitialize
     {
         NavigationPageBase m_selected;
-        public NavigationFrame() { Pages = new NavigationPageCollection { Owner = this }; }
+        public NavigationFrame() { Pages = new NavigationPageCollection { Added = p => { if (p.Parent != this) Controls.Add(p); } }; }
         public NavigationPageCollection Pages { get; }
         public TransitionAnimationProperties TransitionAnimationProperties { get; } = new TransitionAnimationProperties();
         public DevExpress.Utils.Animation.Transitions TransitionType { get; set; }
@@ -869,7 +869,7 @@ namespace DevExpress.XtraBars.Navigation
         readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill };
         public TabPane()
         {
-            Pages = new NavigationPageCollection { Owner = this };
+            Pages = new NavigationPageCollection { Added = EnsureTab };
             Controls.Add(m_tabs);
             m_tabs.SelectedIndexChanged += (s, e) => SelectedPageChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -887,15 +887,21 @@ namespace DevExpress.XtraBars.Navigation
             base.OnControlAdded(e);
             if (e.Control is NavigationPageBase p)
             {
-                if (!Pages.Contains(p)) Pages.Add(p);
-                Controls.Remove(p);
-                var tab = new TabPage(p.Caption ?? p.Text) { Tag = p };
-                p.Dock = DockStyle.Fill;
-                tab.Controls.Add(p);
-                m_tabs.TabPages.Add(tab);
-                p.CaptionChanged += (s, a) => tab.Text = p.Caption;
-                if (p is TabNavigationPage tp) tp.PageVisibleChanged += (s, a) => SyncTabs();
+                if (!Pages.Contains(p)) Pages.Add(p); else EnsureTab(p);
             }
+        }
+
+        /// <summary>Puts a page on a tab of its own (once).</summary>
+        void EnsureTab(NavigationPageBase p)
+        {
+            if (p.Parent is TabPage existing && existing.Tag == p) return;
+            if (p.Parent == this) Controls.Remove(p);
+            var tab = new TabPage(p.Caption ?? p.Text) { Tag = p };
+            p.Dock = DockStyle.Fill;
+            tab.Controls.Add(p);
+            m_tabs.TabPages.Add(tab);
+            p.CaptionChanged += (s, a) => tab.Text = p.Caption;
+            if (p is TabNavigationPage tp) tp.PageVisibleChanged += (s, a) => SyncTabs();
         }
 
         void SyncTabs()
@@ -1038,7 +1044,7 @@ namespace DevExpress.XtraBars.Navigation
             if (el.Style == ElementStyle.Group) { el.Expanded = !el.Expanded; el.RaiseClick(); return; }
             el.RaiseClick();
             ElementClick?.Invoke(this, EventArgs.Empty);
-            if (AllowItemSelection || true) SelectedElement = el;
+            SelectedElement = el;
         }
 
         protected override void OnPaint(PaintEventArgs e)

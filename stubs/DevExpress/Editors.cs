@@ -415,7 +415,8 @@ namespace DevExpress.XtraEditors.Controls
             : this(kind, caption, width, enabled, visible, isLeft, new EditorButtonImageOptions { Image = image }, shortcut, appearance,
                   appearanceHovered, appearancePressed, appearanceDisabled, toolTip, tag, superTip, ToolTipAnchor.Default) { }
         public ButtonPredefines Kind { get; set; } = ButtonPredefines.Ellipsis;
-        public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
+        public Image Image { get => ImageOptions.Image; set { ImageOptions.Image = value; Changed?.Invoke(); } }
+        internal event Action Changed;
         public string Caption { get; set; }
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; } = true;
@@ -428,8 +429,8 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : System.Collections.ObjectModel.Collection<EditorButton>
     {
         internal event Action Changed;
-        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Items.Add(b); Changed?.Invoke(); }
-        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); Changed?.Invoke(); }
+        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) { Items.Add(b); b.Changed += () => Changed?.Invoke(); } Changed?.Invoke(); }
+        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); item.Changed += () => Changed?.Invoke(); Changed?.Invoke(); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
     }
