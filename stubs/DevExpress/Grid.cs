@@ -65,6 +65,8 @@ namespace DevExpress.XtraGrid
         public void ForceInitialize() { m_mainView?.Reload(); Inner.PerformLayout(); }
         public void BeginInit() { }
         public void EndInit() => m_mainView?.Reload();
+        internal void RaiseKeyDown(KeyEventArgs e) => OnKeyDown(e);
+        internal void RaiseMouseWheel(MouseEventArgs e) => OnMouseWheel(e);
     }
 
     /// <summary>The DataGridView that draws a GridView.</summary>
@@ -95,15 +97,14 @@ namespace DevExpress.XtraGrid
         }
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            Owner.GetType(); // the grid control's KeyDown handlers see the key first
-            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Owner, new object[] { e });
+            Owner.RaiseKeyDown(e); // the grid control's KeyDown handlers see the key first
             (Owner.MainView as GridView)?.OnInnerKeyDown(e);
             if (!e.Handled) base.OnKeyDown(e);
         }
         protected override void OnKeyUp(KeyEventArgs e) { base.OnKeyUp(e); (Owner.MainView as GridView)?.RaiseKeyUp(e); }
         protected override void OnMouseWheel(MouseEventArgs e)
         {
-            typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Owner, new object[] { e });
+            Owner.RaiseMouseWheel(e);
             base.OnMouseWheel(e);
         }
     }
