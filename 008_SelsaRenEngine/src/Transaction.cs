@@ -109,7 +109,7 @@ namespace SelsaRen.Engine
         /// </summary>
         public bool Equals(Transaction other)
         {
-            return object.Equals(this, other);
+            return this.CompareTo(other) == 0;
         }
 
         public override bool Equals(object other)

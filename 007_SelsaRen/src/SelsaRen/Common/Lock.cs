@@ -16,6 +16,7 @@ namespace SelsaRen.Common
 			Locked,
 			TryLocked,
 			Unlocked,
+			NotLocked = Unlocked,
 		}
 
 		public Lock (Object monitor, Boolean waitForLock)

@@ -10,7 +10,7 @@ namespace SelsaRen.Log
     /// <summary>
     /// Random-access reader over a log source, holding a native reader wrapper and a reading hint.
     /// </summary>
-    public sealed class LogRandomReader : ILogOperationSourceRandomReader, IDisposable
+    public sealed partial class LogRandomReader : ILogOperationSourceRandomReader, IDisposable
     {
         #region Properties
 

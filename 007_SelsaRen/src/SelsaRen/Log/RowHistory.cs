@@ -14,7 +14,7 @@ namespace SelsaRen.Log
     /// </summary>
     [ObfuscationAttribute(Exclude = true, ApplyToMembers = true)]
     [SerializableAttribute()]
-    public sealed class RowHistory
+    public sealed partial class RowHistory
     {
         /// <summary>
         /// Holds one column's value within a single operation, plus whether that value changed.
