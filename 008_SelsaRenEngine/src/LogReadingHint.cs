@@ -26,6 +26,21 @@ namespace SelsaRen.Engine
         /// Combines OnlyChanged (0x40) with AfterUpdate (0x10), giving 0x50.
         /// </summary>
         PrepareChangedAfterUpdateBlobFields = 0x00000050,
-        MergeQualifiedDeleteInsertPairsIntoUpdates = 0x00000080
+        MergeQualifiedDeleteInsertPairsIntoUpdates = 0x00000080,
+        // Names other callers use: the reading direction, and the states and reading kind the exporters ask for.
+        Suitable = None,
+        ForwardReading = ForwardDirection,
+        FromOldToNewTime = ForwardDirection,
+        ApplyRedo = ForwardDirection,
+        ScriptSubsequentState = ForwardDirection,
+        BackwardReading = ReverseDirection,
+        Backward = ReverseDirection,
+        FromNewToOldTime = ReverseDirection,
+        ApplyUndo = ReverseDirection,
+        ScriptPreviousState = ReverseDirection,
+        LogicalRead = 0x00000100,
+        RolledBackState = 0x00000200,
+        CommittedState = 0x00000400,
+        BothStates = RolledBackState | CommittedState
     }
 }

@@ -6,6 +6,11 @@ namespace SelsaRen.Engine
         /// Exhaustive is the zero value, so it is the default.
         /// </summary>
         Exhaustive = 0,
-        Shallow
+        Shallow,
+        // Names other callers use: full reconstruction, or none beyond what the log holds.
+        All = Exhaustive,
+        None = Shallow,
+        Never = Shallow,
+        NoReconstruction = Shallow
     }
 }

@@ -11,6 +11,18 @@ namespace SelsaRen.Engine
         Backup = 20130714,
         DetachedLdf = 20130715,
         DetachedMdf = 20130716,
-        Snapshot = 20130717
+        Snapshot = 20130717,
+        // Names other callers use for the same kinds of source.
+        Undefined = None,
+        TransactionLog = Online,
+        OnlineTransactionLog = Online,
+        LiveDatabaseCurrent = Online,
+        HttpBackupFile = Backup,
+        DatabaseBackupDisk = Backup,
+        DetachedTransactionLog = DetachedLdf,
+        Detached = DetachedLdf,
+        DetachedDataFile = DetachedMdf,
+        DetachedDatabaseFile = DetachedMdf,
+        DatabaseSnapshot = Snapshot
     }
 }

@@ -8,6 +8,19 @@ namespace SelsaRen.Engine
         Unknown = 0,
         Running = 20050531,
         Committed = 20050532,
-        Aborted = 20050533
+        Aborted = 20050533,
+        // Names other callers use for the same states.
+        Begin = Running,
+        Active = Running,
+        Detached = Running,
+        NonCommitDml = Running,
+        Commit = Committed,
+        CommitDml = Committed,
+        CommitedTransaction = Committed,
+        Rollback = Aborted,
+        Rolledback = Aborted,
+        RollbackedTransaction = Aborted,
+        ImpliciteCommitDml = Aborted,
+        TransactionStateMask = Unknown
     }
 }

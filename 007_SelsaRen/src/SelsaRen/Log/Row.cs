@@ -13,7 +13,7 @@ namespace SelsaRen.Log
     /// </summary>
     [Serializable]
     [Obfuscation(ApplyToMembers = true, Exclude = true)]
-    public partial class Row : IRow, IEnumerable<Field>
+    public partial class Row : IRow
     {
         private readonly SortedDictionary<int, IField> m_fields = new SortedDictionary<int, IField>();
         [NonSerialized]
