@@ -21,8 +21,8 @@ namespace SelsaRen.Engine
         DatabaseBackupDisk = Backup,
         DetachedTransactionLog = DetachedLdf,
         Detached = DetachedLdf,
+        DetachedDatabaseFile = DetachedLdf,
         DetachedDataFile = DetachedMdf,
-        DetachedDatabaseFile = DetachedMdf,
         DatabaseSnapshot = Snapshot
     }
 }

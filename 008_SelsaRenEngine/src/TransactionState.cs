@@ -20,7 +20,7 @@ namespace SelsaRen.Engine
         Rollback = Aborted,
         Rolledback = Aborted,
         RollbackedTransaction = Aborted,
-        ImpliciteCommitDml = Aborted,
+        ImpliciteCommitDml = Committed,
         TransactionStateMask = Unknown
     }
 }

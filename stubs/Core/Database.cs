@@ -30,9 +30,9 @@ namespace SelsaRen.Engine
             get { return m_tables.AsReadOnly(); }
         }
 
-        public IEnumerable<ITable> TablesCollection
+        public ReadOnlyCollection<ITable> TablesCollection
         {
-            get { return m_tables; }
+            get { return new List<ITable>(m_tables).AsReadOnly(); }
         }
 
         /// <summary>Takes the file's name, version, collation and tables (a table already known keeps its first

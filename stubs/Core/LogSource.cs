@@ -105,11 +105,8 @@ namespace SelsaRen.Log
                     if (record.After != null)
                         operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot);
                     foreach (ColumnDefinition column in definition.Columns)
-                    {
-                        string before = Literal(record.Before, column.Name), after = Literal(record.After, column.Name);
-                        if ((before != null || after != null) && before != after)
-                            operation.ChangedColumnIds.Add(column.Id);
-                    }
+                        if (Literal(record.Before, column.Name) != null || Literal(record.After, column.Name) != null)
+                            operation.ColumnIds.Add(column.Id);
                     operation.PartiallyReconstructed = (operation.Before != null && operation.Before.Fields.Count < definition.Columns.Count)
                         || (operation.After != null && operation.After.Fields.Count < definition.Columns.Count);
                 }

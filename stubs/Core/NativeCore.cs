@@ -74,8 +74,8 @@ namespace SelsaRen.EngineCore
         /// <summary>An update's row before and after it.</summary>
         public CoreRow Before;
         public CoreRow After;
-        /// <summary>The ids of the columns an update changed.</summary>
-        public List<int> ChangedColumnIds = new List<int>();
+        /// <summary>The ids of the columns an update's row images hold.</summary>
+        public List<int> ColumnIds = new List<int>();
         /// <summary>True when an update's rows hold only some of the table's columns.</summary>
         public bool PartiallyReconstructed;
     }

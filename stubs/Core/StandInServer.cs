@@ -205,10 +205,22 @@ namespace SelsaRen.EngineCore
                 ?? Tables.Find(t => string.Equals(t.Name, bare, StringComparison.OrdinalIgnoreCase));
         }
 
+        private static readonly Lazy<List<TableDefinition>> s_systemCatalog = new Lazy<List<TableDefinition>>(
+            () => Parse("(system catalog)", SystemCatalog.Tables.Split('\n')).Tables);
+
+        /// <summary>Reads a file; the system catalog tables it does not define are added.</summary>
         public static LogFile Read(string path)
         {
+            LogFile file = Parse(path, File.ReadAllLines(path, Encoding.UTF8));
+            foreach (TableDefinition table in s_systemCatalog.Value)
+                if (!file.Tables.Exists(t => t.Id == table.Id))
+                    file.Tables.Add(table);
+            return file;
+        }
+
+        private static LogFile Parse(string path, string[] lines)
+        {
             var file = new LogFile { Path = path, DatabaseName = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(path)) };
-            string[] lines = File.ReadAllLines(path, Encoding.UTF8);
             TableDefinition table = null;
             TransactionRecord transaction = null;
             OperationRecord operation = null;

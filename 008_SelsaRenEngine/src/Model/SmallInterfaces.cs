@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using SelsaRen.Common;
 
@@ -32,6 +33,8 @@ namespace SelsaRen.Engine
     public interface IOfflineDataSource
     {
         ulong GetTableRowCount(ITable table);
+        ReadOnlyCollection<ITable> TablesCollection { get; }
+        ITableDataReader GetTableReader(ITable table);
     }
 
     /// <summary>A source of tables of one SQL Server version.</summary>

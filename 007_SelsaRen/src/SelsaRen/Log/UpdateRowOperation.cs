@@ -53,7 +53,8 @@ namespace SelsaRen.Log
             }
         }
 
-        /// <summary>The ids of the columns the update changed.</summary>
+        /// <summary>The ids of the columns the update's row images hold (all columns of the table when the log
+        /// holds whole rows); the changed ones are those whose fields differ.</summary>
         public List<int> ColumnIds
         {
             get
@@ -103,7 +104,7 @@ namespace SelsaRen.Log
             CoreOperation record = NativeHeap.Operation(m_coreOperation.Ptr);
             m_rowBefore = record.Before == null ? null : Row.Create(this, BlobDataToOperationRelation.BeforeOperation, Table, record.Before);
             m_rowAfter = record.After == null ? null : Row.Create(this, BlobDataToOperationRelation.AfterOperation, Table, record.After);
-            m_columnIds = new List<int>(record.ChangedColumnIds);
+            m_columnIds = new List<int>(record.ColumnIds);
             m_partiallyReconstructed = record.PartiallyReconstructed;
             m_coreOperation.Dispose();
             m_coreOperation = null;
@@ -117,8 +118,10 @@ namespace SelsaRen.Log
                 ? LogReadingHint.PrepareBeforeUpdateBlobFields : LogReadingHint.PrepareAfterUpdateBlobFields;
             if ((ReadingHint & hint) == 0)
                 return false;
-            // With PrepareOnlyChangedBlobFields only the changed columns are prepared.
-            return (ReadingHint & LogReadingHint.PrepareOnlyChangedBlobFields) == 0 || m_columnIds == null || m_columnIds.Contains(columnId);
+            // With PrepareOnlyChangedBlobFields only the columns whose value the update changed are prepared.
+            if ((ReadingHint & LogReadingHint.PrepareOnlyChangedBlobFields) == 0 || m_rowBefore == null || m_rowAfter == null)
+                return true;
+            return !Equals(m_rowBefore[columnId], m_rowAfter[columnId]);
         }
 
         internal unsafe UpdateRowOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
