@@ -90,8 +90,8 @@ namespace SelsaRen.Engine
         object Visit(UpdateRowOperation operation);
     }
 
-    /// <summary>Visits the data recovered from lost rows: rows, blobs and user types.</summary>
-    public interface IRecoverLostDataVisitor : IVisitor<BlobData, object>, IVisitor<UserSqlType, object>, IVisitor<IRow, object>
+    /// <summary>Visits the data recovered from a lost database: its tables, rows, blobs and user types.</summary>
+    public interface IRecoverLostDataVisitor : IVisitor<BlobData, object>, IVisitor<UserSqlType, object>, IVisitor<IRow, object>, IVisitor<ITable, object>
     {
     }
 }
