@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
@@ -38,22 +39,40 @@ namespace SelsaRen.Engine
             return isBlobPart ? escaped : "'" + escaped + "'";
         }
 
-        /// <summary>Writes every instance field of the object, declared on its class and its base classes.</summary>
+        /// <summary>Writes every instance field of the object, declared on its class and its base classes, except
+        /// [NonSerialized] ones and lock monitors (plain System.Object instances).</summary>
         public static void SerializeAllMembers(object target, SerializationInfo info, StreamingContext context)
         {
-            for (Type type = target.GetType(); type != null && type != typeof(object); type = type.BaseType)
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!field.IsNotSerialized)
-                        info.AddValue(type.Name + "." + field.Name, field.GetValue(target), field.FieldType);
+            foreach (FieldInfo field in SerializedFields(target))
+                info.AddValue(field.DeclaringType.Name + "." + field.Name, field.GetValue(target), field.FieldType);
         }
 
-        /// <summary>Reads back every field SerializeAllMembers wrote.</summary>
+        /// <summary>Reads back every field SerializeAllMembers wrote; a monitor gets a new object.</summary>
         public static void DeserializeAllMembers(object target, SerializationInfo info, StreamingContext context)
         {
-            for (Type type = target.GetType(); type != null && type != typeof(object); type = type.BaseType)
+            foreach (FieldInfo field in AllFields(target.GetType()))
+            {
+                if (field.IsNotSerialized)
+                    continue;
+                if (field.FieldType == typeof(object))
+                    field.SetValue(target, new object());
+                else
+                    field.SetValue(target, info.GetValue(field.DeclaringType.Name + "." + field.Name, field.FieldType));
+            }
+        }
+
+        private static IEnumerable<FieldInfo> SerializedFields(object target)
+        {
+            foreach (FieldInfo field in AllFields(target.GetType()))
+                if (!field.IsNotSerialized && field.FieldType != typeof(object))
+                    yield return field;
+        }
+
+        private static IEnumerable<FieldInfo> AllFields(Type type)
+        {
+            for (; type != null && type != typeof(object); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!field.IsNotSerialized)
-                        field.SetValue(target, info.GetValue(type.Name + "." + field.Name, field.FieldType));
+                    yield return field;
         }
     }
 }
