@@ -36,13 +36,24 @@ namespace SelsaRen.Log
             var files = new List<LogFile>();
             if (database != null && database.File != null)
                 m_dataSource.Load(database.File);
-            foreach (string path in paths.Distinct(StringComparer.OrdinalIgnoreCase))
+            paths = paths.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            // Progress as the core reports it: the files it opens, then the bytes it walks through.
+            UserInterface ui = CoreEngineer.UserInterfaceObject;
+            ui?.StartingJob(EngineJob.AcquireFileLocks, (ulong)paths.Count);
+            ui?.FinishedJob(EngineJob.AcquireFileLocks);
+            ui?.StartingJob(EngineJob.WalkingLogFile, (ulong)paths.Sum(path => new System.IO.FileInfo(path).Length));
+            foreach (string path in paths)
             {
+                if (ui != null && ui.IsJobCancelled(EngineJob.WalkingLogFile))
+                    throw new JobCanceledException("Job canceled.");
                 LogFile file = database != null && database.File != null && string.Equals(path, database.FilePath, StringComparison.OrdinalIgnoreCase)
                     ? database.File : LogFile.Read(path);
                 m_dataSource.Load(file);
                 files.Add(file);
+                ui?.UpdateProgress(EngineJob.WalkingLogFile, (ulong)new System.IO.FileInfo(path).Length);
+                ui?.IncrementStep(EngineJob.WalkingLogFile);
             }
+            ui?.FinishedJob(EngineJob.WalkingLogFile);
             foreach (LogFile file in files)
                 Add(file);
             m_operations.Sort((a, b) => a.Lsn.CompareTo(b.Lsn));
@@ -341,6 +352,8 @@ namespace SelsaRen.Log
                 bool reverse = (ReadingHint & LogReadingHint.RandomDirection) == LogReadingHint.ReverseDirection;
                 foreach (CoreOperation operation in m_source.Operations(reverse, m_lowerLimit, m_upperLimit))
                     yield return m_source.CreateOperation(operation, ReadingHint);
+                // A whole pass read: the core logs its statistics, and the program its own.
+                DotNetStatisticsMonitor.LogStatistics();
             }
 
             IEnumerator IEnumerable.GetEnumerator()
