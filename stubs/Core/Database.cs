@@ -22,7 +22,10 @@ namespace SelsaRen.Engine
 
         public string Name { get; protected set; }
         public SqlServerVersion Version { get; protected set; }
-        public string Collation { get; protected set; }
+        /// <summary>The database's collation id, as sys.collations' collationproperty 'CollationID' gives it.</summary>
+        public int Collation { get; protected set; }
+
+        public string CollationName { get; protected set; }
 
         /// <summary>The tables, user and system, ordered by id.</summary>
         public ReadOnlyCollection<Table> Tables
@@ -43,8 +46,11 @@ namespace SelsaRen.Engine
                 Name = file.DatabaseName;
             if (Version == SqlServerVersion.Unknown)
                 Version = file.Version;
-            if (Collation == null)
-                Collation = file.Collation;
+            if (CollationName == null)
+            {
+                CollationName = file.Collation;
+                Collation = file.CollationId;
+            }
             foreach (TableDefinition definition in file.Tables)
             {
                 if (m_definitions.ContainsKey(definition.Id))
@@ -83,24 +89,24 @@ namespace SelsaRen.Engine
                 yield return column.ToColumn();
         }
 
-        public List<TableName> UserTableNames
+        public ReadOnlyCollection<TableName> UserTableNames
         {
             get { return TableNames(false); }
         }
 
-        public List<TableName> SystemTableNames
+        public ReadOnlyCollection<TableName> SystemTableNames
         {
             get { return TableNames(true); }
         }
 
-        private List<TableName> TableNames(bool system)
+        private ReadOnlyCollection<TableName> TableNames(bool system)
         {
             var names = new List<TableName>();
             foreach (TableDefinition definition in m_definitions.Values)
                 if (definition.IsSystem == system)
                     names.Add(new TableName(definition.Id, definition.Schema, definition.Name, definition.IsSystem, definition.IsView));
             names.Sort((a, b) => string.Compare(a.FullName, b.FullName, StringComparison.OrdinalIgnoreCase));
-            return names;
+            return names.AsReadOnly();
         }
     }
 
@@ -288,13 +294,15 @@ namespace SelsaRen.Engine
             return new List<string>(set).AsReadOnly();
         }
 
-        public IEnumerable<ColumnName> GetTableColumns(int tableId)
+        public List<ColumnName> GetTableColumns(int tableId)
         {
+            var columns = new List<ColumnName>();
             foreach (Column column in GetColumns(tableId))
-                yield return new ColumnName { id = column.Id, name = column.Name };
+                columns.Add(new ColumnName { id = column.Id, name = column.Name });
+            return columns;
         }
 
-        public IEnumerable<ColumnName> GetTableColumns(ITable table)
+        public List<ColumnName> GetTableColumns(ITable table)
         {
             return GetTableColumns(table.Id);
         }

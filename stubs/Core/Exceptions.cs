@@ -12,6 +12,14 @@ namespace SelsaRen.Engine
         protected EngineException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
+    /// <summary>A file the core was given is not a log, backup or database file it can read.</summary>
+    [Serializable]
+    public class UnknownFileFormatException : EngineException
+    {
+        public UnknownFileFormatException(string message) : base(message) { }
+        protected UnknownFileFormatException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
     /// <summary>The user cancelled a job.</summary>
     [Serializable]
     public class JobCanceledException : EngineException

@@ -67,7 +67,7 @@ namespace SelsaRen.EngineCore
     }
 
     /// <summary>A format error, with the file and line.</summary>
-    public sealed class LogFileFormatException : Exception
+    public sealed class LogFileFormatException : UnknownFileFormatException
     {
         public LogFileFormatException(string path, int line, string message)
             : base(string.Format("{0}({1}): {2}", path, line, message))
@@ -193,6 +193,7 @@ namespace SelsaRen.EngineCore
         public SqlServerVersion Version = SqlServerVersion.SqlServer2016;
         public DatabaseRecoveryMode RecoveryModel = DatabaseRecoveryMode.Full;
         public string Collation = "SQL_Latin1_General_CP1_CI_AS";
+        public int CollationId = 872468488;
         public BackupDefinition Backup;
         public List<TableDefinition> Tables = new List<TableDefinition>();
         public List<TransactionRecord> Transactions = new List<TransactionRecord>();
@@ -248,7 +249,7 @@ namespace SelsaRen.EngineCore
                             file.RecoveryModel = (DatabaseRecoveryMode)Enum.Parse(typeof(DatabaseRecoveryMode), rest.Replace("-", "").Replace("_", ""), true);
                             break;
                         case "collation":
-                            file.Collation = rest;
+                            ParseCollation(rest, file);
                             break;
                         case "backup":
                             file.Backup = ParseBackup(rest, file);
@@ -398,6 +399,29 @@ namespace SelsaRen.EngineCore
             if (text.Equals("2008R2", StringComparison.OrdinalIgnoreCase))
                 return SqlServerVersion.SqlServer2008R2;
             return (SqlServerVersion)Enum.Parse(typeof(SqlServerVersion), text, true);
+        }
+
+        /// <summary>The collation ids of the common collations; others are given as id=&lt;n&gt;.</summary>
+        private static readonly Dictionary<string, int> s_collationIds = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "SQL_Latin1_General_CP1_CI_AS", 872468488 },
+            { "Latin1_General_CI_AS", 53256 }
+        };
+
+        /// <summary>"collation &lt;name&gt; [id=&lt;collation id&gt;]"</summary>
+        private static void ParseCollation(string text, LogFile file)
+        {
+            List<string> words = Words(text);
+            if (words.Count == 0)
+                throw new FormatException("collation: name missing");
+            file.Collation = words[0];
+            s_collationIds.TryGetValue(file.Collation, out file.CollationId);
+            for (int i = 1; i < words.Count; i++)
+            {
+                if (!KeyValue(words[i], out string key, out string value) || key != "id")
+                    throw new FormatException("collation: unknown word '" + words[i] + "'");
+                file.CollationId = int.Parse(value, CultureInfo.InvariantCulture);
+            }
         }
 
         private static BackupDefinition ParseBackup(string text, LogFile file)

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace SelsaRen.Log
+namespace SelsaRen.Engine
 {
     /// <summary>A table's id and names, and whether it is a system table or a view.</summary>
     [Serializable]
