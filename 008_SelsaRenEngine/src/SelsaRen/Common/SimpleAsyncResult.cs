@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace SelsaRen.Common
@@ -36,7 +37,7 @@ namespace SelsaRen.Common
             {
                 m_done.WaitOne();
                 if (m_exception != null)
-                    throw new TargetInvocationExceptionWrapper(m_exception);
+                    ExceptionDispatchInfo.Capture(m_exception).Throw();
                 return m_result;
             }
         }
@@ -45,10 +46,5 @@ namespace SelsaRen.Common
         public WaitHandle AsyncWaitHandle { get { return m_done; } }
         public bool CompletedSynchronously { get { return false; } }
         public bool IsCompleted { get { return m_completed; } }
-
-        private sealed class TargetInvocationExceptionWrapper : Exception
-        {
-            public TargetInvocationExceptionWrapper(Exception inner) : base(inner.Message, inner) { }
-        }
     }
 }
