@@ -325,12 +325,14 @@ namespace SelsaRen.EngineCore
 
         private static string StripComment(string line)
         {
-            bool quoted = false;
+            char quote = '\0';
             for (int i = 0; i < line.Length; i++)
             {
-                if (line[i] == '\'' || line[i] == '"')
-                    quoted = !quoted;
-                else if (line[i] == '#' && !quoted)
+                if (quote == '\0' && (line[i] == '\'' || line[i] == '"'))
+                    quote = line[i];
+                else if (line[i] == quote)
+                    quote = '\0';
+                else if (line[i] == '#' && quote == '\0')
                     return line.Substring(0, i);
             }
             return line;
