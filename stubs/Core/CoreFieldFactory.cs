@@ -16,8 +16,9 @@ namespace SelsaRen.EngineCore
     {
         private static readonly Encoding s_singleByte = Encoding.GetEncoding(28591);
 
-        /// <summary>The core's row: one field per column the line names, in the table's column order.</summary>
-        public static CoreRow CreateRow(TableDefinition table, List<KeyValuePair<string, string>> values, ushort slot)
+        /// <summary>The core's row, in the table's column order: one field per column the line names, and, for a
+        /// whole row (an inserted or deleted one), NULL for each column it leaves out.</summary>
+        public static CoreRow CreateRow(TableDefinition table, List<KeyValuePair<string, string>> values, ushort slot, bool wholeRow)
         {
             var row = new CoreRow { Slot = slot };
             foreach (ColumnDefinition column in table.Columns)
@@ -25,6 +26,8 @@ namespace SelsaRen.EngineCore
                 int index = values.FindIndex(v => string.Equals(v.Key, column.Name, StringComparison.OrdinalIgnoreCase));
                 if (index >= 0)
                     row.Fields.Add(CreateField(column, values[index].Value));
+                else if (wholeRow)
+                    row.Fields.Add(CreateField(column, "NULL"));
             }
             foreach (KeyValuePair<string, string> value in values)
                 if (table.FindColumn(value.Key) == null)

@@ -112,9 +112,9 @@ namespace SelsaRen.Log
                     if (record.Before == null && record.After == null)
                         throw new FormatException("an update needs a 'before' or an 'after' line");
                     if (record.Before != null)
-                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot);
+                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot, false);
                     if (record.After != null)
-                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot);
+                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot, false);
                     foreach (ColumnDefinition column in definition.Columns)
                         if (Literal(record.Before, column.Name) != null || Literal(record.After, column.Name) != null)
                             operation.ColumnIds.Add(column.Id);
@@ -126,7 +126,7 @@ namespace SelsaRen.Log
                     if (record.Rows.Count == 0)
                         throw new FormatException("an " + record.Type.ToString().ToLowerInvariant() + " needs a 'row' line");
                     for (int i = 0; i < record.Rows.Count; i++)
-                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i)));
+                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i), true));
                 }
                 return operation;
             }

@@ -139,15 +139,16 @@ namespace SelsaRen.Tests
         [Fact]
         public void RowFindsFieldsByColumnIdAndByNameInAnyCase()
         {
-            Row row = ReadRow("Id=5, Name=N'abc', Code='x'");
+            Row row = ReadRow("Code='x', Id=5, Name=N'abc'");
 
-            Assert.Equal(3, row.Count);
+            Assert.Equal(13, row.Count);
             Assert.Same(row[1], row["Id"]);
             Assert.Same(row[2], row["NAME"]);
             Assert.Equal("Code", row[3].Name);
-            Assert.Null(row[4]);
+            Assert.True(row[4].IsNull);
+            Assert.Null(row[14]);
             Assert.Null(row["Missing"]);
-            Assert.Equal(new[] { "Id", "Name", "Code" }, row.Cast<IField>().Select(field => field.Name).ToArray());
+            Assert.Equal(new[] { "Id", "Name", "Code", "Price" }, row.Cast<IField>().Select(field => field.Name).Take(4).ToArray());
             Assert.Equal(new[] { "Id" }, row.ClusteredKey.Cast<IField>().Select(field => field.Name).ToArray());
             Assert.Equal(1, row.PrimaryKey.Count);
         }
