@@ -234,7 +234,7 @@ namespace SelsaRen.Log
                 if (!m_transactionRecords.TryGetValue(id, out TransactionRecord record))
                     return null;
                 transaction = new Transaction(this, id, record.State, record.Type, record.BeginTime, record.EndTime,
-                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.BeginTime,
+                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.LogOnTime,
                     record.UserSid, record.BeginLsn, record.EndLsn);
                 m_transactions.Add(id, transaction);
                 return transaction;

@@ -136,6 +136,7 @@ namespace SelsaRen.EngineCore
         public string Name;
         public DateTime? BeginTime;
         public DateTime? EndTime;
+        public DateTime? LogOnTime;
         public TransactionState State = TransactionState.Committed;
         public TransactionType Type = TransactionType.User;
         public short Spid;
@@ -567,6 +568,7 @@ namespace SelsaRen.EngineCore
                     case "name": transaction.Name = value; break;
                     case "begin": transaction.BeginTime = ParseTime(value); break;
                     case "end": transaction.EndTime = ParseTime(value); break;
+                    case "logon": transaction.LogOnTime = ParseTime(value); break;
                     case "spid": transaction.Spid = short.Parse(value, CultureInfo.InvariantCulture); break;
                     case "begin-lsn": transaction.BeginLsn = Lsn.Parse(value); break;
                     case "end-lsn": transaction.EndLsn = Lsn.Parse(value); break;
