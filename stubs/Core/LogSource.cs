@@ -46,8 +46,8 @@ namespace SelsaRen.Log
             {
                 if (ui != null && ui.IsJobCancelled(EngineJob.WalkingLogFile))
                     throw new JobCanceledException("Job canceled.");
-                LogFile file = database != null && database.File != null && string.Equals(path, database.FilePath, StringComparison.OrdinalIgnoreCase)
-                    ? database.File : LogFile.Read(path);
+                // Read afresh each time, so a source made later sees what was added to the file since.
+                LogFile file = LogFile.Read(path);
                 m_dataSource.Load(file);
                 files.Add(file);
                 ui?.UpdateProgress(EngineJob.WalkingLogFile, (ulong)new System.IO.FileInfo(path).Length);
