@@ -85,7 +85,10 @@ namespace SelsaRen.Log
             File.Delete(path);
         }
     }
+}
 
+namespace SelsaRen.Engine
+{
     public static partial class CoreEngineer
     {
         public static CoreLog Log { get; } = new CoreLog();

@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using SelsaRen.EngineCore;
 
-namespace SelsaRen.Log
+namespace SelsaRen.Engine
 {
     public static partial class CoreEngineer
     {
