@@ -9,7 +9,7 @@ namespace SelsaRen.EngineCore
         public const string Tables = @"
 table sys.sysschobjs id=34 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column nsid int
   column nsclass tinyint
   column status int
@@ -19,12 +19,11 @@ table sys.sysschobjs id=34 system
   column intprop int
   column created datetime
   column modified datetime
-  column status2 int
 table sys.syscolpars id=41 system
   column id int clustered
   column number smallint clustered
   column colid int clustered
-  column name nvarchar(128)
+  column name sysname
   column xtype tinyint
   column utype int
   column length smallint
@@ -40,7 +39,7 @@ table sys.syscolpars id=41 system
 table sys.sysscalartypes id=40 system
   column id int clustered
   column schid int
-  column name nvarchar(128)
+  column name sysname
   column xtype tinyint
   column length smallint
   column prec tinyint
@@ -54,7 +53,7 @@ table sys.sysscalartypes id=40 system
 table sys.sysclsobjs id=64 system
   column class tinyint clustered
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column status int
   column type char(2)
   column intprop int
@@ -62,15 +61,15 @@ table sys.sysclsobjs id=64 system
   column modified datetime
 table sys.sysowners id=27 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column type char(1)
   column sid varbinary(85)
   column password varbinary(256)
-  column dfltsch nvarchar(128)
+  column dfltsch sysname
   column status int
   column created datetime
   column modified datetime
-  column deflanguage nvarchar(128)
+  column deflanguage sysname
 table sys.syssingleobjrefs id=74 system
   column class tinyint clustered
   column depid int clustered
@@ -90,7 +89,7 @@ table sys.sysrowsets id=5 system
 table sys.sysidxstats id=54 system
   column id int clustered
   column indid int clustered
-  column name nvarchar(128)
+  column name sysname
   column status int
   column intprop int
   column fillfact tinyint
@@ -113,12 +112,12 @@ table sys.sysobjvalues id=60 system
   column subobjid int clustered
   column valnum int clustered
   column value sql_variant
-  column imageval varbinary(max)
+  column imageval varbinary(8000)
 table sys.systypedsubobjs id=73 system
   column class tinyint clustered
   column idmajor int clustered
   column subid int clustered
-  column name nvarchar(128)
+  column name sysname
   column xtype tinyint
   column utype int
   column length smallint
@@ -131,7 +130,7 @@ table sys.sysbinobjs id=70 system
   column class tinyint clustered
   column id int clustered
   column nsid int
-  column name nvarchar(128)
+  column name sysname
   column status int
   column type char(2)
   column intprop int
@@ -141,7 +140,7 @@ table sys.sysbinsubobjs id=71 system
   column class tinyint clustered
   column idmajor int clustered
   column subid int clustered
-  column name nvarchar(128)
+  column name sysname
   column status int
   column intprop int
 table sys.sysftinds id=25 system
@@ -170,42 +169,41 @@ table sys.sysprivs id=29 system
 table sys.sysnsobjs id=47 system
   column class tinyint clustered
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column nsid int
   column status int
   column intprop int
   column created datetime
-  column modified datetime
 table sys.syscerts id=57 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column issuer varbinary(884)
   column snum varbinary(32)
   column thumbprint varbinary(32)
   column pkey varbinary(4700)
   column encrtype char(2)
-  column cert varbinary(max)
+  column cert varbinary(8000)
   column status int
 table sys.sysasymkeys id=95 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column thumbprint varbinary(32)
   column bitlength int
   column algorithm char(2)
   column modified datetime
   column pkey varbinary(4700)
   column encrtype char(2)
-  column pukey varbinary(max)
+  column pukey varbinary(8000)
 table sys.sysxprops id=51 system
   column class tinyint clustered
   column id int clustered
   column subid int clustered
-  column name nvarchar(128) clustered
+  column name sysname clustered
   column value sql_variant
 table sys.sysrts id=56 system
   column id int clustered
   column remsvc nvarchar(256)
-  column brkrinst nvarchar(128)
+  column brkrinst sysname
   column addr nvarchar(256)
   column miraddr nvarchar(256)
   column lifetime datetime
@@ -224,7 +222,7 @@ table sys.sysguidrefs id=78 system
   column status int
 table sys.sysremsvcbinds id=59 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column scid int
   column remsvc nvarchar(256)
   column status int
@@ -267,7 +265,7 @@ table sys.sysftstops id=79 system
   column status tinyint
 table sys.sysxlgns id=80 system
   column id int clustered
-  column name nvarchar(128)
+  column name sysname
   column sid varbinary(85)
   column status int
   column type char(1)
@@ -278,6 +276,18 @@ table sys.sysftproperties id=81 system
   column guid_identifier uniqueidentifier
   column int_identifier int
   column string_description nvarchar(512)
+table sys.sysextfileformats id=82 system
+  column file_format_id int clustered
+  column name sysname
+  column format_type tinyint
+  column field_terminator nvarchar(10)
+  column string_delimiter nvarchar(10)
+  column date_format nvarchar(50)
+  column use_type_default bit
+  column serde_method nvarchar(255)
+  column row_terminator nvarchar(10)
+  column encoding nvarchar(10)
+  column data_compression nvarchar(255)
 ";
     }
 }
