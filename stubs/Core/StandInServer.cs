@@ -67,7 +67,7 @@ namespace SelsaRen.EngineCore
     }
 
     /// <summary>A format error, with the file and line.</summary>
-    public sealed class LogFileFormatException : Exception
+    public sealed class LogFileFormatException : UnknownFileFormatException
     {
         public LogFileFormatException(string path, int line, string message)
             : base(string.Format("{0}({1}): {2}", path, line, message))
@@ -136,6 +136,7 @@ namespace SelsaRen.EngineCore
         public string Name;
         public DateTime? BeginTime;
         public DateTime? EndTime;
+        public DateTime? LogOnTime;
         public TransactionState State = TransactionState.Committed;
         public TransactionType Type = TransactionType.User;
         public short Spid;
@@ -193,6 +194,7 @@ namespace SelsaRen.EngineCore
         public SqlServerVersion Version = SqlServerVersion.SqlServer2016;
         public DatabaseRecoveryMode RecoveryModel = DatabaseRecoveryMode.Full;
         public string Collation = "SQL_Latin1_General_CP1_CI_AS";
+        public int CollationId = 872468488;
         public BackupDefinition Backup;
         public List<TableDefinition> Tables = new List<TableDefinition>();
         public List<TransactionRecord> Transactions = new List<TransactionRecord>();
@@ -248,7 +250,7 @@ namespace SelsaRen.EngineCore
                             file.RecoveryModel = (DatabaseRecoveryMode)Enum.Parse(typeof(DatabaseRecoveryMode), rest.Replace("-", "").Replace("_", ""), true);
                             break;
                         case "collation":
-                            file.Collation = rest;
+                            ParseCollation(rest, file);
                             break;
                         case "backup":
                             file.Backup = ParseBackup(rest, file);
@@ -324,12 +326,14 @@ namespace SelsaRen.EngineCore
 
         private static string StripComment(string line)
         {
-            bool quoted = false;
+            char quote = '\0';
             for (int i = 0; i < line.Length; i++)
             {
-                if (line[i] == '\'' || line[i] == '"')
-                    quoted = !quoted;
-                else if (line[i] == '#' && !quoted)
+                if (quote == '\0' && (line[i] == '\'' || line[i] == '"'))
+                    quote = line[i];
+                else if (line[i] == quote)
+                    quote = '\0';
+                else if (line[i] == '#' && quote == '\0')
                     return line.Substring(0, i);
             }
             return line;
@@ -398,6 +402,29 @@ namespace SelsaRen.EngineCore
             if (text.Equals("2008R2", StringComparison.OrdinalIgnoreCase))
                 return SqlServerVersion.SqlServer2008R2;
             return (SqlServerVersion)Enum.Parse(typeof(SqlServerVersion), text, true);
+        }
+
+        /// <summary>The collation ids of the common collations; others are given as id=&lt;n&gt;.</summary>
+        private static readonly Dictionary<string, int> s_collationIds = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "SQL_Latin1_General_CP1_CI_AS", 872468488 },
+            { "Latin1_General_CI_AS", 53256 }
+        };
+
+        /// <summary>"collation &lt;name&gt; [id=&lt;collation id&gt;]"</summary>
+        private static void ParseCollation(string text, LogFile file)
+        {
+            List<string> words = Words(text);
+            if (words.Count == 0)
+                throw new FormatException("collation: name missing");
+            file.Collation = words[0];
+            s_collationIds.TryGetValue(file.Collation, out file.CollationId);
+            for (int i = 1; i < words.Count; i++)
+            {
+                if (!KeyValue(words[i], out string key, out string value) || key != "id")
+                    throw new FormatException("collation: unknown word '" + words[i] + "'");
+                file.CollationId = int.Parse(value, CultureInfo.InvariantCulture);
+            }
         }
 
         private static BackupDefinition ParseBackup(string text, LogFile file)
@@ -541,6 +568,7 @@ namespace SelsaRen.EngineCore
                     case "name": transaction.Name = value; break;
                     case "begin": transaction.BeginTime = ParseTime(value); break;
                     case "end": transaction.EndTime = ParseTime(value); break;
+                    case "logon": transaction.LogOnTime = ParseTime(value); break;
                     case "spid": transaction.Spid = short.Parse(value, CultureInfo.InvariantCulture); break;
                     case "begin-lsn": transaction.BeginLsn = Lsn.Parse(value); break;
                     case "end-lsn": transaction.EndLsn = Lsn.Parse(value); break;
