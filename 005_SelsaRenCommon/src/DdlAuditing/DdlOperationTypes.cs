@@ -189,6 +189,69 @@ namespace SelsaRen.Common.DdlAuditing
         /// Dll operation for rebuild an object
         /// </summary>
         Rebuild = 1L << 42,
+        // Operations the callers name that the log's catalog changes are not turned into.
+        TruncateTable = 1L << 43,
+        UpdateStatistics = 1L << 44,
+        CreateSynonym = 1L << 45,
+        DropSynonym = 1L << 46,
+        CreateRole = 1L << 47,
+        DropRole = 1L << 48,
+        CreateUser = 1L << 49,
+        DropUser = 1L << 50,
+        CreateAssembly = 1L << 51,
+        DropAssembly = 1L << 52,
+        CreateCertificate = 1L << 53,
+        DropCertificate = 1L << 54,
+        DenyPermissions = 1L << 55,
+        AlterCheckConstraint = 1L << 56,
+        AlterDefaultConstraint = 1L << 57,
+        Other = 1L << 58,
+        // The names the callers use for the operations above (same values).
+        CREATE_TABLE = CreateTable, TableAdd = CreateTable,
+        DROP_TABLE = DropTable, TableDrop = DropTable,
+        ALTER_TABLE = AlterTable, TableAlter = AlterTable,
+        CREATE_VIEW = CreateView, ViewAdd = CreateView,
+        DROP_VIEW = DropView, ViewDrop = DropView,
+        ALTER_VIEW = AlterView, ViewAlter = AlterView,
+        CREATE_PROCEDURE = CreateProcedure, ProcedureAdd = CreateProcedure,
+        DROP_PROCEDURE = DropProcedure, ProcedureDrop = DropProcedure,
+        ALTER_PROCEDURE = AlterProcedure, ProcedureAlter = AlterProcedure,
+        CREATE_INDEX = CreateIndex, IndexAdd = CreateIndex,
+        DROP_INDEX = DropIndex, IndexDrop = DropIndex,
+        CREATE_FUNCTION = CreateFunction, FunctionAdd = CreateFunction,
+        DROP_FUNCTION = DropFunction, FunctionDrop = DropFunction,
+        ALTER_FUNCTION = AlterFunction, FunctionAlter = AlterFunction,
+        CREATE_TRIGGER = CreateTrigger, TriggerAdd = CreateTrigger,
+        DROP_TRIGGER = DropTrigger, TriggerDrop = DropTrigger,
+        ALTER_TRIGGER = AlterTrigger, TriggerAlter = AlterTrigger,
+        UpdateTrigger = EnableDisableTrigger, StartTrigger = EnableDisableTrigger,
+        TableDisableTrigger = EnableDisableTrigger, RENAME_TRIGGER = EnableDisableTrigger,
+        CREATE_RULE = CreateRule, RuleAdd = CreateRule,
+        DROP_RULE = DropRule, RuleDrop = DropRule,
+        Rename = RenameObject,
+        CREATE_PRIMARY_KEY = CreatePrimaryKey, PrimaryKeyAdd = CreatePrimaryKey,
+        DROP_PRIMARY_KEY = DropPrimaryKey, PrimaryKeyDrop = DropPrimaryKey,
+        CREATE_FOREIGN_KEY = CreateForeignKey, ForeignKeyAdd = CreateForeignKey,
+        DROP_FOREIGN_KEY = DropForeignKey, ForeignKeyDrop = DropForeignKey,
+        CREATE_DEFAULT = CreateDefault, DefaultAdd = CreateDefault,
+        DROP_DEFAULT = DropDefault, DefaultDrop = DropDefault,
+        CREATE_DEFAULT_CONSTRAINT = CreateDefaultConstraint, TableAddDefaultConstraint = CreateDefaultConstraint,
+        DROP_DEFAULT_CONSTRAINT = DropDefaultConstraint, TableDropDefaultConstraint = DropDefaultConstraint,
+        CREATE_CHECK_CONSTRAINT = CreateCheckConstraint, TableAddCheckConstraint = CreateCheckConstraint,
+        DROP_CHECK_CONSTRAINT = DropCheckConstraint, TableDropCheckConstraint = DropCheckConstraint,
+        CREATE_TYPE = CreateType, TypeAdd = CreateType,
+        DROP_TYPE = DropType, TypeDrop = DropType,
+        CREATE_STATISTICS = CreateStatistics, StatisticsAdd = CreateStatistics,
+        DROP_STATISTICS = DropStatistics, StatisticsDrop = DropStatistics,
+        GRANT_STATEMENT = GrantPermissions, Grant = GrantPermissions, PermissionsGrant = GrantPermissions,
+        REVOKE_STATEMENT = RevokePermissions, Revoke = RevokePermissions, PermissionsRevoke = RevokePermissions,
+        DENY_STATEMENT = DenyPermissions,
+        CREATE_SCHEMA = CreateSchema, SchemaAdd = CreateSchema,
+        DROP_SCHEMA = DropSchema, SchemaDrop = DropSchema,
+        CREATE_SEQUENCE = CreateSequence, SequenceAdd = CreateSequence,
+        ALTER_SEQUENCE = AlterSequence, SequenceAlter = AlterSequence,
+        DROP_SEQUENCE = DropSequence, SequenceDrop = DropSequence,
+        AlterIndex = Rebuild, RENAME_INDEX = Rebuild, StatisticsIndex = Rebuild,
         /// <summary>
         /// Dll operation for all operation types
         /// </summary>
@@ -198,6 +261,7 @@ namespace SelsaRen.Common.DdlAuditing
             RenameObject | CreatePrimaryKey | DropPrimaryKey | CreateForeignKey | DropForeignKey | CreateDefault |
             DropDefault | CreateDefaultConstraint | DropDefaultConstraint | CreateCheckConstraint | DropCheckConstraint |
             CreateType | DropType | CreateStatistics | DropStatistics | GrantPermissions | RevokePermissions | CreateSchema |
-            DropSchema | CreateSequence | AlterSequence | DropSequence | Rebuild)
+            DropSchema | CreateSequence | AlterSequence | DropSequence | Rebuild),
+        All = AllOperation
     }
 }

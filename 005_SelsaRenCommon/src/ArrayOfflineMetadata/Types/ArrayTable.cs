@@ -287,7 +287,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 }
             }
         }
-        public void PrepareInsert(IField[] values)
+        public void PrepareInsert(params IField[] values)
         {
             var resultValues = PrepareDataRowValues(values);
             m_preparedActions.AddInsertAction(resultValues);
