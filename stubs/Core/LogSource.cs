@@ -36,13 +36,24 @@ namespace SelsaRen.Log
             var files = new List<LogFile>();
             if (database != null && database.File != null)
                 m_dataSource.Load(database.File);
-            foreach (string path in paths.Distinct(StringComparer.OrdinalIgnoreCase))
+            paths = paths.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            // Progress as the core reports it: the files it opens, then the bytes it walks through.
+            UserInterface ui = CoreEngineer.UserInterfaceObject;
+            ui?.StartingJob(EngineJob.AcquireFileLocks, (ulong)paths.Count);
+            ui?.FinishedJob(EngineJob.AcquireFileLocks);
+            ui?.StartingJob(EngineJob.WalkingLogFile, (ulong)paths.Sum(path => new System.IO.FileInfo(path).Length));
+            foreach (string path in paths)
             {
-                LogFile file = database != null && database.File != null && string.Equals(path, database.FilePath, StringComparison.OrdinalIgnoreCase)
-                    ? database.File : LogFile.Read(path);
+                if (ui != null && ui.IsJobCancelled(EngineJob.WalkingLogFile))
+                    throw new JobCanceledException("Job canceled.");
+                // Read afresh each time, so a source made later sees what was added to the file since.
+                LogFile file = LogFile.Read(path);
                 m_dataSource.Load(file);
                 files.Add(file);
+                ui?.UpdateProgress(EngineJob.WalkingLogFile, (ulong)new System.IO.FileInfo(path).Length);
+                ui?.IncrementStep(EngineJob.WalkingLogFile);
             }
+            ui?.FinishedJob(EngineJob.WalkingLogFile);
             foreach (LogFile file in files)
                 Add(file);
             m_operations.Sort((a, b) => a.Lsn.CompareTo(b.Lsn));
@@ -101,9 +112,9 @@ namespace SelsaRen.Log
                     if (record.Before == null && record.After == null)
                         throw new FormatException("an update needs a 'before' or an 'after' line");
                     if (record.Before != null)
-                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot);
+                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot, false);
                     if (record.After != null)
-                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot);
+                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot, false);
                     foreach (ColumnDefinition column in definition.Columns)
                         if (Literal(record.Before, column.Name) != null || Literal(record.After, column.Name) != null)
                             operation.ColumnIds.Add(column.Id);
@@ -115,7 +126,7 @@ namespace SelsaRen.Log
                     if (record.Rows.Count == 0)
                         throw new FormatException("an " + record.Type.ToString().ToLowerInvariant() + " needs a 'row' line");
                     for (int i = 0; i < record.Rows.Count; i++)
-                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i)));
+                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i), true));
                 }
                 return operation;
             }
@@ -223,7 +234,7 @@ namespace SelsaRen.Log
                 if (!m_transactionRecords.TryGetValue(id, out TransactionRecord record))
                     return null;
                 transaction = new Transaction(this, id, record.State, record.Type, record.BeginTime, record.EndTime,
-                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.BeginTime,
+                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.LogOnTime,
                     record.UserSid, record.BeginLsn, record.EndLsn);
                 m_transactions.Add(id, transaction);
                 return transaction;
@@ -341,6 +352,8 @@ namespace SelsaRen.Log
                 bool reverse = (ReadingHint & LogReadingHint.RandomDirection) == LogReadingHint.ReverseDirection;
                 foreach (CoreOperation operation in m_source.Operations(reverse, m_lowerLimit, m_upperLimit))
                     yield return m_source.CreateOperation(operation, ReadingHint);
+                // A whole pass read: the core logs its statistics, and the program its own.
+                DotNetStatisticsMonitor.LogStatistics();
             }
 
             IEnumerator IEnumerable.GetEnumerator()
