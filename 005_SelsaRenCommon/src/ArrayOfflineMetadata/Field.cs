@@ -10,7 +10,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
     /// Wraps another field, taking the name from the given column and delegating everything else to
     /// the wrapped field.
     /// </summary>
-    internal sealed class Field : IField
+    internal sealed class Field : IField, ICloneable
     {
         private readonly Types.ArrayColumn m_column;
         private readonly IField m_value;
@@ -108,7 +108,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
 
         public object Accept(IFieldVisitor visitor)
         {
-            return this.AcceptVisitor(visitor);
+            return VisitorPatternHelper.AcceptVisitor(this, visitor);
         }
 
         public override bool Equals(object obj)

@@ -14,7 +14,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
     /// <summary>
     /// Field holding a raw value that GetValue converts to a SQL type according to InternalColumn.
     /// </summary>
-    public sealed class ValueField : IField
+    public sealed class ValueField : IField, ICloneable
     {
         private readonly object m_value;
 
@@ -142,7 +142,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
 
         public object Accept(IFieldVisitor visitor)
         {
-            return this.AcceptVisitor(visitor);
+            return VisitorPatternHelper.AcceptVisitor(this, visitor);
         }
 
         public override bool Equals(object obj)

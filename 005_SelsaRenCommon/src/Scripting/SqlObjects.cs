@@ -105,6 +105,8 @@ namespace SelsaRen.Common.Scripting
             m_schemaId = schemaId;
         }
 
+        protected int SchemaId => m_schemaId;
+
         public string SchemaName => m_scripting.FindSchema(m_schemaId)?.Name ?? "dbo";
         public override string Owner => m_scripting.FindSchema(m_schemaId)?.Owner ?? "dbo";
         public override string QualifiedName => SqlNames.Quote(SchemaName) + "." + SqlNames.Quote(Name);
@@ -129,7 +131,8 @@ namespace SelsaRen.Common.Scripting
             m_nullable = nullable;
         }
 
-        public override bool IsSystemObject => Id < 256;
+        /// <summary>Built-in types live in the sys schema (id 4).</summary>
+        public override bool IsSystemObject => SchemaId == 4;
 
         /// <summary>
         /// The type as a column declares it: [int], [nvarchar](50), [decimal](10, 2), [varbinary](max),

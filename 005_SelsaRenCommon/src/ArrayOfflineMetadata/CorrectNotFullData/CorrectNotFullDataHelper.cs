@@ -63,7 +63,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
         public void ProcessArrayDataSource(ArrayOfflineDataSource dataSource)
         {
             var processedTables = new SortedDictionary<string, object>();
-            foreach (var sourceTable in dataSource.Tables)
+            foreach (ArrayTable sourceTable in dataSource.Tables)
             {
                 ProcessTable(dataSource, sourceTable, processedTables);
                 // A table is marked processed only after all of its own rows have been checked.

@@ -14,7 +14,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
         private readonly IEnumerable<int> m_columns;
         private readonly string m_format;
 
-        internal StringFormatReferencedColumn(string format, IEnumerable<int> columns)
+        internal StringFormatReferencedColumn(string format, params int[] columns)
         {
             m_format = format;
             // The sequence is kept as given and enumerated again on every call.

@@ -5,7 +5,6 @@ using System.Linq;
 using SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData;
 using SelsaRen.Common.ArrayOfflineMetadata.Storage;
 using SelsaRen.Engine;
-using SelsaRen.Engine.CommonInterfaces;
 
 namespace SelsaRen.Common.ArrayOfflineMetadata.Types
 {

@@ -151,7 +151,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         /// Like the other overloads, but the reference is followed only for rows passing the
         /// condition, and getValue may transform the value first.
         /// </summary>
-        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType, IRowCondition condition, GetValue getValue)
+        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType, IRowCondition condition, GetValue getValue = null)
         {
             int columnIndex = GetColumnIndex(inIndex);
             if (columnIndex == -1)

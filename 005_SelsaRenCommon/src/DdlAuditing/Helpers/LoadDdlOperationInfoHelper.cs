@@ -6,7 +6,6 @@ using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.OfflineMetadata.Helpers;
 using SelsaRen.Common.Scripting;
 using SelsaRen.Engine;
-using SelsaRen.Engine.Enums;
 
 namespace SelsaRen.Common.DdlAuditing.Helpers
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelsaRen.Common.DdlAuditing.Operations.Constraints;
 using SelsaRen.Common.Scripting;
 using SelsaRen.Diff.Schema;
 

@@ -6,18 +6,17 @@ using SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.OfflineMetadata.Helpers;
-using SelsaRen.Common.WrapperObject;
 using SelsaRen.Engine;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using SelsaRen.Common.Scripting;
 using SelsaRen.Common.Scripting.Metadata;
-using Column = SelsaRen.Engine.Column;
+using Column = SelsaRen.Log.Column;
 using ColumnType = SelsaRen.Common.Scripting.Types.ColumnType;
 using IColumn = SelsaRen.Engine.IColumn;
 using Logger = SelsaRen.Common.Logging.Logger;
-using Table = SelsaRen.Engine.Table;
+using Table = SelsaRen.Log.Table;
 
 namespace SelsaRen.Common.DdlAuditing.Internal
 {
