@@ -282,11 +282,25 @@ namespace SelsaRen.Common.Scripting
 
             public string Str(string column) => Value(column) is DBNull ? null : Convert.ToString(Value(column));
 
-            /// <summary>Text kept as UTF-16 bytes (module bodies), or as a string.</summary>
+            /// <summary>
+            /// Text kept as bytes (module bodies): UTF-16 as the server writes them, or the single-byte
+            /// (code page 1252) text of the placeholders written for bodies missing in the log.
+            /// </summary>
             public string Text(string column)
             {
                 var value = Value(column);
-                return value is byte[] bytes ? Encoding.Unicode.GetString(bytes) : value as string;
+                if (!(value is byte[] bytes))
+                {
+                    return value as string;
+                }
+                int zeros = 0;
+                for (int i = 1; i < bytes.Length; i += 2)
+                {
+                    zeros += bytes[i] == 0 ? 1 : 0;
+                }
+                return bytes.Length % 2 == 0 && zeros * 4 > bytes.Length
+                    ? Encoding.Unicode.GetString(bytes)
+                    : Encoding.GetEncoding(1252).GetString(bytes);
             }
         }
     }
