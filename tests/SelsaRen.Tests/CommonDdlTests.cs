@@ -39,7 +39,8 @@ namespace SelsaRen.Tests
             return CoreEngineer.CreateDatabase(new Database.ConnectionProperties { server = "local", database = name }, true);
         }
 
-        /// <summary>Reads a database's online log forward through the DDL processor, as the auditor does.</summary>
+        /// <summary>Reads a database's online log forward through the DDL processor, as the auditor's sequential
+        /// reading does (Process for each operation, then DumpStoredOperations).</summary>
         private static List<DdlLogOperation> ReadDdl(string serverFolder, string name)
         {
             Database database = OpenDatabase(serverFolder, name);
@@ -50,10 +51,8 @@ namespace SelsaRen.Tests
             using (var processor = new DmlOperationProcessor(database, LogReadingHint.ForwardDirection))
             {
                 foreach (ILogOperation operation in source.CreateSequentialReader(LogReadingHint.ForwardDirection))
-                {
-                    if (processor.ProcessSingle(operation) is DdlLogOperation ddl)
-                        result.Add(ddl);
-                }
+                    result.AddRange((processor.Process(operation) ?? new List<ILogOperation>()).OfType<DdlLogOperation>());
+                result.AddRange(processor.DumpStoredOperations().OfType<DdlLogOperation>());
             }
             return result;
         }
