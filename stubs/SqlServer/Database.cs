@@ -1,22 +1,20 @@
 // Stand-in for SQL Server as SelsaRen.Common.Db.Database reaches it (ADO.NET in the product). No SQL
-// Server runs here: the stand-in server is a folder (environment variable SELSAREN_SQLSERVER, else
-// appSettings "SqlServerFolder", else "sqlserver" beside the program), with one folder per database,
-// <folder>/<DatabaseName>/, whose database.txt the stand-in log core reads. Each batch executed here is
+// Server runs here: the stand-in server is the folder of stubs/Core/StandInServer.cs (environment
+// variable SELSAREN_SQLSERVER, else appSettings "SqlServerFolder", else "sqlserver" beside the program),
+// with one folder per database, <folder>/<DatabaseName>/, whose database.txt the stand-in log core reads. Each batch executed here is
 // appended to <folder>/<DatabaseName>/executed.sql (the folder is created for a new database).
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Text;
-using System.Text.RegularExpressions;
+using SelsaRen.EngineCore;
 
 namespace SelsaRen.Common.Db
 {
     /// <summary>A connection to one database of the server, running batches and simple queries.</summary>
     public class Database
     {
-        private const string DATABASE_FILE = "database.txt";
         private const string EXECUTED_FILE = "executed.sql";
 
         private readonly IDatabaseInfo m_info;
@@ -27,19 +25,8 @@ namespace SelsaRen.Common.Db
             SQLServerMessages = new List<SqlServerMessage>();
         }
 
-        /// <summary>The stand-in server's folder.</summary>
-        public static string ServerFolder
-        {
-            get
-            {
-                string folder = Environment.GetEnvironmentVariable("SELSAREN_SQLSERVER");
-                if (string.IsNullOrEmpty(folder))
-                    folder = ConfigurationManager.AppSettings["SqlServerFolder"];
-                if (string.IsNullOrEmpty(folder))
-                    folder = "sqlserver";
-                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
-            }
-        }
+        /// <summary>The stand-in server's folder (the one the stand-in log core reads).</summary>
+        public static string ServerFolder => StandInServer.Folder;
 
         public bool Connected { get; private set; }
 
@@ -54,7 +41,7 @@ namespace SelsaRen.Common.Db
 
         public bool IsSQLOnLinux => false;
 
-        private string DatabaseFolder => Path.Combine(ServerFolder, m_info.DatabaseName ?? string.Empty);
+        private string DatabaseFolder => StandInServer.DatabaseFolder(m_info.DatabaseName ?? string.Empty);
 
         /// <summary>Connects to the server; fails when the server's folder does not exist.</summary>
         public void Connect()
@@ -110,55 +97,26 @@ namespace SelsaRen.Common.Db
         }
 
         /// <summary>
-        /// The version line of the database's database.txt ("version: 2019", "version: 150" or
-        /// "version: 15.0.2000"); a database without one, such as a new export database, reports the
-        /// newest version found among the server's databases.
+        /// The version of the database's database.txt; a database without one, such as a new export
+        /// database, reports the newest version among the server's databases.
         /// </summary>
         private int ReadServerVersion()
         {
-            string own = Path.Combine(DatabaseFolder, DATABASE_FILE);
+            string own = StandInServer.DatabaseFile(m_info.DatabaseName ?? string.Empty);
             if (File.Exists(own))
-            {
-                int version = ReadVersion(own);
-                if (version > 0)
-                    return version;
-            }
+                return (int)LogFile.Read(own).Version;
             int newest = 0;
-            foreach (string folder in Directory.GetDirectories(ServerFolder))
+            foreach (string name in StandInServer.DatabaseNames())
             {
-                string file = Path.Combine(folder, DATABASE_FILE);
-                if (File.Exists(file))
-                    newest = Math.Max(newest, ReadVersion(file));
+                try
+                {
+                    newest = Math.Max(newest, (int)LogFile.Read(StandInServer.DatabaseFile(name)).Version);
+                }
+                catch (LogFileFormatException)
+                {
+                }
             }
             return newest;
-        }
-
-        private static int ReadVersion(string file)
-        {
-            foreach (string line in File.ReadLines(file))
-            {
-                Match match = Regex.Match(line, @"^\s*(?:server\s*)?version\s*[:=]?\s*(?:SQL\s*Server\s*)?(\d+)(?:\.(\d+))?", RegexOptions.IgnoreCase);
-                if (!match.Success)
-                    continue;
-                int number = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
-                if (number >= 2000)
-                    return YearToVersion(number);
-                if (match.Groups[2].Success || number < 30)
-                    return number * 10;
-                return number;
-            }
-            return 0;
-        }
-
-        private static int YearToVersion(int year)
-        {
-            int[] years = { 2000, 2005, 2008, 2012, 2014, 2016, 2017, 2019, 2022 };
-            int[] versions = { 80, 90, 100, 110, 120, 130, 140, 150, 160 };
-            int result = 80;
-            for (int i = 0; i < years.Length; i++)
-                if (year >= years[i])
-                    result = versions[i];
-            return result;
         }
     }
 
