@@ -16,6 +16,7 @@ using SelsaRen.Common.Db;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Misc;
 using SelsaRen.Engine; 
+using Database = SelsaRen.Engine.Database;
 using DevExpress.Utils.Extensions;
 
 namespace SelsaRen.Log.Classes

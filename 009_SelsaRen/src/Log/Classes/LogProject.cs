@@ -10,6 +10,7 @@ using SelsaRen.Common.Db;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Misc;
 using SelsaRen.Engine;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Classes.Data;
 using SelsaRen.Log.Classes.Exporters;

@@ -8,6 +8,7 @@ using SelsaRen.Activation;
 using SelsaRen.Common.Db;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Engine.Communication;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Properties;

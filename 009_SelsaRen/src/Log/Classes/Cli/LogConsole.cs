@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using SelsaRen.Common;
-using SelsaRen.Common.CommandLineFramework.CliSwitches;
 using SelsaRen.Common.DdlAuditing;
 using SelsaRen.Common.UI;
 using SelsaRen.Common.UI.Forms;
@@ -15,6 +14,7 @@ using SelsaRen.Common.Cli;
 using SelsaRen.Common.Db;
 
 using SelsaRen.Engine;
+using Database = SelsaRen.Engine.Database;
 
 using SelsaRen.Activation;
 

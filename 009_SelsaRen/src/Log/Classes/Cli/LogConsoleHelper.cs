@@ -3,6 +3,7 @@ using SelsaRen.Common.Db;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Scripting;
 using SelsaRen.Engine;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Log.Properties;
 using System;
 using System.IO;
