@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using SelsaRen.Common;
 
@@ -32,6 +33,8 @@ namespace SelsaRen.Engine
     public interface IOfflineDataSource
     {
         ulong GetTableRowCount(ITable table);
+        ReadOnlyCollection<ITable> TablesCollection { get; }
+        ITableDataReader GetTableReader(ITable table);
     }
 
     /// <summary>A source of tables of one SQL Server version.</summary>
@@ -87,8 +90,8 @@ namespace SelsaRen.Engine
         object Visit(UpdateRowOperation operation);
     }
 
-    /// <summary>Visits the data recovered from lost rows: rows, blobs and user types.</summary>
-    public interface IRecoverLostDataVisitor : IVisitor<BlobData, object>, IVisitor<UserSqlType, object>, IVisitor<IRow, object>
+    /// <summary>Visits the data recovered from a lost database: its tables, rows, blobs and user types.</summary>
+    public interface IRecoverLostDataVisitor : IVisitor<BlobData, object>, IVisitor<UserSqlType, object>, IVisitor<IRow, object>, IVisitor<ITable, object>
     {
     }
 }
