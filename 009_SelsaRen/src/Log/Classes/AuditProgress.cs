@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using SelsaRen.Log.Classes.ViewModel;
-using SelsaRen.Log.Presentation;
 using SelsaRen.Log.Properties;
 using SelsaRen.Common.UI.Controls;
 using SelsaRen.Engine;

@@ -1,5 +1,4 @@
 using System;
-using SelsaRen.Common.Entities;
 using SelsaRen.Log.Classes.Exporters;
 using SelsaRen.Engine;
 using SelsaRen.Common;

@@ -19,7 +19,6 @@ using Database = SelsaRen.Engine.Database;
 using SelsaRen.Activation;
 
 using SelsaRen.Log.Properties;
-using SelsaRen.Log.Classes.Auditing.Interfaces;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Classes.Controller;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Engine;
-using SelsaRen.Log.Shared.Utilities;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Controls.Exporters;
 

@@ -1,13 +1,9 @@
 using SelsaRen.Common;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.Logging;
-using SelsaRen.Common.Shared.Logger;
 using SelsaRen.Engine;
-using SelsaRen.Log.Classes.Virtualization;
 using SelsaRen.Log.Properties;
 
-using SelsaRenShared.Activation;
-using SelsaRenShared.SharedLanguage;
 
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,8 +1,6 @@
 using SelsaRen.Engine;
 using SelsaRen.Common.Logging;
-using SelsaRen.Common.Shared.Logger;
 using SelsaRen.Log.Classes.Exporters;
-using SelsaRenShared.Activation;
 using System;
 using System.Reflection;
 using System.Text;

@@ -7,7 +7,6 @@ using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.Logging;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes.Auditing;
-using SelsaRen.Log.Classes.Extensions;
 using Field = SelsaRen.Engine.Field;
 
 namespace SelsaRen.Log.Classes.Exporters

@@ -1,11 +1,9 @@
 using SelsaRen.Engine;
-using SelsaRen.Log.Classes.Auditing.Filter;
 using SelsaRen.Log.Classes.Data;
 using SelsaRen.Log.Classes.Controller;
 using SelsaRen.Log.Classes;
 using System;
 using System.Data;
-using SelsaRen.Common.DdlAuditing.Filter;
 
 namespace SelsaRen.Log.Classes.VirtualData
 {
