@@ -12,7 +12,9 @@ namespace SelsaRen.Common.Logging
         Warn = 3,
         Info = 4,
         Debug = 5,
-        Trace = 6
+        Trace = 6,
+        /// <summary>Every message (the log program's setting).</summary>
+        Verbose = Trace
     }
 
     public delegate void MessageLoggedHandler(LoggingLevel level, string message);
