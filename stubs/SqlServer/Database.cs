@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using SelsaRen.Engine;
 using SelsaRen.EngineCore;
 
 namespace SelsaRen.Common.Db
@@ -35,6 +36,9 @@ namespace SelsaRen.Common.Db
 
         /// <summary>The server's version number (80 for SQL Server 2000, 90 for 2005, … 160 for 2022).</summary>
         public int DBVersion { get; private set; }
+
+        /// <summary>The server's version, as a <see cref="SqlServerVersion"/> (compatibility level).</summary>
+        public SqlServerVersion ServerVersion => (SqlServerVersion)DBVersion;
 
         /// <summary>The stand-in server is a local server, neither Azure SQL Database nor SQL Server on Linux.</summary>
         public bool IsSQLAzure => false;

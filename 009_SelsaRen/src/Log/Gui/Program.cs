@@ -171,7 +171,6 @@ namespace SelsaRen.Log.Gui
 
         private static int RunApplication(string[] args)
         {
-            Application.EnableVisualStyles();
             // Registered before any form runs, so unhandled UI thread exceptions reach
             // DisplayException.
             Application.ThreadException += Application_ThreadException;
@@ -238,6 +237,8 @@ namespace SelsaRen.Log.Gui
         private static int RunGui(string[] args)
         {
             Logger.Info("Running in GUI mode.");
+            // Only the windows need visual styles; under Mono they need a display, which a command-line run may not have.
+            Application.EnableVisualStyles();
             bool uacElevation = false;
             string projectForStart = null;
             if (args.Length > 0)
