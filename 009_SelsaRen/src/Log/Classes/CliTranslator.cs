@@ -901,7 +901,7 @@ namespace SelsaRen.Log.Classes
             foreach (int tableId in tableIds)
             {
                 // This is a linear search per id. The first table with a matching Id wins.
-                foreach (SelsaRen.Engine.Table table in tables)
+                foreach (SelsaRen.Log.Table table in tables)
                 {
                     if (table.Id == tableId)
                     {
@@ -994,13 +994,13 @@ namespace SelsaRen.Log.Classes
         /// <param name="db">Database</param>
         /// <param name="tableId">Table id</param>
         /// <returns>Requested table</returns>
-        static SelsaRen.Engine.Table GetTable(SelsaRen.Engine.Database db, int tableId)
+        static SelsaRen.Log.Table GetTable(SelsaRen.Engine.Database db, int tableId)
         {
             // Every entry in db.Tables is cast to Table, which throws if any entry is a different
             // ITable implementation.
             foreach (SelsaRen.Engine.ITable table in db.Tables)
             {
-                SelsaRen.Engine.Table tbl = (SelsaRen.Engine.Table)table;
+                SelsaRen.Log.Table tbl = (SelsaRen.Log.Table)table;
                 if (tableId == tbl.Id)
                 {
                     return tbl;

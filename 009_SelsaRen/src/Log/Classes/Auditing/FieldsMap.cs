@@ -12,12 +12,12 @@ namespace SelsaRen.Log.Classes.Auditing
     public sealed class FieldsMap {
         [Serializable]
         internal sealed class Pair {
-            internal Pair(string key, SelsaRen.Engine.Field field) {
+            internal Pair(string key, SelsaRen.Log.Field field) {
                 this.Key = key;
                 this.Field = field;
             }
 
-            internal SelsaRen.Engine.Field Field {
+            internal SelsaRen.Log.Field Field {
                 get;
             }
 
@@ -37,7 +37,7 @@ namespace SelsaRen.Log.Classes.Auditing
         /// </summary>
         internal FieldsMap(SelsaRen.Engine.IRow row) {
             List<Pair> list = new List<Pair> ();
-            foreach (SelsaRen.Engine.Field f in row) {
+            foreach (SelsaRen.Log.Field f in row) {
                 list.Add (new Pair (f.Column.Name, f));
             }
             this.m_fields = list.AsReadOnly ();
@@ -54,7 +54,7 @@ namespace SelsaRen.Log.Classes.Auditing
         /// Index must lie in the range zero to Count minus one, otherwise the read-only collection
         /// throws.
         /// </summary>
-        public SelsaRen.Engine.Field GetField(int i) => this.m_fields[i].Field;
+        public SelsaRen.Log.Field GetField(int i) => this.m_fields[i].Field;
 
         public string GetKey(int i) => this.m_fields[i].Key;
     }

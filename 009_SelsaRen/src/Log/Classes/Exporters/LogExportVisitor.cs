@@ -7,7 +7,7 @@ using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.Logging;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes.Auditing;
-using Field = SelsaRen.Engine.Field;
+using Field = SelsaRen.Log.Field;
 
 namespace SelsaRen.Log.Classes.Exporters
 {

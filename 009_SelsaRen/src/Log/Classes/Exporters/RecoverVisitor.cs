@@ -494,7 +494,7 @@ namespace SelsaRen.Log.Classes.Exporters
 				isFirst = false;
 
 				//Column specific append
-				SelsaRen.Engine.Column innerColumn = column as SelsaRen.Engine.Column;
+				SelsaRen.Log.Column innerColumn = column as SelsaRen.Log.Column;
 
 				sb.AppendFormat("\t\t[{0}] {1}", EscapeIdentifier(column.Name), GetDecleration(column));
 

@@ -94,8 +94,8 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Writes a specified field without adding new line at end.
         /// The field is formatted as string.
         /// </summary>
-        /// <param name="value">A <see cref="SelsaRen.Engine.Field"/> value.</param>
-        protected void Write(SelsaRen.Engine.Field value)
+        /// <param name="value">A <see cref="SelsaRen.Log.Field"/> value.</param>
+        protected void Write(SelsaRen.Log.Field value)
         {
             m_writerAdapter.Write(value);
         }

@@ -44,7 +44,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Writes a Field to the output.
         /// </summary>
         /// <param name="value">The string to write.</param>
-        public void Write( SelsaRen.Engine.Field value )
+        public void Write( SelsaRen.Log.Field value )
         {
             // A null Field and a database NULL are written the same way, as the formatter's
             // RawNull.
@@ -76,7 +76,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Writes a Field to the output followed by a line terminator.
         /// </summary>
         /// <param name="value">The string to write.</param>
-        public void WriteLine( SelsaRen.Engine.Field value )
+        public void WriteLine( SelsaRen.Log.Field value )
         {
             Write(value);
             // An empty raw line write stands for the line terminator. How it renders depends on
@@ -186,7 +186,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Writes the content of a blob to the output.
         /// </summary>
         /// <param name="blob">The blob to be written.</param>
-        private void WriteBlob( SelsaRen.Engine.Field blob )
+        private void WriteBlob( SelsaRen.Log.Field blob )
         {
             // The prefix and suffix are always written around the blob body, even when the body is
             // empty or XML output fails.
@@ -236,11 +236,11 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Writes a non-XML blob.
         /// </summary>
         /// <param name="blob">The blob to be written.</param>
-        private void WriteNonXmlBlob( SelsaRen.Engine.Field blob )
+        private void WriteNonXmlBlob( SelsaRen.Log.Field blob )
         {
             // This blob could have a significant size so we must be careful not to infinitely extend the
             // stack or buffer with its data.
-            SelsaRen.Engine.Column column = blob.Column as SelsaRen.Engine.Column;
+            SelsaRen.Log.Column column = blob.Column as SelsaRen.Log.Column;
 
             using (SelsaRen.Engine.BinaryStream blobStream = blob.GetBinaryStream())
             {
@@ -361,7 +361,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// Outputs the given XML blob.
         /// </summary>
         /// <param name="xmlBlob">Blob containing SQL XML data.</param>
-        private void WriteXmlBlob( SelsaRen.Engine.Field xmlBlob )
+        private void WriteXmlBlob( SelsaRen.Log.Field xmlBlob )
         {
             try
             {
