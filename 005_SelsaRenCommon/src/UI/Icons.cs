@@ -69,14 +69,6 @@ namespace SelsaRen.Common.UI
         public static Image Medium(this Icons icon) => PlaceholderImages.Create(icon, 24);
         public static Image Large(this Icons icon) => PlaceholderImages.Create(icon, 32);
     }
-
-    /// <summary>Hands out the icon pictures in their full size.</summary>
-    public class IconManager
-    {
-        public static IconManager Instance { get; } = new IconManager();
-
-        public Image GetImage(Icons icon) => PlaceholderImages.Create(icon, 48);
-    }
 }
 
 namespace SelsaRen.Common.UI.Utils
@@ -108,5 +100,16 @@ namespace SelsaRen.Common.UI.Utils
                 g.FillEllipse(brush, x, y, d - 1, d - 1);
             }
         }
+    }
+}
+
+namespace SelsaRen.Common.UI.Controls.Activation
+{
+    /// <summary>Hands out the icon pictures in their full size (product logos of the about and activation screens).</summary>
+    public class IconManager
+    {
+        public static IconManager Instance { get; } = new IconManager();
+
+        public Image GetImage(Icons icon) => PlaceholderImages.Create(icon, 48);
     }
 }
