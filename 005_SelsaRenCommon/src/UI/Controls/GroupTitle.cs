@@ -42,7 +42,7 @@ namespace SelsaRen.Common.UI.Controls
         {
             base.OnPaint(e);
             int top = m_topSpacing ? Spacing : 0;
-            int height = PreferredHeight - top - (m_bottomSpacing ? Spacing : 0);
+            int height = Height - top - (m_bottomSpacing ? Spacing : 0);
             int x = Padding.Left;
             if (m_image != null)
             {
