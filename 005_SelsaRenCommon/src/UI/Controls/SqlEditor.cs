@@ -7,7 +7,7 @@ namespace SelsaRen.Common.UI.Controls
     /// <summary>A text box for SQL scripts: fixed-width font, keywords, strings and comments coloured.</summary>
     public class SqlEditor : RichTextBox
     {
-        const int MaxHighlightedLength = 200000;
+        const int MaxHighlightedLength = 50000;
 
         static readonly Regex s_keywords = new Regex(@"\b(SELECT|INSERT|INTO|UPDATE|DELETE|FROM|WHERE|SET|VALUES|AND|OR|NOT|NULL|IS|IN|BEGIN|END|COMMIT|ROLLBACK|TRANSACTION|TRAN|CREATE|ALTER|DROP|TABLE|VIEW|INDEX|PROCEDURE|FUNCTION|TRIGGER|SCHEMA|USE|GO|IF|ELSE|EXISTS|DECLARE|AS|ON|OFF|IDENTITY_INSERT|CONVERT|CAST|TOP|ORDER|BY|GROUP|PRIMARY|KEY|CONSTRAINT|DEFAULT|EXEC|PRINT)\b",
             RegexOptions.IgnoreCase | RegexOptions.Compiled);
