@@ -15,13 +15,13 @@ namespace SelsaRen.Common.UI.Classes
     /// Adds the Resources page to a main window's ribbon: help, product page, log collection for
     /// support, activation and about. The owner handles Activate and About.
     /// </summary>
+    /// The update options are not used here: the page offers no update check of its own.
     public class ResourcesTab
     {
         readonly RibbonControl m_ribbon;
         readonly Form m_owner;
         readonly string m_helpUrl;
         readonly string m_productUrl;
-        readonly IUpdaterOptions m_options;
 
         public ResourcesTab(RibbonControl ribbon, Form owner, string helpUrl, string productUrl, IUpdaterOptions options)
         {
@@ -29,7 +29,6 @@ namespace SelsaRen.Common.UI.Classes
             m_owner = owner;
             m_helpUrl = helpUrl;
             m_productUrl = productUrl;
-            m_options = options;
         }
 
         public event Action AboutClicked;
