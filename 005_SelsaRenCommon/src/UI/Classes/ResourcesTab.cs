@@ -13,9 +13,9 @@ namespace SelsaRen.Common.UI.Classes
 {
     /// <summary>
     /// Adds the Resources page to a main window's ribbon: help, product page, log collection for
-    /// support, activation and about. The owner handles Activate and About.
+    /// support, activation and about. The owner handles Activate and About. The update options
+    /// it is given are not used: the page offers no update check of its own.
     /// </summary>
-    /// The update options are not used here: the page offers no update check of its own.
     public class ResourcesTab
     {
         readonly RibbonControl m_ribbon;
