@@ -72,8 +72,7 @@ namespace SelsaRen.Common.Editor
                 Text = session == null || string.IsNullOrEmpty(session.ServerName) ? title
                     : string.Format("{0} - {1}.{2}", title, session.ServerName, session.DatabaseName),
                 ClientSize = new Size(800, 560),
-                StartPosition = FormStartPosition.CenterParent,
-                ShowInTaskbar = false
+                StartPosition = FormStartPosition.CenterScreen
             };
             if (icon != null)
                 form.Icon = icon;

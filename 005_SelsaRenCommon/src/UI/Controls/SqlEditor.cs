@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -72,9 +73,23 @@ namespace SelsaRen.Common.UI.Controls
             set
             {
                 base.Text = value;
-                if (SyntaxHighlighting && !string.IsNullOrEmpty(value) && value.Length <= MaxHighlightedLength)
-                    Highlight(value);
+                if (IsHandleCreated)
+                    Highlight();
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Colours set before the window exists are lost, so text given earlier is coloured now.
+            Highlight();
+        }
+
+        void Highlight()
+        {
+            string text = Text;
+            if (SyntaxHighlighting && !string.IsNullOrEmpty(text) && text.Length <= MaxHighlightedLength)
+                Highlight(text);
         }
 
         void Highlight(string text)
