@@ -175,9 +175,11 @@ namespace SelsaRen.EngineCore
         public string MediaName { get; set; }
         public string Path { get; set; }
 
-        public object Clone()
+        object ICloneable.Clone() => Clone();
+
+        public IBackup Clone()
         {
-            return MemberwiseClone();
+            return (IBackup)MemberwiseClone();
         }
     }
 

@@ -55,6 +55,7 @@ namespace SelsaRen.Engine
         DateTime EndDate { get; }
         string ServerName { get; }
         string MediaName { get; }
+        new IBackup Clone();
     }
 
     public interface ITableFilter
