@@ -105,7 +105,8 @@ namespace SelsaRen.EngineCore
         public Column ToColumn()
         {
             return new Column(Id, Name, Type, TypeText, UserType, Length, Precision, Scale, IsNullable, IsIdentity, IsComputed,
-                IsPartOfPrimaryKey, IsPartOfClusteredIndex, 0, Collation, UserType == null ? (int)Type : 257);
+                IsPartOfPrimaryKey, IsPartOfClusteredIndex, Collation == null ? 0 : Collations.Id(Collation), Collation,
+                UserType == null ? (int)Type : 257);
         }
     }
 
@@ -425,6 +426,8 @@ namespace SelsaRen.EngineCore
                     throw new FormatException("collation: unknown word '" + words[i] + "'");
                 file.CollationId = int.Parse(value, CultureInfo.InvariantCulture);
             }
+            if (file.CollationId != 0)
+                Collations.Register(file.Collation, file.CollationId);
         }
 
         private static BackupDefinition ParseBackup(string text, LogFile file)

@@ -68,7 +68,7 @@ namespace SelsaRen.Log
         /// Queues background initialization through a WeakReference, so a pending work item does
         /// not keep an otherwise unreachable operation alive.
         /// </summary>
-        internal void ScheduleLazyInitialization()
+        public void ScheduleLazyInitialization()
         {
             // A true result from IsInitializedDirty means there is nothing left to load, so
             // nothing is queued.

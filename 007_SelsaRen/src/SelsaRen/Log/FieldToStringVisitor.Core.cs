@@ -23,8 +23,8 @@ namespace SelsaRen.Log
 
     internal partial class FieldToSqlStringVisitor
     {
-        /// <summary>A string literal: N'…' for Unicode columns, quotes doubled, and the column's collation if it has
-        /// one.</summary>
+        /// <summary>A string literal: N'…' for Unicode columns, quotes doubled, and the column's collation if the
+        /// server knows it.</summary>
         private static string PrepareForSql(string value, IColumn column)
         {
             StringBuilder sb = new StringBuilder(value.Length + 3);
@@ -33,10 +33,10 @@ namespace SelsaRen.Log
             sb.Append(SINGLE_QUOTE);
             sb.Append(value.Replace("'", "''"));
             sb.Append(SINGLE_QUOTE);
-            if (!string.IsNullOrEmpty(column.CollationName))
+            if (SystemProperties.Instance().CollationExists(column.CollationId))
             {
                 sb.Append(COLLATE_SUFFIX);
-                sb.Append(column.CollationName);
+                sb.Append(SystemProperties.Instance().GetCollationName(column.CollationId));
             }
             return sb.ToString();
         }

@@ -6,7 +6,7 @@ namespace SelsaRen.Log
 	/// Properties of the system, containing information about environment, 
 	/// versions and similar - non-modifyible.
 	/// </summary>
-	public sealed class SystemProperties : ISystemProperties
+	public sealed partial class SystemProperties : ISystemProperties
 	{
 		/// <summary>
 		/// Every call creates a new instance; the object holds no state.
