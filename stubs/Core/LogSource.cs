@@ -46,8 +46,8 @@ namespace SelsaRen.Log
             {
                 if (ui != null && ui.IsJobCancelled(EngineJob.WalkingLogFile))
                     throw new JobCanceledException("Job canceled.");
-                LogFile file = database != null && database.File != null && string.Equals(path, database.FilePath, StringComparison.OrdinalIgnoreCase)
-                    ? database.File : LogFile.Read(path);
+                // Read afresh each time, so a source made later sees what was added to the file since.
+                LogFile file = LogFile.Read(path);
                 m_dataSource.Load(file);
                 files.Add(file);
                 ui?.UpdateProgress(EngineJob.WalkingLogFile, (ulong)new System.IO.FileInfo(path).Length);
@@ -112,9 +112,9 @@ namespace SelsaRen.Log
                     if (record.Before == null && record.After == null)
                         throw new FormatException("an update needs a 'before' or an 'after' line");
                     if (record.Before != null)
-                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot);
+                        operation.Before = CoreFieldFactory.CreateRow(definition, record.Before, record.Slot, false);
                     if (record.After != null)
-                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot);
+                        operation.After = CoreFieldFactory.CreateRow(definition, record.After, record.Slot, false);
                     foreach (ColumnDefinition column in definition.Columns)
                         if (Literal(record.Before, column.Name) != null || Literal(record.After, column.Name) != null)
                             operation.ColumnIds.Add(column.Id);
@@ -126,7 +126,7 @@ namespace SelsaRen.Log
                     if (record.Rows.Count == 0)
                         throw new FormatException("an " + record.Type.ToString().ToLowerInvariant() + " needs a 'row' line");
                     for (int i = 0; i < record.Rows.Count; i++)
-                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i)));
+                        operation.Rows.Add(CoreFieldFactory.CreateRow(definition, record.Rows[i], (ushort)(record.Slot + i), true));
                 }
                 return operation;
             }
@@ -234,7 +234,7 @@ namespace SelsaRen.Log
                 if (!m_transactionRecords.TryGetValue(id, out TransactionRecord record))
                     return null;
                 transaction = new Transaction(this, id, record.State, record.Type, record.BeginTime, record.EndTime,
-                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.BeginTime,
+                    record.UserName, !string.IsNullOrEmpty(record.UserName), record.Spid, record.Name, record.LogOnTime,
                     record.UserSid, record.BeginLsn, record.EndLsn);
                 m_transactions.Add(id, transaction);
                 return transaction;

@@ -136,6 +136,7 @@ namespace SelsaRen.EngineCore
         public string Name;
         public DateTime? BeginTime;
         public DateTime? EndTime;
+        public DateTime? LogOnTime;
         public TransactionState State = TransactionState.Committed;
         public TransactionType Type = TransactionType.User;
         public short Spid;
@@ -325,12 +326,14 @@ namespace SelsaRen.EngineCore
 
         private static string StripComment(string line)
         {
-            bool quoted = false;
+            char quote = '\0';
             for (int i = 0; i < line.Length; i++)
             {
-                if (line[i] == '\'' || line[i] == '"')
-                    quoted = !quoted;
-                else if (line[i] == '#' && !quoted)
+                if (quote == '\0' && (line[i] == '\'' || line[i] == '"'))
+                    quote = line[i];
+                else if (line[i] == quote)
+                    quote = '\0';
+                else if (line[i] == '#' && quote == '\0')
                     return line.Substring(0, i);
             }
             return line;
@@ -565,6 +568,7 @@ namespace SelsaRen.EngineCore
                     case "name": transaction.Name = value; break;
                     case "begin": transaction.BeginTime = ParseTime(value); break;
                     case "end": transaction.EndTime = ParseTime(value); break;
+                    case "logon": transaction.LogOnTime = ParseTime(value); break;
                     case "spid": transaction.Spid = short.Parse(value, CultureInfo.InvariantCulture); break;
                     case "begin-lsn": transaction.BeginLsn = Lsn.Parse(value); break;
                     case "end-lsn": transaction.EndLsn = Lsn.Parse(value); break;
