@@ -505,7 +505,7 @@ namespace SelsaRen.Log.Classes
             string key = ContinuousAuditingEntry.GetKey(database.ServerInstanceName, database.Name);
             // Any existing entry for the same server and database is removed, so each key has at
             // most one tracking file.
-            ContinuousAuditingTracking.Remove(s => s.Key == key);
+            ContinuousAuditingTracking.RemoveAll(s => s.Key == key);
             ContinuousAuditingTracking.Add(new ContinuousAuditingEntry(database.ServerInstanceName, database.Name, trackingFile));
         }
 

@@ -894,7 +894,7 @@ namespace SelsaRen.Log.Classes
                 return null;
             }
 
-            List<SelsaRen.Engine.ITable> tables = db.Tables;
+            var tables = db.Tables;
 
             var names = new List<string>();
 

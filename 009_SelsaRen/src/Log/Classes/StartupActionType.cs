@@ -7,6 +7,8 @@ namespace SelsaRen.Log.Classes
     {
         None,
         ShowProjectManagementDialog,
-        ShowLastOpened
+        ShowLastOpened,
+        OpenLastProject = ShowLastOpened,
+        ConnectListener = None
     }
 }

@@ -44,6 +44,9 @@ namespace SelsaRen.Log.Classes.Auditing
 
         public LogReconstructionLevel ReconstructionLevel { get; set; }
 
+        /// <summary>Most matching operations to read; 0 reads all (as in the engine's copy of this class).</summary>
+        public uint RequestedOperations { get; set; }
+
         public ReadOnlyCollection<SourceProperties> Sources
         {
             get

@@ -420,7 +420,7 @@ public class AuditorEngine : IDisposable {
 
     private void FilteringThreadEntryPoint() {
         try {
-            foreach (var operation in m_preprocessedOperations) {
+            foreach (ILogOperation operation in m_preprocessedOperations) {
                 if (AuditAborted) {
                     m_filteringThreadException = new JobCanceledException("Job canceled.");
                     break;
@@ -495,7 +495,7 @@ public class AuditorEngine : IDisposable {
     }
 
     private void NotifyingThreadEntryPoint() {
-        foreach (var operation in m_filteredOperations) {
+        foreach (ILogOperation operation in m_filteredOperations) {
             // On cancellation it returns without raising OnAuditingCompleted and without logging
             // the statistics.
             if (AuditAborted) {
@@ -532,7 +532,7 @@ public class AuditorEngine : IDisposable {
     /// </summary>
     private void PreProcessingThreadEntryPoint() {
         try {
-            foreach (var operation in m_readOperations) {
+            foreach (ILogOperation operation in m_readOperations) {
                 if (AuditAborted) {
                     m_preprocessingThreadException = new JobCanceledException("Job canceled.");
                     break;

@@ -19,6 +19,7 @@ using SelsaRen.Log.Classes.Exporters;
 using SelsaRen.Log.Classes.VirtualData;
 using SelsaRen.Log.Properties;
 using WinNative;
+using AuditingOutputOption = SelsaRen.Log.Classes.Auditing.AuditingOutputOption;
 using Application = System.Windows.Forms.Application;
 
 namespace SelsaRen.Log.Classes.Controller
@@ -538,7 +539,7 @@ namespace SelsaRen.Log.Classes.Controller
             // With no sources configured, all online logs of the session are audited.
             List<SourceProperties> sources =  LogProject.Sources == null ?
                                               new List<SourceProperties>(Utils.CreateSources(LogConsoleHelper.GetAllOnlineLogs(LogProject.Session), SourceType.Online)) :
-                                              new List<SourceProperties>(LogProject.Sources.ExtractSelectedItems());
+                                              new List<SourceProperties>(LogCommon.ExtractSelectedItems(LogProject.Sources));
 
             auditingParameters.Sources = Utils.ExtractLogSourcesWithWildcards(sources)  ;
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using SelsaRen.Common;
+using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Engine;
 
 namespace SelsaRen.Log.Classes.Exporters

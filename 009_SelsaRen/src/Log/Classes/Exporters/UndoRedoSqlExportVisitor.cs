@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using SelsaRen.Engine;
+using SelsaRenType = SelsaRen.Engine.DatabaseFieldType;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.Logging;
 using System.Linq;
