@@ -857,7 +857,9 @@ namespace SelsaRen.Log.Classes.Controller
             // raised on the auditor's own thread is rethrown here on the caller's thread.
             while (m_auditor != null && m_auditor.IsProcessing)
             {
-                Application.DoEvents();
+                // Only the windows have a message loop to pump (under Mono it needs a display).
+                if (Utils.GuiMode)
+                    Application.DoEvents();
                 Thread.Sleep(ARBITRARY_SLEEP_DURATION);
                 // m_auditor can become null during DoEvents if Dispose runs from a UI event, hence
                 // the null-conditional call.

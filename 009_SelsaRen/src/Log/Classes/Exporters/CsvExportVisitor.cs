@@ -170,8 +170,8 @@ namespace SelsaRen.Log.Classes.Exporters
 	        AddFilteredColumnHeader(sb, OutputColumn.State, COLUMN_STATE);
 	        AddFilteredColumnHeader(sb, OutputColumn.BeginTime, COLUMN_BEGIN_TIME);
 	        AddFilteredColumnHeader(sb, OutputColumn.EndTime, COLUMN_END_TIME);
-	        AddFilteredColumnHeader(sb, OutputColumn.Description, COLUMN_DESCRIPTION);
 	        AddFilteredColumnHeader(sb, OutputColumn.TransactionDuration, COLUMN_DURATION);
+	        AddFilteredColumnHeader(sb, OutputColumn.Description, COLUMN_DESCRIPTION);
 	        // Unfiltered columns are always present. Each row writer must emit a cell here too,
 	        // even an empty one, to keep later cells aligned.
 	        AppendFollowerColumn(sb, COLUMN_ROW_RECONSTRUCTED);
