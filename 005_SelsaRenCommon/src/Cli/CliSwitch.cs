@@ -27,8 +27,17 @@ namespace SelsaRen.Common.Cli
         /// <summary>True once the switch appears on the command line.</summary>
         public bool IsApplied { get; private set; }
 
-        /// <summary>The name the switch was given by on the command line, with its prefix.</summary>
-        public string AppliedName { get; private set; }
+        /// <summary>
+        /// The name the switch was given by on the command line, with its prefix; "/" and the full
+        /// name when it was not given.
+        /// </summary>
+        public string AppliedName
+        {
+            get { return m_appliedName ?? "/" + FullName; }
+            private set { m_appliedName = value; }
+        }
+
+        private string m_appliedName;
 
         /// <summary>Whether a <c>/name</c> without a value is valid.</summary>
         internal abstract bool ValueRequired { get; }

@@ -125,9 +125,9 @@ namespace SelsaRen.Log.Classes.Exporters
 
             // The separator is a literal backslash, so a file name with no directory part gives a
             // path that starts with a backslash.
-            m_detailsFileName = string.Format( "{0}\\{1}Details.dat", directoryName,
+            m_detailsFileName = string.Format( "{0}" + System.IO.Path.DirectorySeparatorChar + "{1}Details.dat", directoryName,
                 fileNameWithoutExtension );
-            m_operationFileName = string.Format( "{0}\\{1}Operations.dat", directoryName,
+            m_operationFileName = string.Format( "{0}" + System.IO.Path.DirectorySeparatorChar + "{1}Operations.dat", directoryName,
                 fileNameWithoutExtension );
 
             // This hash is the database key written into every operation and detail row and into

@@ -57,8 +57,8 @@ namespace SelsaRen.Log.Classes.Exporters
             // The data file paths come from the script path, so "C:\x\audit.sql" gives
             // "C:\x\auditDetails.dat" and "C:\x\auditOperations.dat". A script name with no
             // directory gives a path that starts with a backslash.
-            m_evnoRoOperationDetailsFileName = directoryName + @"\" + fileName + "Details.dat";
-            m_evnoRoOperationFileName = directoryName + @"\" + fileName + "Operations.dat";
+            m_evnoRoOperationDetailsFileName = directoryName + Path.DirectorySeparatorChar + fileName + "Details.dat";
+            m_evnoRoOperationFileName = directoryName + Path.DirectorySeparatorChar + fileName + "Operations.dat";
         }
 
         public override bool ExportOnlyStateAfterOperation
