@@ -50,7 +50,7 @@ namespace SelsaRen.EngineCore
                     int colon = literal.IndexOf(':');
                     if (colon < 0)
                         throw new FormatException("a sql_variant value is written type:value, e.g. int:5");
-                    var inner = new ColumnDefinition { Id = column.Id, Name = column.Name };
+                    var inner = new ColumnDefinition { Id = column.Id, TableId = column.TableId, Name = column.Name };
                     LogFile.SetType(inner, literal.Substring(0, colon).Trim());
                     field.Inner = CreateField(inner, literal.Substring(colon + 1).Trim());
                     field.Value = field.Inner.Value;

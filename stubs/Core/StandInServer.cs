@@ -78,6 +78,7 @@ namespace SelsaRen.EngineCore
     public sealed class ColumnDefinition
     {
         public int Id;
+        public int TableId;
         public string Name;
         public string TypeText;
         public DatabaseFieldType Type;
@@ -106,7 +107,7 @@ namespace SelsaRen.EngineCore
         {
             return new Column(Id, Name, Type, TypeText, UserType, Length, Precision, Scale, IsNullable, IsIdentity, IsComputed,
                 IsPartOfPrimaryKey, IsPartOfClusteredIndex, Collation == null ? 0 : Collations.Id(Collation), Collation,
-                UserType == null ? (int)Type : 257);
+                UserType == null ? (int)Type : 257, TableId);
         }
     }
 
@@ -264,6 +265,7 @@ namespace SelsaRen.EngineCore
                             if (table == null)
                                 throw new FormatException("'column' before any 'table'");
                             table.Columns.Add(ParseColumn(rest, table.Columns.Count + 1));
+                            table.Columns[table.Columns.Count - 1].TableId = table.Id;
                             break;
                         case "transaction":
                             transaction = ParseTransaction(rest);

@@ -11,8 +11,10 @@ namespace SelsaRen.Log
     {
         internal Column(int id, string name, DatabaseFieldType type, string fullTypeDeclaration, string sqlServerTypeDeclaration,
             int length, int precision, int scale, bool isNullable, bool isIdentity, bool isComputed,
-            bool isPartOfPrimaryKey, bool isPartOfClusteredIndex, int collationId, string collationName, int userTypeId)
+            bool isPartOfPrimaryKey, bool isPartOfClusteredIndex, int collationId, string collationName, int userTypeId,
+            int tableOwnerId)
         {
+            TableOwnerId = tableOwnerId;
             Id = id;
             Name = name;
             Type = type;
@@ -53,7 +55,8 @@ namespace SelsaRen.Log
         public bool IsFileStream { get { return Type == DatabaseFieldType.FileStream; } }
         public bool IsPartOfPrimaryKey { get; }
         public bool IsPartOfClusteredIndex { get; }
-        public int TableOwnerId { get { return 0; } }
+        /// <summary>The id of the table the column belongs to.</summary>
+        public int TableOwnerId { get; }
 
         /// <summary>True for the types that SQL Server 2005 brought in for large values (the (max) types and xml),
         /// which keep a short value in the row and the rest outside it.</summary>
