@@ -258,19 +258,24 @@ namespace SelsaRen.Tests
             FieldComparer[] parsed = parser.FieldFilterParse(new[]
             {
                 "([Orders].[Amount] > '100') AND ([Orders].[Note] LIKE 'gift%')",
-                "[Customers].[Name] = 'Bob O''Neill'"
+                "[Customers].[Name] = 'Bob O''Neill'",
+                "[Orders].[Paid] = '1' OR [Orders].[Amount] <= '10'"
             }, database);
             FieldComparer[] wrongTable = new FieldFilterParser().FieldFilterParse(new[] { "[Nope].[X] = '1'" }, database);
             var unquoted = new FieldFilterParser();
             FieldComparer[] wrongValue = unquoted.FieldFilterParse(new[] { "[Orders].[Amount] = 5" }, database);
 
-            Assert.Equal(2, parsed.Length);
-            Assert.Equal(DmlFilterFieldLogicalOperator.And, parsed[0].LogicalOp);
+            Assert.Equal(3, parsed.Length);
             Assert.Equal(DmlFilterFieldComparisonOperator.GreaterThan, parsed[0].ComparisonOp);
             Assert.Equal("100", parsed[0].Value);
+            Assert.Equal(DmlFilterFieldLogicalOperator.And, parsed[0].Conditions[0].LogicalOp);
             Assert.Equal(DmlFilterFieldComparisonOperator.Like, parsed[0].Conditions[0].ComparisonOp);
             Assert.Equal("gift%", parsed[0].Conditions[0].Value);
             Assert.Equal("Bob O'Neill", parsed[1].Value);
+            Assert.Equal("1", parsed[2].Value);
+            Assert.Equal(DmlFilterFieldLogicalOperator.Or, parsed[2].Conditions[0].LogicalOp);
+            Assert.Equal(DmlFilterFieldComparisonOperator.LessThanOrEqual, parsed[2].Conditions[0].ComparisonOp);
+            Assert.Equal("10", parsed[2].Conditions[0].Value);
             Assert.Null(wrongTable);
             Assert.Null(wrongValue);
             Assert.NotEmpty(unquoted.ParseError);
@@ -298,20 +303,38 @@ namespace SelsaRen.Tests
             };
             project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.Everything;
             project.LogFilter.UserNamesToPass = new[] { "shopweb" };
+            ITable orders = project.Database.TablesCollection.First(t => t.Name == "Orders");
+            var amount = new FieldComparer { Table = orders.Id, Column = Column(orders, "Amount"), ComparisonOp = DmlFilterFieldComparisonOperator.GreaterThan, Value = "100", LogicalOp = DmlFilterFieldLogicalOperator.Or };
+            amount.Conditions.Add(new FieldComparer { Table = orders.Id, Column = Column(orders, "Note"), ComparisonOp = DmlFilterFieldComparisonOperator.Equal, Value = "it's a gift", LogicalOp = DmlFilterFieldLogicalOperator.And });
+            project.LogFilter.FieldComparerItemsToPass = new[] { amount };
             project.AddOutput(new ExportTypeCsv(output));
 
             string command = CliTranslator.Translate(project, false, true);
-            var run = Run(SplitCommandLine(command));
+            string[] args = SplitCommandLine(command);
+            var run = Run(args);
+            var parser = new FieldFilterParser();
+            string fieldsValue = args.Single(arg => arg.StartsWith("/fields:", StringComparison.Ordinal)).Substring("/fields:".Length);
+            FieldComparer[] fields = parser.FieldFilterParse(new[] { fieldsValue }, project.Database);
 
             Assert.Contains("/server:SHOPSERVER", command);
             Assert.Contains("/users:shopweb", command);
             Assert.Contains("/online:Shop_log", command);
+            Assert.True(fields != null, command + " | " + parser.ParseError);
+            Assert.Equal("100", fields[0].Value);
+            Assert.Equal(DmlFilterFieldComparisonOperator.GreaterThan, fields[0].ComparisonOp);
+            Assert.Equal("it's a gift", fields[0].Conditions[0].Value);
+            Assert.Equal(DmlFilterFieldLogicalOperator.And, fields[0].Conditions[0].LogicalOp);
             Assert.DoesNotContain("/v ", command);
             Assert.EndsWith("/f", command);
             Assert.True(run.ExitCode == 0, run.Output);
             string[] rows = Rows(output);
             Assert.NotEmpty(rows);
             Assert.All(rows, row => Assert.Contains("shopweb", row));
+        }
+
+        private static int Column(ITable table, string name)
+        {
+            return table.Columns.First(c => c.Name == name).Id;
         }
 
         private static string[] Online(params string[] args)

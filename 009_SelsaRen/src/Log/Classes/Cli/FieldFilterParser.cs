@@ -386,6 +386,8 @@ namespace SelsaRen.Log.Classes.Cli
             string value;
             bool expressionFlag = false;
             bool logicalOpFlag = false;
+            // The operator read before an expression or group joins it to the first one of this level.
+            DmlFilterFieldLogicalOperator nextOp = DmlFilterFieldLogicalOperator.Or;
 
             ParseFieldsFilterState state = ParseFieldsFilterState.ReadChar;
             while (index < fieldFilter.Length)
@@ -415,17 +417,17 @@ namespace SelsaRen.Log.Classes.Cli
                         ParseName(fieldFilter, ref index, out resultName, new char[] { ' ', '.', '[', ']', ')', '(', '\'' });
                         if (resultName.ToUpperInvariant() == "AND" || resultName.ToUpperInvariant() == "OR")
                         {
-                            // The operator is stored on this comparer itself, so in "a AND b OR c"
-                            // the last one read applies to the whole level.
+                            // The operator joins the next expression or group of this level to the
+                            // ones before it, left to right: "a AND b OR c" is (a AND b) OR c.
                             if (logicalOpFlag)
                             {
                                 if (resultName.ToUpperInvariant() == "AND")
                                 {
-                                    fieldComparer.LogicalOp = DmlFilterFieldLogicalOperator.And;
+                                    nextOp = DmlFilterFieldLogicalOperator.And;
                                 }
                                 else if (resultName.ToUpperInvariant() == "OR")
                                 {
-                                    fieldComparer.LogicalOp = DmlFilterFieldLogicalOperator.Or;
+                                    nextOp = DmlFilterFieldLogicalOperator.Or;
                                 }
                                 else
                                 {
@@ -458,7 +460,14 @@ namespace SelsaRen.Log.Classes.Cli
                                 // Table and column are resolved against the database given to
                                 // FieldFilterParse, and the first missing one stops parsing with
                                 // its error message.
-                                fieldComparer.Table = table.Id;
+                                FieldComparer target = fieldComparer;
+                                if (expressionFlag)
+                                {
+                                    target = new FieldComparer();
+                                    target.LogicalOp = nextOp;
+                                    fieldComparer.Conditions.Add(target);
+                                }
+                                target.Table = table.Id;
                                 Database.ColumnName column = LogConsoleHelper.GetColumnFromTable(columnName, table, m_database, true);
                                 if (column == null)
                                 {
@@ -466,11 +475,11 @@ namespace SelsaRen.Log.Classes.Cli
                                         columnName, fieldFilter);
                                     return false;
                                 }
-                                fieldComparer.Column = column.id;
-                                fieldComparer.Value = value;
+                                target.Column = column.id;
+                                target.Value = value;
                                 // GetComparisonOperator throws for text outside its list rather
                                 // than returning false.
-                                fieldComparer.ComparisonOp = GetComparisonOperator(op);
+                                target.ComparisonOp = GetComparisonOperator(op);
                                 expressionFlag = true;
                                 logicalOpFlag = true;
                                 // Continue without index++, because ParseExpression already leaves
@@ -499,6 +508,7 @@ namespace SelsaRen.Log.Classes.Cli
                         // child conditions.
                         if (expressionFlag)
                         {
+                            fieldComparerNew.LogicalOp = nextOp;
                             fieldComparer.Conditions.Add(fieldComparerNew);
                         }
                         else
