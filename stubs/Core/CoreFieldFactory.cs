@@ -124,7 +124,7 @@ namespace SelsaRen.EngineCore
                 case DatabaseFieldType.Money:
                 case DatabaseFieldType.SmallMoney: return new SqlMoney(decimal.Parse(plain, invariant));
                 case DatabaseFieldType.Decimal:
-                case DatabaseFieldType.Numeric: return decimal.Parse(plain, NumberStyles.Float, invariant);
+                case DatabaseFieldType.Numeric: return SqlDecimal.Parse(decimal.Parse(plain, NumberStyles.Float, invariant).ToString(invariant));
                 case DatabaseFieldType.DateTime:
                 case DatabaseFieldType.SmallDateTime: return new SqlDateTime(DateTime.Parse(plain, invariant));
                 case DatabaseFieldType.Date:

@@ -29,6 +29,7 @@ namespace SelsaRen.Log
                 case SqlDouble value: return new ComparableFieldImplementation<SqlDouble>(value, row, coreField);
                 case SqlMoney value: return new ComparableFieldImplementation<SqlMoney>(value, row, coreField);
                 case decimal value: return new ComparableFieldImplementation<decimal>(value, row, coreField);
+                case SqlDecimal value: return new ComparableFieldImplementation<SqlDecimal>(value, row, coreField);
                 case SqlString value: return new ComparableFieldImplementation<SqlString>(value, row, coreField);
                 case SqlDateTime value: return new ComparableFieldImplementation<SqlDateTime>(value, row, coreField);
                 case DateTime value: return new ComparableFieldImplementation<DateTime>(value, row, coreField);
