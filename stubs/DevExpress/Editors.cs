@@ -98,6 +98,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            OnPaintBackground(e);
             var img = Appearance.Image;
             var r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
             if (img != null)
@@ -175,8 +176,9 @@ namespace DevExpress.XtraEditors
         void OnClickNoToggle() => InvokeOnClick(this, EventArgs.Empty);
     }
 
-    public class CheckEditProperties
+    public class CheckEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly CheckEdit m_owner;
         internal CheckEditProperties(CheckEdit owner) { m_owner = owner; }
         public string Caption { get => m_owner.Text; set => m_owner.Text = value; }
@@ -235,8 +237,9 @@ namespace DevExpress.XtraEditors
         public virtual object EditValue { get => Text; set => Text = value?.ToString() ?? ""; }
     }
 
-    public class ButtonEditProperties
+    public class ButtonEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public event ButtonPressedEventHandler ButtonClick;
         internal void Raise(object sender, EditorButton b) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(b));
@@ -250,7 +253,6 @@ namespace DevExpress.XtraEditors
         {
             Controls.Add(m_panel);
             Properties.Buttons.Changed += BuildButtons;
-            Properties.Buttons.Add(new EditorButton());
         }
         public ButtonEditProperties Properties { get; } = new ButtonEditProperties();
         public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
@@ -268,8 +270,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class ComboBoxProperties
+    public class ComboBoxProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         internal ComboBox Owner;
         public ComboBox.ObjectCollection Items => Owner.Items;
@@ -283,8 +286,9 @@ namespace DevExpress.XtraEditors
         public object EditValue { get => Text; set => Text = value?.ToString() ?? ""; }
     }
 
-    public class MemoEditProperties
+    public class MemoEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly TextBox m_owner;
         internal MemoEditProperties(TextBox owner) { m_owner = owner; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -308,8 +312,9 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PictureEditProperties
+    public class PictureEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public bool AllowFocused { get; set; }
         public bool ReadOnly { get; set; }
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
@@ -323,8 +328,9 @@ namespace DevExpress.XtraEditors
         public object EditValue { get => Image; set => Image = value as Image; }
     }
 
-    public class SpinEditProperties
+    public class SpinEditProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly NumericUpDown m_owner;
         internal SpinEditProperties(NumericUpDown owner) { m_owner = owner; }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
@@ -344,8 +350,9 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged { add => ValueChanged += value; remove => ValueChanged -= value; }
     }
 
-    public class ProgressBarProperties
+    public class ProgressBarProperties : ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         readonly ProgressBar m_owner;
         internal ProgressBarProperties(ProgressBar owner) { m_owner = owner; }
         public int Maximum { get => m_owner.Maximum; set => m_owner.Maximum = value; }
@@ -408,7 +415,8 @@ namespace DevExpress.XtraEditors.Controls
             : this(kind, caption, width, enabled, visible, isLeft, new EditorButtonImageOptions { Image = image }, shortcut, appearance,
                   appearanceHovered, appearancePressed, appearanceDisabled, toolTip, tag, superTip, ToolTipAnchor.Default) { }
         public ButtonPredefines Kind { get; set; } = ButtonPredefines.Ellipsis;
-        public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
+        public Image Image { get => ImageOptions.Image; set { ImageOptions.Image = value; Changed?.Invoke(); } }
+        internal event Action Changed;
         public string Caption { get; set; }
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; } = true;
@@ -421,8 +429,8 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : System.Collections.ObjectModel.Collection<EditorButton>
     {
         internal event Action Changed;
-        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Items.Add(b); Changed?.Invoke(); }
-        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); Changed?.Invoke(); }
+        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) { Items.Add(b); b.Changed += () => Changed?.Invoke(); } Changed?.Invoke(); }
+        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); item.Changed += () => Changed?.Invoke(); Changed?.Invoke(); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
     }
@@ -455,8 +463,9 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary>Settings of an in-place editor for grid cells.</summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        public void BeginInit() { } public void EndInit() { }
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool ReadOnly { get; set; }
@@ -478,7 +487,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public event ButtonPressedEventHandler ButtonClick;
         internal void RaiseButtonClick(object sender, EditorButton b) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(b));
-        public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
