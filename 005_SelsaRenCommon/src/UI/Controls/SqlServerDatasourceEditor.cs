@@ -40,12 +40,13 @@ namespace SelsaRen.Common.UI.Controls
             AddRow(1, "Authentication:", m_cmbAuthentication);
             AddRow(2, "User:", m_txtLogin);
             AddRow(3, "Password:", m_txtPassword);
-            m_chkRememberPassword.Location = new Point(110, 4 + 4 * 28);
-            m_lblDatabase.Location = new Point(4, 7 + 5 * 28);
-            m_cmbDatabase.SetBounds(110, 4 + 5 * 28, 250, 23);
-            m_lnkOptions.Location = new Point(110, 8 + 6 * 28);
+            // Rows 24 pixels apart, so all fits in the 159 pixels the wizard's login page gives it.
+            m_chkRememberPassword.Location = new Point(110, 97);
+            m_lblDatabase.Location = new Point(4, 123);
+            m_cmbDatabase.SetBounds(110, 120, 250, 21);
+            m_lnkOptions.Location = new Point(110, 143);
             Controls.AddRange(new Control[] { m_chkRememberPassword, m_lblDatabase, m_cmbDatabase, m_lnkOptions });
-            Size = new Size(370, 200);
+            Size = new Size(370, 160);
 
             m_cmbAuthentication.SelectedIndexChanged += (s, e) => UpdateLoginFields();
             m_cmbDatabase.SelectedIndexChanged += (s, e) => OnDatabaseEdited();
@@ -163,8 +164,8 @@ namespace SelsaRen.Common.UI.Controls
 
         void AddRow(int row, string caption, Control field)
         {
-            Controls.Add(new Label { Text = caption, Location = new Point(4, 7 + row * 28), AutoSize = true });
-            field.SetBounds(110, 4 + row * 28, 250, 23);
+            Controls.Add(new Label { Text = caption, Location = new Point(4, 5 + row * 24), AutoSize = true });
+            field.SetBounds(110, 2 + row * 24, 250, 21);
             Controls.Add(field);
         }
 

@@ -20,10 +20,10 @@ namespace SelsaRen.Common.UI.Forms
             MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(386, 250);
+            ClientSize = new Size(386, 210);
 
-            var ok = new Button { Text = "OK", Bounds = new Rectangle(218, 214, 75, 25) };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(299, 214, 75, 25) };
+            var ok = new Button { Text = "OK", Bounds = new Rectangle(218, 176, 75, 25) };
+            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(299, 176, 75, 25) };
             Controls.AddRange(new Control[] { m_editor, ok, cancel });
             AcceptButton = ok;
             CancelButton = cancel;
