@@ -72,7 +72,7 @@ namespace SelsaRen.Common.UI.Controls
                     Logger.Exception(ex);
                     m_error = ex.Message;
                 }
-                BeginInvoke(new Action<bool>(Finish), completed && !m_canceled && m_error == null);
+                Post(new Action<bool>(Finish), completed && !m_canceled && m_error == null);
             }) { IsBackground = true, Name = "InlineProgress" };
             worker.Start();
         }
@@ -108,12 +108,25 @@ namespace SelsaRen.Common.UI.Controls
         {
             if (!IsHandleCreated || Interlocked.Exchange(ref m_updatePending, 1) == 1)
                 return;
-            BeginInvoke(new Action(() =>
+            Post(new Action(() =>
             {
                 Interlocked.Exchange(ref m_updatePending, 0);
                 ShowState();
                 OnProgressUpdate?.Invoke();
             }));
+        }
+
+        /// <summary>Runs on the UI thread later; nothing happens once the control is gone (its window was closed).</summary>
+        void Post(Delegate method, params object[] args)
+        {
+            try
+            {
+                if (!IsDisposed)
+                    BeginInvoke(method, args);
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         void ShowState()
