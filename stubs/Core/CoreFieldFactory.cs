@@ -50,7 +50,7 @@ namespace SelsaRen.EngineCore
                     int colon = literal.IndexOf(':');
                     if (colon < 0)
                         throw new FormatException("a sql_variant value is written type:value, e.g. int:5");
-                    var inner = new ColumnDefinition { Id = column.Id, Name = column.Name };
+                    var inner = new ColumnDefinition { Id = column.Id, TableId = column.TableId, Name = column.Name };
                     LogFile.SetType(inner, literal.Substring(0, colon).Trim());
                     field.Inner = CreateField(inner, literal.Substring(colon + 1).Trim());
                     field.Value = field.Inner.Value;
@@ -124,7 +124,7 @@ namespace SelsaRen.EngineCore
                 case DatabaseFieldType.Money:
                 case DatabaseFieldType.SmallMoney: return new SqlMoney(decimal.Parse(plain, invariant));
                 case DatabaseFieldType.Decimal:
-                case DatabaseFieldType.Numeric: return decimal.Parse(plain, NumberStyles.Float, invariant);
+                case DatabaseFieldType.Numeric: return SqlDecimal.Parse(decimal.Parse(plain, NumberStyles.Float, invariant).ToString(invariant));
                 case DatabaseFieldType.DateTime:
                 case DatabaseFieldType.SmallDateTime: return new SqlDateTime(DateTime.Parse(plain, invariant));
                 case DatabaseFieldType.Date:

@@ -78,6 +78,7 @@ namespace SelsaRen.EngineCore
     public sealed class ColumnDefinition
     {
         public int Id;
+        public int TableId;
         public string Name;
         public string TypeText;
         public DatabaseFieldType Type;
@@ -105,7 +106,8 @@ namespace SelsaRen.EngineCore
         public Column ToColumn()
         {
             return new Column(Id, Name, Type, TypeText, UserType, Length, Precision, Scale, IsNullable, IsIdentity, IsComputed,
-                IsPartOfPrimaryKey, IsPartOfClusteredIndex, 0, Collation, UserType == null ? (int)Type : 257);
+                IsPartOfPrimaryKey, IsPartOfClusteredIndex, Collation == null ? 0 : Collations.Id(Collation), Collation,
+                UserType == null ? (int)Type : 257, TableId);
         }
     }
 
@@ -263,6 +265,7 @@ namespace SelsaRen.EngineCore
                             if (table == null)
                                 throw new FormatException("'column' before any 'table'");
                             table.Columns.Add(ParseColumn(rest, table.Columns.Count + 1));
+                            table.Columns[table.Columns.Count - 1].TableId = table.Id;
                             break;
                         case "transaction":
                             transaction = ParseTransaction(rest);
@@ -425,6 +428,8 @@ namespace SelsaRen.EngineCore
                     throw new FormatException("collation: unknown word '" + words[i] + "'");
                 file.CollationId = int.Parse(value, CultureInfo.InvariantCulture);
             }
+            if (file.CollationId != 0)
+                Collations.Register(file.Collation, file.CollationId);
         }
 
         private static BackupDefinition ParseBackup(string text, LogFile file)
