@@ -21,7 +21,10 @@ namespace SelsaRen.Activation
         Activated,
         ActivatedTrial,
         TrialExpired,
-        FinalTrial
+        FinalTrial,
+        PermanentLicense,
+        TrialLicense,
+        InvalidTrialKey
     }
 
     /// <summary>What a manager knows of one product on one instance; crosses the agent by BinaryFormatter.</summary>
