@@ -87,6 +87,8 @@ namespace SelsaRen.Log.Classes
         /// </summary>
         public bool IsLocalMachine { get; }
 
+        public string KeyExpirationDate { get; set; }
+
         public string LicensedTo { get; set; }
 
         public string ProductKey { get; set; }
@@ -119,6 +121,7 @@ namespace SelsaRen.Log.Classes
             TrialDaysLeft = -1;
             LicensedTo = string.Empty;
             HardwareId = string.Empty;
+            KeyExpirationDate = string.Empty;
         }
     }
     /// <summary>

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Text;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes.Exporters;
-using SelsaRen.Log.Classes.Exporters.ExportVisitorHelpers;
+using static SelsaRen.Log.Classes.Exporters.ExportVisitorHelpers;
 using System;
 
 namespace SelsaRen.Log.Classes.Controller

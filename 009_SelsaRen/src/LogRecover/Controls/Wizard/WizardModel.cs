@@ -63,7 +63,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // DataFromBackup has no Login step, which is where IsTrial is otherwise set, so the
             // value is decided here instead.
             if (type == RecoverType.DataFromBackup)
-                IsTrial = LogCommon.IsTrial();
+                IsTrial = LogCommon.IsTrial(null);
         }
 
         /// <summary>
