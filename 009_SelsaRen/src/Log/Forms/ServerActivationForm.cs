@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SelsaRen.Common.UI.Forms;
-using SelsaRen.Log.Gui.Classes;
-using SelsaRen.Log.Gui.Forms;
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Log.Classes;
+using SelsaRen.Common.UI;
+using SelsaRen.Log.Properties;
 using SelsaRen.Common.Logging;
 using SelsaRen.Engine.Communication;
 using System.Threading;
@@ -18,12 +18,12 @@ using SelsaRen.Engine;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.ViewInfo;
 
-namespace SelsaRen.Log.Gui.Forms
+namespace SelsaRen.Log.Forms
 {
     public class ServerActivationForm : DevExpress.XtraEditors.XtraForm
     {
         private static readonly string s_serverExplorerFilename = 
-            Gui.Classes.Utils.ApexLogAppDataFolder + @"\Servers.xml";
+            Utils.ApplicationDataFolder + @"\Servers.xml";
         /// <summary>
         /// This list is shared with thread-pool workers and is rebound to the grid on each refresh.
         /// It is the source for the saved server file.
@@ -117,7 +117,7 @@ namespace SelsaRen.Log.Gui.Forms
 
             try
             {
-                EngineActivationManager activationManager = Rebranding.CreateActivationManager(info.SqlServerName);
+                EngineActivationManager activationManager = ApplicationFeatures.CreateActivationManager(info.SqlServerName);
                 ActivationForm.Show(this, activationManager, null, info.ServerName);
                 // After the activation dialog closes, the status is re-read synchronously so that
                 // the grid shows the new licence state.
@@ -142,7 +142,7 @@ namespace SelsaRen.Log.Gui.Forms
         private void AddNewServer()
         {
             //create current session
-            CurrentSession session = new CurrentSession(LogCommon.RootOptions.LastUsedSession);
+            CurrentSession session = new CurrentSession(ApplicationOptions.Instance.LastUsedSession);
             session.DatabaseName = "";
             session.StoreEncryptedPassword = true;
 
@@ -297,7 +297,7 @@ namespace SelsaRen.Log.Gui.Forms
             {
                 // The database connection is opened only to learn the instance and NetBIOS names
                 // that the SSC check and the activation manager need.
-                using (Database dbTemp = Gui.Classes.Utils.CreateDatabase(item.Session, true))
+                using (Database dbTemp = Utils.CreateDatabase(item.Session, true))
                 {
                     item.SqlServerName = new SqlServerName(dbTemp.ServerInstanceName , dbTemp.ServerNetBiosName);
                 }
@@ -372,11 +372,11 @@ namespace SelsaRen.Log.Gui.Forms
                 // a clock, and all other states show no image.
                 if (info.Status == ActivationState.PermanentLicense && info.SscWorking)
                 {
-                    vi.ContextImage = Properties.Resources.CheckOut_small;
+                    vi.ContextImage = Icons.BallotBoxWithTick.Small();
                 }
                 else if (info.Status == ActivationState.InvalidTrialKey || info.Status == ActivationState.TrialLicense)
                 {
-                    vi.ContextImage = Properties.Resources.Clock_small;
+                    vi.ContextImage = Icons.Trial_Status_16x16.Small();
                 }
                 else
                 {
@@ -456,7 +456,7 @@ namespace SelsaRen.Log.Gui.Forms
 
                 try
                 {
-                    EngineActivationManager activationManager = Rebranding.CreateActivationManager(info.SqlServerName);
+                    EngineActivationManager activationManager = ApplicationFeatures.CreateActivationManager(info.SqlServerName);
                     if (activationManager != null)
                     {
                         info.Status = activationManager.State;
@@ -716,7 +716,7 @@ namespace SelsaRen.Log.Gui.Forms
             // 
             // lblError
             // 
-            lblError.Appearance.Image = Properties.Resources.Warning_small;
+            lblError.Appearance.Image = Icons.Warning.Small();
             lblError.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
             lblError.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftTop;
             lblError.Location = new System.Drawing.Point(12, 356);
@@ -819,7 +819,7 @@ namespace SelsaRen.Log.Gui.Forms
             // txtStatus
             // 
             txtStatus.AutoHeight = false;
-            txtStatus.ContextImage = Properties.Resources.Database_Connections_Refresh;
+            txtStatus.ContextImage = Icons.Refresh.Small();
             txtStatus.Name = "txtStatus";
             // 
             // colRemove
@@ -846,7 +846,7 @@ namespace SelsaRen.Log.Gui.Forms
             serializableAppearanceObject4.Options.UseBackColor = true;
             buttonRemove.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
                 new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "", -1, true, true, false,
-                    DevExpress.XtraEditors.ImageLocation.MiddleCenter, Properties.Resources.Delete_small,
+                    DevExpress.XtraEditors.ImageLocation.MiddleCenter, Icons.Delete.Small(),
                     new DevExpress.Utils.KeyShortcut(System.Windows.Forms.Keys.None),
                     serializableAppearanceObject1, serializableAppearanceObject2, serializableAppearanceObject3, serializableAppearanceObject4,
                     "", null, (DevExpress.Utils.SuperToolTip)null, true) });
@@ -1021,7 +1021,7 @@ namespace SelsaRen.Log.Gui.Forms
             // btnAddServer
             // 
             btnAddServer.Caption = "Add server";
-            btnAddServer.Glyph = Properties.Resources.Server_Add_medium;
+            btnAddServer.Glyph = Icons.Server.Small();
             btnAddServer.Id = 0;
             btnAddServer.Name = "btnAddServer";
             btnAddServer.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
@@ -1030,7 +1030,7 @@ namespace SelsaRen.Log.Gui.Forms
             // btnUpdateSsc
             // 
             btnUpdateSsc.Caption = "Update server-side components";
-            btnUpdateSsc.Glyph = Properties.Resources.Server_Publish_medium;
+            btnUpdateSsc.Glyph = Icons.Refresh.Small();
             btnUpdateSsc.Id = 1;
             btnUpdateSsc.Name = "btnUpdateSsc";
             btnUpdateSsc.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
@@ -1039,7 +1039,7 @@ namespace SelsaRen.Log.Gui.Forms
             // btnActivate
             // 
             btnActivate.Caption = "Activate server";
-            btnActivate.Glyph = Properties.Resources.Activation__medium;
+            btnActivate.Glyph = Icons.Key.Small();
             btnActivate.Id = 2;
             btnActivate.Name = "btnActivate";
             btnActivate.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
