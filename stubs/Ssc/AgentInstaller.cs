@@ -3,12 +3,15 @@
 // to an agent that already runs on the machine (net.tcp, SelsaRen.Engine.Agent.exe): it checks that it answers,
 // asks whether it needs an update and stops it for one. Installing or updating is refused with an error logged.
 using System;
+using System.Collections.Generic;
+using SelsaRen.Common.UI;
+using SelsaRen.Common.UI.Controls;
 using SelsaRen.Common.Logging;
 using SelsaRen.Engine.Communication;
 
 namespace SelsaRen.Ssc.Installer
 {
-    public class AgentInstaller
+    public class AgentInstaller : IProgressInfo
     {
         private readonly string m_machineAddress;
 
@@ -28,6 +31,24 @@ namespace SelsaRen.Ssc.Installer
 
         /// <summary>Raised before a running agent is replaced.</summary>
         public event Action OnStopAgent;
+
+        /// <summary>Progress of the check when it runs in a progress window (ProgressForm).</summary>
+        public IProgressUpdate ProgressUpdate { get; set; }
+
+        public List<string> InitializeSteps()
+        {
+            return new List<string> { "Checking the server-side components on " + m_machineAddress };
+        }
+
+        public bool StartWork()
+        {
+            ProgressUpdate?.StartStep(1);
+            return CheckAndStartAgent();
+        }
+
+        public void CancelWork()
+        {
+        }
 
         /// <summary>The host is there when its agent answers a ping.</summary>
         public bool IsSscHostInstalled()

@@ -20,7 +20,7 @@ namespace SelsaRen.Updater
 
             Logger.Info("Update check: no update service is reachable; the installed version is kept.");
 
-            if (activationManager != null && activationManager.State == ActivationState.Activated
+            if (!options.DontShowRenewal && activationManager != null && activationManager.State == ActivationState.Activated
                 && activationManager.KeyExpirationDate > DateTime.MinValue
                 && activationManager.KeyExpirationDate < DateTime.Now.AddDays(RENEWAL_NOTICE_DAYS))
             {
