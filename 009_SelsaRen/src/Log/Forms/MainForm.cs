@@ -1440,7 +1440,7 @@ namespace SelsaRen.Log.Forms
 
             if (m_wizardControl.Model.LogProject != null)
             {
-                m_formState = m_wizardControl.Model.ResultOption == LogResultOption.Grid
+                m_formState = m_wizardControl.Model.ResultOption == ResultOptions.Grid
                     ? MainFormState.Grid
                     : MainFormState.Export;
             }

@@ -6,6 +6,7 @@ namespace SelsaRen.Recover.Classes
         /// Values are explicit, so they stay stable if stored.
         /// </summary>
         CreateScript = 0,
-        RecoverToDatabase = 1
+        RecoverToDatabase = 1,
+        UndoOrRedo = 2
     }
 }

@@ -288,7 +288,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // more than once. Remove does nothing if the step is absent.
             m_wizardSteps.Remove(WizardStep.ExportOptions);
 
-            if (ResultOption != ResultOptions.GridWithEditorPanel)
+            if (ResultOption != ResultOptions.Grid)
             {
                 // Appended after LogFilter, so ExportOptions becomes the Finish step.
                 m_wizardSteps.Add(WizardStep.ExportOptions);
@@ -545,7 +545,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
         private bool ValidateRecoveryAction()
         {
             // Undo or redo skips the server version check.
-            if (RecoverProject.RecoveryAction == RecoveryAction.UndoOrRedo)
+            if (RecoverProject.RecoveryAction == OutputType.UndoOrRedo)
                 return true;
 
             // Validate server versions

@@ -1,6 +1,6 @@
-namespace SelsaRen.Log.Gui.Controls.Wizard
+namespace SelsaRen.LogRecover.Controls.Wizard
 {
-    partial class AxTransactionFilter
+    partial class TransactionFilter
     {
         /// <summary>
         /// Required designer variable.
@@ -26,15 +26,15 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         {
             this.transactionDurationPanel = new System.Windows.Forms.Panel();
             this.label3 = new System.Windows.Forms.Label();
-            this.durationUpDown = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
+            this.durationUpDown = new System.Windows.Forms.NumericUpDown();
             this.minimumDurationRadioButton = new System.Windows.Forms.RadioButton();
             this.noMinimumDurationRadioButton = new System.Windows.Forms.RadioButton();
             this.lblTransactionDuration = new System.Windows.Forms.Label();
             this.transactionStatePanel = new System.Windows.Forms.Panel();
-            this.transactionUnknownCheckBox = new Janus.Windows.EditControls.UICheckBox();
-            this.transactionRunningCheckBox = new Janus.Windows.EditControls.UICheckBox();
-            this.transactionAbortedCheckBox = new Janus.Windows.EditControls.UICheckBox();
-            this.transactionCommitedCheckBox = new Janus.Windows.EditControls.UICheckBox();
+            this.transactionUnknownCheckBox = new System.Windows.Forms.CheckBox();
+            this.transactionRunningCheckBox = new System.Windows.Forms.CheckBox();
+            this.transactionAbortedCheckBox = new System.Windows.Forms.CheckBox();
+            this.transactionCommitedCheckBox = new System.Windows.Forms.CheckBox();
             this.lblTransactionState = new System.Windows.Forms.Label();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
@@ -72,11 +72,11 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // durationUpDown
             // 
             this.durationUpDown.Enabled = false;
+            this.durationUpDown.Maximum = 1000000;
             this.durationUpDown.Location = new System.Drawing.Point(78, 28);
             this.durationUpDown.Name = "durationUpDown";
             this.durationUpDown.Size = new System.Drawing.Size(62, 20);
             this.durationUpDown.TabIndex = 2;
-            this.durationUpDown.TextAlignment = Janus.Windows.GridEX.TextAlignment.Far;
             this.durationUpDown.Value = 10;
             this.durationUpDown.Validating += new System.ComponentModel.CancelEventHandler(this.durationUpDown_Validating);
             // 
@@ -246,14 +246,14 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 
         private System.Windows.Forms.Panel transactionDurationPanel;
         private System.Windows.Forms.Label label3;
-        private Janus.Windows.GridEX.EditControls.IntegerUpDown durationUpDown;
+        private System.Windows.Forms.NumericUpDown durationUpDown;
         private System.Windows.Forms.RadioButton minimumDurationRadioButton;
         private System.Windows.Forms.RadioButton noMinimumDurationRadioButton;
         private System.Windows.Forms.Panel transactionStatePanel;
-        private Janus.Windows.EditControls.UICheckBox transactionRunningCheckBox;
-        private Janus.Windows.EditControls.UICheckBox transactionAbortedCheckBox;
-        private Janus.Windows.EditControls.UICheckBox transactionCommitedCheckBox;
-        private Janus.Windows.EditControls.UICheckBox transactionUnknownCheckBox;
+        private System.Windows.Forms.CheckBox transactionRunningCheckBox;
+        private System.Windows.Forms.CheckBox transactionAbortedCheckBox;
+        private System.Windows.Forms.CheckBox transactionCommitedCheckBox;
+        private System.Windows.Forms.CheckBox transactionUnknownCheckBox;
         private System.Windows.Forms.Label lblTransactionDuration;
         private System.Windows.Forms.Label lblTransactionState;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;

@@ -1,20 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Janus.Windows.GridEX.EditControls;
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Engine;
+using SelsaRen.Log.Classes;
+using SelsaRen.Log.Properties;
 using SelsaRen.Common.UI.Forms;
-using Janus.Windows.EditControls;
 using System.ComponentModel;
-using SelsaRen.Log.LogFilters.Options;
-namespace SelsaRen.Log.Gui.Controls.Wizard
+namespace SelsaRen.LogRecover.Controls.Wizard
 {
     /// <summary>
     /// Narrow the number of transactions displayed in the list of all transactions which were
     /// executed in the server instance. Transactions can be narrowed by the state 
     /// in which the transaction occured or by a transaction duration
     /// </summary>
-    public partial class AxTransactionFilter : UserControl, ILogWizardControl
+    public partial class TransactionFilter : DevExpress.XtraEditors.XtraUserControl, ILogWizardControl
     {
         private OptionsTransactionState transactionState;
         private LogProject project;
@@ -23,7 +22,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         /// <summary>
         /// Constructor
         /// </summary>
-        public AxTransactionFilter()
+        public TransactionFilter()
         {
             InitializeComponent();
             // Captions are replaced after InitializeComponent, so the localized strings override
@@ -81,12 +80,12 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // option is selected.
             if (!this.transactionAbortedCheckBox.Checked && !this.transactionCommitedCheckBox.Checked && !this.transactionRunningCheckBox.Checked && !this.transactionUnknownCheckBox.Checked)
             {
-                Messages.ShowWarning(GuiStrings.TransactionFilterAtLeastOne);
+                MetroMessage.Warning(this, GuiStrings.TransactionFilterAtLeastOne, MessageBoxButtons.OK);
                 return false;
             } 
             else if(this.durationUpDown.Value <= 0 && this.minimumDurationRadioButton.Checked)
             {
-                Messages.ShowWarning(GuiStrings.TransactionFilterMinimumDuration);
+                MetroMessage.Warning(this, GuiStrings.TransactionFilterMinimumDuration, MessageBoxButtons.OK);
                 return false;
             }
             return true;
@@ -104,7 +103,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             }
             if (this.transactionCommitedCheckBox.Checked)
             {
-                filterState.Add(TransactionState.Commited);
+                filterState.Add(TransactionState.Committed);
             }
             if (this.transactionRunningCheckBox.Checked)
             {
@@ -122,7 +121,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
                 // The up-down holds whole seconds, so a value of 10 gives a TimeSpan of 10
                 // seconds. CheckCorrectness rejects values of 0 or less before the wizard moves
                 // on.
-                filterDuration = new TimeSpan(0, 0, this.durationUpDown.Value);
+                filterDuration = new TimeSpan(0, 0, (int)this.durationUpDown.Value);
             }
 
             // The project and the options object are each optional. Whichever of them is set
@@ -160,8 +159,8 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         /// </summary>
         private void LanguageItemInitialiser()
         {
-            this.transactionDurationPanel.Text = GuiStrings.TransactionDuration;
-            this.label3.Text = GuiStrings.Sec;
+            this.transactionDurationPanel.Text = "Transaction duration";
+            this.label3.Text = "sec";
             this.minimumDurationRadioButton.Text = GuiStrings.Minimum;
             this.noMinimumDurationRadioButton.Text = GuiStrings.NoMinimumTransactionDuration;
             this.transactionStatePanel.Text = GuiStrings.TransactionStatus;
@@ -170,7 +169,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             this.transactionAbortedCheckBox.Text = GuiStrings.Aborted;
             this.transactionCommitedCheckBox.Text = GuiStrings.Committed;
             this.lblTransactionState.Text = GuiStrings.TransactionStatus;
-            this.lblTransactionDuration.Text = GuiStrings.TransactionDuration;            
+            this.lblTransactionDuration.Text = "Transaction duration";            
         }
 
         private void durationUpDown_Validating(object sender, CancelEventArgs e)
@@ -235,7 +234,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
                         case TransactionState.Running:
                             this.transactionRunningCheckBox.Checked = true;
                             break;
-                        case TransactionState.Commited:
+                        case TransactionState.Committed:
                             this.transactionCommitedCheckBox.Checked = true;
                             break;
                         case TransactionState.Aborted:

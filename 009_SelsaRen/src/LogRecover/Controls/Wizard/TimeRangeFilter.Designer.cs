@@ -1,21 +1,21 @@
-namespace SelsaRen.Log.Gui.Controls.Wizard
+namespace SelsaRen.LogRecover.Controls.Wizard
 {
-    partial class AxTimeRangeFilter
+    partial class TimeRangeFilter
     {
         /// <summary> 
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private Janus.Windows.CalendarCombo.CalendarCombo calendarTo;
-        private Janus.Windows.CalendarCombo.CalendarCombo calendarFrom;
+        private System.Windows.Forms.DateTimePicker calendarTo;
+        private System.Windows.Forms.DateTimePicker calendarFrom;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.RadioButton rbCustom;
         private System.Windows.Forms.RadioButton rbWholeLog;
-        private Janus.Windows.GridEX.EditControls.IntegerUpDown udLastNHours;
+        private System.Windows.Forms.NumericUpDown udLastNHours;
         private System.Windows.Forms.RadioButton rbLast;
         private System.Windows.Forms.Label labelHoursInDataSources1;
-        private Janus.Windows.GridEX.EditControls.IntegerUpDown udFirstNHours;
+        private System.Windows.Forms.NumericUpDown udFirstNHours;
         private System.Windows.Forms.RadioButton rbFirst;
         private System.Windows.Forms.Label labelHoursInDataSources2;
         private System.Windows.Forms.MaskedTextBox mtbFromMilliseconds;
@@ -48,15 +48,15 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.labelHoursInDataSources2 = new System.Windows.Forms.Label();
-            this.udFirstNHours = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
+            this.udFirstNHours = new System.Windows.Forms.NumericUpDown();
             this.rbFirst = new System.Windows.Forms.RadioButton();
             this.rbCustom = new System.Windows.Forms.RadioButton();
             this.rbWholeLog = new System.Windows.Forms.RadioButton();
-            this.udLastNHours = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
+            this.udLastNHours = new System.Windows.Forms.NumericUpDown();
             this.rbLast = new System.Windows.Forms.RadioButton();
             this.labelHoursInDataSources1 = new System.Windows.Forms.Label();
-            this.calendarTo = new Janus.Windows.CalendarCombo.CalendarCombo();
-            this.calendarFrom = new Janus.Windows.CalendarCombo.CalendarCombo();
+            this.calendarTo = new System.Windows.Forms.DateTimePicker();
+            this.calendarFrom = new System.Windows.Forms.DateTimePicker();
             this.lblTo = new System.Windows.Forms.Label();
             this.lblFrom = new System.Windows.Forms.Label();
             this.mtbFromMilliseconds = new System.Windows.Forms.MaskedTextBox();
@@ -123,7 +123,6 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // 
             // udFirstNHours
             // 
-            this.udFirstNHours.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.tableLayoutPanel1.SetColumnSpan(this.udFirstNHours, 2);
             this.udFirstNHours.Location = new System.Drawing.Point(62, 29);
             this.udFirstNHours.Maximum = 100000;
@@ -174,7 +173,6 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // 
             // udLastNHours
             // 
-            this.udLastNHours.BorderStyle = Janus.Windows.GridEX.BorderStyle.Solid;
             this.tableLayoutPanel1.SetColumnSpan(this.udLastNHours, 2);
             this.udLastNHours.Location = new System.Drawing.Point(62, 3);
             this.udLastNHours.Maximum = 100000;
@@ -213,35 +211,30 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // 
             // calendarTo
             // 
-            this.calendarTo.BorderStyle = Janus.Windows.CalendarCombo.BorderStyle.Solid;
             this.calendarTo.Checked = false;
             this.tableLayoutPanel1.SetColumnSpan(this.calendarTo, 3);
-            this.calendarTo.DateFormat = Janus.Windows.CalendarCombo.DateFormat.ShortDate;
+            this.calendarTo.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.calendarTo.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             this.calendarTo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.calendarTo.DropDownCalendar.VisualStyle = Janus.Windows.CalendarCombo.VisualStyle.Office2007;
             this.calendarTo.Location = new System.Drawing.Point(100, 127);
             this.calendarTo.Name = "calendarTo";
-            this.calendarTo.NullButtonText = "End of transaction log";
             this.calendarTo.ShowCheckBox = true;
             this.calendarTo.Size = new System.Drawing.Size(241, 20);
             this.calendarTo.TabIndex = 9;
-            this.calendarTo.CheckedChanged += new System.EventHandler(this.calendarTo_CheckedChanged);
             this.calendarTo.ValueChanged += new System.EventHandler(this.calendarTo_ValueChanged);
             // 
             // calendarFrom
             // 
-            this.calendarFrom.BorderStyle = Janus.Windows.CalendarCombo.BorderStyle.Solid;
             this.calendarFrom.Checked = false;
             this.tableLayoutPanel1.SetColumnSpan(this.calendarFrom, 3);
-            this.calendarFrom.DateFormat = Janus.Windows.CalendarCombo.DateFormat.ShortDate;
+            this.calendarFrom.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.calendarFrom.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             this.calendarFrom.Dock = System.Windows.Forms.DockStyle.Fill;
             this.calendarFrom.Location = new System.Drawing.Point(100, 101);
             this.calendarFrom.Name = "calendarFrom";
-            this.calendarFrom.NullButtonText = "Beginning of transaction log";
             this.calendarFrom.ShowCheckBox = true;
             this.calendarFrom.Size = new System.Drawing.Size(241, 20);
             this.calendarFrom.TabIndex = 7;
-            this.calendarFrom.CheckedChanged += new System.EventHandler(this.calendarFrom_CheckedChanged);
             this.calendarFrom.ValueChanged += new System.EventHandler(this.calendarFrom_ValueChanged);
             // 
             // lblTo

@@ -1,13 +1,17 @@
 using System;
 using System.Windows.Forms;
+using SelsaRen.Common.UI.Forms;
+using SelsaRen.Log.Classes;
+using SelsaRen.Log.Classes.Auditing;
+using SelsaRen.Log.Properties;
 
-namespace SelsaRen.Log.Gui.Controls.Wizard
+namespace SelsaRen.LogRecover.Controls.Wizard
 {
-    public partial class AxTimeRangeFilter : UserControl, ILogWizardControl
+    public partial class TimeRangeFilter : DevExpress.XtraEditors.XtraUserControl, ILogWizardControl
     {
         #region Constructor
 
-        public AxTimeRangeFilter()
+        public TimeRangeFilter()
         {
             InitializeComponent();
 
@@ -50,7 +54,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             // makes any range valid, and equal dates pass.
             if (rbCustom.Checked && calendarFrom.Checked && calendarTo.Checked && calendarFrom.Value > calendarTo.Value)
             {
-                SelsaRen.Common.UI.Forms.Messages.ShowWarning(SelsaRen.Log.Gui.Properties.GuiStrings.TimeRangeFilterValidationMessage);                
+                MetroMessage.Warning(this, GuiStrings.TimeRangeFilterValidationMessage, MessageBoxButtons.OK);                
                 return false;
             }
             return true;
@@ -68,26 +72,26 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             {
                 // The begin and end types are always written as the same value. Reading the
                 // project back looks only at BeginTimeRangeType.
-                Project.LogFilter.BeginTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.WholeLog;
-                Project.LogFilter.EndTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.WholeLog;
+                Project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.Everything;
+                Project.LogFilter.EndTimeRangeType = AuditingFilter.TimeRange.Everything;
             }
             else if (rbLast.Checked)
             {
-                Project.LogFilter.BeginTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.LastNHours;
-                Project.LogFilter.EndTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.LastNHours;
+                Project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.TimeSpanToLastOperation;
+                Project.LogFilter.EndTimeRangeType = AuditingFilter.TimeRange.TimeSpanToLastOperation;
                 // The spinner value is whole hours, so 24 gives a span of one day.
-                Project.LogFilter.DeltaTimeSpan = new TimeSpan(udLastNHours.Value, 0, 0);
+                Project.LogFilter.DeltaTimeSpan = new TimeSpan((int)udLastNHours.Value, 0, 0);
             }
             else if (rbFirst.Checked)
             {
-                Project.LogFilter.BeginTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.FirstNHours;
-                Project.LogFilter.EndTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.FirstNHours;
-                Project.LogFilter.DeltaTimeSpan = new TimeSpan(udFirstNHours.Value, 0, 0);
+                Project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.TimeSpanFromFirstOperation;
+                Project.LogFilter.EndTimeRangeType = AuditingFilter.TimeRange.TimeSpanFromFirstOperation;
+                Project.LogFilter.DeltaTimeSpan = new TimeSpan((int)udFirstNHours.Value, 0, 0);
             }
             else if (rbCustom.Checked)
             {
-                Project.LogFilter.BeginTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.Custom;
-                Project.LogFilter.EndTimeRangeType = SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.Custom;
+                Project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.Custom;
+                Project.LogFilter.EndTimeRangeType = AuditingFilter.TimeRange.Custom;
                 if (calendarFrom.Checked)
                 {
                     int ms;
@@ -128,7 +132,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         /// <summary>
         /// This clamps the value and sets it on the hours spinner it is given.
         /// </summary>
-        void SetupCalendar(Janus.Windows.GridEX.EditControls.IntegerUpDown updown, int value)
+        void SetupCalendar(NumericUpDown updown, int value)
         {
             // Hour counts below 1 or above 10000 fall back to the default of 24, as does a stored
             // span that rounds down to zero hours. TotalHours is cast to int, so 1.9 hours shows
@@ -141,17 +145,17 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         {
             switch (Project.LogFilter.BeginTimeRangeType)
             {
-                case SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.Custom:
+                case AuditingFilter.TimeRange.Custom:
                     rbCustom.Checked = true;
                     break;
-                case SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.WholeLog:
+                case AuditingFilter.TimeRange.Everything:
                     rbWholeLog.Checked = true;
                     break;
-                case SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.LastNHours:
+                case AuditingFilter.TimeRange.TimeSpanToLastOperation:
                     rbLast.Checked = true;
                     SetupCalendar(udLastNHours, (int)Project.LogFilter.DeltaTimeSpan.TotalHours);
                     break;
-                case SelsaRen.Log.Import.Logging.AuditingFilter.TimeRange.FirstNHours:
+                case AuditingFilter.TimeRange.TimeSpanFromFirstOperation:
                     rbFirst.Checked = true;
                     SetupCalendar(udFirstNHours, (int)Project.LogFilter.DeltaTimeSpan.TotalHours);
                     break;
@@ -198,17 +202,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 
         private void SetLanguageTexts()
         {
-            lblDateTimeRange.Text = Gui.Properties.GuiStrings.DateTimeRange;
-
-            rbCustom.Text = Gui.Properties.GuiStrings.Custom;
-            rbWholeLog.Text = Gui.Properties.GuiStrings.WholeTransactionLog;
-            lblTo.Text = Gui.Properties.GuiStrings.To;
-            lblFrom.Text = Gui.Properties.GuiStrings.From;
-            rbLast.Text = Gui.Properties.GuiStrings.Last;
-            rbFirst.Text = Gui.Properties.GuiStrings.First;
-
-            labelHoursInDataSources1.Text = Gui.Properties.GuiStrings.HoursInDataSources;
-            labelHoursInDataSources2.Text = Gui.Properties.GuiStrings.HoursInDataSources;
+            rbWholeLog.Text = GuiStrings.WholeTransactionLog;
         }
 
         /// <summary>
