@@ -1,6 +1,6 @@
-namespace SelsaRen.Log.Gui.Controls.Options
+namespace SelsaRen.Log.Controls.Options
 {
-    partial class AxCleanAppLogData
+    partial class CleanAppLogData
     {
         /// <summary>
         /// Required designer variable.
@@ -33,10 +33,10 @@ namespace SelsaRen.Log.Gui.Controls.Options
             this.lbTotalSizeOfAppMetadataFiles = new System.Windows.Forms.Label();
             this.lbTotalSizeOfAppLogFiles = new System.Windows.Forms.Label();
             this.lbAppMetadataSize = new System.Windows.Forms.Label();
-            this.chkCleanAutoAtAppStartup = new Janus.Windows.EditControls.UICheckBox();
-            this.nudOlderThanDays = new Janus.Windows.GridEX.EditControls.IntegerUpDown();
-            this.chkCleanAllAppMetadataFiles = new Janus.Windows.EditControls.UICheckBox();
-            this.chkCleanAppLogFiles = new Janus.Windows.EditControls.UICheckBox();
+            this.chkCleanAutoAtAppStartup = new System.Windows.Forms.CheckBox();
+            this.nudOlderThanDays = new System.Windows.Forms.NumericUpDown();
+            this.chkCleanAllAppMetadataFiles = new System.Windows.Forms.CheckBox();
+            this.chkCleanAppLogFiles = new System.Windows.Forms.CheckBox();
             this.btnClean = new System.Windows.Forms.Button();
             this.lblAppLogSize = new System.Windows.Forms.Label();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
@@ -114,6 +114,7 @@ namespace SelsaRen.Log.Gui.Controls.Options
             // 
             this.nudOlderThanDays.Location = new System.Drawing.Point(251, 4);
             this.nudOlderThanDays.Name = "nudOlderThanDays";
+            this.nudOlderThanDays.Maximum = 36500;
             this.nudOlderThanDays.Size = new System.Drawing.Size(75, 20);
             this.nudOlderThanDays.TabIndex = 2;
             // 
@@ -250,13 +251,13 @@ namespace SelsaRen.Log.Gui.Controls.Options
         #endregion
 
         private System.Windows.Forms.Panel appLogDataSizePanel;
-        private Janus.Windows.EditControls.UICheckBox chkCleanAllAppMetadataFiles;
-        private Janus.Windows.EditControls.UICheckBox chkCleanAppLogFiles;
-        private Janus.Windows.GridEX.EditControls.IntegerUpDown nudOlderThanDays;
+        private System.Windows.Forms.CheckBox chkCleanAllAppMetadataFiles;
+        private System.Windows.Forms.CheckBox chkCleanAppLogFiles;
+        private System.Windows.Forms.NumericUpDown nudOlderThanDays;
         private System.Windows.Forms.Label lbTotalSizeOfAppMetadataFiles;
         private System.Windows.Forms.Button btnClean;
         private System.Windows.Forms.Label lbTotalSizeOfAppLogFiles;
-        private Janus.Windows.EditControls.UICheckBox chkCleanAutoAtAppStartup;
+        private System.Windows.Forms.CheckBox chkCleanAutoAtAppStartup;
         private System.Windows.Forms.Label lbAppLogFilesSize;
         private System.Windows.Forms.Label lbAppMetadataSize;
         private System.Windows.Forms.Label lblAppLogSize;

@@ -1,28 +1,27 @@
 using System;
 using System.Windows.Forms;
-using SelsaRen.Log.Gui.Classes;
-using SelsaRen.Log.Gui.Properties;
-using Janus.Windows.GridEX.EditControls;
+using SelsaRen.Log.Classes;
+using SelsaRen.Log.Properties;
 
-namespace SelsaRen.Log.Gui.Controls.Options
+namespace SelsaRen.Log.Controls.Options
 {
     /// <summary>
     /// Clean application log data chunk
     /// </summary>
-    public partial class AxCleanAppLogData : UserControl
+    public partial class CleanAppLogData : DevExpress.XtraEditors.XtraUserControl
     {
         /// <summary>
         /// Stays null until the host assigns Options, so UpdateOptionsFromUI and
         /// UpdateUIFromOptions both need it set first.
         /// </summary>
-        GuiOptions mGuiOptions = null;
+        ApplicationOptions mGuiOptions = null;
 
         /// <summary>
         /// Gets or sets the options.
         /// </summary>
         /// <value>The options.</value>
         [System.ComponentModel.Browsable(false)]
-        public GuiOptions Options
+        public ApplicationOptions Options
         {
             get { return mGuiOptions; }
             set
@@ -40,7 +39,7 @@ namespace SelsaRen.Log.Gui.Controls.Options
         /// <summary>
         /// Initializes a new instance of the <see cref="AxCleanAppLogData"/> class.
         /// </summary>
-        public AxCleanAppLogData()
+        public CleanAppLogData()
         {
             InitializeComponent();
             InitResources();
@@ -65,15 +64,13 @@ namespace SelsaRen.Log.Gui.Controls.Options
 
         void InitResources()
         {
-            appLogDataSizePanel.Text = GuiStrings.CleanOLDLogFiles;
-            lbTotalSizeOfAppLogFiles.Text = GuiStrings.TotalSizeOfAppLogFiles;
-            lbTotalSizeOfAppMetadataFiles.Text = GuiStrings.TotalSizeOfAppMetadataFiles;
-            chkCleanAppLogFiles.Text = GuiStrings.CleanAppLogFilesOlderThanDays;
-            chkCleanAllAppMetadataFiles.Text = GuiStrings.CleanAllAppMetadataFiles;
-            chkCleanAutoAtAppStartup.Text = GuiStrings.CleanAutoAtAppStartup;
+            lbTotalSizeOfAppLogFiles.Text = GuiStrings.AppLogFiles;
+            lbTotalSizeOfAppMetadataFiles.Text = GuiStrings.AppMetadataFiles;
+            chkCleanAppLogFiles.Text = GuiStrings.AppLogFilesOlderThanDays;
+            chkCleanAllAppMetadataFiles.Text = GuiStrings.AllAppMetadataFiles;
+            chkCleanAutoAtAppStartup.Text = GuiStrings.AutoAtAppStartup;
             btnClean.Text = GuiStrings.Clean;
             lblAppLogSize.Text = GuiStrings.ApplicationLogSize;
-            lblCleaningOptions.Text = GuiStrings.CleaningOptions;
         }
 
         public void UpdateOptionsFromUI()
@@ -105,7 +102,7 @@ namespace SelsaRen.Log.Gui.Controls.Options
 
             if(chkCleanAppLogFiles.Checked)
             {
-                using (new SelsaRen.Common.UI.WaitingOperation(this))
+                using (new WaitCursor(this))
                 {
                     int olderThanDays = Decimal.ToInt32(nudOlderThanDays.Value);
                     AppDataCleaner.CleanAppLogs(olderThanDays);
@@ -115,7 +112,7 @@ namespace SelsaRen.Log.Gui.Controls.Options
 
             if(chkCleanAllAppMetadataFiles.Checked)
             {
-                using (new SelsaRen.Common.UI.WaitingOperation(this))
+                using (new WaitCursor(this))
                 {
                     AppDataCleaner.CleanAppMetadata();
                 }
@@ -133,6 +130,23 @@ namespace SelsaRen.Log.Gui.Controls.Options
             // The log checkbox also affects whether Clean is enabled, so the button state is
             // recomputed here too.
             chkCleanAllAppMetadataFiles_CheckedChanged(null, null);
+        }
+
+        /// <summary>Shows the wait cursor on the control while a cleanup runs.</summary>
+        private sealed class WaitCursor : IDisposable
+        {
+            private readonly Control m_control;
+
+            public WaitCursor(Control control)
+            {
+                m_control = control;
+                m_control.Cursor = Cursors.WaitCursor;
+            }
+
+            public void Dispose()
+            {
+                m_control.Cursor = Cursors.Default;
+            }
         }
 
         private void chkCleanAllAppMetadataFiles_CheckedChanged(object sender, EventArgs e)
