@@ -4,19 +4,15 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SelsaRen.Common.UI.Controls.Activation;
-
-namespace SelsaRen.Common.UI.Controls.Activation
-{
-    /// <summary>The product name shown in the licence windows.</summary>
-    public static class ProductSettings
-    {
-        public static string ProductDisplayName { get; set; } = "SelsaRen";
-    }
-}
 
 namespace SelsaRen.Activation
 {
+    /// <summary>The product name shown in the licence windows: the running program's product name.</summary>
+    internal static class ProductSettings
+    {
+        public static string ProductDisplayName => Application.ProductName;
+    }
+
     public static class ActivationUI
     {
         /// <summary>About box: product, version and the licence state of the given manager (none without a server).</summary>
@@ -83,6 +79,8 @@ namespace SelsaRen.Activation
 
 namespace SelsaRen.Activation.UI
 {
+    using ProductSettings = SelsaRen.Activation.ProductSettings;
+
     /// <summary>Activation dialog: shows the instance's licence state and hands a typed key to the manager, which refuses it.</summary>
     public static class ActivationForm
     {
