@@ -7,7 +7,6 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SelsaRen.Activation;
-using SelsaRen.Common.Classes;
 using SelsaRen.Common.Db;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Misc;

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
-using SelsaRen.Common.Helpers;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Common.UI.Controls;
 

@@ -1,8 +1,6 @@
-using SelsaRen.Common.Native;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Common.UI.Utils;
 using SelsaRen.Log.Classes.Exporters;
-using SelsaRen.Log.Classes.Filters;
 using SelsaRen.Log.Controls.Project;
 using SelsaRen.Log.Properties;
 using DevExpress.XtraEditors.Repository;

@@ -117,7 +117,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 foreach (var comparer in new[] { root }.Concat(root.Conditions))
                 {
                     var table = Tables().FirstOrDefault(t => t.Id == comparer.Table);
-                    var columns = table == null ? null : m_project.Database.GetTableColumns(table.Id);
+                    var columns = table == null ? null : m_project.Database.GetTableColumns(table.Id).ToList();
                     gridConditions.Rows.Add(comparer == root ? "AND" : comparer.LogicalOp == DmlFilterFieldLogicalOperator.Or ? "OR" : "AND",
                         table?.Name,
                         columns != null && comparer.Column >= 1 && comparer.Column <= columns.Count ? columns[comparer.Column - 1].name : string.Empty,
@@ -132,20 +132,27 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             return gridConditions.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow);
         }
 
-        private IEnumerable<SelsaRen.Engine.TableName> Tables()
+        /// <summary>The user tables of the session's database, by id and name.</summary>
+        private List<TableItem> Tables()
         {
-            return m_project.Database.UserTableNames;
+            return m_project.Database.UserTableNames.Select(t => new TableItem { Id = t.Id, Name = t.Name }).ToList();
         }
 
-        private SelsaRen.Engine.TableName FindTable(string name)
+        private TableItem FindTable(string name)
         {
             return name == null ? null : Tables().FirstOrDefault(t => t.Name == name);
+        }
+
+        private class TableItem
+        {
+            public int Id;
+            public string Name;
         }
 
         /// <summary>1-based position of the column in the table, as the filter counts columns; 0 when unknown.</summary>
         private int ColumnIndex(int tableId, string column)
         {
-            var columns = m_project.Database.GetTableColumns(tableId);
+            var columns = m_project.Database.GetTableColumns(tableId).ToList();
             for (int i = 0; i < columns.Count; i++)
                 if (string.Equals(columns[i].name, column, StringComparison.OrdinalIgnoreCase))
                     return i + 1;

@@ -1,6 +1,4 @@
 using SelsaRen.Log.Classes;
-using SelsaRen.LogRecover.Controls.Wizard.Classes;
-using SelsaRen.Common.Shared;
 using DevExpress.XtraBars.Navigation;
 using System;
 using System.Collections.Generic;

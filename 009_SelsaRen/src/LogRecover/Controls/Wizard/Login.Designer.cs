@@ -7,8 +7,6 @@ using SelsaRen.Common.UI.Controls;
 using SelsaRen.Recover.Classes;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
-using SelsaRen.Log.Modules;
-using SelsaRen.Log.Modules.GuiEditor;
 using SelsaRen.Common.UI.Forms;
 namespace SelsaRen.LogRecover.Controls.Wizard
 {

@@ -10,8 +10,6 @@ using SelsaRen.Engine;
 using SelsaRen.Log.Properties;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Forms;
-using SelsaRen.Log.Modules;
-using SelsaRen.Log.Modules.GuiEditor;
 namespace SelsaRen.LogRecover.Controls.Wizard
 {
 	/// <summary>

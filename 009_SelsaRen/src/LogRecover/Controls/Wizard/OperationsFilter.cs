@@ -11,7 +11,6 @@ using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Controls.DdlParts;
 using SelsaRen.Common.DdlAuditing;
-using SelsaRen.Log.Classes.CustomWizard;
 
 
 namespace SelsaRen.LogRecover.Controls.Wizard

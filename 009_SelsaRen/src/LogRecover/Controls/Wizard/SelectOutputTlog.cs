@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using SelsaRen.Common.Shared;
 using SelsaRen.Common.UI;
 using SelsaRen.Log;
 using SelsaRen.Log.Classes;

@@ -1,7 +1,6 @@
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
-using SelsaRen.Log.Interfaces;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Collections.Generic;

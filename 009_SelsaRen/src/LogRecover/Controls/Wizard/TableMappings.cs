@@ -2,7 +2,7 @@ using SelsaRen.Common.UI;
 using System.ComponentModel;
 using System.Windows.Forms;
 using SelsaRen.Common.UI.Forms;
-using SelsaRen.Engine.Database;
+using static SelsaRen.Engine.Database;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Properties;
 using DevExpress.XtraEditors;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SelsaRen.Engine;
-using SelsaRen.LogRecover.Model;
 using DevExpress.XtraLayout.Utils;
 using SelsaRen.Common.UI;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Properties;
-using SelsaRen.LogRecover.Model;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using SelsaRen.Common.UI;
