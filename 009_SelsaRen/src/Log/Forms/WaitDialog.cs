@@ -7,7 +7,7 @@ namespace SelsaRen.Log.Forms
     /// The "please wait" window that PleaseWaitLog shows through the splash screen manager while a long step runs:
     /// a caption and a description under it.
     /// </summary>
-    public class WaitDialog : DevExpress.XtraWaitForm.WaitForm
+    public class WaitDialog : DevExpress.XtraEditors.XtraForm
     {
         private readonly Label lblCaption = new Label { Dock = DockStyle.Top, Height = 28, Font = new Font("Segoe UI", 11F), Name = "lblCaption", Text = "Please wait" };
         private readonly Label lblDescription = new Label { Dock = DockStyle.Fill, Name = "lblDescription", Text = "Loading ..." };
@@ -25,21 +25,21 @@ namespace SelsaRen.Log.Forms
             Name = "WaitDialog";
         }
 
-        public override void SetCaption(string caption)
+        /// <summary>Called by the splash screen manager (SetWaitFormCaption).</summary>
+        public void SetCaption(string caption)
         {
-            base.SetCaption(caption);
             lblCaption.Text = caption;
         }
 
-        public override void SetDescription(string description)
+        /// <summary>Called by the splash screen manager (SetWaitFormDescription).</summary>
+        public void SetDescription(string description)
         {
-            base.SetDescription(description);
             lblDescription.Text = description;
         }
     }
 
     /// <summary>The splash window shown while the main window starts: the product name and version.</summary>
-    public class SplashScreen : DevExpress.XtraSplashScreen.SplashScreen
+    public class SplashScreen : DevExpress.XtraEditors.XtraForm
     {
         public SplashScreen()
         {
