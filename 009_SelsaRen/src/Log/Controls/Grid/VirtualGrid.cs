@@ -599,6 +599,17 @@ namespace SelsaRen.Log.Controls.Grid
         }
 
         /// <summary>
+        /// Draws the selection column's header check box, centred in the header, in the given state
+        /// </summary>
+        private static void DrawCheckBox(Graphics graphics, Rectangle bounds, CheckState state)
+        {
+            const int size = 13;
+            var box = new Rectangle(bounds.X + (bounds.Width - size) / 2, bounds.Y + (bounds.Height - size) / 2, size, size);
+            ControlPaint.DrawCheckBox(graphics, box, state == CheckState.Unchecked ? ButtonState.Normal
+                : state == CheckState.Checked ? ButtonState.Checked : ButtonState.Checked | ButtonState.Inactive);
+        }
+
+        /// <summary>
         /// Draw column header
         /// </summary>
         private void gvMain_CustomDrawColumnHeader(object sender, ColumnHeaderCustomDrawEventArgs e)
