@@ -98,6 +98,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            OnPaintBackground(e);
             var img = Appearance.Image;
             var r = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
             if (img != null)
@@ -252,7 +253,6 @@ namespace DevExpress.XtraEditors
         {
             Controls.Add(m_panel);
             Properties.Buttons.Changed += BuildButtons;
-            Properties.Buttons.Add(new EditorButton());
         }
         public ButtonEditProperties Properties { get; } = new ButtonEditProperties();
         public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
@@ -415,7 +415,8 @@ namespace DevExpress.XtraEditors.Controls
             : this(kind, caption, width, enabled, visible, isLeft, new EditorButtonImageOptions { Image = image }, shortcut, appearance,
                   appearanceHovered, appearancePressed, appearanceDisabled, toolTip, tag, superTip, ToolTipAnchor.Default) { }
         public ButtonPredefines Kind { get; set; } = ButtonPredefines.Ellipsis;
-        public Image Image { get => ImageOptions.Image; set => ImageOptions.Image = value; }
+        public Image Image { get => ImageOptions.Image; set { ImageOptions.Image = value; Changed?.Invoke(); } }
+        internal event Action Changed;
         public string Caption { get; set; }
         public int Width { get; set; } = -1;
         public bool Enabled { get; set; } = true;
@@ -428,8 +429,8 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : System.Collections.ObjectModel.Collection<EditorButton>
     {
         internal event Action Changed;
-        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Items.Add(b); Changed?.Invoke(); }
-        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); Changed?.Invoke(); }
+        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) { Items.Add(b); b.Changed += () => Changed?.Invoke(); } Changed?.Invoke(); }
+        protected override void InsertItem(int index, EditorButton item) { base.InsertItem(index, item); item.Changed += () => Changed?.Invoke(); Changed?.Invoke(); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
     }
@@ -486,7 +487,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public event ButtonPressedEventHandler ButtonClick;
         internal void RaiseButtonClick(object sender, EditorButton b) => ButtonClick?.Invoke(sender, new ButtonPressedEventArgs(b));
-        public RepositoryItemButtonEdit() { Buttons.Add(new EditorButton()); }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
