@@ -13,7 +13,8 @@ namespace SelsaRen.Common.UI.Classes
 {
     /// <summary>
     /// Adds the Resources page to a main window's ribbon: help, product page, log collection for
-    /// support, activation and about. The owner handles Activate and About.
+    /// support, activation and about. The owner handles Activate and About. The update options
+    /// it is given are not used: the page offers no update check of its own.
     /// </summary>
     public class ResourcesTab
     {
@@ -21,7 +22,6 @@ namespace SelsaRen.Common.UI.Classes
         readonly Form m_owner;
         readonly string m_helpUrl;
         readonly string m_productUrl;
-        readonly IUpdaterOptions m_options;
 
         public ResourcesTab(RibbonControl ribbon, Form owner, string helpUrl, string productUrl, IUpdaterOptions options)
         {
@@ -29,7 +29,6 @@ namespace SelsaRen.Common.UI.Classes
             m_owner = owner;
             m_helpUrl = helpUrl;
             m_productUrl = productUrl;
-            m_options = options;
         }
 
         public event Action AboutClicked;
