@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using SelsaRen.Activation;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Misc;
 using SelsaRen.Common.UI;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
 using SelsaRen.Recover.Classes;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
 using SelsaRen.LogRecover.Classes;
