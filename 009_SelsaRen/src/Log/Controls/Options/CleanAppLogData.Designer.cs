@@ -233,7 +233,7 @@ namespace SelsaRen.Log.Controls.Options
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.tableLayoutPanel2);
-            this.Name = "AxCleanAppLogData";
+            this.Name = "CleanAppLogData";
             this.Size = new System.Drawing.Size(764, 463);
             this.appLogDataSizePanel.ResumeLayout(false);
             this.appLogDataSizePanel.PerformLayout();

@@ -312,7 +312,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.tlpDateTimeRange);
-            this.Name = "AxTimeRangeFilter";
+            this.Name = "TimeRangeFilter";
             this.Size = new System.Drawing.Size(404, 198);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();

@@ -229,7 +229,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.tableLayoutPanel2);
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Name = "AxTransactionFilter";
+            this.Name = "TransactionFilter";
             this.Size = new System.Drawing.Size(376, 256);
             this.transactionDurationPanel.ResumeLayout(false);
             this.transactionDurationPanel.PerformLayout();
