@@ -7,6 +7,7 @@ using SelsaRen.Common.UI;
 using SelsaRen.Common.UI.Controls;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Log.Classes;
+using SelsaRen.Log.Classes.Data;
 using SelsaRen.Log.Properties;
 
 namespace SelsaRen.Log.Controls.Filter
