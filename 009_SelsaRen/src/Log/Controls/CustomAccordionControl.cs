@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars.Navigation;
 
-namespace SelsaRen.Log.Controls
+namespace SelsaRen.Log.Controls.Options
 {
     public class CustomAccordionControl : AccordionControl
     {

@@ -640,7 +640,7 @@ namespace SelsaRen.Log.Forms
             if (!m_showUpdater)
             {
                 ProductUpdater.CheckForUpdatesAndRenewalAtStartup(this, ApplicationOptions.Instance,
-                    ApplicationFeatures.CreateActivationManager(null), null);
+                    ApplicationFeatures.CreateActivationManager((Database)null), null);
             }
 
             UpdateFormCaption();

@@ -12,6 +12,7 @@ using System.IO;
 using System.Xml;
 using System.Net;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Activation.UI;
 using SelsaRen.Activation;
 using SelsaRen.Engine;

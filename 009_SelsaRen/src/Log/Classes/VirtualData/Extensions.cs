@@ -63,7 +63,7 @@ namespace SelsaRen.Log.Classes.VirtualData
         /// gives 1 and 0x1A. Extra parts are ignored. A missing part or a part that cannot be
         /// parsed returns TransactionId.Zero.
         /// </summary>
-        public static TransactionId TransactionFromString(string value)
+        public static TransactionId TransactionFromString(this string value)
         {
             string[] split = value.Split(':');
             try

@@ -100,7 +100,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                     gridViewUserTables.SelectedRowsCount == 0 &&
                     gridViewUserTables.RowCount != 0)
             {
-                MetroMessage.Warning(Parent, Properties.GuiStrings.TableFilterValidationMessage);
+                MetroMessage.Warning(Parent, Log.Properties.GuiStrings.TableFilterValidationMessage);
                 return false;
             }
             return true;

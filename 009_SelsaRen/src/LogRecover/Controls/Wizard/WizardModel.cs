@@ -6,6 +6,7 @@ using SelsaRen.Log.Classes;
 using SelsaRen.Engine;
 using SelsaRen.Log.Properties;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Common.Db.Database;
 using SelsaRen.Recover.Classes;
 using SelsaRen.LogRecover.Classes;
 using SelsaRen.Log.Forms;
