@@ -298,9 +298,14 @@ namespace SelsaRen.Log.Forms
             {
                 // The database connection is opened only to learn the instance and NetBIOS names
                 // that the SSC check and the activation manager need.
-                using (Database dbTemp = Utils.CreateDatabase(item.Session, true))
+                Database dbTemp = Utils.CreateDatabase(item.Session, true);
+                try
                 {
                     item.SqlServerName = new SqlServerName(dbTemp.ServerInstanceName , dbTemp.ServerNetBiosName);
+                }
+                finally
+                {
+                    dbTemp.CloseConnection();
                 }
 
                 bool hostInstalled = false;
