@@ -17,7 +17,6 @@ using SelsaRen.Common.UI.Classes.LogFilesCollector;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
 using SelsaRen.Engine.Communication;
-using SelsaRen.Engine.Ddl;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Controls.Main;
 using SelsaRen.Log.Controls.Processing;

@@ -1,5 +1,4 @@
 using SelsaRen.Common.UI;
-using SelsaRen.Engine.Ddl.Schema;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Controls.Project;

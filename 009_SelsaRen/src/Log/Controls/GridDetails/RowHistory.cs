@@ -25,7 +25,7 @@ namespace SelsaRen.Log.Controls.GridDetails
     [SuppressMessage("ReSharper", "UnusedMember.Local")]
     public class RowHistory: BaseProjectControl
     {
-        private Engine.RowHistory m_rowHistory;
+        private SelsaRen.Log.RowHistory m_rowHistory;
         private IContainer components = null;
         private DevExpress.XtraEditors.LabelControl lblDetailsUnavailable;
         private DevExpress.XtraGrid.GridControl gridRowHistory;
@@ -260,22 +260,22 @@ namespace SelsaRen.Log.Controls.GridDetails
                                 // Binary values are not taken from GetHistoricValue. They are read
                                 // from the row stored in that operation's own log record.
                                 Engine.Lsn lsn = m_rowHistory.GetOperationLsn(i);
-                                Engine.Row historicRow = null;
+                                SelsaRen.Log.Row historicRow = null;
 
                                 if (!lsn.IsZero)
                                 {
                                     var operation = Model.Controller.GetOperation(lsn);
 
-                                    if (operation is Engine.DmlLogOperation)
+                                    if (operation is SelsaRen.Log.DmlLogOperation)
                                     {
-                                        var dmlLogOperation = operation as Engine.DmlLogOperation;
+                                        var dmlLogOperation = operation as SelsaRen.Log.DmlLogOperation;
                                         switch(dmlLogOperation.OperationType)
                                         {
                                             case Engine.DmlOperationType.Insert:
                                             case Engine.DmlOperationType.Delete:
                                                 // Only the first row of an insert or delete record
                                                 // is used.
-                                                foreach (Engine.Row value in ((Engine.InsertDeleteRowOperation)operation))
+                                                foreach (SelsaRen.Log.Row value in ((SelsaRen.Log.InsertDeleteRowOperation)operation))
                                                 {
                                                     historicRow = value; break;
                                                 }
@@ -283,7 +283,7 @@ namespace SelsaRen.Log.Controls.GridDetails
                                             case Engine.DmlOperationType.Update:
                                                 // For an update, the row after the change supplies
                                                 // the value.
-                                                historicRow = ((Engine.UpdateRowOperation)operation).RowAfter;
+                                                historicRow = ((SelsaRen.Log.UpdateRowOperation)operation).RowAfter;
                                                 break;
                                             default:
                                                 break;

@@ -62,9 +62,9 @@ namespace SelsaRen.Log.Controls.Main
 		/// </summary>
 		public void CancelWork()
 		{
-			if (Engine.CoreEngineer.UserInterfaceObject != null)
+			if (CoreEngineer.UserInterfaceObject != null)
 			{
-				EngineUIHandler ui = (EngineUIHandler)Engine.CoreEngineer.UserInterfaceObject;
+				EngineUIHandler ui = (EngineUIHandler)CoreEngineer.UserInterfaceObject;
 				if (ui != null)
 					ui.IsStopping = true;
 			}
@@ -103,9 +103,9 @@ namespace SelsaRen.Log.Controls.Main
 		{
 			try
 			{
-				if (Engine.CoreEngineer.UserInterfaceObject != null)
+				if (CoreEngineer.UserInterfaceObject != null)
 				{
-					EngineUIHandler ui = (EngineUIHandler)Engine.CoreEngineer.UserInterfaceObject;
+					EngineUIHandler ui = (EngineUIHandler)CoreEngineer.UserInterfaceObject;
 					if (ui != null)
 					{
 						ui.Initialize();
@@ -353,7 +353,7 @@ namespace SelsaRen.Log.Controls.Main
 	            {
 	                if (source.Selected)
 	                {
-	                    if (source.Item.Type == Engine.OperationType.OnlineTransactionLog)
+	                    if (source.Item.Type == Engine.SourceType.OnlineTransactionLog)
 	                    {
 	                        sb.AppendLine(GuiStrings.OnlineTransactionLog);
 	                    }
