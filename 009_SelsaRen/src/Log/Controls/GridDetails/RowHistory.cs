@@ -252,7 +252,7 @@ namespace SelsaRen.Log.Controls.GridDetails
 
                             if (!ExportVisitorHelpers.IsBinaryColumn(columnType, (int)columnType))
                             {
-                                Engine.Field field = m_rowHistory.GetHistoricValue(i, j);
+                                SelsaRen.Log.Field field = m_rowHistory.GetHistoricValue(i, j);
                                 row[ROW_HISTORY_STATIC_COLUMN_COUNT + j] = field.ToString();
                             }
                             else
@@ -294,7 +294,7 @@ namespace SelsaRen.Log.Controls.GridDetails
                                 if (historicRow != null)
                                 {
                                     string columnName = m_rowHistory.GetColumnName(j);
-                                    var blobField = (Engine.Field)historicRow[columnName];
+                                    var blobField = (SelsaRen.Log.Field)historicRow[columnName];
 
                                     if (blobField != null)
                                     {
