@@ -62,9 +62,9 @@ namespace SelsaRen.Log.Controls.Main
 		/// </summary>
 		public void CancelWork()
 		{
-			if (CoreEngineer.UserInterfaceObject != null)
+			if (Engine.CoreEngineer.UserInterfaceObject != null)
 			{
-				EngineUIHandler ui = (EngineUIHandler)CoreEngineer.UserInterfaceObject;
+				EngineUIHandler ui = (EngineUIHandler)Engine.CoreEngineer.UserInterfaceObject;
 				if (ui != null)
 					ui.IsStopping = true;
 			}
@@ -103,9 +103,9 @@ namespace SelsaRen.Log.Controls.Main
 		{
 			try
 			{
-				if (CoreEngineer.UserInterfaceObject != null)
+				if (Engine.CoreEngineer.UserInterfaceObject != null)
 				{
-					EngineUIHandler ui = (EngineUIHandler)CoreEngineer.UserInterfaceObject;
+					EngineUIHandler ui = (EngineUIHandler)Engine.CoreEngineer.UserInterfaceObject;
 					if (ui != null)
 					{
 						ui.Initialize();

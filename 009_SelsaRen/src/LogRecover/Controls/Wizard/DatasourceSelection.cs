@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using SelsaRen.Common.UI;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
-using CoreEngineer = SelsaRen.Log.CoreEngineer;
 using static SelsaRen.Engine.Database;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Forms;

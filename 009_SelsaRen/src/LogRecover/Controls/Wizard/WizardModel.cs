@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SelsaRen.Log.Classes;
 using SelsaRen.Engine;
-using CoreEngineer = SelsaRen.Log.CoreEngineer;
 using SelsaRen.Log.Properties;
 using SelsaRen.Common.Db;
 using Database = SelsaRen.Common.Db.Database;
