@@ -18,7 +18,6 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraBars;
 using SelsaRen.Engine;
 using Database = SelsaRen.Engine.Database;
-using SelsaRen.Log.Forms.SingleDatabase;
 using SelsaRen.Common.UI;
 
 namespace SelsaRen.Log.Classes

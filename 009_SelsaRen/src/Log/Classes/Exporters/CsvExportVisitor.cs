@@ -3,7 +3,6 @@ using System.Text;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes.Auditing;
-using SelsaRen.Log.Controls.Exporters;
 
 namespace SelsaRen.Log.Classes.Exporters
 {

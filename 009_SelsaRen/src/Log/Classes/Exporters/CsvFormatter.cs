@@ -1,5 +1,4 @@
 using System.Globalization;
-using SelsaRen.Log.Controls.Exporters;
 using SelsaRen.Engine;
 
 namespace SelsaRen.Log.Classes.Exporters
