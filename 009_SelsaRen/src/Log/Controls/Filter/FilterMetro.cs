@@ -54,7 +54,7 @@ namespace SelsaRen.Log.Controls.Filter
                 new Label { Text = "sec", AutoSize = true, Location = new Point(185, 116) }));
             tabs.TabPages.Add(Page("Other", new Label { Text = GuiStrings.ServerProcessID + " (comma separated)", AutoSize = true, Location = new Point(8, 8) }, txtSpids,
                 new Label { Text = GuiStrings.Description + " (one per line)", AutoSize = true, Location = new Point(8, 58) }, txtDescriptions));
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, Name = "pnlButtons" };
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, WrapContents = false, Name = "pnlButtons" };
             buttons.Controls.AddRange(new Control[] { btnApply, btnClear, btnOpen, btnSave });
             Controls.Add(tabs);
             Controls.Add(buttons);
