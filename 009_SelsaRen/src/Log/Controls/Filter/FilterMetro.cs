@@ -56,8 +56,11 @@ namespace SelsaRen.Log.Controls.Filter
                 new Label { Text = GuiStrings.Description + " (one per line)", AutoSize = true, Location = new Point(8, 58) }, txtDescriptions));
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, WrapContents = false, Name = "pnlButtons" };
             buttons.Controls.AddRange(new Control[] { btnApply, btnClear, btnOpen, btnSave });
-            Controls.Add(tabs);
-            Controls.Add(buttons);
+            // The pages keep their height in a short panel; the panel scrolls (AutoScroll) instead of squeezing them.
+            var content = new Panel { Dock = DockStyle.Top, Height = 260, Name = "pnlContent" };
+            content.Controls.Add(tabs);
+            content.Controls.Add(buttons);
+            Controls.Add(content);
             Name = "FilterMetro";
 
             btnApply.Click += (s, e) => Apply();
