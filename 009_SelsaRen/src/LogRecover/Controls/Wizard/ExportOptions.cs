@@ -800,6 +800,9 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 //drive-relative path, for example: "c:file.txt" (BAD)
                 //directory-relative path, for example: "\directory\file.txt" (BAD)
                 string pathRoot = Path.GetPathRoot(path);
+                // On a system whose root is "/" (Mono on Linux) that root starts an absolute path.
+                if (pathRoot == "/" && Path.DirectorySeparatorChar == '/')
+                    return true;
                 // "c:file.txt" has root "c:" but no separator at index 2, and "\dir\file.txt" has
                 // the one-character root "\". Both end in false.
                 if (pathRoot.Length > 1)
