@@ -67,7 +67,7 @@ namespace SelsaRen.Log.Classes.ViewModel
 
         public string FilterStateTransactionStates => List(Project.LogFilter.StatesToPass, GuiStrings.All);
 
-        public string FilterStateDmlOperations => List(Project.LogFilter.OperationTypesToPass, GuiStrings.All);
+        public string FilterStateDmlOperations => List(Project.LogFilter.OperationTypesToPass?.Where(o => o != SelsaRen.Engine.DmlOperationType.Unknown), GuiStrings.All);
 
         public string FilterStateDdlOperations => List(Project.LogFilter.DdlOperationTypesToPass, GuiStrings.None);
 
@@ -109,7 +109,8 @@ namespace SelsaRen.Log.Classes.ViewModel
 
         private static string List<T>(IEnumerable<T> items, string whenEmpty, string prefix = "")
         {
-            return items == null || !items.Any() ? whenEmpty : prefix + string.Join(", ", items);
+            // Enum members with aliases repeat a value; each value is named once.
+            return items == null || !items.Any() ? whenEmpty : prefix + string.Join(", ", items.Distinct());
         }
 
         private static string Tables(bool pass, int[] ids)
