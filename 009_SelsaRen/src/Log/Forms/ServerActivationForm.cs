@@ -419,7 +419,10 @@ namespace SelsaRen.Log.Forms
             // With no resolver, DTDs and external entities in the file are not fetched while it
             // loads.
             doc.XmlResolver = null;
-            doc.Load(s_serverExplorerFilename);
+            // Read through a stream: a path string would be taken as a URI, which turns the
+            // application folder's backslashes into separators on Mono.
+            using (var stream = File.OpenRead(s_serverExplorerFilename))
+                doc.Load(stream);
             // A bad entry stops loading at that point. Servers read before it stay in the list.
             try
             {
