@@ -7,8 +7,8 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using SelsaRen.Activation;
-using SelsaRen.Common.Classes;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Engine.Database;
 using SelsaRen.Common.Logging;
 using SelsaRen.Common.Misc;
 using SelsaRen.Common.UI;
@@ -17,7 +17,6 @@ using SelsaRen.Common.UI.Classes.LogFilesCollector;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
 using SelsaRen.Engine.Communication;
-using SelsaRen.Engine.Ddl;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Controls.Main;
 using SelsaRen.Log.Controls.Processing;
@@ -640,7 +639,7 @@ namespace SelsaRen.Log.Forms
             if (!m_showUpdater)
             {
                 ProductUpdater.CheckForUpdatesAndRenewalAtStartup(this, ApplicationOptions.Instance,
-                    ApplicationFeatures.CreateActivationManager(null), null);
+                    ApplicationFeatures.CreateActivationManager((Database)null), null);
             }
 
             UpdateFormCaption();
@@ -1440,7 +1439,7 @@ namespace SelsaRen.Log.Forms
 
             if (m_wizardControl.Model.LogProject != null)
             {
-                m_formState = m_wizardControl.Model.ResultOption == LogResultOption.Grid
+                m_formState = m_wizardControl.Model.ResultOption == ResultOptions.Grid
                     ? MainFormState.Grid
                     : MainFormState.Export;
             }

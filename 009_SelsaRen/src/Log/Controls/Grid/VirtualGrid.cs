@@ -1,5 +1,4 @@
 using SelsaRen.Common.UI;
-using SelsaRen.Engine.Ddl.Schema;
 using SelsaRen.Log.Classes;
 using SelsaRen.Log.Classes.Auditing;
 using SelsaRen.Log.Controls.Project;
@@ -596,6 +595,17 @@ namespace SelsaRen.Log.Controls.Grid
                     e.DisplayText = NA_STRING;
                 }
             }
+        }
+
+        /// <summary>
+        /// Draws the selection column's header check box, centred in the header, in the given state
+        /// </summary>
+        private static void DrawCheckBox(Graphics graphics, Rectangle bounds, CheckState state)
+        {
+            const int size = 13;
+            var box = new Rectangle(bounds.X + (bounds.Width - size) / 2, bounds.Y + (bounds.Height - size) / 2, size, size);
+            ControlPaint.DrawCheckBox(graphics, box, state == CheckState.Unchecked ? ButtonState.Normal
+                : state == CheckState.Checked ? ButtonState.Checked : ButtonState.Checked | ButtonState.Inactive);
         }
 
         /// <summary>

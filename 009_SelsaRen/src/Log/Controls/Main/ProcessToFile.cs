@@ -353,7 +353,7 @@ namespace SelsaRen.Log.Controls.Main
 	            {
 	                if (source.Selected)
 	                {
-	                    if (source.Item.Type == Engine.OperationType.OnlineTransactionLog)
+	                    if (source.Item.Type == Engine.SourceType.OnlineTransactionLog)
 	                    {
 	                        sb.AppendLine(GuiStrings.OnlineTransactionLog);
 	                    }

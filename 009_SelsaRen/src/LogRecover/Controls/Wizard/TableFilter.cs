@@ -1,7 +1,6 @@
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Engine;
 using SelsaRen.Log.Classes;
-using SelsaRen.Log.Interfaces;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Collections.Generic;
@@ -101,7 +100,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                     gridViewUserTables.SelectedRowsCount == 0 &&
                     gridViewUserTables.RowCount != 0)
             {
-                MetroMessage.Warning(Parent, Properties.GuiStrings.TableFilterValidationMessage);
+                MetroMessage.Warning(Parent, Log.Properties.GuiStrings.TableFilterValidationMessage);
                 return false;
             }
             return true;

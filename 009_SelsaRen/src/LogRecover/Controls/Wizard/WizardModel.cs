@@ -6,6 +6,7 @@ using SelsaRen.Log.Classes;
 using SelsaRen.Engine;
 using SelsaRen.Log.Properties;
 using SelsaRen.Common.Db;
+using Database = SelsaRen.Common.Db.Database;
 using SelsaRen.Recover.Classes;
 using SelsaRen.LogRecover.Classes;
 using SelsaRen.Log.Forms;
@@ -63,7 +64,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // DataFromBackup has no Login step, which is where IsTrial is otherwise set, so the
             // value is decided here instead.
             if (type == RecoverType.DataFromBackup)
-                IsTrial = LogCommon.IsTrial();
+                IsTrial = LogCommon.IsTrial(null);
         }
 
         /// <summary>
@@ -288,7 +289,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // more than once. Remove does nothing if the step is absent.
             m_wizardSteps.Remove(WizardStep.ExportOptions);
 
-            if (ResultOption != ResultOptions.GridWithEditorPanel)
+            if (ResultOption != ResultOptions.Grid)
             {
                 // Appended after LogFilter, so ExportOptions becomes the Finish step.
                 m_wizardSteps.Add(WizardStep.ExportOptions);
@@ -545,7 +546,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
         private bool ValidateRecoveryAction()
         {
             // Undo or redo skips the server version check.
-            if (RecoverProject.RecoveryAction == RecoveryAction.UndoOrRedo)
+            if (RecoverProject.RecoveryAction == OutputType.UndoOrRedo)
                 return true;
 
             // Validate server versions
