@@ -6,7 +6,7 @@ export MONO_IOMAP=all
 dotnet build SelsaRen.slnx -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 status=0
-xvfb-run -a mono "$runner" bin/SelsaRen.Tests.dll -xml bin/test-results.xml -parallel none || status=$?
+xvfb-run -a mono "$runner" bin/SelsaRen.Tests.dll -noshadow -xml bin/test-results.xml -parallel none || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("bin/test-results.xml").getroot().find("assembly")

@@ -275,7 +275,15 @@ namespace DevExpress.XtraEditors
         public void BeginInit() { } public void EndInit() { }
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         internal ComboBox Owner;
-        public ComboBox.ObjectCollection Items => Owner.Items;
+        public ComboBoxItemCollection Items => new ComboBoxItemCollection(Owner);
+    }
+
+    /// <summary>The items of a combo box editor.</summary>
+    public class ComboBoxItemCollection
+    {
+        private readonly ComboBox m_owner;
+        internal ComboBoxItemCollection(ComboBox owner) { m_owner = owner; }
+        public void AddRange(System.Collections.ICollection items) { foreach (var item in items) m_owner.Items.Add(item); }
     }
 
     public class ComboBoxEdit : ComboBox
