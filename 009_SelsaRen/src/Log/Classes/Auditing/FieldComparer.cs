@@ -13,7 +13,7 @@ public class FieldComparer {
     /// Copies the item's settings. This constructor leaves Conditions null and does not touch
     /// HasBeenInitialized; only the parameterless one starts with an empty list.
     /// </summary>
-    public FieldComparer(RowFieldComparisonItem rowFieldComparasionItem) {
+    public FieldComparer(RowFieldComparisonItem rowFieldComparasionItem) : this() {
         Column = rowFieldComparasionItem.column;
         ComparisonOp = rowFieldComparasionItem.comparisonOp;
         LogicalOp = rowFieldComparasionItem.logicalOp;
