@@ -351,7 +351,14 @@ namespace DevExpress.XtraEditors
     /// <summary>A number editor with up/down buttons.</summary>
     public class SpinEdit : NumericUpDown
     {
-        public SpinEdit() { Properties = new SpinEditProperties(this); Maximum = decimal.MaxValue; Minimum = decimal.MinValue; }
+        public SpinEdit() { Properties = new SpinEditProperties(this); Maximum = decimal.MaxValue; Minimum = decimal.MinValue; ValueChanged += (s, e) => m_outOfRange = null; }
+        private decimal? m_outOfRange;
+        /// <summary>A value set in code is kept as given; MinValue and MaxValue only limit what the user types.</summary>
+        public new decimal Value
+        {
+            get => m_outOfRange ?? base.Value;
+            set { if (value < Minimum || value > Maximum) m_outOfRange = value; else { m_outOfRange = null; base.Value = value; } }
+        }
         public SpinEditProperties Properties { get; }
         public IStyleController StyleController { get; set; }
         public object EditValue { get => Value; set => Value = Math.Max(Minimum, Math.Min(Maximum, Convert.ToDecimal(value ?? 0m))); }
