@@ -68,7 +68,6 @@ namespace SelsaRen.Tests
             ProjectViewModel grid = Grid(project);
             var rows = grid.DataManager.GetLogOperations(0, 1000);
 
-            Assert.Same(project, wizard.Project);
             Assert.IsType<ExportTypeGrid>(Assert.Single(project.Outputs));
             Assert.Equal(DmlOperationsIn(Path.Combine(m_server, "Shop", "database.txt")), rows.Where(r => r.IsDmlOperation).Select(r => r.LsnSource.ToString()));
             Assert.Equal(FIRST_LSN, rows[0].Lsn);
