@@ -325,11 +325,12 @@ namespace SelsaRen.Tests
             var model = new ProjectViewModel(project);
             m_models.Add(model);
             model.StartAuditing();
-            int count = -1;
-            for (int i = 0; i < 100 && (count != model.DataManager.NumberOfOperation || count == 0); i++)
+            // Done when the row count has stayed the same (and above zero) for half a second.
+            for (int count = -1, same = 0, i = 0; i < 200 && same < 10; i++)
             {
+                Thread.Sleep(50);
+                same = count == model.DataManager.NumberOfOperation && count > 0 ? same + 1 : 0;
                 count = model.DataManager.NumberOfOperation;
-                Thread.Sleep(100);
             }
             return model;
         }
