@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using SelsaRen.Activation;
 using SelsaRen.Common.Db;
@@ -105,13 +106,18 @@ namespace SelsaRen.Tests
             var lsns = grid.DataManager.GetAllLsns();
             string undoFile = Path.Combine(m_folder, "UndoScript.sql");
 
-            grid.SetExportParameters(new ExportTypeUndo(undoFile), lsns.Reverse().ToList().AsReadOnly());
+            // MainGrid undoes the checked rows newest first.
+            var newestFirst = lsns.Reverse().ToList();
+            grid.SetExportParameters(new ExportTypeUndo(undoFile), newestFirst.AsReadOnly());
             grid.StartExporting();
             grid.SetExportParameters(new ExportTypeBeforeAfterDatabase(new CurrentSession("SHOPSERVER", "Audit", true, "", "")), lsns);
             grid.StartExporting();
 
             string undo = File.ReadAllText(undoFile);
-            Assert.Contains("DELETE FROM [dbo].[Customers] WHERE [Id] = 3", undo);
+            var undone = Regex.Matches(undo, @"^--\t.* \((\w+:\w+:\w+)\) done at", RegexOptions.Multiline).Cast<Match>().Select(m => m.Groups[1].Value);
+            // Under evaluation only every 10th operation is exported, the first one included.
+            Assert.Equal(newestFirst.Where((lsn, i) => i % 10 == 0).Select(lsn => lsn.ToString()), undone);
+            Assert.Matches(@"\n(DELETE FROM|UPDATE|INSERT INTO) \[dbo\]\.", undo);
             Assert.Contains("under evaluation", undo);
             string executed = File.ReadAllText(Path.Combine(m_server, "Audit", "executed.sql"));
             Assert.Contains("CREATE TABLE SELSAREN_BEFORE_AFTER_OPERATION", executed);
