@@ -223,13 +223,13 @@ namespace SelsaRen.Tests
             var manager = Grid(Session(new LogProject())).DataManager;
             int total = manager.NumberOfOperation;
 
-            var page = manager.GetLogOperations(8, 5);
+            var page = manager.GetLogOperations(4, 8);
             var tail = manager.GetLogOperations(total - 2, 10);
 
             Assert.True(total > 12, total.ToString());
             Assert.Equal(total, manager.GetAllLsns().Count);
-            Assert.Equal(manager.GetAllLsns().Skip(8).Take(5), page.Select(r => r.LsnSource));
-            Assert.Equal(new[] { true, true, false, true, true }, page.Select(r => r.TrialOnly));
+            Assert.Equal(manager.GetAllLsns().Skip(4).Take(8), page.Select(r => r.LsnSource));
+            Assert.Equal(new[] { true, true, true, true, true, true, false, true }, page.Select(r => r.TrialOnly));
             Assert.Equal(2, tail.Count);
             Assert.Empty(manager.GetLogOperations(total + 1, 5));
             Assert.Empty(manager.GetLogOperations(-1, 5));
