@@ -139,6 +139,23 @@ namespace SelsaRen.EngineCore
                 Marshal.FreeHGlobal((IntPtr)pointer);
         }
 
+        /// <summary>
+        /// Frees a handle block of the core (blob, binary data, table reader, random reader): the block, the holder its
+        /// first field points to, and the handle of the record that holder keeps in its first field.
+        /// </summary>
+        public static void DeleteHolder(void* block)
+        {
+            if (block == null)
+                return;
+            IntPtr* holder = *(IntPtr**)block;
+            if (holder != null)
+            {
+                FreeHandle(*holder);
+                Delete(holder);
+            }
+            Delete(block);
+        }
+
         /// <summary>A new shared pointer (one reference) to a log operation standing for this record.</summary>
         public static SizedBlock16_016 NewOperation(CoreOperation record)
         {

@@ -40,14 +40,7 @@ namespace SelsaRen.Common
         {
             std.NativeBinaryData* ptr = m_ptr;
             m_ptr = null;
-            if (ptr == null)
-                return;
-            if (ptr->Ptr != null)
-            {
-                NativeHeap.FreeHandle(ptr->Ptr->Record);
-                NativeHeap.Delete(ptr->Ptr);
-            }
-            NativeHeap.Delete(ptr);
+            NativeHeap.DeleteHolder(ptr);
         }
     }
 

@@ -107,14 +107,7 @@ namespace SelsaRen.Common
         {
             std.SizedBlock16_024* ptr = m_ptr;
             m_ptr = null;
-            if (ptr == null)
-                return;
-            if (ptr->Ptr != null)
-            {
-                NativeHeap.FreeHandle(ptr->Ptr->Record);
-                NativeHeap.Delete(ptr->Ptr);
-            }
-            NativeHeap.Delete(ptr);
+            NativeHeap.DeleteHolder(ptr);
         }
     }
 
@@ -135,14 +128,7 @@ namespace SelsaRen.Common
         {
             std.SizedBlock16_022* ptr = m_ptr;
             m_ptr = null;
-            if (ptr == null)
-                return;
-            if (ptr->Ptr != null)
-            {
-                NativeHeap.FreeHandle(ptr->Ptr->Record);
-                NativeHeap.Delete(ptr->Ptr);
-            }
-            NativeHeap.Delete(ptr);
+            NativeHeap.DeleteHolder(ptr);
         }
     }
 }
