@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress UI library (third-party, not available here): XtraLayout. A LayoutControl places the
 // controls of its items at the items' designed bounds, with each item's caption to the left; when the control is
-// larger or smaller than designed, the extra space goes to the items that can stretch (grids, memos, panels, empty space).
+// larger or smaller than designed, the extra space goes to the items that can stretch (grids, memos, panels, empty space),
+// and a hidden item's place to the item under it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -178,6 +179,15 @@ namespace DevExpress.XtraLayout
             var items = bounds.Keys.ToList();
             var leaves = items.Where(i => !(i is LayoutControlGroup)).ToList();
             var visible = new HashSet<BaseLayoutItem>(items.Where(IsShown));
+            // A hidden item's place goes to the shown item right under it in the same column.
+            foreach (var hidden in leaves.Where(i => !visible.Contains(i)).OrderByDescending(i => bounds[i].Top))
+            {
+                var h = bounds[hidden];
+                var below = leaves.FirstOrDefault(i => visible.Contains(i) && i.ParentGroup == hidden.ParentGroup
+                    && bounds[i].Left == h.Left && bounds[i].Right == h.Right && bounds[i].Top == h.Bottom);
+                if (below != null)
+                    bounds[below] = Rectangle.FromLTRB(h.Left, h.Top, h.Right, bounds[below].Bottom);
+            }
             var design = m_root.Size.IsEmpty
                 ? new Size(bounds.Values.Select(r => r.Right).DefaultIfEmpty(0).Max(), bounds.Values.Select(r => r.Bottom).DefaultIfEmpty(0).Max())
                 : m_root.Size;

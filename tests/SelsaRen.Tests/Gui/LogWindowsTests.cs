@@ -240,20 +240,38 @@ namespace SelsaRen.Tests
         public void FilterPanelUsersHideTheirRowsUntilTheFilterIsCleared()
         {
             ProjectViewModel grid = Grid(Session(new LogProject()));
-            var filter = new FilterViewModel(grid.Project, grid.DataManager);
+            FilterViewModel filter = FilterPanel(grid, out FilterMetro panel);
             int all = grid.DataManager.NumberOfOperation;
 
             filter.Users.Single(u => u.Name == "sa").Use = false;
-            grid.DataManager.ApplyFilter(filter.GridFilter);
+            Assert.True(panel.StartWork());
             var shown = grid.DataManager.GetLogOperations(0, 1000);
             int filtered = grid.DataManager.FilteredOperationsCount;
-            grid.DataManager.ClearFilter();
+            filter.GridFilter.Clear();
+            Assert.True(panel.StartWork());
 
             Assert.Equal(grid.Project.Database.UserNames.OrderBy(n => n), filter.Users.Select(u => u.Name).OrderBy(n => n));
             Assert.True(filter.Users.Single(u => u.Name == "shopweb").Use);
             Assert.InRange(filtered, 1, all - 1);
             Assert.DoesNotContain(shown, row => row.User == "sa");
             Assert.Equal(all, grid.DataManager.FilteredOperationsCount);
+        }
+
+        [Fact]
+        public void FilterPanelShowsOnlyTheTransactionStatesLeftTicked()
+        {
+            ProjectViewModel grid = Grid(Session(new LogProject()));
+            FilterViewModel filter = FilterPanel(grid, out FilterMetro panel);
+
+            filter.GridFilter.TransactionFilter.GuiAborted = false;
+            filter.GridFilter.TransactionFilter.GuiRunning = false;
+            Assert.True(panel.StartWork());
+            var shown = grid.DataManager.GetLogOperations(0, 1000).Select(r => r.TransactionId).ToList();
+
+            // 0000:00000394 was rolled back and 0000:00000397 still runs.
+            Assert.DoesNotContain("0000:00000394", shown);
+            Assert.DoesNotContain("0000:00000397", shown);
+            Assert.Contains("0000:00000393", shown);
         }
 
         [Fact]
@@ -323,6 +341,16 @@ namespace SelsaRen.Tests
             project.LogFilter.BeginTimeRangeType = AuditingFilter.TimeRange.Everything;
             project.LogFilter.EndTimeRangeType = AuditingFilter.TimeRange.Everything;
             return project;
+        }
+
+        /// <summary>ProcessToGrid's filter panel, joined to the grid's data with its own view model.</summary>
+        private FilterViewModel FilterPanel(ProjectViewModel grid, out FilterMetro panel)
+        {
+            var filter = new FilterViewModel(grid.Project, grid.DataManager);
+            panel = new FilterMetro();
+            m_models.Add(panel);
+            panel.ControlInitialize(filter);
+            return filter;
         }
 
         /// <summary>ProcessToGrid: the grid's view model audits the session and its DataManager fills in the background.</summary>

@@ -163,6 +163,17 @@ namespace SelsaRen.Log.Classes
         /// <summary>
         /// Resets the location of the folder with detached transaction logs and data files
         /// </summary>
+        /// <summary>The controls of a collection and, depth first, all the controls inside them.</summary>
+        public static IEnumerable<Control> GetAllControls(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                yield return control;
+                foreach (Control inner in GetAllControls(control.Controls))
+                    yield return inner;
+            }
+        }
+
         public static void ResetLastOpenLocations()
         {
             // Only the detached-files flag is reset here. ResetBackupLocation is left unchanged.

@@ -2244,5 +2244,161 @@ namespace SelsaRen.Log.Properties {
                 return ResourceManager.GetString("XMLFiles", resourceCulture);
             }
         }
+        
+        internal static string Add {
+            get {
+                return ResourceManager.GetString("Add", resourceCulture);
+            }
+        }
+        
+        internal static string ApplyFilter {
+            get {
+                return ResourceManager.GetString("ApplyFilter", resourceCulture);
+            }
+        }
+        
+        internal static string ClearFilter {
+            get {
+                return ResourceManager.GetString("ClearFilter", resourceCulture);
+            }
+        }
+        
+        internal static string DataOperations {
+            get {
+                return ResourceManager.GetString("DataOperations", resourceCulture);
+            }
+        }
+        
+        internal static string DateAndTime {
+            get {
+                return ResourceManager.GetString("DateAndTime", resourceCulture);
+            }
+        }
+        
+        internal static string Descriptions {
+            get {
+                return ResourceManager.GetString("Descriptions", resourceCulture);
+            }
+        }
+        
+        internal static string FilteringOperations {
+            get {
+                return ResourceManager.GetString("FilteringOperations", resourceCulture);
+            }
+        }
+        
+        internal static string From {
+            get {
+                return ResourceManager.GetString("From", resourceCulture);
+            }
+        }
+        
+        internal static string OpenFilter {
+            get {
+                return ResourceManager.GetString("OpenFilter", resourceCulture);
+            }
+        }
+        
+        internal static string Operations {
+            get {
+                return ResourceManager.GetString("Operations", resourceCulture);
+            }
+        }
+        
+        internal static string Other {
+            get {
+                return ResourceManager.GetString("Other", resourceCulture);
+            }
+        }
+        
+        internal static string Remove {
+            get {
+                return ResourceManager.GetString("Remove", resourceCulture);
+            }
+        }
+        
+        internal static string SaveFilter {
+            get {
+                return ResourceManager.GetString("SaveFilter", resourceCulture);
+            }
+        }
+        
+        internal static string SchemaOperations {
+            get {
+                return ResourceManager.GetString("SchemaOperations", resourceCulture);
+            }
+        }
+        
+        internal static string Sec {
+            get {
+                return ResourceManager.GetString("Sec", resourceCulture);
+            }
+        }
+        
+        internal static string SelectOrEnterTransactionDescriptionHere {
+            get {
+                return ResourceManager.GetString("SelectOrEnterTransactionDescriptionHere", resourceCulture);
+            }
+        }
+        
+        internal static string SelsaRenObjectFilterExtension {
+            get {
+                return ResourceManager.GetString("SelsaRenObjectFilterExtension", resourceCulture);
+            }
+        }
+        
+        internal static string Spids {
+            get {
+                return ResourceManager.GetString("Spids", resourceCulture);
+            }
+        }
+        
+        internal static string SystemTables {
+            get {
+                return ResourceManager.GetString("SystemTables", resourceCulture);
+            }
+        }
+        
+        internal static string Tables {
+            get {
+                return ResourceManager.GetString("Tables", resourceCulture);
+            }
+        }
+        
+        internal static string To {
+            get {
+                return ResourceManager.GetString("To", resourceCulture);
+            }
+        }
+        
+        internal static string TransactionDuration {
+            get {
+                return ResourceManager.GetString("TransactionDuration", resourceCulture);
+            }
+        }
+        
+        internal static string Transactions {
+            get {
+                return ResourceManager.GetString("Transactions", resourceCulture);
+            }
+        }
+        
+        internal static string User {
+            get {
+                return ResourceManager.GetString("User", resourceCulture);
+            }
+        }
+        
+        internal static string Users {
+            get {
+                return ResourceManager.GetString("Users", resourceCulture);
+            }
+        }
+        
+        internal static string UserTables {
+            get {
+                return ResourceManager.GetString("UserTables", resourceCulture);
+            }
+        }
     }
 }

@@ -29,6 +29,19 @@ namespace SelsaRen.Log.Classes.Data
         public FilterOption<bool> Delete { get; set; }
         public FilterOption<bool> ShowDroppedTables { get; set; }
 
+        public bool GuiShowDroppedTables
+        {
+            get { return ShowDroppedTables.Value; }
+            set
+            {
+                if (ShowDroppedTables.Value != value)
+                {
+                    ShowDroppedTables.Value = value;
+                    OnPropertyChanged("ShowDroppedTables");
+                }
+            }
+        }
+
         /// <summary>User tables whose operations are shown.</summary>
         public List<TableNameWrapper> UserTables
         {

@@ -140,6 +140,26 @@ namespace SelsaRen.Log.Classes.Data
             set;
         }
 
+        /// <summary>Raised by Clear once the filter is back to its defaults.</summary>
+        public event EventHandler FilterCleared;
+
+        // Whether the grid filter panel's pages have anything to narrow: the audit's own filter
+        // bounds what the grid can choose.
+        public bool IsDateTimeFilterAvailable => true;
+        public bool IsDataOperationsFilterAvailable =>
+            DataOperationsFilter.Insert.Enabled || DataOperationsFilter.Update.Enabled || DataOperationsFilter.Delete.Enabled ||
+            DataOperationsFilter.UserTablesEnabled || DataOperationsFilter.SystemTablesEnabled;
+        public bool IsSchemaOperationsFilterAvailable => DdlOperationsSelected;
+        public bool IsUsersFilterAvailable => true;
+        public bool IsTransactionStateFilterAvailable =>
+            TransactionFilter.Aborted.Enabled || TransactionFilter.Commited.Enabled ||
+            TransactionFilter.Running.Enabled || TransactionFilter.Unknown.Enabled;
+        public bool IsTransactionDurationFilterAvailable => true;
+        public bool IsTransactionFilterAvailable => IsTransactionStateFilterAvailable || IsTransactionDurationFilterAvailable;
+        public bool IsOtherFilterAvailableSpid => true;
+        public bool IsOtherFilterAvailableDescription => true;
+        public bool IsOtherFilterAvailavle => IsOtherFilterAvailableSpid || IsOtherFilterAvailableDescription;
+
         public bool ApplyEnabled()
         {
             // Changes count against the last applied filter, or against the defaults if nothing
@@ -158,6 +178,7 @@ namespace SelsaRen.Log.Classes.Data
             // Needs DefaultFilter, so Initialize must have run first.
             DefaultFilter.CopyTo(this);
             m_lastAppliedFilter = null;
+            FilterCleared?.Invoke(this, EventArgs.Empty);
         }
 
         public bool ClearEnabled()

@@ -9,19 +9,24 @@ namespace SelsaRen.Log.Classes.Data
     ///</summary>
     public class OtherOptions : INotifyPropertyChanged
     {
-        public OtherOptions()
-        {
-            Descriptions = new List<string>();
-            Spid = new List<short>();
-        }
+        private List<string> m_descriptions = new List<string>();
+        private List<short> m_spid = new List<short>();
 
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>Transaction descriptions whose operations are shown; empty shows all.</summary>
-        public List<string> Descriptions { get; private set; }
+        public List<string> Descriptions
+        {
+            get { return m_descriptions; }
+            set { m_descriptions = value; OnPropertyChanged("Descriptions"); }
+        }
 
         /// <summary>SPIDs whose operations are shown; empty shows all.</summary>
-        public List<short> Spid { get; private set; }
+        public List<short> Spid
+        {
+            get { return m_spid; }
+            set { m_spid = value; OnPropertyChanged("Spid"); }
+        }
 
         /// <summary>Equal when both hold the same descriptions and SPIDs, in any order.</summary>
         public bool CompareTo(OtherOptions other)
@@ -35,8 +40,6 @@ namespace SelsaRen.Log.Classes.Data
             // The destination gets its own lists, so later edits on either side stay separate.
             destination.Descriptions = new List<string>(Descriptions);
             destination.Spid = new List<short>(Spid);
-            destination.OnPropertyChanged("Descriptions");
-            destination.OnPropertyChanged("Spid");
         }
 
         public void OnPropertyChanged(string propertyName)

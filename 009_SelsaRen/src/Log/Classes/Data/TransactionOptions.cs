@@ -73,6 +73,12 @@ namespace SelsaRen.Log.Classes.Data
             }
         }
 
+        public int GuiMinimumTransactionDuration
+        {
+            get { return MinimumTransactionDuration; }
+            set { MinimumTransactionDuration = value; }
+        }
+
         /// <summary>The audit's own minimum duration; the grid can only narrow it further.</summary>
         public int MinimumTransactionDurationMinValue { get; set; }
 

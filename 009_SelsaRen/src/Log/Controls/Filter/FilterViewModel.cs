@@ -265,6 +265,12 @@ namespace SelsaRen.Log.Controls.Filter
             get { return m_users; }
         }
 
+        /// <summary>The operation rows that the audit read, in the order insert, update, delete.</summary>
+        public IEnumerable<DataOperation> DataOperations
+        {
+            get { return new[] { Insert, Update, Delete }.Where(o => o != null).ToList(); }
+        }
+
         public DataOperation Insert { get; private set; }
         public DataOperation Update { get; private set; }
         public DataOperation Delete { get; private set; }

@@ -1,6 +1,6 @@
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-    partial class AxOther
+    partial class Other
     {
         /// <summary> 
         /// Required designer variable.
@@ -106,13 +106,13 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             this.tlpMain.Size = new System.Drawing.Size(177, 160);
             this.tlpMain.TabIndex = 2;
             // 
-            // AxOther
+            // Other
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.tlpMain);
-            this.Name = "AxOther";
+            this.Name = "Other";
             this.Size = new System.Drawing.Size(177, 160);
             this.tlpMain.ResumeLayout(false);
             this.tlpMain.PerformLayout();

@@ -1,9 +1,9 @@
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Log.Properties;
 using Janus.Windows.GridEX;
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-    partial class AxDataOperations
+    partial class DataOperations
     {
         /// <summary> 
         /// Required designer variable.
@@ -32,7 +32,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
         private void InitializeComponent()
         {
             GridEXLayout gexFilterGrid_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AxDataOperations));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DataOperations));
             this.systemTablesLink = new System.Windows.Forms.LinkLabel();
             this.userTablesLink = new System.Windows.Forms.LinkLabel();
             this.showOperationsCheckBox = new Janus.Windows.EditControls.UICheckBox();
@@ -221,7 +221,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             this.lblOperations.TabIndex = 5;
             this.lblOperations.Text = "Operations";
             // 
-            // AxDataOperations
+            // DataOperations
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -230,7 +230,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.tableLayoutPanel2);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Name = "AxDataOperations";
+            this.Name = "DataOperations";
             this.Size = new System.Drawing.Size(303, 236);
             ((System.ComponentModel.ISupportInitialize)(this.gexFilterGrid)).EndInit();
             this.tableLayoutPanel1.ResumeLayout(false);

@@ -3,9 +3,9 @@ using Janus.Windows.EditControls;
 using Janus.Windows.GridEX.EditControls;
 
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-	partial class AxTransactions
+	partial class Transactions
 	{
 		/// <summary> 
 		/// Required designer variable.
@@ -206,14 +206,14 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 			this.lblTransactionState.TabIndex = 5;
 			this.lblTransactionState.Text = "Transaction state";
 			// 
-			// AxTransactions
+			// Transactions
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.White;
 			this.Controls.Add(this.tableLayoutPanel1);
 			this.Controls.Add(this.tableLayoutPanel2);
-			this.Name = "AxTransactions";
+			this.Name = "Transactions";
 			this.Size = new System.Drawing.Size(297, 231);
 			this.tableLayoutPanel1.ResumeLayout(false);
 			this.tableLayoutPanel1.PerformLayout();

@@ -1,13 +1,14 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using SelsaRen.Log.Gui.Classes.Data;
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Log.Classes.Data;
+using SelsaRen.Common.UI;
+using SelsaRen.Log.Properties;
 using Janus.Windows.GridEX;
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-    public partial class AxUsers : AxBaseFilterControl
+    public partial class Users : BaseFilterControls
     {
         /// <summary>
         /// Key of the grid column that holds the user name. Both the caption and the per-row icon
@@ -15,9 +16,13 @@ namespace SelsaRen.Log.Gui.Controls.Filter
         /// </summary>
         private const string SELECTED_OBJECTS_FLAG = "Name";
 
-        public AxUsers()
+        public Users()
         {
             InitializeComponent();
+
+            // Mono's table layout leaves controls that span both columns out of its automatic size: the
+            // table keeps at least its designed size.
+            tableLayoutPanel1.MinimumSize = tableLayoutPanel1.Size;
 
             Common.Metro.MetroBase.SetTheme(this);
 
@@ -72,11 +77,11 @@ namespace SelsaRen.Log.Gui.Controls.Filter
                 // user icon. The cast assumes every record row is bound to a FilterViewModel.User.
                 if (user.StartsWith("##"))
                 {
-                    e.Row.Cells[SELECTED_OBJECTS_FLAG].Image = Resources.Object_Certificate;
+                    e.Row.Cells[SELECTED_OBJECTS_FLAG].Image = Icons.Certificate.Small();
                 }
                 else
                 {
-                    e.Row.Cells[SELECTED_OBJECTS_FLAG].Image = Resources.Object_User;
+                    e.Row.Cells[SELECTED_OBJECTS_FLAG].Image = Icons.User.Small();
                 }
             }
         }

@@ -1,6 +1,6 @@
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-    partial class AxUsers
+    partial class Users
     {
         /// <summary> 
         /// Required designer variable.
@@ -30,7 +30,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
         {
             Janus.Windows.GridEX.GridEXLayout gexFilter_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(
-                typeof (AxUsers));
+                typeof (Users));
             this.gexFilter = new Janus.Windows.GridEX.GridEX();
             this.showUnknownUsersCheckBox = new Janus.Windows.EditControls.UICheckBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
@@ -136,14 +136,14 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             // 
             // pbWarning
             // 
-            this.pbWarning.Image = global::SelsaRen.Log.Gui.Properties.Resources.Warning_small;
+            this.pbWarning.Image = SelsaRen.Common.UI.IconsExtensions.Small(SelsaRen.Common.UI.Icons.Warning);
             this.pbWarning.Location = new System.Drawing.Point(3, 427);
             this.pbWarning.Name = "pbWarning";
             this.pbWarning.Size = new System.Drawing.Size(16, 16);
             this.pbWarning.TabIndex = 5;
             this.pbWarning.TabStop = false;
             // 
-            // AxUsers
+            // Users
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -152,7 +152,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Name = "AxUsers";
+            this.Name = "Users";
             this.Size = new System.Drawing.Size(329, 452);
             ((System.ComponentModel.ISupportInitialize) (this.gexFilter)).EndInit();
             this.tableLayoutPanel1.ResumeLayout(false);

@@ -1,6 +1,6 @@
-namespace SelsaRen.Log.Gui.Controls.GridFilter
+namespace SelsaRen.Log.Controls.Filter
 {
-    partial class AxFilterMetro
+    partial class FilterMetro
     {
         /// <summary> 
         /// Required designer variable.
@@ -31,17 +31,17 @@ namespace SelsaRen.Log.Gui.Controls.GridFilter
             this.dmlTabPage = new Janus.Windows.UI.Tab.UITabPage();
             this.filterTabs = new Janus.Windows.UI.Tab.UITab();
             this.tabDateTime = new Janus.Windows.UI.Tab.UITabPage();
-            this.axDateTime = new SelsaRen.Log.Gui.Controls.Filter.AxDateTime();
+            this.axDateTime = new SelsaRen.Log.Controls.Filter.DateAndTime();
             this.tabDataOperations = new Janus.Windows.UI.Tab.UITabPage();
-            this.axDataOperations = new SelsaRen.Log.Gui.Controls.Filter.AxDataOperations();
+            this.axDataOperations = new SelsaRen.Log.Controls.Filter.DataOperations();
             this.tabSchemaOperations = new Janus.Windows.UI.Tab.UITabPage();
-            this.axSchemaOperations = new SelsaRen.Log.Gui.Controls.Filter.AxSchemaOp();
+            this.axSchemaOperations = new SelsaRen.Log.Controls.Filter.SchemaOp();
             this.tabUsers = new Janus.Windows.UI.Tab.UITabPage();
-            this.axUsers = new SelsaRen.Log.Gui.Controls.Filter.AxUsers();
+            this.axUsers = new SelsaRen.Log.Controls.Filter.Users();
             this.tabTransaction = new Janus.Windows.UI.Tab.UITabPage();
-            this.axTransactions = new SelsaRen.Log.Gui.Controls.Filter.AxTransactions();
+            this.axTransactions = new SelsaRen.Log.Controls.Filter.Transactions();
             this.tabOther = new Janus.Windows.UI.Tab.UITabPage();
-            this.axOther = new SelsaRen.Log.Gui.Controls.Filter.AxOther();
+            this.axOther = new SelsaRen.Log.Controls.Filter.Other();
             this.TopRebar2 = new Janus.Windows.UI.CommandBars.UIRebar();
             this.tlpFilterCommands = new System.Windows.Forms.TableLayoutPanel();
             ((System.ComponentModel.ISupportInitialize)(this.filterTabs)).BeginInit();
@@ -272,7 +272,7 @@ namespace SelsaRen.Log.Gui.Controls.GridFilter
             this.Controls.Add(this.tlpFilterCommands);
             this.Controls.Add(this.filterTabs);
             this.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.Name = "AxFilterMetro";
+            this.Name = "FilterMetro";
             this.Size = new System.Drawing.Size(362, 517);
             ((System.ComponentModel.ISupportInitialize)(this.filterTabs)).EndInit();
             this.filterTabs.ResumeLayout(false);
@@ -297,14 +297,14 @@ namespace SelsaRen.Log.Gui.Controls.GridFilter
         private Janus.Windows.UI.Tab.UITabPage tabDataOperations;
         private Janus.Windows.UI.Tab.UITabPage tabSchemaOperations;
         private Janus.Windows.UI.Tab.UITabPage tabUsers;
-        private SelsaRen.Log.Gui.Controls.Filter.AxDateTime axDateTime;
-        private SelsaRen.Log.Gui.Controls.Filter.AxDataOperations axDataOperations;
-        private SelsaRen.Log.Gui.Controls.Filter.AxSchemaOp axSchemaOperations;
-        private SelsaRen.Log.Gui.Controls.Filter.AxUsers axUsers;
+        private SelsaRen.Log.Controls.Filter.DateAndTime axDateTime;
+        private SelsaRen.Log.Controls.Filter.DataOperations axDataOperations;
+        private SelsaRen.Log.Controls.Filter.SchemaOp axSchemaOperations;
+        private SelsaRen.Log.Controls.Filter.Users axUsers;
         private Janus.Windows.UI.Tab.UITabPage tabTransaction;
-        private SelsaRen.Log.Gui.Controls.Filter.AxTransactions axTransactions;
+        private SelsaRen.Log.Controls.Filter.Transactions axTransactions;
         private Janus.Windows.UI.Tab.UITabPage tabOther;
-        private SelsaRen.Log.Gui.Controls.Filter.AxOther axOther;
+        private SelsaRen.Log.Controls.Filter.Other axOther;
         private Janus.Windows.UI.CommandBars.UIRebar TopRebar2;
         private System.Windows.Forms.TableLayoutPanel tlpFilterCommands;
     }

@@ -2,17 +2,18 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using SelsaRen.Common.Metro;
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Log.Forms;
+using SelsaRen.Log.Properties;
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-    public partial class AxOther : AxBaseFilterControl
+    public partial class Other : BaseFilterControls
     {
         /// <summary>
         /// Panel for the server process ID and transaction description filters; each link shows the
         /// current selection and opens an editor.
         /// </summary>
-        public AxOther()
+        public Other()
         {
             InitializeComponent();
             MetroBase.SetTheme(this);
@@ -51,7 +52,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
                 {
                     // A new set is assigned rather than edited in place, so the setter runs for
                     // every confirmed change.
-                    Model.Project.GridFilter.OtherFilter.Descriptions = new HashSet<string>(dest);
+                    Model.Project.GridFilter.OtherFilter.Descriptions = new List<string>(dest);
                 }
             }
         }
@@ -83,7 +84,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
                 }
                 // On confirm the whole SPID set is replaced; if no entry parses, the filter
                 // becomes an empty set.
-                Model.Project.GridFilter.OtherFilter.Spid = spid;
+                Model.Project.GridFilter.OtherFilter.Spid = new List<short>(spid);
             }
         }
     }

@@ -2,18 +2,19 @@ using System;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using SelsaRen.Common.Util;
-using SelsaRen.Log.Gui.Classes.Data;
+using SelsaRen.Log.Classes.Data;
 using Janus.Windows.EditControls;
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
-	public partial class AxTransactions : AxBaseFilterControl
+	public partial class Transactions : BaseFilterControls
 	{
-		public AxTransactions()
+		public Transactions()
 		{
 			InitializeComponent();
 
 			SelsaRen.Common.Metro.MetroBase.SetTheme(this);
+			SetStrings();
 		}
 
 		/// <summary>

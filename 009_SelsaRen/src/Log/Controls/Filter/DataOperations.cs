@@ -1,23 +1,24 @@
 using System.Linq;
 using System.Windows.Forms;
 using SelsaRen.Common.Metro;
-using SelsaRen.Log.Gui.Classes.Data;
+using SelsaRen.Log.Classes.Data;
 
 using Janus.Windows.GridEX;
 
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Log.Forms;
+using SelsaRen.Log.Properties;
 
-namespace SelsaRen.Log.Gui.Controls.Filter
+namespace SelsaRen.Log.Controls.Filter
 {
     /// <summary>
     /// Class that represents Data tab on filters form.
     /// </summary>
-    public partial class AxDataOperations : AxBaseFilterControl
+    public partial class DataOperations : BaseFilterControls
     {
         /// <summary>
-        /// Constructor of <see cref="AxDataOperations"/>.
+        /// Constructor of <see cref="DataOperations"/>.
         /// </summary>
-        public AxDataOperations()
+        public DataOperations()
         {
             InitializeComponent();
             MetroBase.SetTheme(this);
@@ -142,7 +143,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
             chooseTableForm.Text = GuiStrings.SystemTablesFilter;
             // The current selection is passed read-only; the filter list is replaced only when the
             // dialog is confirmed.
-            if (chooseTableForm.ShowDialog(Model.Project.ProjectDatabase.SystemTableNames, Model.Project.LogFilter.SystemTableIdsToPass, Model.Project.GridFilter.DataOperationsFilter.SystemTables.AsReadOnly()))
+            if (chooseTableForm.ShowDialog(Model.Project.Database.SystemTableNames, Model.Project.LogFilter.SystemTableIdsToPass, Model.Project.GridFilter.DataOperationsFilter.SystemTables.AsReadOnly()))
             {
                 Model.Project.GridFilter.DataOperationsFilter.SystemTables = chooseTableForm.SelectedTables.ToList<TableNameWrapper>();
             }
@@ -152,7 +153,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
         {
             ChooseTableForm chooseTableForm = new ChooseTableForm();
             chooseTableForm.Text = GuiStrings.UserTablesFilter;
-            if (chooseTableForm.ShowDialog(Model.Project.ProjectDatabase.UserTableNames, Model.Project.LogFilter.UserTableIdsToPass, Model.Project.GridFilter.DataOperationsFilter.UserTables.AsReadOnly()))
+            if (chooseTableForm.ShowDialog(Model.Project.Database.UserTableNames, Model.Project.LogFilter.UserTableIdsToPass, Model.Project.GridFilter.DataOperationsFilter.UserTables.AsReadOnly()))
             {
                 Model.Project.GridFilter.DataOperationsFilter.UserTables = chooseTableForm.SelectedTables.ToList<TableNameWrapper>();
             }
