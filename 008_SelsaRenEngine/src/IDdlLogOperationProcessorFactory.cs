@@ -1,3 +1,5 @@
+using SelsaRen.Log.Classes.Auditing;
+
 namespace SelsaRen.Engine
     {
     /// <summary>
