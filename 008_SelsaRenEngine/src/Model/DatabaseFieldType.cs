@@ -90,6 +90,8 @@ namespace SelsaRen.Engine
         Geography = 245,
         GEOGRAPHY = Geography,
         FileStream = 246,
-        FILESTREAM = FileStream
+        FILESTREAM = FileStream,
+        /// <summary>No SQL Server type: a field whose value could not be recovered, which recovery scripts leave out.</summary>
+        Unrecoverable = -1
     }
 }

@@ -8,6 +8,7 @@ using System.Text;
 using SelsaRen.Common;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Engine;
+using FieldType = SelsaRen.Engine.DatabaseFieldType;
 
 namespace SelsaRen.Log.Classes.Exporters
 {
