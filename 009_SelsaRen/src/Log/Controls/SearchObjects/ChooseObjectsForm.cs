@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelsaRen.Log.Classes.Data;
+using SelsaRen.Log.Gui.Controls.Filter;
 using SelsaRen.Log.Properties;
 
 namespace SelsaRen.Log.Controls.SearchObjects
@@ -15,7 +16,7 @@ namespace SelsaRen.Log.Controls.SearchObjects
     {
         private readonly DdlObjects m_objects;
         private readonly ICollection<int> m_excluded;
-        private readonly CheckedListBox lstObjects = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, Name = "lstObjects" };
+        private readonly ListView lstObjects = new ListView { Dock = DockStyle.Fill, CheckBoxes = true, View = View.Details, FullRowSelect = true, SmallImageList = new ImageList(), Name = "lstObjects" };
 
         public ChooseObjectsForm()
             : this(new DdlObjects(), new List<int>())
@@ -32,8 +33,16 @@ namespace SelsaRen.Log.Controls.SearchObjects
             MinimizeBox = false;
             ShowInTaskbar = false;
 
-            foreach (var ddlObject in objects.OrderBy(o => o.Schema).ThenBy(o => o.Name))
-                lstObjects.Items.Add(new Item(ddlObject), !excludedObjects.Contains(ddlObject.Id));
+            lstObjects.Columns.Add("Name", 180);
+            lstObjects.Columns.Add("Schema", 100);
+            lstObjects.Columns.Add("Type", 110);
+            // Wrapped before sorting: sorting DdlObjects itself copies it through its CopyTo, which throws.
+            foreach (var wrapper in objects.Select(o => new DdlObjectWrapper(o)).OrderBy(w => w.Schema).ThenBy(w => w.Name))
+            {
+                lstObjects.SmallImageList.Images.Add(wrapper.Image);
+                lstObjects.Items.Add(new ListViewItem(new[] { wrapper.Name, wrapper.Schema, wrapper.Type }, lstObjects.SmallImageList.Images.Count - 1)
+                    { Tag = wrapper, Checked = !excludedObjects.Contains(wrapper.DdlObject.Id) });
+            }
 
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(6) };
             var btnCancel = new Button { Text = GuiStrings.Cancel, DialogResult = DialogResult.Cancel, Name = "btnCancel" };
@@ -52,33 +61,16 @@ namespace SelsaRen.Log.Controls.SearchObjects
 
         private void CheckAll(bool value)
         {
-            for (int i = 0; i < lstObjects.Items.Count; i++)
-                lstObjects.SetItemChecked(i, value);
+            foreach (ListViewItem item in lstObjects.Items)
+                item.Checked = value;
         }
 
         private void Save()
         {
             m_excluded.Clear();
-            for (int i = 0; i < lstObjects.Items.Count; i++)
-                if (!lstObjects.GetItemChecked(i))
-                    m_excluded.Add(((Item)lstObjects.Items[i]).Object.Id);
-        }
-
-        private class Item
-        {
-            public Item(DdlObject ddlObject)
-            {
-                Object = ddlObject;
-            }
-
-            public DdlObject Object { get; }
-
-            public override string ToString()
-            {
-                return string.IsNullOrEmpty(Object.Schema)
-                    ? string.Format("{0} ({1})", Object.Name, Object.ObjectType)
-                    : string.Format("{0}.{1} ({2})", Object.Schema, Object.Name, Object.ObjectType);
-            }
+            foreach (ListViewItem item in lstObjects.Items)
+                if (!item.Checked)
+                    m_excluded.Add(((DdlObjectWrapper)item.Tag).DdlObject.Id);
         }
     }
 }

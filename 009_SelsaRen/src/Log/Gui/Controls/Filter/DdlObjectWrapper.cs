@@ -1,8 +1,8 @@
 using System.Drawing;
 
-using SelsaRen.Log.Gui.Classes;
-using SelsaRen.Log.Gui.Classes.Data;
-using SelsaRen.Log.Gui.Properties;
+using SelsaRen.Common.UI;
+using SelsaRen.Log.Classes;
+using SelsaRen.Log.Classes.Data;
 
 namespace SelsaRen.Log.Gui.Controls.Filter
 {
@@ -35,43 +35,43 @@ namespace SelsaRen.Log.Gui.Controls.Filter
                 switch (ddlObject.ObjectType)
                 {
                     case OperationObjectTypeEnum.Procedure:
-                        return Resources.Procedure_small;
+                        return Icons.Procedure.Small();
                     case OperationObjectTypeEnum.Function:
-                        return Resources.Function_small;
+                        return Icons.Function.Small();
                     case OperationObjectTypeEnum.Rule:
-                        return Resources.Rule_small;
+                        return Icons.Rule.Small();
                     case OperationObjectTypeEnum.Role:
-                        return Resources.Role_small;
+                        return Icons.Role16_24.Small();
                     case OperationObjectTypeEnum.Table:
-                        return Resources.Table_small;
+                        return Icons.Table.Small();
                     case OperationObjectTypeEnum.Trigger:
-                        return Resources.Trigger_small;
+                        return Icons.Trigger.Small();
                     case OperationObjectTypeEnum.View:
-                        return Resources.View_small;
+                        return Icons.View.Small();
                     case OperationObjectTypeEnum.PrimaryKey:
-                        return Resources.PK_small;
+                        return Icons.PrimaryKey16_24.Small();
                     case OperationObjectTypeEnum.Index:
-                        return Resources.Index_small;
+                        return Icons.Index.Small();
                     case OperationObjectTypeEnum.CheckConstraint:
-                        return Resources.Check_small;
+                        return Icons.CheckConstraint16_24.Small();
                     case OperationObjectTypeEnum.DefaultConstraint:
-                        return Resources.DefaultConstraint_small;
+                        return Icons.DefaultConstraint16_24.Small();
                     case OperationObjectTypeEnum.ForeignKey:
-                        return Resources.FK_small;
+                        return Icons.ReferencesConstraint16_24.Small();
                     case OperationObjectTypeEnum.Statistics:
-                        return Resources.ObjectStats_small;
+                        return Icons.Statistics.Small();
                     case OperationObjectTypeEnum.Default:
-                        return Resources.ObjectDefault_small;
+                        return Icons.Default.Small();
                     case OperationObjectTypeEnum.Type:
-                        return Resources.Datatype_small;
+                        return Icons.DataType.Small();
                     case OperationObjectTypeEnum.Permissions:
-                        return Resources.Permission_small;
+                        return Icons.Permission.Small();
                     case OperationObjectTypeEnum.Schema:
-                        return Resources.Schema_small;
+                        return Icons._24.Small();
                     case OperationObjectTypeEnum.Sequence:
-                        return Resources.Sequence_small;
+                        return Icons.Sequence.Small();
                     default:
-                        return Resources.Warning_small;
+                        return Icons.Warning.Small();
                 }
             }
         }
