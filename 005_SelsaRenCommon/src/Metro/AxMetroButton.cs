@@ -8,6 +8,7 @@ namespace SelsaRen.Common.Metro
     {
         private bool m_showImage;
         private Image m_titleImage;
+        private bool m_dark;
 
         public bool ShowImage
         {
@@ -24,9 +25,10 @@ namespace SelsaRen.Common.Metro
         /// <summary>Light text on a dark button, for dark panels; otherwise the usual button colours.</summary>
         public bool UseDarkColorScheme
         {
-            get { return ForeColor == Color.White; }
+            get { return m_dark; }
             set
             {
+                m_dark = value;
                 BackColor = value ? Color.FromArgb(43, 87, 154) : SystemColors.Control;
                 ForeColor = value ? Color.White : SystemColors.ControlText;
             }
