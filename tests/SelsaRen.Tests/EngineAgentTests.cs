@@ -24,6 +24,9 @@ namespace SelsaRen.Tests
                 var controller = new EngineController("(local)");
                 for (int i = 0; i < 100 && !controller.Ping(false); i++)
                     Thread.Sleep(200);
+                // Under Mono, the net.tcp listener of an agent that has only just answered may leave the next
+                // connection unread, and that call then waits out its 60 s timeout: give it a second to settle.
+                Thread.Sleep(1000);
             }
 
             public void Dispose()
