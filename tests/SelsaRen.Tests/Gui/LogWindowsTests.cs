@@ -44,6 +44,8 @@ namespace SelsaRen.Tests
             m_server = Path.Combine(m_folder, "server");
             CopyFolder(Path.Combine(ExamplesFolder(), "sqlserver", "Shop"), Path.Combine(m_server, "Shop"));
             Environment.SetEnvironmentVariable("SELSAREN_SQLSERVER", m_server);
+            // The program's log, started in Main, makes the folder where exports write their error logs.
+            Directory.CreateDirectory(Utils.ApplicationLogFolder);
         }
 
         public void Dispose()
