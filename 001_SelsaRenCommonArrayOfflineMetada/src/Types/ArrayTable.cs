@@ -194,6 +194,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         {
             ArrayColumn arrayColumn = new ArrayColumn(inColumn);
 
+            this.m_lastColumnId = this.m_columns.Count;
             this.m_columns.Add(arrayColumn);
 
             this.m_columnsName.Add(arrayColumn.Name, this.m_lastColumnId);
@@ -217,6 +218,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         {
             ArrayColumn column = new ArrayColumn(columnName, columnId, fullTypeName, databaseFieldType, columnType);
 
+            this.m_lastColumnId = this.m_columns.Count;
             this.m_columns.Add(column);
 
             this.m_columnsName.Add(columnName, this.m_lastColumnId);
@@ -362,14 +364,13 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                     case PreparedAction.PreparedActionType.Insert:
                     case PreparedAction.PreparedActionType.Update:
 
-                        if (findIndex < 0)
+                        if (findIndex >= 0)
                         {
-                            this.m_rows.Insert(~findIndex, action.GetNewValues());
+                            this.m_rows.RemoveAt(findIndex);
                         }
-                        else
-                        {
-                            this.m_rows[findIndex] = action.GetNewValues();
-                        }
+
+                        int insertIndex = this.m_rows.BinarySearch(action.GetNewValues(), this.m_findRowPredicate);
+                        this.m_rows.Insert(insertIndex < 0 ? ~insertIndex : insertIndex, action.GetNewValues());
 
                         break;
 
