@@ -67,7 +67,17 @@ namespace SelsaRen.Common.DdlAuditing
         /// <summary>
         /// Event raised when data is compressed or changed in cache
         /// </summary>
-        public GetRecoveredDataEventHandler GetRecoveredDataEventHandler { get; set; }
+        public GetRecoveredDataEventHandler GetRecoveredDataEventHandler
+        {
+            get { return m_getRecoveredDataEventHandler; }
+            set
+            {
+                m_getRecoveredDataEventHandler = value;
+                if (m_transactionHelper != null)
+                    m_transactionHelper.GetRecoveredDataEventHandler = value;
+            }
+        }
+        private GetRecoveredDataEventHandler m_getRecoveredDataEventHandler;
 
         /// <summary>
         /// Event raised when exception was thrown
@@ -83,7 +93,7 @@ namespace SelsaRen.Common.DdlAuditing
         {
             m_readingHint = readingHint;
             // At this point GetRecoveredDataEventHandler is still null, so the helper receives
-            // null. Setting the property later does not reach the helper.
+            // null. Setting the property later passes the new value to the helper.
             CreateTransactionHelper(database);
             m_transactionFilter = new DmlOperationFilter(database);
 
@@ -170,6 +180,10 @@ namespace SelsaRen.Common.DdlAuditing
                 {
                     DdlLogOperation beforeOperation;
                     transInfo.GroupedOperations.TryGetValue(dmlOperation, out beforeOperation);
+                    if (beforeOperation != null && beforeOperation.IsInternalOperation)
+                        return dmlOperation;
+                    if (beforeOperation != null && !beforeOperation.FirstLsn.Equals(dmlOperation.Lsn))
+                        return null;
                     return beforeOperation ?? (ILogOperation)dmlOperation;
                 }
 
@@ -265,14 +279,12 @@ namespace SelsaRen.Common.DdlAuditing
 
                 if (support)
                 {
-                    if (dmlOperation.Lsn.Equals(checkedLsn))
+                    if (dmlOperation.Lsn.Equals(checkedLsn) && m_activeTransactions.Remove(transInfo.Id))
                     {
                         // The data source is freed and the info is moved to the processed list as
                         // a copy, then the active instance is disposed. Later lookups use the
                         // copy.
                         transInfo.FreeDatasource();
-
-                        m_activeTransactions.Remove(transInfo.Id);
                         // Dictionary.Add throws if the same transaction id is finished twice.
                         m_processedTransactions.Add(transInfo.Id, new TransactionInfo(transInfo));
                         transInfo.Dispose();
