@@ -924,7 +924,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                                 break;
                             case "UQ":
                                 operationType = DdlOperationTypes.AlterTable;
-                                scriptingObjects.ModifiedObject1 = ScripterHelper.GetObjectName(childId, m_scripting2, out isInternal);
+                                scriptingObjects.ModifiedObject1 = ScripterHelper.GetTopObjectById(childId, m_scripting1);
+                                scriptingObjects.ModifiedObject2 = ScripterHelper.GetObjectName(childId, m_scripting2, out isInternal);
                                 break;
                         }
                         break;
