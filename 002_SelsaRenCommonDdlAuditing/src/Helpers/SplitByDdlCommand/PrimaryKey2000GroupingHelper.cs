@@ -532,7 +532,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 return false;
 
             UpdateRowOperation updateOperation = operation.DmlOperations[0] as UpdateRowOperation;
-            if (updateOperation == null || updateOperation.Table.FullName.Equals("[dbo].[sysindexes]", StringComparison.OrdinalIgnoreCase))
+            if (updateOperation == null || !updateOperation.Table.FullName.Equals("[dbo].[sysindexes]", StringComparison.OrdinalIgnoreCase))
                 return false;
 
             List<int> modifiedFields = DdlAuditingHelper.GetModifiedFields(updateOperation);
