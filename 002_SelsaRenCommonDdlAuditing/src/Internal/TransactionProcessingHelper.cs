@@ -325,6 +325,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 }
                 else
                 {
+                    currentDataSource.ExecutePrepared();
                     return false;
                 }
 
@@ -1137,6 +1138,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         switch (op.Table.FullName)
                         {
                             case "[sys].[sysschobjs]":
+                                if (prevPseudoOperation != null)
+                                {
+                                    result.AddRange(SplitByDdlCommandHelper.SplitPseudoPermission(prevPseudoOperation));
+                                    prevPseudoOperation = null;
+                                }
                                 bool oldCondition = false;
                                 {
                                     var updateRow = op as UpdateRowOperation;
@@ -1928,7 +1934,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
             // sets indexes of columns that will be used as filter field
             // and adds filtering conditions by ref fields
-            if (m_database.Version == SqlServerVersion.Sql2000)
+            if (m_database.Version == SqlServerVersion.Sql2000 || m_database.Version == SqlServerVersion.Sql2000X64)
             {
                 m_defaultDataSource.GetTableByName("[dbo].[sysobjects]").SetFilterColumn(2);
                 m_defaultDataSource.GetTableByName("[dbo].[sysobjects]").AddReferenceColumn(2, "[dbo].[syscolumns]");
