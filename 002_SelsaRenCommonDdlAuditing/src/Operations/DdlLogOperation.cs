@@ -163,8 +163,8 @@ namespace SelsaRen.Common.DdlAuditing.Operations
         /// </summary>
         public Lsn FirstLsn
         {
-            // Relies on the first added DML operation having the lowest LSN; later joins only
-            // append. An empty list yields Lsn.Zero.
+            // Relies on the DML operation with the lowest LSN being kept first; a join with a lower
+            // LSN is inserted at the front. An empty list yields Lsn.Zero.
             get { return m_dmlOperations.Count > 0 ? m_dmlOperations[0].Lsn : Lsn.Zero; }
         }
 
@@ -517,9 +517,12 @@ namespace SelsaRen.Common.DdlAuditing.Operations
                     // one, or when the existing member is already the main operation.
                     if( returned == leftIsUpdatable || ReferenceEquals( m_mainOperation, dmlOperation ) )
                     {
-                        // The operation is appended without sorting, so m_dmlOperations keeps
-                        // insertion order, not LSN order.
-                        m_dmlOperations.Add( operation );
+                        // The operation goes to the front when it has a lower LSN than the first
+                        // member, otherwise it is appended; the rest is not sorted.
+                        if( DmlLogOperationComparerByLsn.Instance.Compare( operation, m_dmlOperations[0] ) < 0 )
+                            m_dmlOperations.Insert( 0, operation );
+                        else
+                            m_dmlOperations.Add( operation );
                         SetMainOperation( leftOperation, rightOperation, returned );
                         return true;
                     }
