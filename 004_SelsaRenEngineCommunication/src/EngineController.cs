@@ -167,7 +167,7 @@ namespace SelsaRen.Engine.Communication
 
         private string ExtractMachineAddress(string serverInstanceAddress)
         {
-            serverInstanceAddress = serverInstanceAddress.Trim();
+            serverInstanceAddress = serverInstanceAddress.Trim().Split('\\')[0];
 
             if (serverInstanceAddress.Equals("(local)", StringComparison.InvariantCultureIgnoreCase)
                 || serverInstanceAddress.Equals(".", StringComparison.InvariantCultureIgnoreCase)
