@@ -144,6 +144,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
 
         private void Initialize2005()
         {
+            m_data.Clear();
             //datatype_owner
             AddReferencedData("[sys].[sysschobjs]", "[sys].[sysclsobjs]",
                 new IReferencedColumn[]
@@ -669,8 +670,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                     new ConstReferencedColumn(DateTime.Now)
                 });
 
-            // Only field 2 takes part in the lookup against [sys].[syscolpars]. Field 3 fills in
-            // the column id of the placeholder but is not part of the key.
+            // Fields 2 and 3 take part in the lookup against [sys].[syscolpars], matched against
+            // the column key (1, 3). Field 3 also fills in the column id of the placeholder.
             AddReferencedData("[sys].[sysprivs]", "[sys].[syscolpars]",
                 new LogicalRowCondition(new IRowCondition[]
                 {
@@ -679,11 +680,13 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 }),
                 new[]
                 {
-                    new ReferencedColumn(2)
+                    new ReferencedColumn(2),
+                    new ReferencedColumn(3)
                 },
                 new[]
                 {
-                    new ReferencedColumn(1)
+                    new ReferencedColumn(1),
+                    new ReferencedColumn(3)
                 },
                 new IReferencedColumn[]
                 {
@@ -732,8 +735,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                     new ConstReferencedColumn(0)
                 });
 
-            // The lookup uses field 4, but the placeholder copies field 2 for both its id and its
-            // name. The inserted row therefore need not carry the key that was searched for.
+            // The lookup uses field 4, and the placeholder copies field 4 for both its id and its
+            // name. The inserted row therefore carries the key that was searched for.
             AddReferencedData("[sys].[sysprivs]", "[sys].[sysowners]",
                 new[]
                 {
@@ -745,8 +748,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 },
                 new IReferencedColumn[]
                 {
-                    new ReferencedColumn(2),
-                    new StringFormatReferencedColumn("unknown_user_{0}", 2),
+                    new ReferencedColumn(4),
+                    new StringFormatReferencedColumn("unknown_user_{0}", 4),
                     new ConstReferencedColumn("S"),
                     new ConstReferencedColumn(DBNull.Value),
                     new ConstReferencedColumn(DBNull.Value),
@@ -757,7 +760,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 });
 
             // The same layout as the previous rule, but keyed on field 5. The placeholder's id and
-            // name again come from field 2.
+            // name come from field 5.
             AddReferencedData("[sys].[sysprivs]", "[sys].[sysowners]",
                 new[]
                 {
@@ -769,8 +772,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 },
                 new IReferencedColumn[]
                 {
-                    new ReferencedColumn(2),
-                    new StringFormatReferencedColumn("unknown_user_{0}", 2),
+                    new ReferencedColumn(5),
+                    new StringFormatReferencedColumn("unknown_user_{0}", 5),
                     new ConstReferencedColumn("S"),
                     new ConstReferencedColumn(DBNull.Value),
                     new ConstReferencedColumn(DBNull.Value),
@@ -937,7 +940,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
             }
 
             // Classes 7 and 8 take the filegroup key from field 4. The placeholder's id and name
-            // come from field 9.
+            // come from field 4.
             AddReferencedData("[sys].[syssingleobjrefs]", "[sys].[sysclsobjs]",
                 new RowCondition(1, (byte)7),
                 new IReferencedColumn[]
@@ -952,8 +955,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 new IReferencedColumn[]
                 {
                     new ConstReferencedColumn((byte)31),
-                    new ReferencedColumn(9),
-                    new StringFormatReferencedColumn("unknown_fg_{0}", 9),
+                    new ReferencedColumn(4),
+                    new StringFormatReferencedColumn("unknown_fg_{0}", 4),
                     new ConstReferencedColumn(0),
                     new ConstReferencedColumn("FG"),
                     new ConstReferencedColumn(0),
@@ -975,8 +978,8 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
                 new IReferencedColumn[]
                 {
                     new ConstReferencedColumn((byte)31),
-                    new ReferencedColumn(9),
-                    new StringFormatReferencedColumn("unknown_fg_{0}", 9),
+                    new ReferencedColumn(4),
+                    new StringFormatReferencedColumn("unknown_fg_{0}", 4),
                     new ConstReferencedColumn(0),
                     new ConstReferencedColumn("FG"),
                     new ConstReferencedColumn(0),
