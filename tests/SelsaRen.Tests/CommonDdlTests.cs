@@ -181,6 +181,11 @@ transaction 0000:00000501 user=admin name=""CREATE TABLE"" begin=2026-12-03T09:0
             table.ExecutePrepared();
             Assert.Equal(new[] { "PRIMARY", "people" }, Names(table));
 
+            // An update that changes the key moves the row to its new place in key order.
+            table.PrepareUpdate(SchemaRow(31, 1, "PRIMARY"), SchemaRow(50, 9, "archive"));
+            table.ExecutePrepared();
+            Assert.Equal(new[] { "people", "archive" }, Names(table));
+
             Assert.Equal(2, table.GetColumnIndex("name"));
             Assert.Equal(2, table.GetColumnIndex(3));
             Assert.Equal(-1, table.GetColumnIndex("nope"));

@@ -100,6 +100,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         public void AddColumn(IColumn inColumn)
         {
             var newColumn = new ArrayColumn(inColumn);
+            m_lastColumnId = m_columns.Count;
             m_columns.Add(newColumn);
             m_columnsName.Add(newColumn.Name, m_lastColumnId);
             m_columnsId.Add(newColumn.Id, m_lastColumnId);
@@ -178,8 +179,9 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         }
         /// <summary>
         /// Applies the queued actions in the order they were queued. Each is located by its old
-        /// values: Insert and Update overwrite a row with an equal key or insert at the sorted
-        /// position; Delete removes only an existing row. The queue is emptied afterwards.
+        /// values: Insert and Update remove a row with an equal key and insert the new values at
+        /// their sorted position; Delete removes only an existing row. The queue is emptied
+        /// afterwards.
         /// </summary>
         public void ExecutePrepared()
         {
@@ -191,16 +193,15 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     case PreparedAction.PreparedActionType.Insert:
                     case PreparedAction.PreparedActionType.Update:
-                        if (index < 0)
+                        if (index >= 0)
                         {
-                            // BinarySearch returns the bitwise complement of the insertion point
-                            // when nothing matches, so ~index keeps the list sorted.
-                            m_rows.Insert(~index, prepareAction.GetNewValues());
+                            m_rows.RemoveAt(index);
                         }
-                        else
-                        {
-                            m_rows[index] = prepareAction.GetNewValues();
-                        }
+                        // The new values may carry another key, so their place is searched again.
+                        // BinarySearch returns the bitwise complement of the insertion point
+                        // when nothing matches, so ~newIndex keeps the list sorted.
+                        int newIndex = m_rows.BinarySearch(prepareAction.GetNewValues(), m_findRowPredicate);
+                        m_rows.Insert(newIndex < 0 ? ~newIndex : newIndex, prepareAction.GetNewValues());
                         break;
                     case PreparedAction.PreparedActionType.Delete:
                         if (index >= 0)
