@@ -246,11 +246,15 @@ namespace SelsaRen.Common.DdlAuditing
                 return DumpStoredOperations(dropPk);
             }
             
-            // Only the first drop becomes the main operation; a later drop is neither stored nor
-            // emitted.
+            // Only the first drop becomes the main operation; a later drop is held with the other
+            // operations.
             if (!m_hasDrop)
             {
                 m_mainOperation = dropPk;
+            }
+            else
+            {
+                m_operations.Add(dropPk);
             }
 
             m_hasDrop = true;
@@ -383,8 +387,14 @@ namespace SelsaRen.Common.DdlAuditing
                     // transaction is processed and is operation to show
 
                     transactionInfo.GroupedOperations.TryGetValue(dmlOperation, out opub);
+                    if (opub != null && (opub.IsInternalOperation || !opub.FirstLsn.Equals(dmlOperation.Lsn)))
+                    {
+                        return null;
+                    }
+
+                    skipFurtherProcessing = opub != null;
                     // For processed transactions, a grouped operation is returned in place of its
-                    // DML row, otherwise the row itself.
+                    // first DML row, otherwise the row itself.
                     var result = (ILogOperation)opub ?? dmlOperation;
 
                     // everything is done for this transaction, let's skip it from further processing
@@ -490,12 +500,11 @@ namespace SelsaRen.Common.DdlAuditing
                 haveBoundaryLsn = true;
             }
 
-            if (haveBoundaryLsn && dmlOperation.Lsn.Equals(boundaryLsn))
+            if (haveBoundaryLsn && dmlOperation.Lsn.Equals(boundaryLsn) && m_activeTransactions.Remove(transactionInfo.Id))
             {
                 // all operations for this transaction are processed
                 // free datasource and save only transaction
                 transactionInfo.FreeDatasource();
-                m_activeTransactions.Remove(transactionInfo.Id);
 
                 // A copy is stored before Dispose, so the grouping results stay available after
                 // the data source is freed.
