@@ -544,7 +544,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 return false;
 
             if (!(operation.DmlOperations[0] is UpdateRowOperation internalOperation) ||
-                internalOperation.Table.FullName.Equals("[dbo].[sysindexes]", StringComparison.OrdinalIgnoreCase))
+                !internalOperation.Table.FullName.Equals("[dbo].[sysindexes]", StringComparison.OrdinalIgnoreCase))
                 return false;
 
             // Any modified field makes it a real change, which is not folded in.
