@@ -1893,7 +1893,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             {
                                 new SplitCondition(1, 3),
                                 new SplitCondition(2, (short) 0, true),
-                                new SplitCondition(3, 0, false)
+                                new SplitCondition(4, 0, false)
                             });
 
             AddIncident(new InsertDmlOperationIncident(syscolpars2008),
