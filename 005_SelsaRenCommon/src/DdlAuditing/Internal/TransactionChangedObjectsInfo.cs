@@ -52,6 +52,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         internal void Clear()
         {
             m_data.Clear();
+            MainObjectChanges = default(KeyValuePair<string, List<int>>);
         }
 
         /// <summary>
