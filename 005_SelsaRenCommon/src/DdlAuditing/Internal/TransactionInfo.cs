@@ -43,11 +43,13 @@ namespace SelsaRen.Common.DdlAuditing.Internal
             m_state = transaction.m_state;
 
             // The copy shares its DmlLogOperation and DdlLogOperation instances with the source;
-            // only the dictionary itself is new. m_dmlOperations is not copied, so
-            // CommitIntoDataSource on a copy would fail on the count check, and
-            // m_committedOperations starts empty.
+            // only the dictionary and the DML list themselves are new, and
+            // m_committedOperations starts empty. IsCommitted is kept, so the copy does not commit
+            // the transaction into the main data source a second time.
+            IsCommitted = transaction.IsCommitted;
             GroupedOperations =
                 new Dictionary<DmlLogOperation, DdlLogOperation>(transaction.GroupedOperations);
+            m_dmlOperations = new List<DmlLogOperation>(transaction.m_dmlOperations);
         }
 
         #region Constructor
