@@ -1398,6 +1398,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 						{
 							case "[sys].[sysschobjs]":
 								{
+									if (tableColumnsOperation != null)
+									{
+										resultOperations.AddRange(SplitByDdlCommandHelper.SplitPseudoPermission(tableColumnsOperation));
+										tableColumnsOperation = null;
+									}
 									var updateOperation = dmlOperation as UpdateRowOperation;
 									bool isSet = false;
 									if (updateOperation != null &&
