@@ -226,8 +226,8 @@ namespace SelsaRen.Log
 					}
 				}
 
-				// An empty input array leaves FieldComparerItemsToPass unchanged rather than
-				// clearing it.
+				// An empty input array clears FieldComparerItemsToPass, so no field comparers
+				// remain active.
 				if (items.Count > 0)
 				{
 					FieldComparerItemsToPass = new FieldComparer[items.Count];
@@ -237,6 +237,10 @@ namespace SelsaRen.Log
 						FieldComparerItemsToPass[idx] = comparer;
 						idx++;
 					}
+				}
+				else
+				{
+					FieldComparerItemsToPass = new FieldComparer[0];
 				}
 			}
 		}
@@ -295,7 +299,7 @@ namespace SelsaRen.Log
 			set
 			{
 				m_userNamesToPass = value;
-				m_sortedUserNamesToPass = GetSortedStringList(value);
+				m_sortedUserNamesToPass = (value != null && value.Length == 0) ? new SortedList<string, object>() : GetSortedStringList(value);
 			}
 		}
 
@@ -1398,7 +1402,7 @@ namespace SelsaRen.Log
 			}
 
             // An empty or null input returns null, so an empty name or description list behaves
-            // like "no filter". The zero-count test therefore never sees an empty string list.
+            // like "no filter". UserNamesToPass keeps an empty list itself for the zero-count test.
             if (sortedList.Count > 0)
                 return sortedList;
             else
@@ -2225,7 +2229,7 @@ namespace SelsaRen.Log
 			// check below still distinguishes values that differ only in length.
 			if (takeExactFieldLength && ((comparisonValue.Length * 2) < length))
 			{
-				length = comparisonValue.Length;
+				length = Math.Min(length, (comparisonValue.Length + 1) * 2);
 			}
 
 			byte[] bytes = new byte[length];
@@ -2343,10 +2347,9 @@ namespace SelsaRen.Log
 
 			public Statistics()
 			{
-                // The array is sized by the index of All, which falls to the default branch and
-                // gives 43. Valid indices are therefore 0 to 42, one per named DDL type, and index
-                // 43 is never used for storage.
-                m_ddls = new int[GetDdlIndex(DdlOperationTypes.All)];
+                // The array is sized one past the index of All, which falls to the default branch
+                // and gives 43, so that slot 43 counts every type not named in GetDdlIndex.
+                m_ddls = new int[GetDdlIndex(DdlOperationTypes.All) + 1];
 			}
 
             public int GetDdlAlters()
