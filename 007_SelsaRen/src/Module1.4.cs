@@ -141,7 +141,7 @@ internal partial class Module1
 
 	internal static CryptoPP.ByteOrder GetNativeByteOrder()
 	{
-		return CryptoPP.ByteOrder.BIG_ENDIAN_ORDER;
+		return BitConverter.IsLittleEndian ? CryptoPP.ByteOrder.LITTLE_ENDIAN_ORDER : CryptoPP.ByteOrder.BIG_ENDIAN_ORDER;
 	}
 
 	[SpecialName]
