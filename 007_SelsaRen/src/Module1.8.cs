@@ -1032,10 +1032,10 @@ internal partial class Module1
 	{
 		// A zero req means no value has been stored, so the method returns null instead of reading
 		// a handle.
-		if (req != null)
+		if (req != 0L)
 		{
 			IntPtr value = new IntPtr(req);
-			return (ValueType)GCHandle.FromIntPtr(value);
+			return (ValueType)GCHandle.FromIntPtr(value).Target;
 		}
 		return null;
 	}
