@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace SelsaRen.Common
 {
 	/// <summary>
-	/// The loop in Enqueue waits while Count equals bufferSize minus 1, so the queue holds at most
-	/// bufferSize minus 1 items. With bufferSize 1, Enqueue blocks until some other thread
+	/// The loop in Enqueue waits while Count equals bufferSize, so the queue holds at most
+	/// bufferSize items. When the queue is full, Enqueue blocks until some other thread
 	/// dequeues.
 	/// </summary>
 	public class BoundedBuffer<T>
@@ -24,7 +24,7 @@ namespace SelsaRen.Common
 			{
 				// A while loop, not an if, because after PulseAll another producer may fill the
 				// slot before this thread gets the lock back.
-				while (m_queue.Count == m_bufferSize - 1)
+				while (m_queue.Count == m_bufferSize)
 				{
 					++m_producersWaiting;
 					// Monitor.Wait releases the lock while waiting and takes it back before
