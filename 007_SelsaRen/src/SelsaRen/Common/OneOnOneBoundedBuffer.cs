@@ -57,12 +57,11 @@ namespace SelsaRen.Common
         }
 
         /// <summary>
-        /// Drops every queued item and wakes any waiter; if the lock cannot be taken right away,
-        /// Pulse is still called on a lock in TryLocked state.
+        /// Drops every queued item and wakes any waiter; the lock is taken before either is done.
         /// </summary>
         public void Abort()
         {
-            using (Lock @lock = new Lock(m_monitor, Lock.LockState.TryLocked))
+            using (Lock @lock = new Lock(m_monitor))
             {
                 m_producerQueue.Clear();
                 m_consumerQueue.Clear();
@@ -199,6 +198,7 @@ namespace SelsaRen.Common
             // Should work even when buffer is unlocked, but end is enqueued
             if (m_endIsDequeued)
             {
+                dequeuedCount = 0;
                 return new List<T>();
             }
 
