@@ -28,6 +28,11 @@ namespace SelsaRen.Log
 
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (disposing && m_coreReader != null)
+            {
+                m_coreReader.Dispose();
+                m_coreReader = null;
+            }
         }
 
         public void Dispose()
