@@ -306,6 +306,7 @@ namespace SelsaRen.Log
 		public void Close()
 		{
 			m_closed = true;
+			StopThreads();
 		}
 
 		/// <summary>
@@ -471,6 +472,30 @@ namespace SelsaRen.Log
 		}
 
 		/// <summary>
+		/// Stop reading and converting threads, if they are still running.
+		/// </summary>
+		private void StopThreads()
+		{
+			Thread readThread;
+			Thread convertThread;
+			using (new Lock(m_monitor))
+			{
+				readThread = m_readThread;
+				convertThread = m_convertThread;
+				m_readThread = null;
+				m_convertThread = null;
+			}
+			foreach (Thread thread in new Thread[] { readThread, convertThread })
+			{
+				if (null != thread && thread != Thread.CurrentThread)
+				{
+					thread.Abort();
+					thread.Join();
+				}
+			}
+		}
+
+		/// <summary>
 		/// Get TableDataReader field value for BLOB types as SqlBytes.
 		/// </summary>
 		private SqlBytes GetSqlBytes(int columnOrdinal)
@@ -491,6 +516,16 @@ namespace SelsaRen.Log
 		[HandleProcessCorruptedStateExceptions]
 		protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
+			if (disposing)
+			{
+				m_closed = true;
+				StopThreads();
+				if (null != m_pImpl)
+				{
+					m_pImpl.Dispose();
+					m_pImpl = null;
+				}
+			}
 		}
 
 		#region IDisposable implementation
