@@ -188,6 +188,7 @@ namespace SelsaRen.Tests
         [InlineData("/ss:61", "shopweb", "admin")]
         [InlineData("/ds:SignUpAndOrder", "SignUpAndOrder", "PlaceOrders")]
         [InlineData("/tbls:dbo.Orders \"/fs:[Orders].[Amount] < '100'\"", "\"1002\"", "\"1001\"")]
+        [InlineData("/tbls:dbo.Customers \"/fs:[Customers].[Email] <> 'alice'\"", FIRST_LSN, "0000002a:000001b8:0004")]
         [InlineData("/md:1", "admin", "shopweb")]
         [InlineData("\"/from:2026-12-01 00:00:00\"", "2026-12-0", "2026-11-30")]
         public void FiltersKeepOnlyTheMatchingOperations(string filter, string kept, string dropped)

@@ -79,9 +79,8 @@ namespace SelsaRen.Log.Classes.Auditing
 
 			public Statistics()
 			{
-				// The array length comes from GetDdlIndex(All). That only covers slot 44 if All
-				// resolves to index 45 or higher, which the shown code does not establish.
-				m_ddls = new int[GetDdlIndex(DdlOperationTypes.All)];
+				// One slot for each index GetDdlIndex can return, 0 through 44.
+				m_ddls = new int[45];
 			}
 
 			public void UpdateDdlStats(DdlOperationTypes type)
@@ -301,7 +300,7 @@ namespace SelsaRen.Log.Classes.Auditing
 		{
 			// Comparison items are grouped by table id: the first item for a table becomes the
 			// root, and later ones are attached as its nested Conditions. The output is ordered by
-			// table id. An empty input leaves the previous comparers unchanged.
+			// table id. An empty input clears the previous comparers.
 			set
 			{
 				if (value == null)
@@ -330,6 +329,10 @@ namespace SelsaRen.Log.Classes.Auditing
 						FieldComparerItemsToPass[i] = comparer;
 						++i;
 					}
+				}
+				else
+				{
+					FieldComparerItemsToPass = new FieldComparer[0];
 				}
 			}
 		}
@@ -1523,8 +1526,8 @@ namespace SelsaRen.Log.Classes.Auditing
 
 		/// <summary>
 		/// Names are upper-cased with the current culture so that lookups ignore case. The lookups
-		/// use the same culture, and changing one side breaks matching. An empty result becomes
-		/// null, meaning no restriction.
+		/// use the same culture, and changing one side breaks matching. An empty input gives an
+		/// empty list, not null.
 		/// </summary>
 		private static SortedList<string, object> GetSortedStringList(IEnumerable<string> items)
 		{
@@ -1541,7 +1544,7 @@ namespace SelsaRen.Log.Classes.Auditing
 					sortedList.Add(itemNormalized, null);
 				}
 			}
-			return (sortedList.Count > 0) ? sortedList : null;
+			return sortedList;
 		}
 
 		/// <summary>
@@ -1963,8 +1966,7 @@ namespace SelsaRen.Log.Classes.Auditing
 			if (trans.UserIsKnown)
 			{
 				// The zero-count variant rejects every known user when UserNamesToPass was set to
-				// a non-null array. GetSortedStringList returns null for an empty input, though,
-				// so an empty array ends up here as null and passes everyone.
+				// an empty non-null array. A null list passes everyone.
 				if (!PassedByFilterWithZeroCountTest(m_sortedUserNamesToPass, trans.UserName, ref m_statistics.m_userNameExcluded))
 				{
 					return false;
@@ -2250,8 +2252,8 @@ namespace SelsaRen.Log.Classes.Auditing
 		}
 
 		/// <summary>
-		/// For Equal-style operators the stored bytes are truncated before decoding whenever they
-		/// exceed twice the filter's character count. Otherwise the length check below decides
+		/// For Equal-style operators the stored bytes are truncated before decoding to just over
+		/// twice the filter's character count. Then the length check below decides
 		/// order when the shared prefix matches. LIKE without a regex becomes a substring test that
 		/// yields 0 for a match.
 		/// </summary>
@@ -2267,9 +2269,9 @@ namespace SelsaRen.Log.Classes.Auditing
 			DatabaseFieldType type = (DatabaseFieldType)field.Column.TypeId;
 			var dataLen = (int)field.GetBinaryStream().Length;
 			var filterValue = comparisonItem.ComparableValue as string;
-			// if we need to find exact match then do match same number of length
-			if (isEqualOp && (filterValue.Length * 2 < dataLen))
-				dataLen = filterValue.Length;
+			// if we need to find exact match then read enough for one character past the filter length
+			if (isEqualOp && (filterValue.Length * 2 + 2 < dataLen))
+				dataLen = filterValue.Length * 2 + 2;
 
 			byte[] data = new byte[dataLen];
 			using (BinaryStream stream = field.GetBinaryStream())
