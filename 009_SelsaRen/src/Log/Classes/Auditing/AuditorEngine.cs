@@ -519,7 +519,7 @@ public class AuditorEngine : IDisposable {
             }
         }
 
-        OnAuditingCompleted();
+        OnAuditingCompleted?.Invoke();
         UnregisterFilterLogging();
 
         Logger.Info("----- Auditing completed -----");
