@@ -983,6 +983,7 @@ namespace SelsaRen.Log.Classes.Cli
                 {
                     sources = new List<SourceProperties>(
                         LogCommon.ExtractSelectedItems(m_project.Sources));
+                    m_project.Sources = null;
                 }
                 else
                 {
@@ -1052,7 +1053,7 @@ namespace SelsaRen.Log.Classes.Cli
                 var item = new SelectedItem<SourceProperties>(true, source);
 
                 // Sources may have been set to null by InitializeSwitches when the server or
-                // database was overridden.
+                // database was overridden, or above after the project's sources were copied.
                 if (m_project.Sources == null)
                 {
                     m_project.Sources = new List<SelectedItem<SourceProperties>>();
