@@ -296,6 +296,15 @@ namespace SelsaRen.Tests
             Assert.False(File.Exists(Path.Combine(m_folder, "never.csv")));
             Assert.Contains(FIRST_LSN, File.ReadAllText(csv));
             Assert.DoesNotContain(BOB_MOVES, File.ReadAllText(csv));
+
+            // A run stopped before it starts, then started again, still exports its operations.
+            var export = new ProcessToFileViewModel(Session(new LogProject(), false));
+            m_models.Add(export);
+            string again = Path.Combine(m_folder, "again.csv");
+            export.Project.AddOutput(new ExportTypeCsv(again));
+            export.Cancel();
+            export.Start(false);
+            Assert.Contains(FIRST_LSN, File.ReadAllText(again));
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace SelsaRen.Log.Classes.Controller
         private bool m_createDdlSubsequent;
         private bool m_createDdlUndo;
         private List<LogExportVisitor> m_currentVisitors = new List<LogExportVisitor>();
-        private List<ExportVisitorWorker> m_currentVisitorWorkers;
+        private List<ExportVisitorWorker> m_currentVisitorWorkers = new List<ExportVisitorWorker>();
         private bool m_exporting;
         private bool m_exportLsnsForGrid;
         private long m_lastUpdateTick;
@@ -446,6 +446,7 @@ namespace SelsaRen.Log.Classes.Controller
             LogProject = logProject;
 
             m_exporting = false;
+            m_stopped = false;
             try
             {
                 m_processing = true;
@@ -485,7 +486,7 @@ namespace SelsaRen.Log.Classes.Controller
         private void AbortVisitors()
         {
             var abort = false;
-            // AbortVisitors can throw if it runs before any worker list has been created.
+            // The worker list is empty if it runs before any processing has set up workers.
             foreach (var worker in m_currentVisitorWorkers)
             {
                 abort = true;
@@ -865,6 +866,7 @@ namespace SelsaRen.Log.Classes.Controller
                 // the null-conditional call.
                 m_auditor?.RethrowInnerExceptionIfExists();
             }
+            m_auditor?.RethrowInnerExceptionIfExists();
         }
 
         private void WaitForProcesssingToFinish()
