@@ -419,7 +419,7 @@ namespace SelsaRen.Log.Classes.Data
 
         public bool? IsDataOperationsFilterApplied()
         {
-            return !ReferenceEquals(DataOperationsFilter, DefaultFilter.DataOperationsFilter);
+            return !DataOperationsFilter.CompareTo(DefaultFilter.DataOperationsFilter);
         }
 
         /// <summary>
