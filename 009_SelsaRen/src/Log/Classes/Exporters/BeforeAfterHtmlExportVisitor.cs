@@ -73,7 +73,7 @@ namespace SelsaRen.Log.Classes.Exporters
                 // The temporary XML is deleted even when the transform fails. The exception is
                 // rethrown after logging.
                 File.Delete(FileName);
-                converter.TemporaryFiles.Delete();
+                converter.TemporaryFiles?.Delete();
 
                 // This pairs with StartingJob above and runs only under the same condition.
                 if (closing && CoreEngineer.UserInterfaceObject != null)
