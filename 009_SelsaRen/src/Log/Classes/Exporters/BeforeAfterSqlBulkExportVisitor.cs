@@ -365,7 +365,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // the details file. Swapping the two files would load each file into the other's
             // table.
             m_bulkWriter.WriteLine( string.Format( CultureInfo.CurrentCulture, BULK_SCRIPT, m_companyName,
-                m_operationFileName, m_detailsFileName ) );
+                m_operationFileName.Replace( "'", "''" ), m_detailsFileName.Replace( "'", "''" ) ) );
         }
 
         /// <summary>
