@@ -19,7 +19,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		/// <summary>
 		/// Command to abort operations visit
 		/// </summary>
-		private bool m_abort;
+		private volatile bool m_abort;
 		
 		/// <summary>
 		/// Operations queue
@@ -77,8 +77,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		/// </summary>
 		public void Abort()
 		{
-			// This is not a volatile write; the worker and the waiter only notice the flag at
-			// their next check.
+			// The worker and the waiter only notice the flag at their next check.
 			m_abort = true;
 		}
 
@@ -98,6 +97,9 @@ namespace SelsaRen.Log.Classes.Exporters
         public void EnqueueOperation(ILogOperation operation)
         {
             // A visit failure surfaces to the producer on the next enqueue.
+            if (m_abort)
+                return;
+            ThrowVisitExceptionIfExists();
             if (m_operations != null)
                 m_operations.Enqueue(operation);
             // Rethrows the exception that the worker saved, on the caller's thread.
@@ -155,9 +157,12 @@ namespace SelsaRen.Log.Classes.Exporters
 			do
 			{
 				// After an abort or failure the loop exits and processing is never marked
-				// finished.
+				// finished. Aborting the buffer wakes a producer that waits for room.
 				if (m_abort || (m_visitException != null))
+				{
+					m_operations.Abort();
 					return;
+				}
 
 				ILogOperation operation = m_operations.Dequeue();
 				// The end mark can dequeue as null, so null items are skipped.
