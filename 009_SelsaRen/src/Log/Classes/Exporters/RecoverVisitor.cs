@@ -619,7 +619,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		private static bool RowIsValid(IRow row)
 		{
 			// A row with no fields, or with more fields than its table has columns, is rejected.
-			if (!row.IsValid || row.Count == 0 || row.Count > row.Table.Columns.Count)
+			if (!row.IsValid || row.Count == 0 || (row.Table != null && row.Count > row.Table.Columns.Count))
 			{
 				return false;
 			}
