@@ -119,7 +119,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// <value>
         ///   <c>true</c> if [some operations not processed]; otherwise, <c>false</c>.
         /// </value>
-        public bool SomeOperationsNotProcessed { get; private set; } = true;
+        public bool SomeOperationsNotProcessed { get; private set; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UndoRedoSqlExportVisitor" /> class.
