@@ -136,6 +136,9 @@ namespace SelsaRen.Log.Classes.Exporters
                 // For example, a limit of 997 with 990 chars already written gives (997 - 990) / 2
                 // = 3 bytes, or 6 hex chars, so the total stays at or below the limit.
                 numberOfBytesToOutput = (int) ( ( outputSizeLimitInChars - totalCharsDecoded ) / BINARY_DATA_TO_HEX_CHARS_FACTOR );
+                // The running total is set so that it lands exactly on the limit, which stops the
+                // read loop even when an odd number of chars was left.
+                totalCharsDecoded = outputSizeLimitInChars - (ulong) ( BINARY_DATA_TO_HEX_CHARS_FACTOR * numberOfBytesToOutput );
             }
 
             // The running total counts hex characters, two per byte, so it can be compared
@@ -373,7 +376,8 @@ namespace SelsaRen.Log.Classes.Exporters
 
                     bool outputSucceded = true;
 
-                    while (xmlReader.Read())
+                    xmlReader.Read();
+                    while (xmlReader.ReadState == System.Xml.ReadState.Interactive)
                     {
                         // ReadOuterXml moves the reader past the node it returns, so each loop
                         // iteration emits one top-level node.
