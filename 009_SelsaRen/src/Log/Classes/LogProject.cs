@@ -283,9 +283,9 @@ namespace SelsaRen.Log.Classes
         {
             get
             {
-                // Assumes at least one output; with an empty list this throws. Only the first
+                // An empty list yields false. Only the first
                 // output is checked.
-                return Outputs[0] is ExportTypeGrid;
+                return Outputs.Count > 0 && Outputs[0] is ExportTypeGrid;
             }
         }
 
