@@ -127,7 +127,7 @@ namespace SelsaRen.Log.Classes.Recover
         {
             // Only an explicit Dispose releases the core wizard. The finalizer passes false and
             // leaves it alone, as managed objects may already have been finalized.
-            if (disposing)
+            if (disposing && m_coreWizard != null)
             {
                 m_coreWizard.Dispose();
                 m_coreWizard = null;
