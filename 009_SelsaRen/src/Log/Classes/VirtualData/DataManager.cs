@@ -243,6 +243,7 @@ namespace SelsaRen.Log.Classes.VirtualData
             // resolves names to the ids stored in the entries.
             m_currentFilter.UsersFilter.UserFastSearch = UserFastSearch;
             
+            m_filtered = false;
             m_filteredList.Clear();
 
 
@@ -282,7 +283,7 @@ namespace SelsaRen.Log.Classes.VirtualData
                     m_filteredList.Add(operation.Lsn);
                 }
             }
-            // A cancellation before this point leaves m_filtered as it was.
+            // A cancellation before this point leaves m_filtered unset, so the full row list is shown.
             if (CancelFiltering) return true;
 
             m_filtered = true;
@@ -339,6 +340,11 @@ namespace SelsaRen.Log.Classes.VirtualData
 
             // Searching up from the first row, or down from the last row, ends the search and
             // resets its state.
+            if (m_searchOptions == null)
+            {
+                return -1;
+            }
+
             if (m_searchOptions.IsSearchUp && !ignoreSearchUp)
             {
                 if (m_findCurrentIndex > 0)
