@@ -257,6 +257,9 @@ namespace SelsaRen.Tests
             Assert.InRange(filtered, 1, all - 1);
             Assert.DoesNotContain(shown, row => row.User == "sa");
             Assert.Equal(all, grid.DataManager.FilteredOperationsCount);
+            // With a list of users to pass, every user table ticked still reads as all of them.
+            grid.Project.LogFilter.UserNamesToPass = new[] { "sa" };
+            Assert.EndsWith("(" + grid.Project.Database.UserTableNames.Count + ")", filter.UserTablesFormatted);
         }
 
         [Fact]

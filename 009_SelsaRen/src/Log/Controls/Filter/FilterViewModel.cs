@@ -436,14 +436,14 @@ namespace SelsaRen.Log.Controls.Filter
                 // "n Selected", and zero as "None".
                 if (Project.GridFilter.DataOperationsFilter.UserTables.Count > 0)
                 {
-                    if (Project.LogFilter.UserNamesToPass == null)
+                    if (Project.LogFilter.UserTableIdsToPass == null)
                     {
                         if (Project.Database.UserTableNames.Count ==
                             Project.GridFilter.DataOperationsFilter.UserTables.Count)
                             return string.Format("{0} ({1})",
                                 GuiStrings.All, Project.GridFilter.DataOperationsFilter.UserTables.Count);
                     }
-                    else if (Project.LogFilter.UserNamesToPass.Length ==
+                    else if (Project.LogFilter.UserTableIdsToPass.Length ==
                         Project.GridFilter.DataOperationsFilter.UserTables.Count)
                         return string.Format("{0} ({1})",
                             GuiStrings.All, Project.GridFilter.DataOperationsFilter.UserTables.Count);
