@@ -1037,11 +1037,11 @@ namespace SelsaRen.Log.Controls.Grid
             m_disableScrollerEvent = true;
             vsbVirtualScroller.Minimum = 0;
             // The scrollbar shows only when rows exceed the screen. Example with 200 rows and 30
-            // on screen: Maximum 200, LargeChange 30, Value capped at 170.
+            // on screen: Maximum 199, LargeChange 30, Value capped at 170.
             vsbVirtualScroller.Visible = RowsCount > m_operationsInGrid;
             if (vsbVirtualScroller.Visible)
             {
-                vsbVirtualScroller.Maximum = RowsCount;
+                vsbVirtualScroller.Maximum = RowsCount - 1;
                 vsbVirtualScroller.LargeChange = m_operationsInGrid;
 
                 if (vsbVirtualScroller.Value > RowsCount - m_operationsInGrid)
