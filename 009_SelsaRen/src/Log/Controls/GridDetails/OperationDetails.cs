@@ -73,7 +73,7 @@ namespace SelsaRen.Log.Controls.GridDetails
                 SetDataUnavailable();
 
                 // On a zero LSN nothing is fetched and the no-data label set above stays in front.
-                if (Model?.CurrentOperation?.LsnSource.IsZero == true)
+                if (Model?.CurrentOperation == null || Model.CurrentOperation.LsnSource.IsZero)
                 {
                     return;
                 }
