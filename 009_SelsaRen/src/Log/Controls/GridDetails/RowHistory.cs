@@ -95,6 +95,7 @@ namespace SelsaRen.Log.Controls.GridDetails
             try
             {
                 ms.Write(bytes, 0, bytes.Length);
+                ms.Seek(0, SeekOrigin.Begin);
 
                 var img = Image.FromStream(ms);
 
