@@ -362,8 +362,11 @@ namespace SelsaRen.Log.Controls.Project
                 // The grid is disposed first. The auditor is then aborted before cleanup, so
                 // Cleanup does not run while processing is still active.
                 axMainGrid.Dispose();
-                Model.AbortAuditor();
-                Model.Dispose();
+                if (Model != null)
+                {
+                    Model.AbortAuditor();
+                    Model.Dispose();
+                }
 
                 if (components != null)
                 {
