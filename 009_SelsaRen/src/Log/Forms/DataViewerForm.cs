@@ -57,6 +57,7 @@ namespace SelsaRen.Log.Forms
                             bytes[i / 2] = Convert.ToByte(sHex.Substring(i, 2), 16);
 
                         ms.Write(bytes, 0, bytes.Length);
+                        ms.Position = 0;
                         pbImage.Image = Image.FromStream(ms);
                         bImageLoaded = true;
                     }
