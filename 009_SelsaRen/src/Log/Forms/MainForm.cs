@@ -1426,7 +1426,11 @@ namespace SelsaRen.Log.Forms
         {
             if (!finished)
             {
-                m_formState = MainFormState.Empty;
+                if (m_activeControl == null)
+                {
+                    m_formState = MainFormState.Empty;
+                }
+
                 RemoveWizard();
                 UpdateCommandsVisibility();
                 UpdateStatusBar();
