@@ -679,8 +679,12 @@ namespace SelsaRen.Log.Gui.Classes
         /// <param name="field">The field comparer whose values are to be used</param>
         private static void FormatFilterCondition(Database db, System.Text.StringBuilder sb, FieldComparer field)
         {
-            // GetTable gives null for an unknown id, and tbl.Name below then throws.
+            // GetTable gives null for an unknown id, and the condition is then left out.
             Table tbl = GetTable(db, field.Table);
+            if (tbl == null)
+            {
+                return;
+            }
 
             // The first logical operator is always written and is removed later by
             // TranslateFieldValues.
@@ -818,6 +822,10 @@ namespace SelsaRen.Log.Gui.Classes
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 FormatFilterCondition(db, sb, field);
+                if (sb.Length == 0)
+                {
+                    continue;
+                }
                 //first statement is always AND, strip it
                 values.Add(sb.ToString().Substring(3));
             }
