@@ -478,7 +478,8 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 			if (m_exporting)
 				return;
 
-			FilteredOperations.EnqueueEnd();
+			if (FilteredOperations != null)
+				FilteredOperations.EnqueueEnd();
 
 			// Stop the auditor
 			if (m_auditor != null)
@@ -596,12 +597,12 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 				// Each visitor adds the log contents it needs, and the flags of all visitors are
 				// combined.
 				if (visitor.ExportOnlyStateBeforeOperation)
-					ret.ReadingHint |= LogReadingHint.DmlRedo |
-							           LogReadingHint.DmlNewContents;
+					ret.ReadingHint |= LogReadingHint.DmlUndo |
+							           LogReadingHint.DmlOldContents;
 
 				else if (visitor.ExportOnlyStateAfterOperation)
-					ret.ReadingHint |= LogReadingHint.DmlUndo |
-										LogReadingHint.DmlOldContents;
+					ret.ReadingHint |= LogReadingHint.DmlRedo |
+										LogReadingHint.DmlNewContents;
 
 				else if (visitor.ExportUnchangedFields)
 					ret.ReadingHint |= LogReadingHint.DmlRedo |
@@ -861,7 +862,7 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 				}
 			}
 			// An export visitor?
-			else if (m_currentVisitorWorkers.Count > 0)
+			if (m_currentVisitorWorkers.Count > 0)
 			{
 				VisitOperation(operation);
 			}
@@ -1140,8 +1141,8 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 
                     var f = rowDetails.GetField(i);
                     dr[COLUMN_TYPE] = f.FullTypeDeclaration;
-                    dr[COLUMN_OLD_VALUE] = f.ToString();
                     dr[COLUMN_VALUE] = NULL_STRING;
+                    dr[COLUMN_OLD_VALUE] = f.ToString();
                     dr[COLUMN_NEW_VALUE] = f.ToString();
                     dr[COLUMN_ICON] = GetColumnIcon(f.IsPartOfPrimaryKey, f.IsPartOfClusteredIndex);
 
