@@ -225,6 +225,8 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 
 		public int FindNext(int currentPosition, int toPosition, ISearchProgress searchProgress, bool ignoreSearchUp, bool initializeProgressOnce, RowFoundEventHandler onRowFound)
 		{
+			if (m_searchOptions == null)
+				return -1;
 			m_findCurrentIndex = currentPosition;
 			// The position is moved one step before searching, so the row at currentPosition
 			// itself is never tested again.
@@ -410,7 +412,11 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 			foreach (var nextOperation in m_filterBoost.GetAllEntries())
 			{
 				if (CancelFiltering)
+				{
+					m_filtered = false;
+					m_filteredList.Clear();
 					return true;
+				}
 
 				if (nextOperation.IsDml)
 				{
@@ -441,7 +447,11 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 			// run by the notification can set CancelFiltering; in that case the filtered view is
 			// dropped.
 			if (CancelFiltering)
+			{
+				m_filtered = false;
+				m_filteredList.Clear();
 				return true;
+			}
 
 			m_filtered = true;
 			NotifyUpdateAvailable(true);
