@@ -221,6 +221,8 @@ namespace SelsaRen.Log.Gui.Controls
             // set they return early, so they do not rewrite the path or the extension halfway
             // through loading.
             _loading = true;
+            PathEditBox2.Text = string.Empty;
+            PathEditBox3.Text = string.Empty;
 
             Classes.ExportType exportTypeSelected = null;
             bool projectHasExportSet = false;
@@ -577,7 +579,10 @@ namespace SelsaRen.Log.Gui.Controls
                     PathEditBox3.Visible = true;
                     BrowsePathButton3.Visible = true;
 
-                    UpdateBulkExportPathTextboxes();
+                    if (string.IsNullOrEmpty(PathEditBox2.Text) && string.IsNullOrEmpty(PathEditBox3.Text))
+                    {
+                        UpdateBulkExportPathTextboxes();
+                    }
                 }
             }
             else if (UndoRadioButton.Checked)
