@@ -300,11 +300,11 @@ namespace SelsaRen.Log.Gui.Controls
 			// starts.
 			SetUIProgress(dictionary.Count);
 
+			// The pending counter is set for all items before any is queued. Otherwise a fast
+			// worker could bring it to 0 while other items are still waiting to be queued.
+			m_iLogProccessed = dictionary.Count;
 			foreach (KeyValuePair<string, DataSourceWrapper> wrapper in dictionary)
 			{
-				// The pending counter is raised before each item is queued. Otherwise a fast
-				// worker could bring it to 0 while other items are still waiting to be queued.
-				Interlocked.Increment(ref m_iLogProccessed);
 				ThreadPool.QueueUserWorkItem(ProcessLog, wrapper.Value);
 			}
 
@@ -409,8 +409,9 @@ namespace SelsaRen.Log.Gui.Controls
 					return;
 				}
 
-				// The engine call and the adds to the shared m_lDataSource list are done one
-				// worker at a time, because List<T> is not thread-safe.
+				// The engine call is done one worker at a time, and the add to the shared
+				// m_lDataSource list is posted to the UI thread, where the grid reads it,
+				// because List<T> is not thread-safe.
 				lock (m_objLock)
 				{
 					IBackupSource backupSource = null;
@@ -446,7 +447,7 @@ namespace SelsaRen.Log.Gui.Controls
 						}
 					}
 
-					m_lDataSource.Add(dsw);
+					BeginInvoke(new MethodInvoker(delegate { m_lDataSource.Add(dsw); }));
 				}
 			}
 			finally
@@ -867,6 +868,9 @@ namespace SelsaRen.Log.Gui.Controls
 			lblChecking.Text = GuiStrings.ReadingLogs;
 			// Clears the cancel flag so a previous cancel does not stop the new load.
 			m_iLogToProcess = 0;
+			m_Sort = false;
+			btnAdd.Text = GuiStrings.Cancel;
+			btnAdd.TitleImage = Resources.Error_medium;
 			m_iProcessed = 0;
 		}
 
