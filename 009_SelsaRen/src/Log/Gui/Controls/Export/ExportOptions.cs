@@ -750,10 +750,15 @@ namespace SelsaRen.Log.Gui.Controls.Export
             // if new file was selected generate name for it
             if (newFile)
             {
-                string directoryName = Path.GetDirectoryName(m_outputFilename);
+                string directoryName = string.Empty;
+                try
+                {
+                    directoryName = Path.GetDirectoryName(m_outputFilename) ?? string.Empty;
+                }
+                catch { }
                 // Avoids a doubled separator when the folder is a drive root, e.g. "C:\" +
                 // "export.sql" gives C:\export.sql.
-                string dirNameEndWitSlash = directoryName.EndsWith(@"\") ? "" : @"\";
+                string dirNameEndWitSlash = directoryName.Length == 0 || directoryName.EndsWith(@"\") ? "" : @"\";
                 m_outputFilename = directoryName + dirNameEndWitSlash + baseFilename + ext;
             }
             else
@@ -984,7 +989,7 @@ namespace SelsaRen.Log.Gui.Controls.Export
                 try
                 {
                     using (StreamWriter sw = new StreamWriter(saveDialog.FileName, false,
-                        System.Text.Encoding.ASCII))
+                        System.Text.Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage)))
                     {
                         sw.Write(m_script);
                         sw.Flush();
