@@ -215,11 +215,13 @@ namespace SelsaRen.Log.Gui.Controls.General
 
             lock (_syncLock)
             {
-                // This does not check the state and indexes directly. If it is called after the
-                // last step has finished, _currentStepIndex equals the count and the lookup
-                // throws.
-                StepInfo stepInfo = (StepInfo)_visibleSteps[_currentStepIndex];
-                stepInfo.VisualPart.UpdateStepType(ProgressBarStepState.STATE_FINISHED_WITH_ERROR);
+                // This does not check the state. If it is called after the last step has
+                // finished, _currentStepIndex equals the count and no step is marked.
+                if (_currentStepIndex < _visibleSteps.Count)
+                {
+                    StepInfo stepInfo = (StepInfo)_visibleSteps[_currentStepIndex];
+                    stepInfo.VisualPart.UpdateStepType(ProgressBarStepState.STATE_FINISHED_WITH_ERROR);
+                }
 
                 _errorHeader = errorHeader;
                 _errorDetails = errorDetails;
@@ -238,8 +240,11 @@ namespace SelsaRen.Log.Gui.Controls.General
 
             lock (_syncLock)
             {
-                StepInfo stepInfo = (StepInfo)_visibleSteps[_currentStepIndex];
-                stepInfo.VisualPart.UpdateStepType(ProgressBarStepState.STATE_FINISHED_WITH_ERROR);
+                if (_currentStepIndex < _visibleSteps.Count)
+                {
+                    StepInfo stepInfo = (StepInfo)_visibleSteps[_currentStepIndex];
+                    stepInfo.VisualPart.UpdateStepType(ProgressBarStepState.STATE_FINISHED_WITH_ERROR);
+                }
 
                 _errorHeader = errorHeader;
                 _errorDetails = errorDetails;
