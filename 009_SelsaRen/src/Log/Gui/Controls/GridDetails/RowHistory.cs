@@ -322,6 +322,7 @@ namespace SelsaRen.Log.Gui.Controls.GridDetails
                 try
                 {
                     inputStream.Write(imageBytes, 0, imageBytes.Length);
+                    inputStream.Seek(0, System.IO.SeekOrigin.Begin);
                     System.Drawing.Image image = System.Drawing.Image.FromStream(inputStream);
 
                     if (image.Width > MAX_THUMBNAIL_SIZE_HORIZONTAL || image.Height > MAX_THUMBNAIL_SIZE_VERTICAL)
