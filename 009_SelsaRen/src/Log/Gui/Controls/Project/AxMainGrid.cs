@@ -14,6 +14,7 @@ using SelsaRen.Log.Gui.Classes.VirtualData;
 using LocalAuditorForLogClient;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.CommandBars;
+using CommandType = Janus.Windows.UI.CommandBars.CommandType;
 using SelsaRen.Common.UI.Forms;
 using SelsaRen.Log.Gui.Classes;
 using SelsaRen.Log.Gui.Properties;
