@@ -461,14 +461,14 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public ReadOnlyCollection<DdlOperationTypes> DdlOperationTypesToPass => _ddlOperationTypesToPass.AsReadOnly();
+		public ReadOnlyCollection<DdlOperationTypes> DdlOperationTypesToPass => _ddlOperationTypesToPass?.AsReadOnly();
 
 		/// <summary>
 		/// Dml operation types to pass
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public ReadOnlyCollection<DmlOperationType> DmlOperationTypesToPass => _dmlOperationTypesToPass.AsReadOnly();
+		public ReadOnlyCollection<DmlOperationType> DmlOperationTypesToPass => _dmlOperationTypesToPass?.AsReadOnly();
 
 		/// <summary>
 		/// True if the warning message visible
@@ -575,10 +575,10 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 				else
 					Project.LogFilter.OperationTypesToPass = _dmlOperationTypesToPass.ToArray();
 
-				// The same all-checked rule as for DML: a full selection is saved as null. GetRows
-				// here is compared against GetCheckedRows, so the count must match when grouping
-				// adds header rows for this to hold.
-				if (gexDDL.GetCheckedRows().Length == gexDDL.GetRows().Length)
+				// The same all-checked rule as for DML: a full selection is saved as null. The
+				// checked count is compared against the source list, because grouping adds header
+				// rows to GetRows.
+				if (gexDDL.GetCheckedRows().Length == ddlToPass.Count)
 				{
 					_ddlOperationTypesToPass = null;
 					Project.LogFilter.DdlOperationTypesToPass = null;
@@ -597,6 +597,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 		/// </summary>
 		public void UpdateUIFromProject()
 		{
+			var ddlTypes = _ddlOperationTypesToPass;
 			// Update DML
 			if (_dmlOperationTypesToPass == null)
 				gexDML.CheckAllRecords();
@@ -616,13 +617,13 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 			}
 			
 			// Update DDL
-			if (_ddlOperationTypesToPass == null)
+			if (ddlTypes == null)
 				gexDDL.CheckAllRecords();
 			else
 			{
 				// Unlike the DML branch, the DDL grid is not unchecked first. Rows checked earlier
 				// stay checked, and only the listed types are added.
-				foreach (DdlOperationTypes value in _ddlOperationTypesToPass)
+				foreach (DdlOperationTypes value in ddlTypes)
 					foreach (GridEXRow rw in gexDDL.GetRows())
 						if (rw.DataRow == null)
 							foreach (GridEXRow child in rw.GetChildRows())
@@ -677,7 +678,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
                 {
                     //When you group by Operation Type, the operation name can be always substring without operation name.
                     //It will be always only the Object Type.
-                    var substring = e.Row.Cells[COL_OPERATION].Text.Substring(e.Row.Cells[COL_OPERATION].Text.IndexOf(' '));
+                    var substring = e.Row.Cells[COL_OPERATION].Text.Substring(Math.Max(0, e.Row.Cells[COL_OPERATION].Text.IndexOf(' ')));
                     e.Row.Cells[COL_OPERATION].Text = substring;
                 }
 			}
