@@ -217,16 +217,20 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             }
             else
             {
-                this.minimumDurationRadioButton.Checked = true;
-                this.noMinimumDurationRadioButton.Checked = false;
                 // The cast drops fractional seconds, so 90.7 seconds shows as 90.
                 this.durationUpDown.Value = (int)timeToCheck.TotalSeconds;
+                this.minimumDurationRadioButton.Checked = true;
+                this.noMinimumDurationRadioButton.Checked = false;
             }
             // A null or empty state array means no narrowing by state, so all four boxes are
             // checked. Otherwise only listed states are set to checked. Boxes for states not in
-            // the array keep their current value.
+            // the array are cleared.
             if (transactionState != null && transactionState.Length > 0)
             {
+                this.transactionAbortedCheckBox.Checked = false;
+                this.transactionCommitedCheckBox.Checked = false;
+                this.transactionRunningCheckBox.Checked = false;
+                this.transactionUnknownCheckBox.Checked = false;
                 foreach (TransactionState transactioState in transactionState)
                 {
                     switch (transactioState)
