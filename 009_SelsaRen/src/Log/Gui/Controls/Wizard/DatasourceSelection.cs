@@ -109,11 +109,11 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 
             List<SelectedItem<SourceProperties>> sources = GetSourcesFromProjectAndDatabase(addAdditionalSources);
             StartProgress(sources.Count);
+            // The counter is set for all items before any is queued. A fast item that finishes
+            // early then cannot see zero while other items are still being queued.
+            m_checkSourcePendingWorkItems = sources.Count;
             foreach(SelectedItem<SourceProperties> source in sources)
             {
-                // The counter is raised before each item is queued. A fast item that finishes
-                // early then cannot see zero while other items are still being queued.
-                Interlocked.Increment(ref m_checkSourcePendingWorkItems);
                 ThreadPool.QueueUserWorkItem(CheckSource, source);
             }
 
@@ -214,7 +214,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
                 backupSource = Engine.CreateBackupSource(files.AsReadOnly());
                 if(backupSource.Empty)
                 {
-                    MetroMessage.Warning(this, string.Format(GuiStrings.NoBackupsSets, source.FileName), MessageBoxButtons.OK);
+                    Invoke(new Action(() => MetroMessage.Warning(this, string.Format(GuiStrings.NoBackupsSets, source.FileName), MessageBoxButtons.OK)));
                     return;
                 }
 
@@ -663,6 +663,10 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             pgProgress.ShowProgressInTaskBar = true;
             m_cancel = 0;
             m_progressCount = 0;
+            m_checkingFinished = false;
+            btnCancel.Visible = true;
+            btnAdd.Visible = false;
+            btnAddPattern.Visible = false;
         }
 
         /// <summary>
