@@ -15,6 +15,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
     {
         #region Fields
         private Database m_lastLoadedDatabase;
+        private LogProject m_lastLoadedProject;
         private LogProject m_project;
         private List<TableRow> m_systemTables = new List<TableRow>();
         private List<TableRow> m_userTables = new List<TableRow>();
@@ -102,7 +103,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             var userIds = new List<int>();
 
             // Construct the user table ids to pass here
-            if (gridViewUserTables.SelectedRowsCount == gridViewUserTables.RowCount)
+            if (gridViewUserTables.SelectedRowsCount == m_userTables.Count)
                 Project.LogFilter.UserTableIdsToPass = null;
             else
             {
@@ -119,7 +120,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             var systemIds = new List<int>();
 
             // Construct the system table ids to pass here
-            if (gridViewSystemTables.SelectedRowsCount == gridViewSystemTables.RowCount)
+            if (gridViewSystemTables.SelectedRowsCount == m_systemTables.Count)
                 Project.LogFilter.SystemTableIdsToPass = null;
             else
             {
@@ -142,12 +143,13 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         {
             var ukDatabase = Project.ProjectDatabase;
 
-            // Reloading rows only when the database object changes keeps the user's current
-            // selection when the step is shown again for the same database.
-            if (ukDatabase == m_lastLoadedDatabase)
+            // Reloading rows only when the project or database object changes keeps the user's
+            // current selection when the step is shown again for the same project and database.
+            if (ukDatabase != null && ukDatabase == m_lastLoadedDatabase && Project == m_lastLoadedProject)
                 return;
 
             m_lastLoadedDatabase = ukDatabase;
+            m_lastLoadedProject = Project;
             m_userTables.Clear();
             m_systemTables.Clear();
 
