@@ -1127,6 +1127,7 @@ namespace SelsaRen.Log.Gui
         public void SetDefaults()
         {
             Theme = Theming.GetDefaultTheme();
+            m_versionFormat = CURRENT_VERSION;
             m_maxRecentFiles = 7;
             m_outputEditor = OUTPUT_DEFAULT;
             CurrentEditorType = EditorType.Text;
