@@ -192,9 +192,8 @@ namespace SelsaRen.Log.Gui
 
         public bool OutputsToGrid
         {
-            // This throws when there are no outputs, because index 0 is read without a count
-            // check. The grid output only counts when it is first in the list.
-            get { return Outputs[0] is ExportTypeGrid; }
+            // True when any output in the list is a grid output, and false when there are none.
+            get { return this.m_outputs.Exists(o => o is ExportTypeGrid); }
         }
 
         public bool OverwriteDestination { get; set; }
