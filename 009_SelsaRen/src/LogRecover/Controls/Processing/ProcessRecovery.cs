@@ -269,12 +269,13 @@ namespace SelsaRen.LogRecover.Controls.Processing
             layoutProgress.Visibility = LayoutVisibility.Never;
 
             bool isScript = RecoverProject.RecoveryAction == OutputType.CreateScript;
-            lcgScript.Visibility = isScript ? LayoutVisibility.Always : LayoutVisibility.Never;
+            lcgScript.Visibility = isScript || layoutErrors.Visibility == LayoutVisibility.Always ? LayoutVisibility.Always : LayoutVisibility.Never;
 
             bool isBlobScript = Project.ProjectType == RecoverType.ActiveBlobs || Project.ProjectType == RecoverType.LostBlobs;
             // Large object jobs have no single script file to view, so only the folder row stays
             // visible for them.
-            layoutScript.Visibility = isBlobScript ? LayoutVisibility.Never : LayoutVisibility.Always;
+            layoutScript.Visibility = isBlobScript || !isScript ? LayoutVisibility.Never : LayoutVisibility.Always;
+            layoutFolder.Visibility = isScript ? LayoutVisibility.Always : LayoutVisibility.Never;
 
             if (isScript)
             {
