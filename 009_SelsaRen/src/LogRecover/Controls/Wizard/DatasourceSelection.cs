@@ -426,7 +426,10 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 // A backup file with no backup sets warns and isn't added at all.
                 if (backup.Empty)
                 {
-                    MetroMessage.Warning(this, GuiStrings.NoBackupsSets, MessageBoxButtons.OK);
+                    if (InvokeRequired)
+                        Invoke(new Action(() => MetroMessage.Warning(this, GuiStrings.NoBackupsSets, MessageBoxButtons.OK)));
+                    else
+                        MetroMessage.Warning(this, GuiStrings.NoBackupsSets, MessageBoxButtons.OK);
                     return;
                 }
 
@@ -737,12 +740,12 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 List<SelectedItem<SourceProperties>> sources = GetSourcesFromDatabase();
                 StartProgress(sources.Count);
 
+                // The counter is set for all items before any is queued. Without this, an early
+                // worker could bring it to zero and finish progress while items were still
+                // being queued.
+                m_checkSourcePendingWorkItems = sources.Count;
                 foreach (SelectedItem<SourceProperties> source in sources)
                 {
-                    // The counter is raised before each item is queued. Without this, an early
-                    // worker could bring it to zero and finish progress while items were still
-                    // being queued.
-                    Interlocked.Increment(ref m_checkSourcePendingWorkItems);
                     ThreadPool.QueueUserWorkItem(
                         CheckSource, source);
                 }
@@ -775,7 +778,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             {
                 foreach (DataSourceWrapper sourceWrapper in topCategory.Children)
                 {
-                    if (NodeSelected(sourceWrapper) && sourceWrapper.Type == SourceType.HttpBackupFile && sourceWrapper.HasChildren)
+                    if (sourceWrapper.Type == SourceType.HttpBackupFile && sourceWrapper.HasChildren)
                     {
                         foreach (DataSourceWrapper buWrapper in sourceWrapper.Children)
                         {
@@ -898,7 +901,10 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 return;
             }
 
-            RemoveDatasource(m_dataSource, wrapper);
+            lock (m_lock)
+            {
+                RemoveDatasource(m_dataSource, wrapper);
+            }
 
             RefreshDataSource();
 
@@ -952,6 +958,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // new one.
             m_cancel = 0;
             m_progressCount = 0;
+            m_checkingFinished = false;
         }
 
         private void tlMain_AfterCheckNode(object sender, NodeEventArgs e)
@@ -1147,7 +1154,10 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 
         private void UpdateWarning()
         {
-            lblWarning.Visible = !CheckAllSourcesForDatabaseName();
+            lock (m_lock)
+            {
+                lblWarning.Visible = !CheckAllSourcesForDatabaseName();
+            }
         }
 
         protected override void Dispose(bool disposing)
