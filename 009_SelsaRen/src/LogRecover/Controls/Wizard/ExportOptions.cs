@@ -491,9 +491,11 @@ namespace SelsaRen.LogRecover.Controls.Wizard
         protected override void Initialize()
         {
             if(Model.LogProject != null)
+            {
                 UpdateUIFromProject();
 
-            UpdateProjectFromUI();
+                UpdateProjectFromUI();
+            }
         }
 
         /// <summary>
