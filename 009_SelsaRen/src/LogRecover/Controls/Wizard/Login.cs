@@ -350,8 +350,15 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 		private void UpdateRecoveryModelCallback(IAsyncResult ar)
 		{
 			Func<DatabaseRecoveryMessage> func = (Func<DatabaseRecoveryMessage>) ar.AsyncState;
-			DatabaseRecoveryMessage message = func.EndInvoke(ar);
-			SetRecoveryModel(message);
+			try
+			{
+				DatabaseRecoveryMessage message = func.EndInvoke(ar);
+				SetRecoveryModel(message);
+			}
+			catch (InvalidOperationException)
+			{
+				// The page was closed or disposed before the check finished; there is nothing left to update.
+			}
 		}
 
 		private void usrConnectToDb_OptionsChanged()
