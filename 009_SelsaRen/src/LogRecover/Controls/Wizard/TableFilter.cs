@@ -121,7 +121,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // With every row selected, null is stored instead of a full ID list; IsTableChecked
             // reads null as "every table selected". For example, with 3 user tables and IDs 5 and
             // 9 ticked, {5, 9} is stored; with all 3 ticked, null is stored.
-            if (gridViewUserTables.SelectedRowsCount == gridViewUserTables.RowCount)
+            if (gridViewUserTables.SelectedRowsCount == m_userTables.Count)
             {
                 Project.LogFilter.UserTableIdsToPass = null;
             }
@@ -137,7 +137,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 Project.LogFilter.UserTableIdsToPass = userTableIds.ToArray();
             }
 
-            if (gridViewSystemTables.SelectedRowsCount == gridViewSystemTables.RowCount)
+            if (gridViewSystemTables.SelectedRowsCount == m_systemTables.Count)
             {
                 Project.LogFilter.SystemTableIdsToPass = null;
             }
