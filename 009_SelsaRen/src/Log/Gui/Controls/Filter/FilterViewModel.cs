@@ -246,16 +246,16 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 			{
 				if (this.Project.GridFilter.DataOperationsFilter.UserTables.Count > 0)
 				{
-					// Same rule as for system tables: the comparison base is the passed name list
+					// Same rule as for system tables: the comparison base is the passed id list
 					// when present, otherwise all user tables in the database.
-					if (this.Project.LogFilter.UserNamesToPass == null)
+					if (this.Project.LogFilter.UserTableIdsToPass == null)
 					{
 						if (this.Project.ProjectDatabase.UserTableNames.Count == this.Project.GridFilter.DataOperationsFilter.UserTables.Count)
 						{
 							return string.Format("{0} ({1})", GuiStrings.All, this.Project.GridFilter.DataOperationsFilter.UserTables.Count);
 						}
 					}
-					else if (this.Project.LogFilter.UserNamesToPass.Length == this.Project.GridFilter.DataOperationsFilter.UserTables.Count)
+					else if (this.Project.LogFilter.UserTableIdsToPass.Length == this.Project.GridFilter.DataOperationsFilter.UserTables.Count)
 					{
 						return string.Format("{0} ({1})", GuiStrings.All, this.Project.GridFilter.DataOperationsFilter.UserTables.Count);
 					}
