@@ -1172,12 +1172,12 @@ namespace SelsaRen.Log.Gui.Controls.Grid
             this.vsbVirtualScroller.Minimum = 0;
 
             // The scrollbar is shown only when there are more rows than fit in the window. Maximum
-            // is RowsCount and LargeChange is the window size, so the thumb covers one screen.
+            // is RowsCount - 1 and LargeChange is the window size, so the thumb covers one screen.
             this.vsbVirtualScroller.Visible = this.RowsCount > m_operationsInGrid;
 
             if (this.vsbVirtualScroller.Visible)
             {
-                this.vsbVirtualScroller.Maximum = this.RowsCount;
+                this.vsbVirtualScroller.Maximum = this.RowsCount - 1;
                 this.vsbVirtualScroller.LargeChange = m_operationsInGrid;
                 // Keeps Value within range when RowsCount shrinks. For example, if RowsCount drops
                 // to 50 with 20 rows on screen, Value is capped at 30.
