@@ -336,10 +336,13 @@ namespace SelsaRen.Log.Gui.Controls.Project
             if (disposing)
             {
                 // The grid is disposed before the auditor is aborted and the model disposed; Model
-                // must already be set by ControlInitialize, or this throws.
+                // is null when ControlInitialize never ran.
                 axMainGrid.Dispose();
-                Model.AbortAuditor();
-                Model.Dispose();
+                if (Model != null)
+                {
+                    Model.AbortAuditor();
+                    Model.Dispose();
+                }
                 if (components != null)
                 {
                     components.Dispose();
