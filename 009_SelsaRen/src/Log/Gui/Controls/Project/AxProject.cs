@@ -333,11 +333,14 @@ namespace SelsaRen.Log.Gui.Controls.Project
         {
             if (disposing)
             {
-                // Disposes the grid before the model stops the process and is disposed. If Model
-                // is null here, Dispose throws.
+                // Disposes the grid before the model stops the process and is disposed. Model is
+                // null when ControlInitialize never ran.
                 axMainGrid.Dispose();
-                Model.StopProcess();
-                Model.Dispose();
+                if (Model != null)
+                {
+                    Model.StopProcess();
+                    Model.Dispose();
+                }
                 
                 if (components != null)
                 {
