@@ -1039,9 +1039,16 @@ namespace SelsaRen.Log.Gui.Forms
         void UpdateRecoveryModelCallback(IAsyncResult ar)
         {
             UpdateRecoveryModelDelegate del = (UpdateRecoveryModelDelegate)ar.AsyncState;
-            DatabaseRecoveryMessage result = del.EndInvoke(ar);
+            try
+            {
+                DatabaseRecoveryMessage result = del.EndInvoke(ar);
 
-            SetRecoveryModel(result);
+                SetRecoveryModel(result);
+            }
+            catch (InvalidOperationException)
+            {
+                // The form was closed or disposed before the check finished; there is nothing left to update.
+            }
         }
 
         /// <summary>
