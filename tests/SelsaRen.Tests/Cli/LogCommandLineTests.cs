@@ -307,7 +307,9 @@ namespace SelsaRen.Tests
             ITable orders = project.Database.TablesCollection.First(t => t.Name == "Orders");
             var amount = new FieldComparer { Table = orders.Id, Column = Column(orders, "Amount"), ComparisonOp = DmlFilterFieldComparisonOperator.GreaterThan, Value = "100", LogicalOp = DmlFilterFieldLogicalOperator.Or };
             amount.Conditions.Add(new FieldComparer { Table = orders.Id, Column = Column(orders, "Note"), ComparisonOp = DmlFilterFieldComparisonOperator.Equal, Value = "it's a gift", LogicalOp = DmlFilterFieldLogicalOperator.And });
-            project.LogFilter.FieldComparerItemsToPass = new[] { amount };
+            // A condition on a table the database no longer has (a dropped table) is left out of the command.
+            var dropped = new FieldComparer { Table = int.MaxValue, Column = 1, ComparisonOp = DmlFilterFieldComparisonOperator.Equal, Value = "1", LogicalOp = DmlFilterFieldLogicalOperator.And };
+            project.LogFilter.FieldComparerItemsToPass = new[] { amount, dropped };
             project.AddOutput(new ExportTypeCsv(output));
 
             string command = CliTranslator.Translate(project, false, true);

@@ -764,6 +764,10 @@ namespace SelsaRen.Log.Classes
             {
                 var sb = new StringBuilder();
                 FormatFilterCondition(db, sb, item);
+                if (sb.Length == 0)
+                {
+                    continue;
+                }
                 // The first three characters of the top-level logical operator are dropped. For
                 // example, "AND ([Orders].[Qty] > '5' )" becomes " ([Orders].[Qty] > '5' )". This
                 // assumes the operator renders as exactly three characters.
@@ -925,6 +929,10 @@ namespace SelsaRen.Log.Classes
             // The top-level field's table is also used for every leaf condition below. Only nested
             // conditions that have their own children look up their table again through recursion.
             var table = GetTable(db, field.Table);
+            if (table == null)
+            {
+                return;
+            }
 
             sb.Append(field.LogicalOp);
             sb.Append(" ");
@@ -1007,8 +1015,8 @@ namespace SelsaRen.Log.Classes
                 }
             }
 
-            // Returns null when the id is not found. FormatFilterCondition would then fail on
-            // table.Name.
+            // Returns null when the id is not found. FormatFilterCondition then leaves the
+            // condition out.
             return null;
         }
 
