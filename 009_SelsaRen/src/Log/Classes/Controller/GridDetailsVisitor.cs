@@ -222,8 +222,8 @@ namespace SelsaRen.Log.Classes.Controller
                 // the same text.
                 Field field = map.GetField(i);
                 newRow[COLUMN_TYPE] = field.FullTypeDeclaration;
-                newRow[COLUMN_OLD_VALUE] = field.ToString();
                 newRow[COLUMN_VALUE] = NULL_STRING;
+                newRow[COLUMN_OLD_VALUE] = field.ToString();
                 newRow[COLUMN_NEW_VALUE] = field.ToString();
                 newRow[COLUMN_PK] = field.IsPartOfPrimaryKey;
                 newRow[COLUMN_CI] = field.IsPartOfClusteredIndex;
