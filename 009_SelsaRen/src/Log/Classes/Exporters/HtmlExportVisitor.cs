@@ -103,7 +103,7 @@ namespace SelsaRen.Log.Classes.Exporters
                 //Delete the temporary XML file
                 File.Delete(FileName);
                 // Deletes scratch files left by the XSLT compilation.
-                xlsTransform.TemporaryFiles.Delete();
+                xlsTransform.TemporaryFiles?.Delete();
 
                 if (closing && CoreEngineer.UserInterfaceObject != null)
                     CoreEngineer.UserInterfaceObject.FinishedJob(EngineJob.HtmlTransform);
