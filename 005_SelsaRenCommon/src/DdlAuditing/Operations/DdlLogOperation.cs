@@ -438,7 +438,15 @@ namespace SelsaRen.Common.DdlAuditing.Operations
 					//We want to check that the correct main operation is determined.
 					if (assignedAsMain == leftIsMain || MainOperation == dmlOp)
 					{
-						DmlOperations.Add(operation);
+						// A lower LSN than the first member goes to the front, so FirstLsn stays the lowest.
+						if (DmlLogOperationComparerByLsn.Instance.Compare(operation, DmlOperations[0]) < 0)
+						{
+							DmlOperations.Insert(0, operation);
+						}
+						else
+						{
+							DmlOperations.Add(operation);
+						}
 						SetMainOperation(left, right, assignedAsMain);
 						return true;
 					}
