@@ -52,11 +52,12 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         #endregion
 
         /// <summary>
-        /// Clears only the per-table ids; MainObjectChanges keeps its contents.
+        /// Clears the per-table ids and MainObjectChanges.
         /// </summary>
         internal void Clear()
         {
             m_data.Clear();
+            m_mainObjectChanges = default(KeyValuePair<string, List<int>>);
         }
 
         /// <summary>
