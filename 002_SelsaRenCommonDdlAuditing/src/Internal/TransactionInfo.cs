@@ -19,9 +19,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         private List<DmlLogOperation> m_dmlOperations;
 
         /// <summary>
-        /// Copy constructor: copies ids, LSN bounds, state and a new dictionary with the same
-        /// grouping pairs. DataSource and the operation list are not copied, and the committed-LSN
-        /// set starts empty.
+        /// Copy constructor: copies ids, LSN bounds, state, the committed flag, the operation list
+        /// and a new dictionary with the same grouping pairs. DataSource is not copied, and the
+        /// committed-LSN set starts empty.
         /// </summary>
         internal TransactionInfo(TransactionInfo transaction)
         {
@@ -29,7 +29,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
             FirstLsn = transaction.FirstLsn;
             EndLsn = transaction.EndLsn;
             m_state = transaction.m_state;
+            IsCommitted = transaction.IsCommitted;
             GroupedOperations = new Dictionary<DmlLogOperation, DdlLogOperation>(transaction.GroupedOperations);
+            m_dmlOperations = new List<DmlLogOperation>(transaction.m_dmlOperations);
         }
 
         private TransactionInfo(Transaction transaction, List<DmlLogOperation> dmlLogOperations)
