@@ -973,7 +973,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
             AddIncident(new InsertDmlOperationIncident(sysColPars), new InsertDmlOperationIncident(sysSingleObjRefs), true,
                         new[] { new RowCondition(1, 2), new RowCondition(1, (byte)42, false) });
             AddIncident(new InsertDmlOperationIncident(sysColPars), new UpdateDmlOperationIncident(sysRowsets, new[] { 7, 16 }), true,
-                        new[] { new RowCondition(1, 3), new RowCondition(2, (short)0, true), new RowCondition(3, 0, false) });
+                        new[] { new RowCondition(1, 3), new RowCondition(2, (short)0, true), new RowCondition(4, 0, false) });
             AddIncident(new InsertDmlOperationIncident(sysColPars), new UpdateDmlOperationIncident(sysRowsets, new[] { 11, 12 }), true,
                         new[] { new RowCondition(1, 3), new RowCondition(2, (short)0, true), new RowCondition(4, 0, false) });
             AddIncident(new InsertDmlOperationIncident(sysIdxStats), new UpdateDmlOperationIncident(sysRowsets, new[] { 6 }), true,
