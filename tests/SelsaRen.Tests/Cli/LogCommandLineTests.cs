@@ -14,10 +14,8 @@ using Database = SelsaRen.Engine.Database;
 
 namespace SelsaRen.Tests
 {
-    // Not yet in the test build (the log program's project is not in the solution yet): add
-    // <Compile Include="Cli/*.cs" /> and a ProjectReference to 009_SelsaRen/SelsaRen.Log.csproj to
-    // SelsaRen.Tests.csproj, and run xunit with -noshadow (the HTML outputs read converter.xsl and
-    // styles.css beside SelsaRen.Log.exe, which a shadow copy leaves behind).
+    // xunit runs with -noshadow: the HTML outputs read converter.xsl and styles.css beside
+    // SelsaRen.Log.exe, which a shadow copy leaves behind.
     /// <summary>
     /// The log program's command line, started as Program.Main starts it, on a copy of the example
     /// database of the stand-in SQL Server. The licence stand-in refuses, so the program runs under
