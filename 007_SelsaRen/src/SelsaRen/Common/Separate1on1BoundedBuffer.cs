@@ -17,6 +17,9 @@ namespace SelsaRen.Common
 			#region Class ConsumerEnumerator
 			private partial class ConsumerEnumerator:IEnumerator<T>
 			{
+				/// <summary>The consumer read, and the item taken last.</summary>
+				private Separate1on1BoundedBuffer<T>.Consumer m_consumer;
+				private T m_current;
 
 				public ConsumerEnumerator(Separate1on1BoundedBuffer<T>.Consumer consumer)
 				{

@@ -10,6 +10,9 @@ namespace SelsaRen.Common
 		#region Class BufferEnumerator<T>
 		private partial class BufferEnumerator<T>:IEnumerator<T>
 		{
+			/// <summary>The buffer read, and the item taken last.</summary>
+			private OneOnOneBoundedBuffer<T> m_buffer;
+			private T m_current;
 
 			public BufferEnumerator(OneOnOneBoundedBuffer<T> buffer)
 			{
