@@ -1134,7 +1134,7 @@ internal partial class Module1
 	/// This wraps the raw pointer without copying or taking a reference; the handle lives only as
 	/// long as the memory behind ptr.
 	/// </summary>
-	internal unsafe static NativeOperationHandle WrapSmPtr(SizedBlock16_016* ptr)
+	internal unsafe static NativeOperationHandle WrapSmPtr(LogOperationSharedPtr* ptr)
 	{
 		return new NativeOperationHandle(ptr);
 	}
@@ -1422,7 +1422,7 @@ internal partial class Module1
 	/// This tests only whether a pointer is stored; a non-zero stale address still reports true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasSmPointer(SizedBlock16_016* self)
+	internal unsafe static bool HasSmPointer(LogOperationSharedPtr* self)
 	{
 		int result;
 		if (*(long*)self == 0L)
@@ -1436,7 +1436,7 @@ internal partial class Module1
 		return result != 0;
 	}
 
-	internal unsafe static LogOperation* GetLogOperationPtr(SizedBlock16_016* self)
+	internal unsafe static LogOperation* GetLogOperationPtr(LogOperationSharedPtr* self)
 	{
 		return *(LogOperation**)self;
 	}

@@ -435,14 +435,14 @@ internal static unsafe partial class Module1 {
             *_Right = flag;
         }
 
-        internal static unsafe SelsaRen.Common.FieldFactoryWrapperA WrapFieldFactoryA(std.NativeField* ptr)
+        internal static unsafe SelsaRen.Common.FieldHandle WrapFieldFactoryA(std.NativeField* ptr)
         {
-            return new SelsaRen.Common.FieldFactoryWrapperA(ptr);
+            return new SelsaRen.Common.FieldHandle(ptr);
         }
 
-        internal static unsafe SelsaRen.Common.FieldFactoryWrapperB WrapFieldFactoryB(SelsaRen.Log.FieldFactory* ptr)
+        internal static unsafe SelsaRen.Common.FieldFactoryHandle WrapFieldFactoryB(SelsaRen.Log.FieldFactory* ptr)
         {
-            return new SelsaRen.Common.FieldFactoryWrapperB(ptr);
+            return new SelsaRen.Common.FieldFactoryHandle(ptr);
         }
 
         internal static unsafe ulong GetValueRefLength(SqlValueRefA* t)

@@ -14,7 +14,7 @@ internal partial class Module1
 		return *(std.StringHandle**)holder;
 	}
 
-	internal static unsafe SelsaRen.EngineCore.LogSourceRandomReader* GetRandomReaderPointer(std.SizedBlock16_022* holder)
+	internal static unsafe SelsaRen.EngineCore.LogSourceRandomReader* GetRandomReaderPointer(std.RandomReaderSharedPtr* holder)
 	{
 		return *(SelsaRen.EngineCore.LogSourceRandomReader**)holder;
 	}
@@ -73,7 +73,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe std.SizedBlock16_016* IdentitySmPointer(std.SizedBlock16_016* _Arg)
+	internal static unsafe std.LogOperationSharedPtr* IdentitySmPointer(std.LogOperationSharedPtr* _Arg)
 	{
 		return _Arg;
 	}

@@ -1138,7 +1138,7 @@ internal partial class Module1
         WriteSqlXml(stream, xml);
     }
 
-    internal static unsafe SelsaRen.EngineCore.NativeTableDataReader* GetTableReaderA(std.SizedBlock16_024* holder)
+    internal static unsafe SelsaRen.EngineCore.NativeTableDataReader* GetTableReaderA(std.TableReaderSharedPtr* holder)
     {
         return *(SelsaRen.EngineCore.NativeTableDataReader**)holder;
     }

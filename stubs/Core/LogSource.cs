@@ -209,7 +209,7 @@ namespace SelsaRen.Log
         public unsafe ILogOperationSourceRandomReader CreateRandomReader(LogReadingHint readingHint)
         {
             var reader = new LogSourceRandomReader { Record = NativeHeap.Handle(new CoreRandomReader(this)) };
-            var block = new std.SizedBlock16_022 { Ptr = NativeHeap.New(reader) };
+            var block = new std.RandomReaderSharedPtr { Ptr = NativeHeap.New(reader) };
             return new LogRandomReader(this, new NativeLogReaderWrapper(NativeHeap.New(block)), readingHint);
         }
 
@@ -244,7 +244,7 @@ namespace SelsaRen.Log
         /// <summary>The log model's operation for the core's record.</summary>
         internal unsafe ILogOperation CreateOperation(CoreOperation record, LogReadingHint readingHint)
         {
-            SizedBlock16_016 block = NativeHeap.NewOperation(record);
+            LogOperationSharedPtr block = NativeHeap.NewOperation(record);
             try
             {
                 switch (record.Type)

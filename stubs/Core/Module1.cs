@@ -43,7 +43,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Points the table reader's block at another reader (the block's first slot holds the pointer).</summary>
-    internal static void ResetNativeTableDataReader(std.SizedBlock16_024* block, NativeTableDataReader* reader)
+    internal static void ResetNativeTableDataReader(std.TableReaderSharedPtr* block, NativeTableDataReader* reader)
     {
         block->Ptr = reader;
     }

@@ -33,7 +33,7 @@ namespace SelsaRen.EngineCore
     }
 
     /// <summary>A shared pointer to a log operation (the operation and its reference count).</summary>
-    public unsafe struct SizedBlock16_016
+    public unsafe struct LogOperationSharedPtr
     {
         public LogOperation* Ptr;
         public int* RefCount;
@@ -157,7 +157,7 @@ namespace SelsaRen.EngineCore
         }
 
         /// <summary>A new shared pointer (one reference) to a log operation standing for this record.</summary>
-        public static SizedBlock16_016 NewOperation(CoreOperation record)
+        public static LogOperationSharedPtr NewOperation(CoreOperation record)
         {
             var operation = new LogOperation
             {
@@ -166,16 +166,16 @@ namespace SelsaRen.EngineCore
                 TransactionId = new TransactionId { HighId = record.TransactionId.HighId, LowId = record.TransactionId.LowId },
                 Record = Handle(record)
             };
-            return new SizedBlock16_016 { Ptr = New(operation), RefCount = New(1) };
+            return new LogOperationSharedPtr { Ptr = New(operation), RefCount = New(1) };
         }
 
-        public static void AddRef(SizedBlock16_016* block)
+        public static void AddRef(LogOperationSharedPtr* block)
         {
             Interlocked.Increment(ref *block->RefCount);
         }
 
         /// <summary>Drops one reference; the last one frees the operation.</summary>
-        public static void Release(SizedBlock16_016* block)
+        public static void Release(LogOperationSharedPtr* block)
         {
             if (block->Ptr == null || Interlocked.Decrement(ref *block->RefCount) != 0)
                 return;
@@ -236,14 +236,14 @@ namespace std
     }
 
     /// <summary>A shared pointer to a table reader.</summary>
-    public unsafe struct SizedBlock16_024
+    public unsafe struct TableReaderSharedPtr
     {
         public SelsaRen.EngineCore.NativeTableDataReader* Ptr;
         public IntPtr RefCount;
     }
 
     /// <summary>A shared pointer to a random reader.</summary>
-    public unsafe struct SizedBlock16_022
+    public unsafe struct RandomReaderSharedPtr
     {
         public SelsaRen.EngineCore.LogSourceRandomReader* Ptr;
         public IntPtr RefCount;

@@ -6,7 +6,7 @@ namespace SelsaRen.Common
     /// <summary>The half of NativeOperationHandle that holds one reference to the core's operation.</summary>
     public unsafe partial class NativeOperationHandle
     {
-        public NativeOperationHandle(SizedBlock16_016* operation)
+        public NativeOperationHandle(LogOperationSharedPtr* operation)
         {
             m_ptr = NativeHeap.New(*operation);
             NativeHeap.AddRef(m_ptr);
@@ -19,7 +19,7 @@ namespace SelsaRen.Common
 
         private void DeleteNativePointer()
         {
-            SizedBlock16_016* ptr = m_ptr;
+            LogOperationSharedPtr* ptr = m_ptr;
             m_ptr = null;
             if (ptr == null)
                 return;
@@ -28,15 +28,15 @@ namespace SelsaRen.Common
         }
     }
 
-    /// <summary>The half of FieldFactoryWrapperA that owns the core's field.</summary>
-    public unsafe partial class FieldFactoryWrapperA
+    /// <summary>The half of FieldHandle that owns the core's field.</summary>
+    public unsafe partial class FieldHandle
     {
-        internal FieldFactoryWrapperA(std.NativeField* field)
+        internal FieldHandle(std.NativeField* field)
         {
             m_ptr = field;
         }
 
-        ~FieldFactoryWrapperA()
+        ~FieldHandle()
         {
             Dispose(false);
         }
@@ -77,7 +77,7 @@ namespace SelsaRen.Common
     }
 
     /// <summary>The native field factory of a thread.</summary>
-    public sealed class FieldFactoryWrapperB
+    public sealed class FieldFactoryHandle
     {
     }
 }

@@ -12,7 +12,7 @@ namespace SelsaRen.Common
     /// </summary> 
     public unsafe partial class NativeOperationHandle : IDisposable
     {
-        private SizedBlock16_016* m_ptr;
+        private LogOperationSharedPtr* m_ptr;
 
         /// <summary>
         /// Gets raw wrapped native pointer

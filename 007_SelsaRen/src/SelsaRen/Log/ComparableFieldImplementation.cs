@@ -48,7 +48,7 @@ namespace SelsaRen.Log
             get { return m_value; }
         }
 
-		internal ComparableFieldImplementation(ComparableFieldType value, Row row, FieldFactoryWrapperA coreField)
+		internal ComparableFieldImplementation(ComparableFieldType value, Row row, FieldHandle coreField)
 			: base(row, coreField)
 		{
             m_value = value;            	

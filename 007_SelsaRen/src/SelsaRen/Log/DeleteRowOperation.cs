@@ -38,7 +38,7 @@ namespace SelsaRen.Log
             return (ReadingHint & LogReadingHint.PrepareDeletedBlobFields) != 0;
         }
 
-        internal unsafe DeleteRowOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
+        internal unsafe DeleteRowOperation(ILogOperationSource source, LogOperationSharedPtr* coreOperation, ITable table,
             LogReadingHint readingHint) : base(source, coreOperation, table, readingHint)
         {
         }

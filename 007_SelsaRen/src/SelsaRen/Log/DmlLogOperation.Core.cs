@@ -6,7 +6,7 @@ namespace SelsaRen.Log
     /// <summary>The half of DmlLogOperation that reads the core's operation.</summary>
     public abstract partial class DmlLogOperation
     {
-        internal unsafe DmlLogOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
+        internal unsafe DmlLogOperation(ILogOperationSource source, LogOperationSharedPtr* coreOperation, ITable table,
             LogReadingHint readingHint)
             : base(source, &coreOperation->Ptr->Lsn, &coreOperation->Ptr->PreviousLsn, &coreOperation->Ptr->TransactionId)
         {

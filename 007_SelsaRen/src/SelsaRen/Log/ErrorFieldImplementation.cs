@@ -42,7 +42,7 @@ namespace SelsaRen.Log
             return VisitorPatternHelper.AcceptVisitor(this, visitor);
         }
 
-        internal ErrorFieldImplementation(string error, Row row, FieldFactoryWrapperA coreField)
+        internal ErrorFieldImplementation(string error, Row row, FieldHandle coreField)
             : base(row, coreField)
         {
             m_error = error;                        

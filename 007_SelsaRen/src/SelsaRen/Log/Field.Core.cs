@@ -9,7 +9,7 @@ namespace SelsaRen.Log
     public abstract partial class Field
     {
         /// <summary>The field of the kind that the core field's value calls for.</summary>
-        internal static unsafe Field Create(Row row, FieldFactoryWrapperA coreField)
+        internal static unsafe Field Create(Row row, FieldHandle coreField)
         {
             CoreField record = coreField.Record;
             if (!record.IsValid)
@@ -17,7 +17,7 @@ namespace SelsaRen.Log
             if (record.IsNull)
                 return new NullFieldImplementation(row, coreField);
             if (record.Inner != null)
-                return new SqlVariantFieldImplementation(Create(row, new FieldFactoryWrapperA(NativeHeap.NewField(record.Inner))), row, coreField);
+                return new SqlVariantFieldImplementation(Create(row, new FieldHandle(NativeHeap.NewField(record.Inner))), row, coreField);
             switch (record.Value)
             {
                 case bool value: return new ComparableFieldImplementation<bool>(value, row, coreField);

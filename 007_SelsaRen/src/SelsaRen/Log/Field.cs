@@ -609,14 +609,14 @@ namespace SelsaRen.Log
 
         // ThreadLocal
         [NonSerialized, ThreadStatic]
-        private static FieldFactoryWrapperB t_fieldFactory = null;
+        private static FieldFactoryHandle t_fieldFactory = null;
 
         /// <summary>
         /// This native handle is not serialized. It is cleared once both the byte data and a binary
         /// stream exist.
         /// </summary>
         [NonSerialized]
-        private FieldFactoryWrapperA m_coreField;
+        private FieldHandle m_coreField;
 
 		/// <summary>
 		/// A null m_column means "not initialized". The constructor taking a Column sets it at
@@ -740,7 +740,7 @@ namespace SelsaRen.Log
         /// <summary>
         /// The flags below are placeholders until initialization replaces them.
         /// </summary>
-        protected Field(Row row, FieldFactoryWrapperA coreField)
+        protected Field(Row row, FieldHandle coreField)
 		{			
 			m_coreField = coreField;
 			m_row       = row;

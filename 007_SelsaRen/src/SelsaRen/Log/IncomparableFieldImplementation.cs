@@ -34,7 +34,7 @@ namespace SelsaRen.Log
             get { return m_value; }
         }
         
-        internal IncomparableFieldImplementation(IncomparableFieldType value, Row row, FieldFactoryWrapperA coreField)
+        internal IncomparableFieldImplementation(IncomparableFieldType value, Row row, FieldHandle coreField)
 			: base(row, coreField)
 		{
             m_value = value;

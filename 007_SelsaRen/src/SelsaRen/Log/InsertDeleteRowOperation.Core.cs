@@ -7,7 +7,7 @@ namespace SelsaRen.Log
     /// <summary>The half of InsertDeleteRowOperation that reads the rows of the core's operation.</summary>
     public abstract partial class InsertDeleteRowOperation
     {
-        internal unsafe InsertDeleteRowOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
+        internal unsafe InsertDeleteRowOperation(ILogOperationSource source, LogOperationSharedPtr* coreOperation, ITable table,
             LogReadingHint readingHint)
             : base(source, coreOperation, table, readingHint)
         {

@@ -54,7 +54,7 @@ namespace SelsaRen.Log
         /// <param name="coreOperation"></param>
         /// <param name="table"></param>
         /// <param name="readingHint"></param>
-        internal unsafe InsertRowOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
+        internal unsafe InsertRowOperation(ILogOperationSource source, LogOperationSharedPtr* coreOperation, ITable table,
             LogReadingHint readingHint) : base(source, coreOperation, table, readingHint)
         {
         }

@@ -81,7 +81,7 @@ namespace SelsaRen.Common
             }
         }
 
-        private unsafe std.SizedBlock16_022* m_ptr;
+        private unsafe std.RandomReaderSharedPtr* m_ptr;
 
         public void Dispose()
         {

@@ -36,7 +36,7 @@ namespace SelsaRen.Log
         {
         }
 
-        internal NullFieldImplementation(Row row, FieldFactoryWrapperA coreField)
+        internal NullFieldImplementation(Row row, FieldHandle coreField)
             : base(row, coreField)
         {
         }       

@@ -122,7 +122,7 @@ namespace SelsaRen.Log
         {
             var row = new Row(operation, relation, table, coreRow.Slot, coreRow.IsValid);
             foreach (SelsaRen.EngineCore.CoreField coreField in coreRow.Fields)
-                row.Add(Field.Create(row, new SelsaRen.Common.FieldFactoryWrapperA(SelsaRen.EngineCore.NativeHeap.NewField(coreField))));
+                row.Add(Field.Create(row, new SelsaRen.Common.FieldHandle(SelsaRen.EngineCore.NativeHeap.NewField(coreField))));
             return row;
         }
     }

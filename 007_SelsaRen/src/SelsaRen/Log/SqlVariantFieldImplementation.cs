@@ -85,7 +85,7 @@ namespace SelsaRen.Log
             }
         }
         
-        internal SqlVariantFieldImplementation(Field value, Row row, FieldFactoryWrapperA coreField)
+        internal SqlVariantFieldImplementation(Field value, Row row, FieldHandle coreField)
 			: base(row, coreField)
 		{
             m_value = value;            

@@ -93,7 +93,7 @@ namespace SelsaRen.Common
     /// <summary>The half of NativeTableReaderWrapper that owns the core's table reader.</summary>
     public partial class NativeTableReaderWrapper
     {
-        internal unsafe NativeTableReaderWrapper(std.SizedBlock16_024* reader)
+        internal unsafe NativeTableReaderWrapper(std.TableReaderSharedPtr* reader)
         {
             m_ptr = reader;
         }
@@ -105,7 +105,7 @@ namespace SelsaRen.Common
 
         private unsafe void ReleaseNative()
         {
-            std.SizedBlock16_024* ptr = m_ptr;
+            std.TableReaderSharedPtr* ptr = m_ptr;
             m_ptr = null;
             NativeHeap.DeleteHolder(ptr);
         }
@@ -114,7 +114,7 @@ namespace SelsaRen.Common
     /// <summary>The half of NativeLogReaderWrapper that owns the core's random reader.</summary>
     public partial class NativeLogReaderWrapper
     {
-        internal unsafe NativeLogReaderWrapper(std.SizedBlock16_022* reader)
+        internal unsafe NativeLogReaderWrapper(std.RandomReaderSharedPtr* reader)
         {
             m_ptr = reader;
         }
@@ -126,7 +126,7 @@ namespace SelsaRen.Common
 
         private unsafe void ReleaseNative()
         {
-            std.SizedBlock16_022* ptr = m_ptr;
+            std.RandomReaderSharedPtr* ptr = m_ptr;
             m_ptr = null;
             NativeHeap.DeleteHolder(ptr);
         }

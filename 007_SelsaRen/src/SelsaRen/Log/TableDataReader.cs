@@ -546,12 +546,12 @@ namespace SelsaRen.Common
 {
 	public partial class NativeTableReaderWrapper : IDisposable
 	{
-		private unsafe std.SizedBlock16_024* m_ptr;
+		private unsafe std.TableReaderSharedPtr* m_ptr;
 
 		public unsafe void Reset(EngineCore.NativeTableDataReader* ptr)
 		{
 			// Does nothing when no native block exists.
-			std.SizedBlock16_024* block = m_ptr;
+			std.TableReaderSharedPtr* block = m_ptr;
 			if (block != null)
 			{
 				global::Module1.ResetNativeTableDataReader(block, ptr);

@@ -124,7 +124,7 @@ namespace SelsaRen.Log
             return !Equals(m_rowBefore[columnId], m_rowAfter[columnId]);
         }
 
-        internal unsafe UpdateRowOperation(ILogOperationSource source, SizedBlock16_016* coreOperation, ITable table,
+        internal unsafe UpdateRowOperation(ILogOperationSource source, LogOperationSharedPtr* coreOperation, ITable table,
             LogReadingHint readingHint) : base(source, coreOperation, table, readingHint)
         {
             m_coreOperation = new NativeOperationHandle(coreOperation);

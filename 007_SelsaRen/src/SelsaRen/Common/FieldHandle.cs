@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace SelsaRen.Common
 {
-    public unsafe partial class FieldFactoryWrapperA : IDisposable
+    public unsafe partial class FieldHandle : IDisposable
     {
         private void VirtualDisposableConstructorExtension()
         {
