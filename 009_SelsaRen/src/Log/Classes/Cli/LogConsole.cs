@@ -268,7 +268,7 @@ namespace SelsaRen.Log.Classes.Cli
 
                 if (!InitializeExporters())
                 {
-                    LogConsoleHelper.ThrowCliException(7, CliStrings.ValidatingExportSwitches);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, CliStrings.ValidatingExportSwitches);
                 }
 
                 CheckExportPaths();
@@ -387,14 +387,14 @@ namespace SelsaRen.Log.Classes.Cli
 
             if (!TimeSpan.TryParse(hoursSwitch.StringValue, out result))
             {
-                LogConsoleHelper.ThrowCliException(7, string.Format(
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                     CliStrings.ValidatingSwitchHoursFormat, hoursSwitch.AppliedName));
                 return;
             }
 
             if (result.TotalMilliseconds < 0)
             {
-                LogConsoleHelper.ThrowCliException(7, string.Format(
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                     CliStrings.ValidatingSwitchPositiveFormat, hoursSwitch.AppliedName));
                 return;
             }
@@ -706,7 +706,7 @@ namespace SelsaRen.Log.Classes.Cli
                 // A null result means parsing failed; ParseError then holds the reason.
                 if (m_project.LogFilter.FieldComparerItemsToPass == null)
                 {
-                    throw new CliException(7, parser.ParseError);
+                    throw new CliException(CliSwitchCollection.VALIDATION_ERROR, parser.ParseError);
                 }
             }
         }
@@ -838,7 +838,7 @@ namespace SelsaRen.Log.Classes.Cli
                 }
                 else
                 {
-                    HandleError(new CliException(7,
+                    HandleError(new CliException(CliSwitchCollection.VALIDATION_ERROR,
                         string.Format(CliStrings.ErrorTableNotFoundInDb, tableName)));
                 }
             }
@@ -964,7 +964,7 @@ namespace SelsaRen.Log.Classes.Cli
                         break;
 
                     default:
-                        LogConsoleHelper.ThrowCliException(7, string.Format(
+                        LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                             "Export column specified {0} is not valid.", column));
                         break;
                 }
@@ -1128,7 +1128,7 @@ namespace SelsaRen.Log.Classes.Cli
                         }
                         catch (ArgumentException)
                         {
-                            LogConsoleHelper.ThrowCliException(7, string.Format(
+                            LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                                 CliStrings.ExceptionUnknownOperationType, operationType));
                         }
                     }
@@ -1165,7 +1165,7 @@ namespace SelsaRen.Log.Classes.Cli
                 }
                 catch (Exception)
                 {
-                    LogConsoleHelper.ThrowCliException(7, string.Format(
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                         CliStrings.ValidatingSwitchNumber, m_cliSwitches.Spids.AppliedName));
                 }
             }
@@ -1205,7 +1205,7 @@ namespace SelsaRen.Log.Classes.Cli
                 }
                 else
                 {
-                    HandleError(new CliException(7,
+                    HandleError(new CliException(CliSwitchCollection.VALIDATION_ERROR,
                         string.Format(CliStrings.ErrorTableNotFoundInDb, tableName)));
                 }
             }
@@ -1479,7 +1479,7 @@ namespace SelsaRen.Log.Classes.Cli
                     string message = string.Format(CultureInfo.CurrentCulture,
                         CliStrings.ValidatingSwitchIfl, m_cliSwitches.IntermediaryFilesLocation.StringValue);
 
-                    throw new CliException(7, message);
+                    throw new CliException(CliSwitchCollection.VALIDATION_ERROR, message);
                 }
 
                 ApplicationOptions.Instance.IntermediaryDir = Path.GetDirectoryName(ifLocation);
@@ -1634,7 +1634,7 @@ namespace SelsaRen.Log.Classes.Cli
             }
             catch (FormatException)
             {
-                LogConsoleHelper.ThrowCliException(7, string.Format(
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                     CliStrings.ValidatingSwitchTimeFormat, dateSwitch.AppliedName));
                 return DateTime.Now;
             }
@@ -1689,7 +1689,7 @@ namespace SelsaRen.Log.Classes.Cli
                     logSwitches.Username.FullName, logSwitches.Username.ShortName,
                     logSwitches.Password.FullName, logSwitches.Password.ShortName);
 
-                LogConsoleHelper.ThrowCliException(7, fmt);
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
             }
 
             #endregion
@@ -1698,7 +1698,7 @@ namespace SelsaRen.Log.Classes.Cli
 
             if (logSwitches.Database.IsApplied == false && logSwitches.ProjectPath.IsApplied == false)
             {
-                LogConsoleHelper.ThrowCliException(7, CliStrings.ValidatingMissingDatabase);
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, CliStrings.ValidatingMissingDatabase);
             }
 
             if (logSwitches.ExportBaToDatabase.IsApplied || logSwitches.ExportToDatabase.IsApplied)
@@ -1714,12 +1714,12 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.ExportUsername.FullName, logSwitches.ExportUsername.ShortName,
                         logSwitches.ExportPassword.FullName, logSwitches.ExportPassword.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
 
                 if (!logSwitches.ExportDatabase.IsApplied && !logSwitches.ProjectPath.IsApplied)
                 {
-                    LogConsoleHelper.ThrowCliException(7, CliStrings.ValidatingMissingDatabaseExport);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, CliStrings.ValidatingMissingDatabaseExport);
                 }
 
                 // NoHeader and Append have no meaning for a database target, so either one
@@ -1731,7 +1731,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.ExportDatabase.FullName, logSwitches.ExportDatabase.ShortName,
                         logSwitches.ExportBaToDatabase.FullName, logSwitches.ExportBaToDatabase.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
 
                 if (logSwitches.Append.IsApplied)
@@ -1741,7 +1741,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.ExportDatabase.FullName, logSwitches.ExportDatabase.ShortName,
                         logSwitches.ExportBaToDatabase.FullName, logSwitches.ExportBaToDatabase.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
             }
 
@@ -1757,7 +1757,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.NoHeader.FullName, logSwitches.NoHeader.ShortName,
                         logSwitches.XmlFile.FullName, logSwitches.XmlFile.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
 
                 if (logSwitches.Append.IsApplied)
@@ -1766,7 +1766,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.Append.FullName, logSwitches.Append.ShortName,
                         logSwitches.XmlFile.FullName, logSwitches.XmlFile.ShortName);
                     
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
             }
 
@@ -1790,7 +1790,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.NoHeader.FullName, logSwitches.NoHeader.ShortName,
                         logSwitches.HtmlFile.FullName, logSwitches.HtmlFile.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
 
                 if (logSwitches.Append.IsApplied)
@@ -1799,7 +1799,7 @@ namespace SelsaRen.Log.Classes.Cli
                         logSwitches.Append.FullName, logSwitches.Append.ShortName,
                         logSwitches.HtmlFile.FullName, logSwitches.HtmlFile.ShortName);
 
-                    LogConsoleHelper.ThrowCliException(7, fmt);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, fmt);
                 }
             }
 
@@ -1886,7 +1886,7 @@ namespace SelsaRen.Log.Classes.Cli
                     CliStrings.ValidatingSwitchTimeRange, logSwitches.From.AppliedName, logSwitches.From.StringValue,
                     logSwitches.To.AppliedName, logSwitches.To.StringValue);
 
-                LogConsoleHelper.ThrowCliException(7, message);
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, message);
             }
 
             #endregion
@@ -1898,7 +1898,7 @@ namespace SelsaRen.Log.Classes.Cli
                     CliStrings.ValidatingSwitchMinDuration,
                     logSwitches.MinDuration.AppliedName, logSwitches.MinDuration.IntegerValue);
 
-                LogConsoleHelper.ThrowCliException(7, message);
+                LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, message);
             }
 
             var validateExportLocations = true;
@@ -1914,7 +1914,7 @@ namespace SelsaRen.Log.Classes.Cli
                         CliStrings.ErrorProjectFileNotExist,
                         m_cliSwitches.ProjectPath.StringValue);
 
-                    LogConsoleHelper.ThrowCliException(7, message);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, message);
                 }
 
                 int outputCounter = 0;
@@ -1960,7 +1960,7 @@ namespace SelsaRen.Log.Classes.Cli
                     logSwitches.ExportToDatabase.IsApplied == false &&
                     logSwitches.ExportBaToDatabase.IsApplied == false)
                 {
-                    LogConsoleHelper.ThrowCliException(7, CliStrings.ValidatingExportSwitches);
+                    LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, CliStrings.ValidatingExportSwitches);
                 }
             }
 
@@ -1996,7 +1996,7 @@ namespace SelsaRen.Log.Classes.Cli
                             break;
 
                         default:
-                            LogConsoleHelper.ThrowCliException(7, string.Format(
+                            LogConsoleHelper.ThrowCliException(CliSwitchCollection.VALIDATION_ERROR, string.Format(
                                 "Export column specified {0} is not valid.", column));
                             break;
                     }
