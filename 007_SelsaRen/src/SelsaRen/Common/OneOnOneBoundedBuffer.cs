@@ -227,8 +227,7 @@ namespace SelsaRen.Common
                 try
                 {
                     @lock = @lockInner;
-                    IEnumerable<T> retval = DequeueEntireConsumerQueue(@lock, ref dequeuedCount);
-                    return retval;
+                    return DequeueEntireConsumerQueue(@lock, ref dequeuedCount);
                 }
                 finally
                 {

@@ -141,8 +141,7 @@ namespace SelsaRen.Log
 			public virtual unsafe Boolean IsNull ()
 			{
 				BinaryData* ptr = m_data.Ptr;
-				Boolean result = global::Module1.IsBinaryEmpty (ptr);
-				return result;
+				return global::Module1.IsBinaryEmpty (ptr);
 			}
 
 			public virtual IBlobStreamImplementation Clone ()
@@ -161,20 +160,18 @@ namespace SelsaRen.Log
 					{
 						// Two null handles are equal, and a null handle never equals a non-null
 						// one.
-						return dataPtrIsNull ? true : false;
+						return dataPtrIsNull;
 					}
 					if (dataPtrIsNull)
 					{
 						return false;
 					}
 					BinaryData* ptr = target.m_data.Ptr;
-					Boolean result = global::Module1.BinaryEquals (m_data.Ptr, ptr);
-					return result;
+					return global::Module1.BinaryEquals (m_data.Ptr, ptr);
 				}
 				// For other kinds of source the call is handed to the other side, so the
 				// type-specific logic is written only once for each pair of kinds.
-				Boolean result2 = other.Equals (this);
-				return result2;
+				return other.Equals (this);
 			}
 
 			public virtual unsafe int CompareTo (IBlobStreamImplementation other)
@@ -203,8 +200,7 @@ namespace SelsaRen.Log
 						else
 						{
 							BinaryData* ptr = target.m_data.Ptr;
-							int num = global::Module1.CompareBinaries (m_data.Ptr, ptr);
-							result = num;
+							result = global::Module1.CompareBinaries (m_data.Ptr, ptr);
 						}
 					}
 					return result;
@@ -364,15 +360,14 @@ namespace SelsaRen.Log
 					Boolean dataPtrIsNull = target.m_blob.IsNull;
 					if (m_blob.IsNull)
 					{
-						return dataPtrIsNull ? true : false;
+						return dataPtrIsNull;
 					}
 					if (dataPtrIsNull)
 					{
 						return false;
 					}
 					Blob* ptr = target.m_blob.Ptr;
-					Boolean result = global::Module1.BlobEquals (m_blob.Ptr, ptr);
-					return result;
+					return global::Module1.BlobEquals (m_blob.Ptr, ptr);
 				}
 				// A blob and raw binary data have a direct native comparison, so the general
 				// content comparison is skipped for that pair.
@@ -382,19 +377,17 @@ namespace SelsaRen.Log
 					Boolean dataPtrIsNull = target2.IsDataNull;
 					if (m_blob.IsNull)
 					{
-						return dataPtrIsNull ? true : false;
+						return dataPtrIsNull;
 					}
 					if (dataPtrIsNull)
 					{
 						return false;
 					}
-					Boolean result = global::Module1.BlobEqualsBinary (m_blob.Ptr, target2.GetBinaryData ());
-					return result;
+					return global::Module1.BlobEqualsBinary (m_blob.Ptr, target2.GetBinaryData ());
 				}
 				// All other kinds of source fall back to the general comparison of whole-stream
 				// content.
-				Boolean result2 = m_owner.GeneralizedContentCompareTo (other.Owner) == 0;
-				return result2;
+				return m_owner.GeneralizedContentCompareTo (other.Owner) == 0;
 			}
 
 			public virtual unsafe int CompareTo (IBlobStreamImplementation other)
@@ -422,8 +415,7 @@ namespace SelsaRen.Log
 						else
 						{
 							Blob* ptr = target.m_blob.Ptr;
-							int num = global::Module1.CompareBlobs (m_blob.Ptr, ptr);
-							result = num;
+							result = global::Module1.CompareBlobs (m_blob.Ptr, ptr);
 						}
 					}
 					return result;
@@ -450,8 +442,7 @@ namespace SelsaRen.Log
 						}
 						else
 						{
-							int num = global::Module1.CompareBlobToBinary (m_blob.Ptr, target2.GetBinaryData ());
-							result = num;
+							result = global::Module1.CompareBlobToBinary (m_blob.Ptr, target2.GetBinaryData ());
 						}
 					}
 					return result;
@@ -704,20 +695,17 @@ namespace SelsaRen.Log
 
 		internal static unsafe BlobBinaryStream CreateFromCoreBlob (std.NativeBlob* blob)
 		{
-			var result = new BlobBinaryStream (blob);
-			return result;
+			return new BlobBinaryStream (blob);
 		}
 
         internal static unsafe BlobBinaryStream CreateFromField( SelsaRen.Engine.ITable table, std.NativeField* coreField )
         {
-            var result = new BlobBinaryStream( table, coreField );
-            return result;
+            return new BlobBinaryStream( table, coreField );
         }
 
 		internal static BlobBinaryStream CreateFromRowAssociatedData (Row row, Field field)
 		{
-			var result = new BlobBinaryStream (row, field);
-			return result;
+			return new BlobBinaryStream (row, field);
 		}
 
 		private BlobBinaryStream (BlobBinaryStream.IBlobStreamImplementation pImpl, long position)
@@ -748,20 +736,17 @@ namespace SelsaRen.Log
 
 		internal static BlobBinaryStream CreateEmpty ()
 		{
-			var result = new BlobBinaryStream ();
-			return result;
+			return new BlobBinaryStream ();
 		}
 
 		internal static BlobBinaryStream CreateFromByteArray (byte[] data)
 		{
-			var result = new BlobBinaryStream (data);
-			return result;
+			return new BlobBinaryStream (data);
 		}
 
 		internal static unsafe BlobBinaryStream CreateFromBinaryData (BinaryData* data)
 		{
-			var result = new BlobBinaryStream (data);
-			return result;
+			return new BlobBinaryStream (data);
 		}
 
 		private Boolean CompareContentForEquals (BinaryStream other)
@@ -804,11 +789,9 @@ namespace SelsaRen.Log
 			}
 			if (compareForEqualityOnly)
 			{
-				Int32 result = m_pImpl.Equals (stream.m_pImpl) ? 0 : 1;
-				return result;
+				return m_pImpl.Equals (stream.m_pImpl) ? 0 : 1;
 			}
-			Int32 result2 = m_pImpl.CompareTo (stream.m_pImpl);
-			return result2;
+			return m_pImpl.CompareTo (stream.m_pImpl);
 		}
 
 		private BlobBinaryStream.IBlobStreamImplementation m_pImpl;

@@ -38,8 +38,7 @@ namespace SelsaRen.Log.Classes
         public override ExportType Clone()
         {
             // create a new object
-            ExportTypeBeforeAfterDatabase result = new ExportTypeBeforeAfterDatabase(OutputDatabase);
-            return result;
+            return new ExportTypeBeforeAfterDatabase(OutputDatabase);
         }
 
         /// <summary>

@@ -68,8 +68,7 @@ namespace SelsaRen.Log.Classes.VirtualData
             {
                 ushort u1 = Convert.ToUInt16(split[0], 16);
                 uint u2 = Convert.ToUInt32(split[1], 16);
-                TransactionId id = new TransactionId(u1, u2);
-                return id;
+                return new TransactionId(u1, u2);
             }
             catch
             {

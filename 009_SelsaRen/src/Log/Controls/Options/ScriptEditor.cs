@@ -46,8 +46,7 @@ namespace SelsaRen.Log.Controls.Options
                 // stored.
                 if (m_session == null)
                 {
-                    IDatabaseInfo session = new CurrentSession();
-                    return session;
+                    return new CurrentSession();
                 }
 
                 return m_session;
