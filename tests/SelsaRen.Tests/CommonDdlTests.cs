@@ -17,7 +17,7 @@ using Xunit;
 namespace SelsaRen.Tests
 {
     /// <summary>
-    /// The DDL auditing of the common library (005) over the example database Shop: catalog changes in the log become
+    /// The DDL auditing of the common library over the example database Shop: catalog changes in the log become
     /// DDL operations with their scripts; and the rules that rest under it.
     /// </summary>
     public class CommonDdlTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelsaRen.Tests
 {
-    /// <summary>The engine agent as its exe starts it, called through the client side of 004.</summary>
+    /// <summary>The engine agent as its exe starts it, called through its client side in SelsaRen.Engine.Communication.</summary>
     public class EngineAgentTests
     {
         private sealed class RunningAgent : IDisposable

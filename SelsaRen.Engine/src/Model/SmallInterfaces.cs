@@ -6,7 +6,7 @@ using SelsaRen.Common;
 
 namespace SelsaRen.Engine
 {
-    /// <summary>Visits fields; 007's FieldToStringVisitor and FieldToSqlStringVisitor implement it with one Visit per field kind.</summary>
+    /// <summary>Visits fields; the log model's FieldToStringVisitor and FieldToSqlStringVisitor implement it with one Visit per field kind.</summary>
     public interface IFieldVisitor
     {
     }
