@@ -751,7 +751,12 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 }
             }
 
-            tlMain.DataSource = m_dataSource;
+            // The workers queued above may already be adding to the list, so the tree reads it
+            // under their lock.
+            lock (m_lock)
+            {
+                tlMain.DataSource = m_dataSource;
+            }
             RefreshDataSource();
         }
 
