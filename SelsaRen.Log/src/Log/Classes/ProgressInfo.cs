@@ -250,7 +250,7 @@ namespace SelsaRen.Log.Classes
         /// <summary>
         /// Shows the wait form and sets the text below header
         /// </summary>
-        public static void Show(string caption = null, string descrption = null)
+        public static void Show(string caption = null, string description = null)
         {
             // Repeated Show calls only update the text and never open a second form.
             if (!s_splashScreenManager.IsSplashFormVisible)
@@ -258,7 +258,7 @@ namespace SelsaRen.Log.Classes
 
             // Null becomes empty, so text from a previous Show is cleared, not kept.
             s_splashScreenManager.SetWaitFormCaption(caption ?? "");
-            s_splashScreenManager.SetWaitFormDescription(descrption ?? "");
+            s_splashScreenManager.SetWaitFormDescription(description ?? "");
         }
         #endregion
     }

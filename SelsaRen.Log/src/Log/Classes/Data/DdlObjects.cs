@@ -29,7 +29,7 @@ namespace SelsaRen.Log.Classes.Data
 
         #endregion Fields
 
-        #region Constractors
+        #region Constructors
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DdlObjects"/> class.
@@ -44,7 +44,7 @@ namespace SelsaRen.Log.Classes.Data
             m_objectsId = new SortedDictionary<int, DdlObject>();
         }
 
-        #endregion Constractors
+        #endregion Constructors
 
         #region ICollection<DdlObjects> Members
 
