@@ -518,8 +518,7 @@ namespace SelsaRen.Log
 		{
 			if (disposing)
 			{
-				m_closed = true;
-				StopThreads();
+				Close();
 				if (null != m_pImpl)
 				{
 					m_pImpl.Dispose();
