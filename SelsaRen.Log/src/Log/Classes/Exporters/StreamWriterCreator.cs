@@ -27,37 +27,9 @@ namespace SelsaRen.Log.Classes.Exporters
                 return new StreamWriter(Stream.Null);
             }
             
-            // If opening the file fails for any of these reasons, the exception is passed on to
-            // the caller so that it can tell that nothing was written.
-            try
-            {
-                return new StreamWriter(path);
-            }
-            catch(UnauthorizedAccessException)
-            {
-                throw;
-            }
-            catch (ArgumentException)
-            {
-                throw;
-            }
-            catch (DirectoryNotFoundException)
-            {
-                throw;
-            }
-            catch (PathTooLongException)
-            {
-                throw;
-            }
-            catch (IOException)
-            {
-                throw;
-            }            
-            catch (System.Security.SecurityException)
-            {
-                throw;
-            }
-            return new StreamWriter(Stream.Null);
+            // If opening the file fails, the exception is passed on to the caller so that it can
+            // tell that nothing was written.
+            return new StreamWriter(path);
         }
 
         public static StreamWriter Create(String path, Boolean append)
