@@ -586,7 +586,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeGcHandle(cex* a)
+	internal static unsafe void FreeGcHandle(CoreLoggerHandleSlot* a)
 	{
 		// The conversion throws InvalidOperationException on a zero word. After the slot is zeroed
 		// below, a second free throws instead of releasing a handle twice.
@@ -596,7 +596,7 @@ internal partial class Module1
 		*(long*) a = 0L;
 	}
 
-	internal static unsafe cex* AllocateGcHandleForLogger(cex* a, SelsaRen.Log.CoreLogger t)
+	internal static unsafe CoreLoggerHandleSlot* AllocateGcHandleForLogger(CoreLoggerHandleSlot* a, SelsaRen.Log.CoreLogger t)
 	{
 		// A normal handle keeps the logger reachable until FreeGcHandle runs. Every allocation
 		// needs exactly one matching free, or the logger is never collected.
@@ -720,7 +720,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe SelsaRen.Log.FieldFactoryWorker GetFieldFactoryWorker(chh* a)
+	internal static unsafe SelsaRen.Log.FieldFactoryWorker GetFieldFactoryWorker(FieldFactoryWorkerHandleSlot* a)
 	{
 		// Target is cast to FieldFactoryWorker. The handle must still be allocated; a zero word
 		// throws InvalidOperationException.
@@ -731,7 +731,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe void FreeFieldFactoryWorkerHandle(chh* a)
+	internal static unsafe void FreeFieldFactoryWorkerHandle(FieldFactoryWorkerHandleSlot* a)
 	{
 		// The slot is zeroed after the free, so a repeated free throws rather than touching a
 		// stale handle.
@@ -741,7 +741,7 @@ internal partial class Module1
 		*(long*) a = 0L;
 	}
 
-	internal static unsafe chh* AllocateFieldFactoryWorkerHandle(chh* a, SelsaRen.Log.FieldFactoryWorker t)
+	internal static unsafe FieldFactoryWorkerHandleSlot* AllocateFieldFactoryWorkerHandle(FieldFactoryWorkerHandleSlot* a, SelsaRen.Log.FieldFactoryWorker t)
 	{
 		// The worker stays reachable until FreeFieldFactoryWorkerHandle runs.
 		// GetFieldFactoryWorker is valid only between these two calls.

@@ -827,7 +827,7 @@ internal partial class Module1
 	{
 		// The error message is stored before abmf runs, so a failure inside abmf reports this
 		// phase.
-		SetLoadErrorMessage((cvx*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetLoadErrorMessage((ErrorMessageHandleSlot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		abmf();
 	}
 
@@ -837,7 +837,7 @@ internal partial class Module1
 	{
 		// The error message is stored before the handler is added, so a failure while registering
 		// reports this phase.
-		SetLoadErrorMessage((cvx*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+		SetLoadErrorMessage((ErrorMessageHandleSlot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUninitializeHandler(OnModuleUninitialize);
 	}
 
@@ -921,14 +921,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe j.LanguageSupport* AllocateLanguageSupportHandle(j.LanguageSupport* languageSupport)
 	{
-		AllocErrorHandle((cvx*)languageSupport);
+		AllocErrorHandle((ErrorMessageHandleSlot*)languageSupport);
 		return languageSupport;
 	}
 
 	[SecurityCritical]
 	internal static unsafe void FreeLanguageSupportHandle(j.LanguageSupport* languageSupport)
 	{
-		FreeErrorHandle((cvx*)languageSupport);
+		FreeErrorHandle((ErrorMessageHandleSlot*)languageSupport);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -943,7 +943,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetLoadErrorMessage((cvx*)languageSupport, "The C++ module failed to load.\n");
+			SetLoadErrorMessage((ErrorMessageHandleSlot*)languageSupport, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -965,7 +965,7 @@ internal partial class Module1
 			}
 			// The message read here is the last one stored through SetLoadErrorMessage, so it
 			// names the startup phase that failed.
-			ThrowModuleLoadError(GetLoadErrorMessage((cvx*)languageSupport), innerException);
+			ThrowModuleLoadError(GetLoadErrorMessage((ErrorMessageHandleSlot*)languageSupport), innerException);
 		}
 		catch
 		{
@@ -973,12 +973,12 @@ internal partial class Module1
 			{
 				ReleaseLoadFailure(languageSupport, null);
 			}
-			ThrowModuleLoadError(GetLoadErrorMessage((cvx*)languageSupport), null);
+			ThrowModuleLoadError(GetLoadErrorMessage((ErrorMessageHandleSlot*)languageSupport), null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe string GetLoadErrorMessage(cvx* errorHandle)
+	internal static unsafe string GetLoadErrorMessage(ErrorMessageHandleSlot* errorHandle)
 	{
 		// The first 8 bytes of the handle block hold a GCHandle stored as a 64-bit integer by
 		// AllocErrorHandle. The block must be allocated before this is read and not yet freed.
@@ -989,7 +989,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe cvx* SetLoadErrorMessage(cvx* errorHandle, string message)
+	internal static unsafe ErrorMessageHandleSlot* SetLoadErrorMessage(ErrorMessageHandleSlot* errorHandle, string message)
 	{
 		IntPtr value = new IntPtr(*(long*)errorHandle);
 		GCHandle gCHandle = (GCHandle)value;
@@ -1001,7 +1001,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeErrorHandle(cvx* errorHandle)
+	internal static unsafe void FreeErrorHandle(ErrorMessageHandleSlot* errorHandle)
 	{
 		IntPtr value = new IntPtr(*(long*)errorHandle);
 		GCHandle gCHandle = (GCHandle)value;
@@ -1011,7 +1011,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal static unsafe cvx* AllocErrorHandle(cvx* errorHandle)
+	internal static unsafe ErrorMessageHandleSlot* AllocErrorHandle(ErrorMessageHandleSlot* errorHandle)
 	{
 		*(long*)errorHandle = ((IntPtr)GCHandle.Alloc(null)).ToInt64();
 		return errorHandle;

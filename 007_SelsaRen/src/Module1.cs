@@ -6,7 +6,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe SelsaRen.EngineCore.ReaderWrapper* InitHandleSlot(SelsaRen.EngineCore.ReaderWrapper* self)
     {
-        AllocHandle((dj*)self);
+        AllocHandle((RemoteReaderHandleSlot*)self);
         return self;
     }
 
@@ -16,7 +16,7 @@ internal partial class Module1
         // The first 8 bytes of the remote reader are read as the GCHandle slot itself, so the
         // handle must have been allocated and given a target first, or the cast to RemoteReader
         // yields null and OpenFile throws.
-        return GetReaderFromHandle((dj*)(*(long*)(self))).OpenFile();
+        return GetReaderFromHandle((RemoteReaderHandleSlot*)(*(long*)(self))).OpenFile();
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ internal partial class Module1
     /// throw.
     /// </summary>
     [global::System.Security.SecuritySafeCritical]
-    internal static unsafe global::SelsaRen.Engine.RemoteReader GetReaderFromHandle(dj* self)
+    internal static unsafe global::SelsaRen.Engine.RemoteReader GetReaderFromHandle(RemoteReaderHandleSlot* self)
     {
         nint address = new global::System.IntPtr(*(long*)(self));
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)(address);
@@ -36,7 +36,7 @@ internal partial class Module1
 
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
-    internal static unsafe dj* SetReaderInHandle(dj* self, global::SelsaRen.Engine.RemoteReader t)
+    internal static unsafe RemoteReaderHandleSlot* SetReaderInHandle(RemoteReaderHandleSlot* self, global::SelsaRen.Engine.RemoteReader t)
     {
         nint address = new global::System.IntPtr(*(long*)(self));
         global::System.Runtime.InteropServices.GCHandle handle = (global::System.Runtime.InteropServices.GCHandle)(address);
@@ -48,7 +48,7 @@ internal partial class Module1
 
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical]
-    internal static unsafe void FreeHandle(dj* self)
+    internal static unsafe void FreeHandle(RemoteReaderHandleSlot* self)
     {
         // The slot must hold a live handle; freeing an already freed or zero handle throws, which
         // is why the slot is cleared right after.
@@ -62,7 +62,7 @@ internal partial class Module1
 
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecuritySafeCritical]
-    internal static unsafe dj* AllocHandle(dj* self)
+    internal static unsafe RemoteReaderHandleSlot* AllocHandle(RemoteReaderHandleSlot* self)
     {
         // A normal (strong) handle with a null target is allocated, so the reader later stored in
         // it stays rooted until FreeHandle runs.
@@ -133,7 +133,7 @@ internal partial class Module1
     {
         // The handle goes first because the slot lives inside the wrapper, which the delete below
         // may release.
-        FreeHandle((dj*)self);
+        FreeHandle((RemoteReaderHandleSlot*)self);
 
         if ((flags & 1u) != 0u)
         {
@@ -145,7 +145,7 @@ internal partial class Module1
 
     internal static unsafe void FreeWrapperHandle(SelsaRen.EngineCore.ReaderWrapper* self)
     {
-        FreeHandle((dj*)self);
+        FreeHandle((RemoteReaderHandleSlot*)self);
     }
 
     internal static unsafe void NoOpAssign(void* target, void* source)
