@@ -669,7 +669,7 @@ internal partial class Module1
 		return *(TableName**)self;
 	}
 
-	internal unsafe static Table* GetTablePtr(SizedBlock16_034* self)
+	internal unsafe static Table* GetTablePtr(TableSharedPtr* self)
 	{
 		return *(Table**)self;
 	}
@@ -737,13 +737,13 @@ internal partial class Module1
 		return *(SizedBlock24_125**)self;
 	}
 
-	internal unsafe static void NoOpAuf(NativeBlock24N* self, SizedBlock16_034* first, SizedBlock16_034* last)
+	internal unsafe static void NoOpAuf(NativeBlock24N* self, TableSharedPtr* first, TableSharedPtr* last)
 	{
 	}
 
-	internal unsafe static SizedBlock16_034** CastToAuePtrPtr(NativeBlock24Bytes117* self)
+	internal unsafe static TableSharedPtr** CastToAuePtrPtr(NativeBlock24Bytes117* self)
 	{
-		return (SizedBlock16_034**)self;
+		return (TableSharedPtr**)self;
 	}
 
 	internal unsafe static void NoOpBbl(NativeBlock24Bytes117* self, NativeBlock24Bytes117* _Right)
@@ -787,9 +787,9 @@ internal partial class Module1
 	/// <summary>
 	/// _Count times 16 must stay within MaxElementCountAuf.
 	/// </summary>
-	internal unsafe static SizedBlock16_034* AllocateAueNodes(bbj* self, ulong _Count)
+	internal unsafe static TableSharedPtr* AllocateAueNodes(bbj* self, ulong _Count)
 	{
-		return (SizedBlock16_034*)Module1.rrp(_Count, 16UL, true);
+		return (TableSharedPtr*)Module1.rrp(_Count, 16UL, true);
 	}
 
 	internal unsafe static bca* CastToBcaFromBbl(NativeBlock24Bytes117* self)
@@ -822,9 +822,9 @@ internal partial class Module1
 		return 1152921504606846975UL;
 	}
 
-	internal unsafe static SizedBlock16_034* AllocateAueFromBce(bce* self, ulong _Count)
+	internal unsafe static TableSharedPtr* AllocateAueFromBce(bce* self, ulong _Count)
 	{
-		return (SizedBlock16_034*)Module1.rrp(_Count, 16UL, true);
+		return (TableSharedPtr*)Module1.rrp(_Count, 16UL, true);
 	}
 
 	internal unsafe static ulong MaxElementCountBceAlt(bce* self)
@@ -832,7 +832,7 @@ internal partial class Module1
 		return 1152921504606846975UL;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSelf(SizedBlock16_034* _Val)
+	internal unsafe static TableSharedPtr* ReturnAueSelf(TableSharedPtr* _Val)
 	{
 		return _Val;
 	}
@@ -852,7 +852,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static SizedBlock16_034* UninitCopyAueRange(NativeBlock24N* self, SizedBlock16_034* _First, SizedBlock16_034* _Last, SizedBlock16_034* _Ptr)
+	internal unsafe static TableSharedPtr* UninitCopyAueRange(NativeBlock24N* self, TableSharedPtr* _First, TableSharedPtr* _Last, TableSharedPtr* _Ptr)
 	{
 		return Module1.aarq(_First, _Last, _Ptr, (bbj*)self);
 	}
@@ -867,12 +867,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSelfAlt(SizedBlock16_034* _Arg)
+	internal unsafe static TableSharedPtr* ReturnAueSelfAlt(TableSharedPtr* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSelfB(SizedBlock16_034* _Arg)
+	internal unsafe static TableSharedPtr* ReturnAueSelfB(TableSharedPtr* _Arg)
 	{
 		return _Arg;
 	}
@@ -893,23 +893,23 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSource(SizedBlock16_034* _Src)
+	internal unsafe static TableSharedPtr* ReturnAueSource(TableSharedPtr* _Src)
 	{
 		return _Src;
 	}
 
-	internal unsafe static SizedBlock16_034** StoreAuePointer(SizedBlock16_034** _Dest, SizedBlock16_034* _Src)
+	internal unsafe static TableSharedPtr** StoreAuePointer(TableSharedPtr** _Dest, TableSharedPtr* _Src)
 	{
 		*_Dest = _Src;
 		return _Dest;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSelfC(SizedBlock16_034* _Arg)
+	internal unsafe static TableSharedPtr* ReturnAueSelfC(TableSharedPtr* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static SizedBlock16_034* ReturnAueSelfD(SizedBlock16_034* _Arg)
+	internal unsafe static TableSharedPtr* ReturnAueSelfD(TableSharedPtr* _Arg)
 	{
 		return _Arg;
 	}
@@ -1389,7 +1389,7 @@ internal partial class Module1
 	/// target is not checked.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool HasRowPointer(SizedBlock16_030* self)
+	internal unsafe static bool HasRowPointer(RowSharedPtr* self)
 	{
 		int result;
 		if (*(long*)self == 0L)
@@ -1403,17 +1403,17 @@ internal partial class Module1
 		return result != 0;
 	}
 
-	internal unsafe static Row* GetRowPtr(SizedBlock16_030* self)
+	internal unsafe static Row* GetRowPtr(RowSharedPtr* self)
 	{
 		return *(Row**)self;
 	}
 
-	internal unsafe static RowHistory* GetRowHistoryPtr(SizedBlock16_031* self)
+	internal unsafe static RowHistory* GetRowHistoryPtr(RowHistorySharedPtr* self)
 	{
 		return *(RowHistory**)self;
 	}
 
-	internal unsafe static RowHistory* GetRowHistoryPtrAlt(SizedBlock16_031* self)
+	internal unsafe static RowHistory* GetRowHistoryPtrAlt(RowHistorySharedPtr* self)
 	{
 		return *(RowHistory**)self;
 	}
@@ -1441,27 +1441,27 @@ internal partial class Module1
 		return *(LogOperation**)self;
 	}
 
-	internal unsafe static Transaction* GetTransactionPtr(SizedBlock16_036* self)
+	internal unsafe static Transaction* GetTransactionPtr(TransactionSharedPtr* self)
 	{
 		return *(Transaction**)self;
 	}
 
-	internal unsafe static Transaction* GetTransactionPtrAlt(SizedBlock16_036* self)
+	internal unsafe static Transaction* GetTransactionPtrAlt(TransactionSharedPtr* self)
 	{
 		return *(Transaction**)self;
 	}
 
-	internal unsafe static Transaction* GetTransactionPtrB(SizedBlock16_036* self)
+	internal unsafe static Transaction* GetTransactionPtrB(TransactionSharedPtr* self)
 	{
 		return *(Transaction**)self;
 	}
 
-	internal unsafe static SysUser* GetSysUserPtr(SizedBlock16_033* self)
+	internal unsafe static SysUser* GetSysUserPtr(SysUserSharedPtr* self)
 	{
 		return *(SysUser**)self;
 	}
 
-	internal unsafe static SysUser* GetSysUserPtrAlt(SizedBlock16_033* self)
+	internal unsafe static SysUser* GetSysUserPtrAlt(SysUserSharedPtr* self)
 	{
 		return *(SysUser**)self;
 	}
@@ -1475,7 +1475,7 @@ internal partial class Module1
 		return *(int*)self == 2;
 	}
 
-	internal unsafe static Page* GetPagePtr(SizedBlock16_027* self)
+	internal unsafe static Page* GetPagePtr(PageSharedPtr* self)
 	{
 		return *(Page**)self;
 	}

@@ -260,7 +260,7 @@ internal static unsafe partial class Module1 {
             return *(long*)value;
         }
 
-        internal static unsafe SelsaRen.Log.FieldFactory* GetFieldFactoryA(std.SizedBlock16_038* block)
+        internal static unsafe SelsaRen.Log.FieldFactory* GetFieldFactoryA(std.FieldFactorySharedPtr* block)
         {
             return (SelsaRen.Log.FieldFactory*)*(long*)block;
         }

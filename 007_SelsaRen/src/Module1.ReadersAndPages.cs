@@ -68,7 +68,7 @@ internal partial class Module1
 		return new SelsaRen.Common.bhb(ptr);
 	}
 
-	internal static unsafe std.SizedBlock16_031* IdentityCtuPointer(std.SizedBlock16_031* _Arg)
+	internal static unsafe std.RowHistorySharedPtr* IdentityCtuPointer(std.RowHistorySharedPtr* _Arg)
 	{
 		return _Arg;
 	}

@@ -938,7 +938,7 @@ internal partial class Module1
         return hr;
     }
 
-    internal unsafe static SelsaRen.EngineCore.LogSourceSequentialReader* ReadLogSourceReader(std.SizedBlock16_023* holder)
+    internal unsafe static SelsaRen.EngineCore.LogSourceSequentialReader* ReadLogSourceReader(std.SequentialReaderSharedPtr* holder)
     {
         // The holder's first 8 bytes are the reader pointer.
         return (SelsaRen.EngineCore.LogSourceSequentialReader*)(*(long*)holder);
@@ -1013,7 +1013,7 @@ internal partial class Module1
         return target;
     }
 
-    internal unsafe static SelsaRen.EngineCore.LogSource* ReadLogSource(std.SizedBlock16_021* holder)
+    internal unsafe static SelsaRen.EngineCore.LogSource* ReadLogSource(std.LogSourceSharedPtr* holder)
     {
         // The holder's first 8 bytes are the log source pointer.
         return (SelsaRen.EngineCore.LogSource*)(*(long*)holder);

@@ -1095,7 +1095,7 @@ internal partial class Module1
         return CompareStrings(_Left, _Right) < 0;
     }
 
-    internal static unsafe std.SizedBlock16_021* PassThroughNk(std.SizedBlock16_021* _Arg)
+    internal static unsafe std.LogSourceSharedPtr* PassThroughNk(std.LogSourceSharedPtr* _Arg)
     {
         return _Arg;
     }
@@ -1151,7 +1151,7 @@ internal partial class Module1
     /// <summary>
     /// Wraps the native record in a RawLogRecord.
     /// </summary>
-    internal static unsafe SelsaRen.Common.RawLogRecord WrapBha(std.SizedBlock16_030* ptr)
+    internal static unsafe SelsaRen.Common.RawLogRecord WrapBha(std.RowSharedPtr* ptr)
     {
         return new SelsaRen.Common.RawLogRecord(ptr);
     }
