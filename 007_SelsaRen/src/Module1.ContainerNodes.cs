@@ -1485,12 +1485,12 @@ internal partial class Module1
 		return *(StringHandle**)self;
 	}
 
-	internal unsafe static RowHistory* GetRowHistoryPtrB(cub* self)
+	internal unsafe static RowHistory* GetRowHistoryPtrB(RowHistoryHolder* self)
 	{
 		return *(RowHistory**)self;
 	}
 
-	internal unsafe static Transaction* GetTransactionPtrC(cuc* self)
+	internal unsafe static Transaction* GetTransactionPtrC(TransactionHolder* self)
 	{
 		return *(Transaction**)self;
 	}

@@ -19,12 +19,12 @@ internal partial class Module1
 		return *(SelsaRen.EngineCore.LogSourceRandomReader**)holder;
 	}
 
-	internal static unsafe SelsaRen.EngineCore.Page* GetPagePointer(std.bba* holder)
+	internal static unsafe SelsaRen.EngineCore.Page* GetPagePointer(std.PageHolder* holder)
 	{
 		return *(SelsaRen.EngineCore.Page**)holder;
 	}
 
-	internal static unsafe SelsaRen.EngineCore.LogSourceRandomReader* GetReaderFromCui(std.cui* holder)
+	internal static unsafe SelsaRen.EngineCore.LogSourceRandomReader* GetReaderFromRandomReaderHolder(std.RandomReaderHolder* holder)
 	{
 		return *(SelsaRen.EngineCore.LogSourceRandomReader**)holder;
 	}
@@ -328,7 +328,7 @@ internal partial class Module1
 		rst((SelsaRen.Common.Win.MappedFile.Offset*)iterator);
 	}
 
-	internal static unsafe SelsaRen.EngineCore.SysUser* GetSysUserPointer(std.brc* holder)
+	internal static unsafe SelsaRen.EngineCore.SysUser* GetSysUserPointer(std.SysUserHolder* holder)
 	{
 		return *(SelsaRen.EngineCore.SysUser**)holder;
 	}
