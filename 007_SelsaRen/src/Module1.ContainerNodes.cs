@@ -24,9 +24,9 @@ internal partial class Module1
 		return *(long*)self == *(long*)_Right;
 	}
 
-	internal unsafe static NativeBlock8Bytes12* InitCrsNode(NativeBlock8Bytes12* self, NativeBlock64Bytes37* _Pnode, NativeBlock16Bytes67* _Plist)
+	internal unsafe static NativeBlock8Bytes12* InitCrsNode(NativeBlock8Bytes12* self, StringTreeNode* _Pnode, NativeBlock16Bytes67* _Plist)
 	{
-		*(NativeBlock64Bytes37**)self = _Pnode;
+		*(StringTreeNode**)self = _Pnode;
 		return self;
 	}
 
@@ -43,9 +43,9 @@ internal partial class Module1
 		return other;
 	}
 
-	internal unsafe static NativeBlock64Bytes37** CastToNodePtrPtr(NativeBlock16Bytes7* self)
+	internal unsafe static StringTreeNode** CastToNodePtrPtr(NativeBlock16Bytes7* self)
 	{
-		return (NativeBlock64Bytes37**)self;
+		return (StringTreeNode**)self;
 	}
 
 	internal unsafe static NativeBlock16Bytes67* CastToCsmFromCso(NativeBlock16Bytes7* self)
@@ -70,9 +70,9 @@ internal partial class Module1
 		Module1.rsc(ptr, 1UL, 64UL);
 	}
 
-	internal unsafe static NativeBlock64Bytes37** GetHeadNodePtr(crt* self)
+	internal unsafe static StringTreeNode** GetHeadNodePtr(crt* self)
 	{
-		return *(NativeBlock64Bytes37***)self;
+		return *(StringTreeNode***)self;
 	}
 
 	/// <summary>
@@ -105,9 +105,9 @@ internal partial class Module1
 		return (csf*)self;
 	}
 
-	internal unsafe static NativeBlock8Bytes52* InitCshNode(NativeBlock8Bytes52* self, NativeBlock64Bytes37* _Pnode, NativeBlock16Bytes67* _Plist)
+	internal unsafe static NativeBlock8Bytes52* InitCshNode(NativeBlock8Bytes52* self, StringTreeNode* _Pnode, NativeBlock16Bytes67* _Plist)
 	{
-		*(NativeBlock64Bytes37**)self = _Pnode;
+		*(StringTreeNode**)self = _Pnode;
 		return self;
 	}
 
@@ -164,9 +164,9 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static NativeBlock64Bytes37** CastToNodePtrPtrAlt(NativeBlock16Bytes7* self)
+	internal unsafe static StringTreeNode** CastToNodePtrPtrAlt(NativeBlock16Bytes7* self)
 	{
-		return (NativeBlock64Bytes37**)self;
+		return (StringTreeNode**)self;
 	}
 
 	internal unsafe static NativeBlock16Bytes67* CastToCsmFromCsoAlt(NativeBlock16Bytes7* self)
@@ -174,15 +174,15 @@ internal partial class Module1
 		return (NativeBlock16Bytes67*)self;
 	}
 
-	internal unsafe static void FreeSingleNode(NativeBlock16Bytes7* self, NativeBlock64Bytes37* _Pnode)
+	internal unsafe static void FreeSingleNode(NativeBlock16Bytes7* self, StringTreeNode* _Pnode)
 	{
 		void* ptr = _Pnode;
 		Module1.rsc(ptr, 1UL, 64UL);
 	}
 
-	internal unsafe static NativeBlock64Bytes37** CastNodeToPtrPtr(NativeBlock64Bytes37* _Pnode)
+	internal unsafe static StringTreeNode** CastNodeToPtrPtr(StringTreeNode* _Pnode)
 	{
-		return (NativeBlock64Bytes37**)_Pnode;
+		return (StringTreeNode**)_Pnode;
 	}
 
 	internal unsafe static csf* CastToCsfFromCspAlt(csp* self)
@@ -205,16 +205,16 @@ internal partial class Module1
 		return (NativeBlock16Bytes67*)self;
 	}
 
-	internal unsafe static NativeBlock64Bytes37** CastNodeToPtrPtrAlt(NativeBlock64Bytes37* _Pnode)
+	internal unsafe static StringTreeNode** CastNodeToPtrPtrAlt(StringTreeNode* _Pnode)
 	{
-		return (NativeBlock64Bytes37**)_Pnode;
+		return (StringTreeNode**)_Pnode;
 	}
 
 	/// <summary>
 	/// _Count must equal the count passed when the block was allocated, because the allocator is
 	/// handed count and size again.
 	/// </summary>
-	internal unsafe static void DeallocateNodeArray(csn* self, NativeBlock64Bytes37* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateNodeArray(csn* self, StringTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 64UL);
@@ -243,9 +243,9 @@ internal partial class Module1
 		*(long*)self = (long)Module1.aajq(self);
 	}
 
-	internal unsafe static NativeBlock64Bytes37* GetCshNodePtr(NativeBlock8Bytes52* self)
+	internal unsafe static StringTreeNode* GetCshNodePtr(NativeBlock8Bytes52* self)
 	{
-		return *(NativeBlock64Bytes37**)self;
+		return *(StringTreeNode**)self;
 	}
 
 	internal unsafe static csn* CastToCsnFromCssAlt(Block16Slot016* self)
@@ -253,7 +253,7 @@ internal partial class Module1
 		return (csn*)self;
 	}
 
-	internal unsafe static void DeallocateCsuNodes(csu* self, NativeBlock64Bytes37* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateCsuNodes(csu* self, StringTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 64UL);
@@ -263,32 +263,32 @@ internal partial class Module1
 	/// This reads the node address from the first word of self and offsets it by 8 bytes. It
 	/// assumes the stored pointer is non-null, and a null head yields address 8 instead of failing.
 	/// </summary>
-	internal unsafe static NativeBlock64Bytes37** GetHeadPlus8(crt* self)
+	internal unsafe static StringTreeNode** GetHeadPlus8(crt* self)
 	{
-		return (NativeBlock64Bytes37**)((*(long*)self) + 8L);
+		return (StringTreeNode**)((*(long*)self) + 8L);
 	}
 
 	/// <summary>
 	/// This offsets the node address by 16 bytes, the slot after GetHeadPlus8; the layout of the
 	/// 64-byte node fixes both offsets.
 	/// </summary>
-	internal unsafe static NativeBlock64Bytes37** GetHeadPlus16(crt* self)
+	internal unsafe static StringTreeNode** GetHeadPlus16(crt* self)
 	{
-		return (NativeBlock64Bytes37**)((*(long*)self) + 16L);
+		return (StringTreeNode**)((*(long*)self) + 16L);
 	}
 
 	/// <summary>
 	/// The count is multiplied by the 64-byte node size inside rrp, so _Count must not exceed
 	/// MaxElementCountCrt or the byte size overflows.
 	/// </summary>
-	internal unsafe static NativeBlock64Bytes37* AllocateNodes(csn* self, ulong _Count)
+	internal unsafe static StringTreeNode* AllocateNodes(csn* self, ulong _Count)
 	{
-		return (NativeBlock64Bytes37*)Module1.rrp(_Count, 64UL, true);
+		return (StringTreeNode*)Module1.rrp(_Count, 64UL, true);
 	}
 
-	internal unsafe static NativeBlock64Bytes37* AllocateCsuNodes(csu* self, ulong _Count)
+	internal unsafe static StringTreeNode* AllocateCsuNodes(csu* self, ulong _Count)
 	{
-		return (NativeBlock64Bytes37*)Module1.rrp(_Count, 64UL, true);
+		return (StringTreeNode*)Module1.rrp(_Count, 64UL, true);
 	}
 
 	/// <summary>
@@ -323,12 +323,12 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static NativeBlock64Bytes37** ReturnNodePtrPtr(NativeBlock64Bytes37** _Val)
+	internal unsafe static StringTreeNode** ReturnNodePtrPtr(StringTreeNode** _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static void NoOpCsnPtr(csn* self, NativeBlock64Bytes37** _Ptr)
+	internal unsafe static void NoOpCsnPtr(csn* self, StringTreeNode** _Ptr)
 	{
 	}
 
@@ -354,7 +354,7 @@ internal partial class Module1
 	/// A null destination is skipped silently; the source is still assumed non-null and is read
 	/// only when the destination exists.
 	/// </summary>
-	internal unsafe static void CopyNodePointerIfNotNull(csn* self, NativeBlock64Bytes37** _Ptr, NativeBlock64Bytes37** value)
+	internal unsafe static void CopyNodePointerIfNotNull(csn* self, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -402,7 +402,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void NoOpCsuPtr(csu* _Al, NativeBlock64Bytes37** _Ptr)
+	internal unsafe static void NoOpCsuPtr(csu* _Al, StringTreeNode** _Ptr)
 	{
 	}
 
@@ -416,12 +416,12 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static NativeBlock64Bytes37** ReturnNodePtrPtrB(NativeBlock64Bytes37** _Arg)
+	internal unsafe static StringTreeNode** ReturnNodePtrPtrB(StringTreeNode** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void CopyCsuPointerIfNotNull(csu* _Al, NativeBlock64Bytes37** _Ptr, NativeBlock64Bytes37** value)
+	internal unsafe static void CopyCsuPointerIfNotNull(csu* _Al, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -492,11 +492,11 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void NoOpCsuPtrAlt(csu* self, NativeBlock64Bytes37** _Ptr)
+	internal unsafe static void NoOpCsuPtrAlt(csu* self, StringTreeNode** _Ptr)
 	{
 	}
 
-	internal unsafe static void CopyCsuPointerIfNotNullAlt(csu* self, NativeBlock64Bytes37** _Ptr, NativeBlock64Bytes37** value)
+	internal unsafe static void CopyCsuPointerIfNotNullAlt(csu* self, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -545,7 +545,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static NativeBlock64Bytes37* EmplaceCaAt(crt* self, NilTag nil, StringHandle* _Val)
+	internal unsafe static StringTreeNode* EmplaceCaAt(crt* self, NilTag nil, StringHandle* _Val)
 	{
 		return Module1.aaoa((NativeBlock16Bytes7*)self, _Val);
 	}
@@ -560,7 +560,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static NativeBlock64Bytes37* ConstructCopyAt(crt* self, StringHandle* _Val, crt._Copy_tag copyTag, ConstructTag2 constructTag)
+	internal unsafe static StringTreeNode* ConstructCopyAt(crt* self, StringHandle* _Val, crt._Copy_tag copyTag, ConstructTag2 constructTag)
 	{
 		return Module1.aaoc((NativeBlock16Bytes7*)self, _Val);
 	}
@@ -594,7 +594,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void FreeNodeSingle(NativeBlock16Bytes7* self, NativeBlock64Bytes37* _Pnode)
+	internal unsafe static void FreeNodeSingle(NativeBlock16Bytes7* self, StringTreeNode* _Pnode)
 	{
 		void* ptr = _Pnode;
 		Module1.rsc(ptr, 1UL, 64UL);
@@ -969,15 +969,15 @@ internal partial class Module1
 		return *(long*)self == *(long*)_Right;
 	}
 
-	internal unsafe static NativeBlock8Bytes10* InitNsNode(NativeBlock8Bytes10* self, NativeBlock32Bytes35* _Pnode, NativeBlock16Bytes65* _Plist)
+	internal unsafe static NativeBlock8Bytes10* InitNsNode(NativeBlock8Bytes10* self, IntTreeNode* _Pnode, NativeBlock16Bytes65* _Plist)
 	{
-		*(NativeBlock32Bytes35**)self = _Pnode;
+		*(IntTreeNode**)self = _Pnode;
 		return self;
 	}
 
-	internal unsafe static NativeBlock32Bytes35** CastToXjPtrPtr(NativeBlock16Bytes5* self)
+	internal unsafe static IntTreeNode** CastToXjPtrPtr(NativeBlock16Bytes5* self)
 	{
-		return (NativeBlock32Bytes35**)self;
+		return (IntTreeNode**)self;
 	}
 
 	internal unsafe static NativeBlock16Bytes65* CastToZkFromVo(NativeBlock16Bytes5* self)
@@ -994,14 +994,14 @@ internal partial class Module1
 		Module1.rsc(ptr, 1UL, 32UL);
 	}
 
-	internal unsafe static NativeBlock32Bytes35** GetXjPtrPtrFromSp(sp* self)
+	internal unsafe static IntTreeNode** GetXjPtrPtrFromSp(sp* self)
 	{
-		return *(NativeBlock32Bytes35***)self;
+		return *(IntTreeNode***)self;
 	}
 
-	internal unsafe static NativeBlock8Bytes50* InitZxNode(NativeBlock8Bytes50* self, NativeBlock32Bytes35* _Pnode, NativeBlock16Bytes65* _Plist)
+	internal unsafe static NativeBlock8Bytes50* InitZxNode(NativeBlock8Bytes50* self, IntTreeNode* _Pnode, NativeBlock16Bytes65* _Plist)
 	{
-		*(NativeBlock32Bytes35**)self = _Pnode;
+		*(IntTreeNode**)self = _Pnode;
 		return self;
 	}
 
@@ -1015,9 +1015,9 @@ internal partial class Module1
 		return (NativeBlock16Bytes65*)self;
 	}
 
-	internal unsafe static NativeBlock32Bytes35** CastToXjPtrPtrAlt(NativeBlock16Bytes5* self)
+	internal unsafe static IntTreeNode** CastToXjPtrPtrAlt(NativeBlock16Bytes5* self)
 	{
-		return (NativeBlock32Bytes35**)self;
+		return (IntTreeNode**)self;
 	}
 
 	internal unsafe static xk* CastToXkFromVo(NativeBlock16Bytes5* self)
@@ -1025,15 +1025,15 @@ internal partial class Module1
 		return (xk*)self;
 	}
 
-	internal unsafe static void FreeVoSingleNode(NativeBlock16Bytes5* self, NativeBlock32Bytes35* _Pnode)
+	internal unsafe static void FreeVoSingleNode(NativeBlock16Bytes5* self, IntTreeNode* _Pnode)
 	{
 		void* ptr = _Pnode;
 		Module1.rsc(ptr, 1UL, 32UL);
 	}
 
-	internal unsafe static NativeBlock32Bytes35** CastXjToPtrPtr(NativeBlock32Bytes35* _Pnode)
+	internal unsafe static IntTreeNode** CastXjToPtrPtr(IntTreeNode* _Pnode)
 	{
-		return (NativeBlock32Bytes35**)_Pnode;
+		return (IntTreeNode**)_Pnode;
 	}
 
 	internal unsafe static xk* CastToXkFromZj(Block16Slot014* self)
@@ -1041,12 +1041,12 @@ internal partial class Module1
 		return (xk*)self;
 	}
 
-	internal unsafe static NativeBlock32Bytes35** CastXjToPtrPtrAlt(NativeBlock32Bytes35* _Pnode)
+	internal unsafe static IntTreeNode** CastXjToPtrPtrAlt(IntTreeNode* _Pnode)
 	{
-		return (NativeBlock32Bytes35**)_Pnode;
+		return (IntTreeNode**)_Pnode;
 	}
 
-	internal unsafe static void DeallocateXjNodes(xk* self, NativeBlock32Bytes35* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateXjNodes(xk* self, IntTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 32UL);
@@ -1071,9 +1071,9 @@ internal partial class Module1
 		*(long*)self = (long)Module1.aaul(self);
 	}
 
-	internal unsafe static NativeBlock32Bytes35* GetXjFromZx(NativeBlock8Bytes50* self)
+	internal unsafe static IntTreeNode* GetXjFromZx(NativeBlock8Bytes50* self)
 	{
-		return *(NativeBlock32Bytes35**)self;
+		return *(IntTreeNode**)self;
 	}
 
 	internal unsafe static Block16Slot014* CastToZjFromZiAlt(Block16Slot050* self)
@@ -1091,7 +1091,7 @@ internal partial class Module1
 		return (NativeBlock16Bytes65*)self;
 	}
 
-	internal unsafe static void DeallocateAcjNodes(acj* self, NativeBlock32Bytes35* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateAcjNodes(acj* self, IntTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 32UL);
@@ -1101,27 +1101,27 @@ internal partial class Module1
 	/// This gives an 8-byte offset into the 32-byte node addressed by the first word of self. A
 	/// null head yields address 8.
 	/// </summary>
-	internal unsafe static NativeBlock32Bytes35** GetXjPtrPlus8(sp* self)
+	internal unsafe static IntTreeNode** GetXjPtrPlus8(sp* self)
 	{
-		return (NativeBlock32Bytes35**)((*(long*)self) + 8L);
+		return (IntTreeNode**)((*(long*)self) + 8L);
 	}
 
-	internal unsafe static NativeBlock32Bytes35** GetXjPtrPlus16(sp* self)
+	internal unsafe static IntTreeNode** GetXjPtrPlus16(sp* self)
 	{
-		return (NativeBlock32Bytes35**)((*(long*)self) + 16L);
+		return (IntTreeNode**)((*(long*)self) + 16L);
 	}
 
 	/// <summary>
 	/// _Count times 32 must stay within MaxElementCountSp to avoid overflow.
 	/// </summary>
-	internal unsafe static NativeBlock32Bytes35* AllocateXjNodes(xk* self, ulong _Count)
+	internal unsafe static IntTreeNode* AllocateXjNodes(xk* self, ulong _Count)
 	{
-		return (NativeBlock32Bytes35*)Module1.rrp(_Count, 32UL, true);
+		return (IntTreeNode*)Module1.rrp(_Count, 32UL, true);
 	}
 
-	internal unsafe static NativeBlock32Bytes35* AllocateAcjXjNodes(acj* self, ulong _Count)
+	internal unsafe static IntTreeNode* AllocateAcjXjNodes(acj* self, ulong _Count)
 	{
-		return (NativeBlock32Bytes35*)Module1.rrp(_Count, 32UL, true);
+		return (IntTreeNode*)Module1.rrp(_Count, 32UL, true);
 	}
 
 	internal unsafe static ago* InsertIntAt(sp* self, ago* result, int* _Val)
@@ -1149,12 +1149,12 @@ internal partial class Module1
 		*_Right = temp;
 	}
 
-	internal unsafe static NativeBlock32Bytes35** ReturnXjPtrPtr(NativeBlock32Bytes35** _Val)
+	internal unsafe static IntTreeNode** ReturnXjPtrPtr(IntTreeNode** _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static void NoOpXkPtr(xk* self, NativeBlock32Bytes35** _Ptr)
+	internal unsafe static void NoOpXkPtr(xk* self, IntTreeNode** _Ptr)
 	{
 	}
 
@@ -1162,7 +1162,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void CopyXjPointerIfNotNull(xk* self, NativeBlock32Bytes35** _Ptr, NativeBlock32Bytes35** value)
+	internal unsafe static void CopyXjPointerIfNotNull(xk* self, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1185,7 +1185,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void NoOpAcjPtr(acj* _Al, NativeBlock32Bytes35** _Ptr)
+	internal unsafe static void NoOpAcjPtr(acj* _Al, IntTreeNode** _Ptr)
 	{
 	}
 
@@ -1198,12 +1198,12 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static NativeBlock32Bytes35** ReturnXjPtrPtrB(NativeBlock32Bytes35** _Arg)
+	internal unsafe static IntTreeNode** ReturnXjPtrPtrB(IntTreeNode** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void CopyAcjPointerIfNotNull(acj* _Al, NativeBlock32Bytes35** _Ptr, NativeBlock32Bytes35** value)
+	internal unsafe static void CopyAcjPointerIfNotNull(acj* _Al, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1231,7 +1231,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void NoOpAcjPtrAlt(acj* self, NativeBlock32Bytes35** _Ptr)
+	internal unsafe static void NoOpAcjPtrAlt(acj* self, IntTreeNode** _Ptr)
 	{
 	}
 
@@ -1239,7 +1239,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void CopyAcjPointerIfNotNullAlt(acj* self, NativeBlock32Bytes35** _Ptr, NativeBlock32Bytes35** value)
+	internal unsafe static void CopyAcjPointerIfNotNullAlt(acj* self, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1281,7 +1281,7 @@ internal partial class Module1
 		return 576460752303423487UL;
 	}
 
-	internal unsafe static NativeBlock32Bytes35* EmplaceIntAt(sp* self, NilTag nil, int* _Val)
+	internal unsafe static IntTreeNode* EmplaceIntAt(sp* self, NilTag nil, int* _Val)
 	{
 		return Module1.aawz((NativeBlock16Bytes5*)self, _Val);
 	}
@@ -1296,7 +1296,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void FreeVoSingleNodeB(NativeBlock16Bytes5* self, NativeBlock32Bytes35* _Pnode)
+	internal unsafe static void FreeVoSingleNodeB(NativeBlock16Bytes5* self, IntTreeNode* _Pnode)
 	{
 		void* ptr = _Pnode;
 		Module1.rsc(ptr, 1UL, 32UL);

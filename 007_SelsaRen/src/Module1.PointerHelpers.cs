@@ -8,7 +8,7 @@ internal partial class Module1
     return _Self;
   }
 
-  internal static unsafe void ReleaseListNode(std.NativeBlock16Bytes8* _List, std.NativeBlock32Bytes48* _Pnode)
+  internal static unsafe void ReleaseListNode(std.NativeBlock16Bytes8* _List, std.UintTreeNode* _Pnode)
   {
     // The size passed here must match the 32-byte element size used when the node was allocated.
     Deallocate((void*)_Pnode, 1ul, 32ul);

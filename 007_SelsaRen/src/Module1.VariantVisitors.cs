@@ -1034,7 +1034,7 @@ internal partial class Module1
         return (std.TreeNodeValue*)(*(long*)iterator + 32L);
     }
 
-    internal unsafe static std.NativeBlock8Bytes31* SetIteratorNode(std.NativeBlock8Bytes31* iterator, std.NativeBlock120Bytes45* _Pnode, std.NativeBlock16Bytes75* _Plist)
+    internal unsafe static std.NativeBlock8Bytes31* SetIteratorNode(std.NativeBlock8Bytes31* iterator, std.StringKeyTreeNode* _Pnode, std.NativeBlock16Bytes75* _Plist)
     {
         *(long*)iterator = (long)_Pnode;
         return iterator;
@@ -1061,9 +1061,9 @@ internal partial class Module1
         return (std.TreeNodeValue*)(*(long*)node + 32L);
     }
 
-    internal unsafe static std.NativeBlock120Bytes45** AsTreeNodeHandle(std.NativeBlock16Bytes1* storage)
+    internal unsafe static std.StringKeyTreeNode** AsTreeNodeHandle(std.NativeBlock16Bytes1* storage)
     {
-        return (std.NativeBlock120Bytes45**)storage;
+        return (std.StringKeyTreeNode**)storage;
     }
 
     internal unsafe static std.NativeBlock16Bytes75* AsTreeListHandle(std.NativeBlock16Bytes1* storage)
@@ -1077,9 +1077,9 @@ internal partial class Module1
         DeallocateBlock(*(long*)storage, 1uL, 120uL);
     }
 
-    internal unsafe static std.NativeBlock120Bytes45** ReadTreeNodeHandle(std.TreeConstIterator* iterator)
+    internal unsafe static std.StringKeyTreeNode** ReadTreeNodeHandle(std.TreeConstIterator* iterator)
     {
-        return (std.NativeBlock120Bytes45**)(*(long*)iterator);
+        return (std.StringKeyTreeNode**)(*(long*)iterator);
     }
 
     internal unsafe static void CopySourceProperties(std.SizedBlock24_082* target, SelsaRen.EngineCore.SourceProperties* source, SelsaRen.EngineCore.SourceProperties* destination)

@@ -1018,9 +1018,9 @@ internal partial class Module1
         return (global::SelsaRen.EngineCore.DatabaseConnection*)(*(long*)(self));
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** GetNodeHeadSlot(std.NativeBlock16Bytes8* self)
+    internal static unsafe std.UintTreeNode** GetNodeHeadSlot(std.NativeBlock16Bytes8* self)
     {
-        return (std.NativeBlock32Bytes48**)(self);
+        return (std.UintTreeNode**)(self);
     }
 
     internal static unsafe std.ValuePointer* CastToNodeContainer(std.NativeBlock16Bytes8* self)
@@ -1038,7 +1038,7 @@ internal partial class Module1
         return (std.VectorBase*)(self);
     }
 
-    internal static unsafe void DeallocateNodeAt(std.NativeBlock16Bytes8* self, std.NativeBlock32Bytes48* _Pnode)
+    internal static unsafe void DeallocateNodeAt(std.NativeBlock16Bytes8* self, std.UintTreeNode* _Pnode)
     {
         rsc(_Pnode, 1ul, 32ul);
     }
@@ -1087,13 +1087,13 @@ internal partial class Module1
         return (byte)((*(long*)(self) == *(long*)(_Right)) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.NativeBlock8Bytes23* InitIteratorFromNode(std.NativeBlock8Bytes23* self, std.NativeBlock32Bytes48* _Pnode, std.NativeBlock16Bytes78* _Plist)
+    internal static unsafe std.NativeBlock8Bytes23* InitIteratorFromNode(std.NativeBlock8Bytes23* self, std.UintTreeNode* _Pnode, std.NativeBlock16Bytes78* _Plist)
     {
         *(long*)(self) = (long)_Pnode;
         return self;
     }
 
-    internal static unsafe void DeallocateNodeBlock(std.ValuePointer* self, std.NativeBlock32Bytes48* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateNodeBlock(std.ValuePointer* self, std.UintTreeNode* _Ptr, ulong _Count)
     {
         rsc(_Ptr, _Count, 32ul);
     }
@@ -1108,33 +1108,33 @@ internal partial class Module1
         *(long*)(self) = (long)rzq(self);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** NodePointerAddress(std.NativeBlock32Bytes48* _Pnode)
+    internal static unsafe std.UintTreeNode** NodePointerAddress(std.UintTreeNode* _Pnode)
     {
-        return (std.NativeBlock32Bytes48**)(_Pnode);
+        return (std.UintTreeNode**)(_Pnode);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** GetNodeLeftLink(std.AllocatorOwner* self)
+    internal static unsafe std.UintTreeNode** GetNodeLeftLink(std.AllocatorOwner* self)
     {
         // Node links sit at fixed offsets from the node start: first pointer at 0, then 8 and 16.
-        return (std.NativeBlock32Bytes48**)(*(long*)(self) + 8);
+        return (std.UintTreeNode**)(*(long*)(self) + 8);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** GetNodeRightLink(std.AllocatorOwner* self)
+    internal static unsafe std.UintTreeNode** GetNodeRightLink(std.AllocatorOwner* self)
     {
-        return (std.NativeBlock32Bytes48**)(*(long*)(self) + 16);
+        return (std.UintTreeNode**)(*(long*)(self) + 16);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** GetNodeParentLink(std.AllocatorOwner* self)
+    internal static unsafe std.UintTreeNode** GetNodeParentLink(std.AllocatorOwner* self)
     {
-        return (std.NativeBlock32Bytes48**)(*(long*)(self));
+        return (std.UintTreeNode**)(*(long*)(self));
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* ReadNodePointer(std.NativeBlock8Bytes63* self)
+    internal static unsafe std.UintTreeNode* ReadNodePointer(std.NativeBlock8Bytes63* self)
     {
-        return (std.NativeBlock32Bytes48*)(*(long*)(self));
+        return (std.UintTreeNode*)(*(long*)(self));
     }
 
-    internal static unsafe std.NativeBlock8Bytes63* InitNodeFromPointer(std.NativeBlock8Bytes63* self, std.NativeBlock32Bytes48* _Pnode, std.NativeBlock16Bytes78* _Plist)
+    internal static unsafe std.NativeBlock8Bytes63* InitNodeFromPointer(std.NativeBlock8Bytes63* self, std.UintTreeNode* _Pnode, std.NativeBlock16Bytes78* _Plist)
     {
         *(long*)(self) = (long)_Pnode;
         return self;
@@ -1151,25 +1151,25 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** NodePointerAddressAlt(std.NativeBlock32Bytes48* _Pnode)
+    internal static unsafe std.UintTreeNode** NodePointerAddressAlt(std.UintTreeNode* _Pnode)
     {
-        return (std.NativeBlock32Bytes48**)(_Pnode);
+        return (std.UintTreeNode**)(_Pnode);
     }
 
-    internal static unsafe void DeallocateNodeArray(std.AllocatorRef* self, std.NativeBlock32Bytes48* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateNodeArray(std.AllocatorRef* self, std.UintTreeNode* _Ptr, ulong _Count)
     {
         rsc(_Ptr, _Count, 32ul);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** GetNodeHeadSlotAlt(std.NativeBlock16Bytes8* self)
+    internal static unsafe std.UintTreeNode** GetNodeHeadSlotAlt(std.NativeBlock16Bytes8* self)
     {
-        return (std.NativeBlock32Bytes48**)(self);
+        return (std.UintTreeNode**)(self);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* AllocateNodes(std.ValuePointer* self, ulong _Count)
+    internal static unsafe std.UintTreeNode* AllocateNodes(std.ValuePointer* self, ulong _Count)
     {
         // Each node is 32 bytes, so a count of 3 requests 96 bytes.
-        return (std.NativeBlock32Bytes48*)(rrp(_Count, 32ul, true));
+        return (std.UintTreeNode*)(rrp(_Count, 32ul, true));
     }
 
     internal static unsafe std.NativeBlock16Bytes78* CastToNodeList(std.NativeBlock16Bytes8* self)
@@ -1182,9 +1182,9 @@ internal partial class Module1
         return (std.NativeBlock16Bytes78*)(self);
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* AllocateNodeArray(std.AllocatorRef* self, ulong _Count)
+    internal static unsafe std.UintTreeNode* AllocateNodeArray(std.AllocatorRef* self, ulong _Count)
     {
-        return (std.NativeBlock32Bytes48*)(rrp(_Count, 32ul, true));
+        return (std.UintTreeNode*)(rrp(_Count, 32ul, true));
     }
 
     internal static unsafe global::ATL.aet* ApplyCategoryName(global::ATL.aet* self, char* pszCategoryName)
@@ -1308,12 +1308,12 @@ internal partial class Module1
         rwg((global::ATL.rl*)(self));
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** PassThroughNodeSlot(std.NativeBlock32Bytes48** _Val)
+    internal static unsafe std.UintTreeNode** PassThroughNodeSlot(std.UintTreeNode** _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void NoOpNodeSlot(std.ValuePointer* self, std.NativeBlock32Bytes48** _Ptr)
+    internal static unsafe void NoOpNodeSlot(std.ValuePointer* self, std.UintTreeNode** _Ptr)
     {
     }
 
@@ -1326,9 +1326,9 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void CopyNodePointerIfPresent(std.ValuePointer* self, std.NativeBlock32Bytes48** _Ptr, std.NativeBlock32Bytes48** _Newptr)
+    internal static unsafe void CopyNodePointerIfPresent(std.ValuePointer* self, std.UintTreeNode** _Ptr, std.UintTreeNode** _Newptr)
     {
-        if (_Ptr != (std.NativeBlock32Bytes48**)(0))
+        if (_Ptr != (std.UintTreeNode**)(0))
         {
             *(long*)(_Ptr) = *(long*)(_Newptr);
         }
@@ -1347,7 +1347,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void NoOpAllocNodeSlot(std.AllocatorRef* _Al, std.NativeBlock32Bytes48** _Ptr)
+    internal static unsafe void NoOpAllocNodeSlot(std.AllocatorRef* _Al, std.UintTreeNode** _Ptr)
     {
     }
 
@@ -1355,14 +1355,14 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** PassThroughNodeSlotAlt(std.NativeBlock32Bytes48** _Arg)
+    internal static unsafe std.UintTreeNode** PassThroughNodeSlotAlt(std.UintTreeNode** _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void CopyNodePointerIfPresent(std.AllocatorRef* _Al, std.NativeBlock32Bytes48** _Ptr, std.NativeBlock32Bytes48** _Newptr)
+    internal static unsafe void CopyNodePointerIfPresent(std.AllocatorRef* _Al, std.UintTreeNode** _Ptr, std.UintTreeNode** _Newptr)
     {
-        if (_Ptr != (std.NativeBlock32Bytes48**)(0))
+        if (_Ptr != (std.UintTreeNode**)(0))
         {
             *(long*)(_Ptr) = *(long*)(_Newptr);
         }
@@ -1391,14 +1391,14 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* GetNodeFromIteratorCopy(std.AllocatorOwner* self, uint* _Val, std.AllocatorOwner._Copy_tag copyTag, std.ConstructTag2 tag)
+    internal static unsafe std.UintTreeNode* GetNodeFromIteratorCopy(std.AllocatorOwner* self, uint* _Val, std.AllocatorOwner._Copy_tag copyTag, std.ConstructTag2 tag)
     {
         // The copy tag and construct tag only pick this overload; the node is built by sfa from
         // the value alone.
         return sfa((std.NativeBlock16Bytes8*)(self), _Val);
     }
 
-    internal static unsafe void NoOpAllocNodeSlotAlt(std.AllocatorRef* self, std.NativeBlock32Bytes48** _Ptr)
+    internal static unsafe void NoOpAllocNodeSlotAlt(std.AllocatorRef* self, std.UintTreeNode** _Ptr)
     {
     }
 
@@ -1406,9 +1406,9 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void CopyNodePointerIfPresent2(std.AllocatorRef* self, std.NativeBlock32Bytes48** _Ptr, std.NativeBlock32Bytes48** _Newptr)
+    internal static unsafe void CopyNodePointerIfPresent2(std.AllocatorRef* self, std.UintTreeNode** _Ptr, std.UintTreeNode** _Newptr)
     {
-        if (_Ptr != (std.NativeBlock32Bytes48**)(0))
+        if (_Ptr != (std.UintTreeNode**)(0))
         {
             *(long*)(_Ptr) = *(long*)(_Newptr);
         }

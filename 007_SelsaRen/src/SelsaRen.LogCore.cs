@@ -39,29 +39,29 @@ internal partial class Module1
     /// <summary>
     /// Stores only the node pointer in the link. _Plist is accepted but never recorded.
     /// </summary>
-    internal static unsafe std.NativeBlock8Bytes20* InitNodeLink(std.NativeBlock8Bytes20* link, std.NativeBlock120Bytes45* _Pnode, std.NativeBlock16Bytes75* _Plist)
+    internal static unsafe std.NativeBlock8Bytes20* InitNodeLink(std.NativeBlock8Bytes20* link, std.StringKeyTreeNode* _Pnode, std.NativeBlock16Bytes75* _Plist)
     {
-        *(std.NativeBlock120Bytes45**)link = _Pnode;
+        *(std.StringKeyTreeNode**)link = _Pnode;
         return link;
     }
 
-    internal static unsafe std.NativeBlock120Bytes45** CastTdToTbPtrPtr(std.NativeBlock16Bytes1* source)
+    internal static unsafe std.StringKeyTreeNode** CastTdToTbPtrPtr(std.NativeBlock16Bytes1* source)
     {
-        return (std.NativeBlock120Bytes45**)source;
+        return (std.StringKeyTreeNode**)source;
     }
 
     /// <summary>
     /// Frees one 120-byte tree node. The count of 1 must match the count used when the node was
     /// allocated.
     /// </summary>
-    internal static unsafe void DeallocateNode(std.NativeBlock16Bytes1* allocator, std.NativeBlock120Bytes45* _Pnode)
+    internal static unsafe void DeallocateNode(std.NativeBlock16Bytes1* allocator, std.StringKeyTreeNode* _Pnode)
     {
         DeallocateBytes((void*)_Pnode, 1ul, 120ul);
     }
 
-    internal static unsafe std.NativeBlock120Bytes45** NodeAsPtrPtr(std.NativeBlock120Bytes45* _Pnode)
+    internal static unsafe std.StringKeyTreeNode** NodeAsPtrPtr(std.StringKeyTreeNode* _Pnode)
     {
-        return (std.NativeBlock120Bytes45**)_Pnode;
+        return (std.StringKeyTreeNode**)_Pnode;
     }
 
     internal static unsafe SelsaRen.EngineCore.SourceProperties** CastToSourcePropsPtrPtr(std.NativeBlock24Bytes98* source)
@@ -93,21 +93,21 @@ internal partial class Module1
     /// <summary>
     /// Stores only the node pointer. _Plist is not kept, so no owning list is tracked.
     /// </summary>
-    internal static unsafe std.NativeBlock8Bytes60* InitIterator(std.NativeBlock8Bytes60* iterator, std.NativeBlock120Bytes45* _Pnode, std.NativeBlock16Bytes75* _Plist)
+    internal static unsafe std.NativeBlock8Bytes60* InitIterator(std.NativeBlock8Bytes60* iterator, std.StringKeyTreeNode* _Pnode, std.NativeBlock16Bytes75* _Plist)
     {
-        *(std.NativeBlock120Bytes45**)iterator = _Pnode;
+        *(std.StringKeyTreeNode**)iterator = _Pnode;
         return iterator;
     }
 
-    internal static unsafe std.NativeBlock120Bytes45** NodePtrPtrCast(std.NativeBlock120Bytes45* _Pnode)
+    internal static unsafe std.StringKeyTreeNode** NodePtrPtrCast(std.StringKeyTreeNode* _Pnode)
     {
-        return (std.NativeBlock120Bytes45**)_Pnode;
+        return (std.StringKeyTreeNode**)_Pnode;
     }
 
     /// <summary>
     /// Frees _Count nodes of 120 bytes each. For example, a count of 2 releases 240 bytes.
     /// </summary>
-    internal static unsafe void DeallocateBlock(std.TreeNodeAllocator* allocator, std.NativeBlock120Bytes45* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateBlock(std.TreeNodeAllocator* allocator, std.StringKeyTreeNode* _Ptr, ulong _Count)
     {
         DeallocateBytes((void*)_Ptr, _Count, 120ul);
     }
@@ -159,9 +159,9 @@ internal partial class Module1
         return (std.VectorBase*)source;
     }
 
-    internal static unsafe std.NativeBlock120Bytes45* ReadIteratorNode(std.NativeBlock8Bytes60* iterator)
+    internal static unsafe std.StringKeyTreeNode* ReadIteratorNode(std.NativeBlock8Bytes60* iterator)
     {
-        return *(std.NativeBlock120Bytes45**)iterator;
+        return *(std.StringKeyTreeNode**)iterator;
     }
 
     internal static unsafe std.Block16Slot024* CastWfToWgB(std.Block16Slot055* source)
@@ -179,7 +179,7 @@ internal partial class Module1
         return (std.TreeNodeAllocator*)source;
     }
 
-    internal static unsafe void DeallocateZvBlock(std.TreeNodeAllocatorB* allocator, std.NativeBlock120Bytes45* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateZvBlock(std.TreeNodeAllocatorB* allocator, std.StringKeyTreeNode* _Ptr, ulong _Count)
     {
         DeallocateBytes((void*)_Ptr, _Count, 120ul);
     }
@@ -188,17 +188,17 @@ internal partial class Module1
     /// Reads the tree's head pointer and returns the address of the link field stored 8 bytes into
     /// that node.
     /// </summary>
-    internal static unsafe std.NativeBlock120Bytes45** NodeNextPointer(std.StringKeyTree* tree)
+    internal static unsafe std.StringKeyTreeNode** NodeNextPointer(std.StringKeyTree* tree)
     {
-        return (std.NativeBlock120Bytes45**)(*(byte**)tree + 8);
+        return (std.StringKeyTreeNode**)(*(byte**)tree + 8);
     }
 
     /// <summary>
     /// Link field stored 16 bytes into the head node.
     /// </summary>
-    internal static unsafe std.NativeBlock120Bytes45** NodeSecondPointer(std.StringKeyTree* tree)
+    internal static unsafe std.StringKeyTreeNode** NodeSecondPointer(std.StringKeyTree* tree)
     {
-        return (std.NativeBlock120Bytes45**)(*(byte**)tree + 16);
+        return (std.StringKeyTreeNode**)(*(byte**)tree + 16);
     }
 
     internal static unsafe std.SourcePropsVectorData* CastWhToWi(std.SourcePropsVectorPair* source)
@@ -224,9 +224,9 @@ internal partial class Module1
     /// <summary>
     /// Allocates _Count nodes of 120 bytes each. The byte count is computed as _Count × 120.
     /// </summary>
-    internal static unsafe std.NativeBlock120Bytes45* AllocateNodes(std.TreeNodeAllocator* allocator, ulong _Count)
+    internal static unsafe std.StringKeyTreeNode* AllocateNodes(std.TreeNodeAllocator* allocator, ulong _Count)
     {
-        return (std.NativeBlock120Bytes45*)AllocateBytes(_Count, 120ul, true);
+        return (std.StringKeyTreeNode*)AllocateBytes(_Count, 120ul, true);
     }
 
     internal static unsafe ulong MaxXtCount(std.SourcePropsAllocatorB* allocator)
@@ -234,9 +234,9 @@ internal partial class Module1
         return 329406144173384850ul;
     }
 
-    internal static unsafe std.NativeBlock120Bytes45* AllocateZvNodes(std.TreeNodeAllocatorB* allocator, ulong _Count)
+    internal static unsafe std.StringKeyTreeNode* AllocateZvNodes(std.TreeNodeAllocatorB* allocator, ulong _Count)
     {
-        return (std.NativeBlock120Bytes45*)AllocateBytes(_Count, 120ul, true);
+        return (std.StringKeyTreeNode*)AllocateBytes(_Count, 120ul, true);
     }
 
     /// <summary>
@@ -337,12 +337,12 @@ internal partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.NativeBlock120Bytes45** PassThroughNodePtr(std.NativeBlock120Bytes45** _Val)
+    internal static unsafe std.StringKeyTreeNode** PassThroughNodePtr(std.StringKeyTreeNode** _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void NoOpXsNode(std.TreeNodeAllocator* allocator, std.NativeBlock120Bytes45** _Ptr)
+    internal static unsafe void NoOpXsNode(std.TreeNodeAllocator* allocator, std.StringKeyTreeNode** _Ptr)
     {
     }
 
@@ -358,7 +358,7 @@ internal partial class Module1
     /// <summary>
     /// Does nothing when the destination is null. Otherwise it copies the node pointer.
     /// </summary>
-    internal static unsafe void CopyNodePointer(std.TreeNodeAllocator* allocator, std.NativeBlock120Bytes45** _Ptr, std.NativeBlock120Bytes45** source)
+    internal static unsafe void CopyNodePointer(std.TreeNodeAllocator* allocator, std.StringKeyTreeNode** _Ptr, std.StringKeyTreeNode** source)
     {
         if (_Ptr != null)
         {
@@ -475,7 +475,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void NoOpZvNode(std.TreeNodeAllocatorB* _Al, std.NativeBlock120Bytes45** _Ptr)
+    internal static unsafe void NoOpZvNode(std.TreeNodeAllocatorB* _Al, std.StringKeyTreeNode** _Ptr)
     {
     }
 
@@ -488,12 +488,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe std.NativeBlock120Bytes45** PassThroughNodePtrB(std.NativeBlock120Bytes45** _Arg)
+    internal static unsafe std.StringKeyTreeNode** PassThroughNodePtrB(std.StringKeyTreeNode** _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void CopyZvNodePointer(std.TreeNodeAllocatorB* _Al, std.NativeBlock120Bytes45** _Ptr, std.NativeBlock120Bytes45** source)
+    internal static unsafe void CopyZvNodePointer(std.TreeNodeAllocatorB* _Al, std.StringKeyTreeNode** _Ptr, std.StringKeyTreeNode** source)
     {
         if (_Ptr != null)
         {
@@ -676,7 +676,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void NoOpZvNodeB(std.TreeNodeAllocatorB* allocator, std.NativeBlock120Bytes45** _Ptr)
+    internal static unsafe void NoOpZvNodeB(std.TreeNodeAllocatorB* allocator, std.StringKeyTreeNode** _Ptr)
     {
     }
 
@@ -691,7 +691,7 @@ internal partial class Module1
         return _Dest;
     }
 
-    internal static unsafe void CopyZvNodePointerB(std.TreeNodeAllocatorB* allocator, std.NativeBlock120Bytes45** _Ptr, std.NativeBlock120Bytes45** source)
+    internal static unsafe void CopyZvNodePointerB(std.TreeNodeAllocatorB* allocator, std.StringKeyTreeNode** _Ptr, std.StringKeyTreeNode** source)
     {
         if (_Ptr != null)
         {
@@ -722,7 +722,7 @@ internal partial class Module1
         return 576460752303423487ul;
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* AllocateNuFromUint(std.AllocatorOwner* owner, std.NilTag tag, uint* _Val)
+    internal static unsafe std.UintTreeNode* AllocateNuFromUint(std.AllocatorOwner* owner, std.NilTag tag, uint* _Val)
     {
         return AllocateXlFromUint((std.NativeBlock16Bytes8*)owner, _Val);
     }
@@ -737,7 +737,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.NativeBlock32Bytes48* AllocateNuFromUintB(std.AllocatorOwner* owner, std.NilTag tag, uint* _Val)
+    internal static unsafe std.UintTreeNode* AllocateNuFromUintB(std.AllocatorOwner* owner, std.NilTag tag, uint* _Val)
     {
         return AllocateXlFromUintB((std.NativeBlock16Bytes8*)owner, _Val);
     }
@@ -789,7 +789,7 @@ internal partial class Module1
         return link;
     }
 
-    internal static unsafe void DeallocateNodeB(std.NativeBlock16Bytes1* allocator, std.NativeBlock120Bytes45* _Pnode)
+    internal static unsafe void DeallocateNodeB(std.NativeBlock16Bytes1* allocator, std.StringKeyTreeNode* _Pnode)
     {
         DeallocateBytes((void*)_Pnode, 1ul, 120ul);
     }
@@ -911,7 +911,7 @@ internal partial class Module1
         ConstructPairInNode(_Al, _Ptr, tag, keyArgs, valueArgs);
     }
 
-    internal static unsafe std.NativeBlock120Bytes45* PassThroughNodeWithPw(std.StringKeyTree* tree, std.NativeBlock120Bytes45* _Node, std.StringKeyPair* unused)
+    internal static unsafe std.StringKeyTreeNode* PassThroughNodeWithPw(std.StringKeyTree* tree, std.StringKeyTreeNode* _Node, std.StringKeyPair* unused)
     {
         return _Node;
     }
@@ -1045,9 +1045,9 @@ internal partial class Module1
     /// <summary>
     /// Swaps only the pointers. The pointed-to blocks are not touched.
     /// </summary>
-    internal static unsafe void SwapXlPointers(std.NativeBlock32Bytes48** _Left, std.NativeBlock32Bytes48** _Right)
+    internal static unsafe void SwapXlPointers(std.UintTreeNode** _Left, std.UintTreeNode** _Right)
     {
-        std.NativeBlock32Bytes48* temp = *_Left;
+        std.UintTreeNode* temp = *_Left;
         *_Left = *_Right;
         *_Right = temp;
     }
@@ -1056,9 +1056,9 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void SwapXlPointersB(std.NativeBlock32Bytes48** _Left, std.NativeBlock32Bytes48** _Right)
+    internal static unsafe void SwapXlPointersB(std.UintTreeNode** _Left, std.UintTreeNode** _Right)
     {
-        std.NativeBlock32Bytes48* temp = *_Left;
+        std.UintTreeNode* temp = *_Left;
         *_Left = *_Right;
         *_Right = temp;
     }
@@ -1068,7 +1068,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.NativeBlock32Bytes48** PassThroughXlPtr(std.NativeBlock32Bytes48** _Arg)
+    internal static unsafe std.UintTreeNode** PassThroughXlPtr(std.UintTreeNode** _Arg)
     {
         return _Arg;
     }
