@@ -510,7 +510,7 @@ internal partial class Module1
     }
 
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool AlwaysEqual(std.ll* left, std.ll* right)
+    internal static unsafe bool AlwaysEqual(std.ByteAllocator* left, std.ByteAllocator* right)
     {
         // Allocators of this kind hold no state, so any two compare equal and memory from one may
         // be freed by the other.
@@ -555,23 +555,23 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.ll* PassThroughListNode(std.ll* _Arg)
+    internal static unsafe std.ByteAllocator* PassThroughByteAllocator(std.ByteAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.LocaleHandle* AssignNodeFromList(std.LocaleHandle* self, std.ll* other)
+    internal static unsafe std.LocaleHandle* AssignNodeFromByteAllocator(std.LocaleHandle* self, std.ByteAllocator* other)
     {
         return self;
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.ll* AssignListOperator(std.ll* self, std.ll* other)
+    internal static unsafe std.ByteAllocator* AssignByteAllocatorOperator(std.ByteAllocator* self, std.ByteAllocator* other)
     {
         return self;
     }
 
-    internal static unsafe std.ll* PassThroughListPair(std.ll* self, std.ll* _Al)
+    internal static unsafe std.ByteAllocator* PassThroughByteAllocatorPair(std.ByteAllocator* self, std.ByteAllocator* _Al)
     {
         return self;
     }
@@ -668,7 +668,7 @@ internal partial class Module1
         return -1;
     }
 
-    internal static unsafe std.ll* PassThroughListNodeAlt(std.ll* self)
+    internal static unsafe std.ByteAllocator* PassThroughByteAllocatorAlt(std.ByteAllocator* self)
     {
         return self;
     }
@@ -726,13 +726,13 @@ internal partial class Module1
         return (std.jx*)(self);
     }
 
-    internal static unsafe ulong MaxCount(std.ll* self)
+    internal static unsafe ulong MaxCount(std.ByteAllocator* self)
     {
         // The byte allocator's maximum count is ulong.MaxValue.
         return unchecked((ulong)(-1L));
     }
 
-    internal static unsafe ulong MaxCount2(std.ll* _Al)
+    internal static unsafe ulong MaxCount2(std.ByteAllocator* _Al)
     {
         return unchecked((ulong)(-1L));
     }
@@ -758,7 +758,7 @@ internal partial class Module1
         return 18446744073709551614uL;
     }
 
-    internal static unsafe sbyte* AllocateBytes(std.ll* self, ulong _Count)
+    internal static unsafe sbyte* AllocateBytes(std.ByteAllocator* self, ulong _Count)
     {
         return (sbyte*)(rrp(_Count, 1ul, true));
     }
@@ -777,7 +777,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal static unsafe void CopyBytePointer(std.ll* self, sbyte** _Ptr, sbyte** _Newptr)
+    internal static unsafe void CopyBytePointer(std.ByteAllocator* self, sbyte** _Ptr, sbyte** _Newptr)
     {
         if (_Ptr != (sbyte**)(0))
         {
@@ -785,7 +785,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void CopyBytePointer2(std.ll* _Al, sbyte** _Ptr, sbyte** _Newptr)
+    internal static unsafe void CopyBytePointer2(std.ByteAllocator* _Al, sbyte** _Ptr, sbyte** _Newptr)
     {
         if (_Ptr != (sbyte**)(0))
         {
@@ -806,11 +806,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void NoOpBytePointerSlot(std.ll* self, sbyte** _Ptr)
+    internal static unsafe void NoOpBytePointerSlot(std.ByteAllocator* self, sbyte** _Ptr)
     {
     }
 
-    internal static unsafe void NoOpBytePointerSlot2(std.ll* _Al, sbyte** _Ptr)
+    internal static unsafe void NoOpBytePointerSlot2(std.ByteAllocator* _Al, sbyte** _Ptr)
     {
     }
 
@@ -828,7 +828,7 @@ internal partial class Module1
         return (std.jx._Bxty*)(self);
     }
 
-    internal static unsafe void DeallocateBytes(std.ll* self, sbyte* _Ptr, ulong _Count)
+    internal static unsafe void DeallocateBytes(std.ByteAllocator* self, sbyte* _Ptr, ulong _Count)
     {
         rsc(_Ptr, _Count, 1ul);
     }
