@@ -33,7 +33,7 @@ internal partial class Module1
 	/// <summary>
 	/// This always returns the second argument and ignores self.
 	/// </summary>
-	internal unsafe static csn* ReturnSecondCsn(csn* self, csn* other, NilTag nil)
+	internal unsafe static StringTreeNodeAllocator* ReturnSecondStringTreeNodeAllocator(StringTreeNodeAllocator* self, StringTreeNodeAllocator* other, NilTag nil)
 	{
 		return other;
 	}
@@ -53,9 +53,9 @@ internal partial class Module1
 		return (NativeBlock16Bytes67*)self;
 	}
 
-	internal unsafe static csn* CastToCsnFromCso(NativeBlock16Bytes7* self)
+	internal unsafe static StringTreeNodeAllocator* CastToStringTreeNodeAllocatorFromCso(NativeBlock16Bytes7* self)
 	{
-		return (csn*)self;
+		return (StringTreeNodeAllocator*)self;
 	}
 
 	/// <summary>
@@ -146,15 +146,15 @@ internal partial class Module1
 		return (NativeBlock16Bytes67*)self;
 	}
 
-	internal unsafe static csn* CastToCsnFromCss(Block16Slot016* self)
+	internal unsafe static StringTreeNodeAllocator* CastToStringTreeNodeAllocatorFromCss(Block16Slot016* self)
 	{
-		return (csn*)self;
+		return (StringTreeNodeAllocator*)self;
 	}
 
 	/// <summary>
 	/// This always returns self; the allocator argument is unused.
 	/// </summary>
-	internal unsafe static csu* ReturnFirstCsu(csu* self, csu* _Al)
+	internal unsafe static StringTreeNodeAllocatorB* ReturnFirstStringTreeNodeAllocatorB(StringTreeNodeAllocatorB* self, StringTreeNodeAllocatorB* _Al)
 	{
 		return self;
 	}
@@ -214,7 +214,7 @@ internal partial class Module1
 	/// _Count must equal the count passed when the block was allocated, because the allocator is
 	/// handed count and size again.
 	/// </summary>
-	internal unsafe static void DeallocateNodeArray(csn* self, StringTreeNode* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateNodeArray(StringTreeNodeAllocator* self, StringTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 64UL);
@@ -224,14 +224,14 @@ internal partial class Module1
 	/// Assignment returns self unchanged; this allocator carries no state to copy.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static csu* AssignCsuAllocator(csu* self, csu* other)
+	internal unsafe static StringTreeNodeAllocatorB* AssignStringTreeNodeAllocatorB(StringTreeNodeAllocatorB* self, StringTreeNodeAllocatorB* other)
 	{
 		return self;
 	}
 
-	internal unsafe static csn* CastToCsnFromCsoAlt(NativeBlock16Bytes7* self)
+	internal unsafe static StringTreeNodeAllocator* CastToStringTreeNodeAllocatorFromCsoAlt(NativeBlock16Bytes7* self)
 	{
-		return (csn*)self;
+		return (StringTreeNodeAllocator*)self;
 	}
 
 	/// <summary>
@@ -248,12 +248,12 @@ internal partial class Module1
 		return *(StringTreeNode**)self;
 	}
 
-	internal unsafe static csn* CastToCsnFromCssAlt(Block16Slot016* self)
+	internal unsafe static StringTreeNodeAllocator* CastToStringTreeNodeAllocatorFromCssAlt(Block16Slot016* self)
 	{
-		return (csn*)self;
+		return (StringTreeNodeAllocator*)self;
 	}
 
-	internal unsafe static void DeallocateCsuNodes(csu* self, StringTreeNode* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateStringTreeNodeAllocatorBNodes(StringTreeNodeAllocatorB* self, StringTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 64UL);
@@ -281,12 +281,12 @@ internal partial class Module1
 	/// The count is multiplied by the 64-byte node size inside rrp, so _Count must not exceed
 	/// MaxElementCountCrt or the byte size overflows.
 	/// </summary>
-	internal unsafe static StringTreeNode* AllocateNodes(csn* self, ulong _Count)
+	internal unsafe static StringTreeNode* AllocateNodes(StringTreeNodeAllocator* self, ulong _Count)
 	{
 		return (StringTreeNode*)Module1.rrp(_Count, 64UL, true);
 	}
 
-	internal unsafe static StringTreeNode* AllocateCsuNodes(csu* self, ulong _Count)
+	internal unsafe static StringTreeNode* AllocateStringTreeNodeAllocatorBNodes(StringTreeNodeAllocatorB* self, ulong _Count)
 	{
 		return (StringTreeNode*)Module1.rrp(_Count, 64UL, true);
 	}
@@ -313,7 +313,7 @@ internal partial class Module1
 		return Module1.aalu(_First, _Last, _Ptr, (ts*)self);
 	}
 
-	internal unsafe static csn* ReturnCsnSelf(csn* self, csu* _Right)
+	internal unsafe static StringTreeNodeAllocator* ReturnStringTreeNodeAllocatorSelf(StringTreeNodeAllocator* self, StringTreeNodeAllocatorB* _Right)
 	{
 		return self;
 	}
@@ -328,7 +328,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void NoOpCsnPtr(csn* self, StringTreeNode** _Ptr)
+	internal unsafe static void NoOpStringTreeNodeAllocatorPtr(StringTreeNodeAllocator* self, StringTreeNode** _Ptr)
 	{
 	}
 
@@ -354,7 +354,7 @@ internal partial class Module1
 	/// A null destination is skipped silently; the source is still assumed non-null and is read
 	/// only when the destination exists.
 	/// </summary>
-	internal unsafe static void CopyNodePointerIfNotNull(csn* self, StringTreeNode** _Ptr, StringTreeNode** value)
+	internal unsafe static void CopyNodePointerIfNotNull(StringTreeNodeAllocator* self, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -382,7 +382,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static csn* ReturnCsnSelfAlt(csn* _Arg)
+	internal unsafe static StringTreeNodeAllocator* ReturnStringTreeNodeAllocatorSelfAlt(StringTreeNodeAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -392,7 +392,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static csu* ReturnCsuSelfAlt(csu* _Arg)
+	internal unsafe static StringTreeNodeAllocatorB* ReturnStringTreeNodeAllocatorBSelfAlt(StringTreeNodeAllocatorB* _Arg)
 	{
 		return _Arg;
 	}
@@ -402,7 +402,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void NoOpCsuPtr(csu* _Al, StringTreeNode** _Ptr)
+	internal unsafe static void NoOpStringTreeNodeAllocatorBPtr(StringTreeNodeAllocatorB* _Al, StringTreeNode** _Ptr)
 	{
 	}
 
@@ -421,7 +421,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void CopyCsuPointerIfNotNull(csu* _Al, StringTreeNode** _Ptr, StringTreeNode** value)
+	internal unsafe static void CopyStringTreeNodeAllocatorBPointerIfNotNull(StringTreeNodeAllocatorB* _Al, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -453,7 +453,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static csn* ReturnCsnSelfB(csn* self)
+	internal unsafe static StringTreeNodeAllocator* ReturnStringTreeNodeAllocatorSelfB(StringTreeNodeAllocator* self)
 	{
 		return self;
 	}
@@ -482,7 +482,7 @@ internal partial class Module1
 		return (te*)self;
 	}
 
-	internal unsafe static csu* ReturnCsuSelf(csu* self)
+	internal unsafe static StringTreeNodeAllocatorB* ReturnStringTreeNodeAllocatorBSelf(StringTreeNodeAllocatorB* self)
 	{
 		return self;
 	}
@@ -492,11 +492,11 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void NoOpCsuPtrAlt(csu* self, StringTreeNode** _Ptr)
+	internal unsafe static void NoOpStringTreeNodeAllocatorBPtrAlt(StringTreeNodeAllocatorB* self, StringTreeNode** _Ptr)
 	{
 	}
 
-	internal unsafe static void CopyCsuPointerIfNotNullAlt(csu* self, StringTreeNode** _Ptr, StringTreeNode** value)
+	internal unsafe static void CopyStringTreeNodeAllocatorBPointerIfNotNullAlt(StringTreeNodeAllocatorB* self, StringTreeNode** _Ptr, StringTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -518,17 +518,17 @@ internal partial class Module1
 		return 288230376151711743UL;
 	}
 
-	internal unsafe static ulong MaxElementCountCsn(csn* self, NilTag nil)
+	internal unsafe static ulong MaxElementCountStringTreeNodeAllocator(StringTreeNodeAllocator* self, NilTag nil)
 	{
 		return 288230376151711743UL;
 	}
 
-	internal unsafe static ulong MaxElementCountCsu(csu* _Al)
+	internal unsafe static ulong MaxElementCountStringTreeNodeAllocatorB(StringTreeNodeAllocatorB* _Al)
 	{
 		return 288230376151711743UL;
 	}
 
-	internal unsafe static ulong MaxElementCountCsuAlt(csu* self)
+	internal unsafe static ulong MaxElementCountStringTreeNodeAllocatorBAlt(StringTreeNodeAllocatorB* self)
 	{
 		return 288230376151711743UL;
 	}
@@ -565,7 +565,7 @@ internal partial class Module1
 		return Module1.aaoc((NativeBlock16Bytes7*)self, _Val);
 	}
 
-	internal unsafe static csn* AssignCsnAllocator(csn* self, csn* _Right)
+	internal unsafe static StringTreeNodeAllocator* AssignStringTreeNodeAllocator(StringTreeNodeAllocator* self, StringTreeNodeAllocator* _Right)
 	{
 		return self;
 	}
@@ -589,7 +589,7 @@ internal partial class Module1
 		Module1.aaop((zp*)self, _Ptr, last);
 	}
 
-	internal unsafe static csn* ReturnCsnSelfC(csn* _Arg)
+	internal unsafe static StringTreeNodeAllocator* ReturnStringTreeNodeAllocatorSelfC(StringTreeNodeAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -600,9 +600,9 @@ internal partial class Module1
 		Module1.rsc(ptr, 1UL, 64UL);
 	}
 
-	internal unsafe static void DestroyCaRangeCsn(csn* self, StringHandle* _Ptr, StringHandle* last)
+	internal unsafe static void DestroyCaRangeStringTreeNodeAllocator(StringTreeNodeAllocator* self, StringHandle* _Ptr, StringHandle* last)
 	{
-		Module1.aaoq((csu*)self, _Ptr, last);
+		Module1.aaoq((StringTreeNodeAllocatorB*)self, _Ptr, last);
 	}
 
 	internal unsafe static StringHandle* ReturnCaSelfAlt(StringHandle* _Arg)
@@ -610,9 +610,9 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void DestroyCaRangeCsnAlt(csn* self, StringHandle* _Ptr, StringHandle* last)
+	internal unsafe static void DestroyCaRangeStringTreeNodeAllocatorAlt(StringTreeNodeAllocator* self, StringHandle* _Ptr, StringHandle* last)
 	{
-		Module1.aaor((csu*)self, _Ptr, last);
+		Module1.aaor((StringTreeNodeAllocatorB*)self, _Ptr, last);
 	}
 
 	internal unsafe static void DestroyCaRangeZp(zp* _Al, StringHandle* _Ptr, StringHandle* last)
@@ -620,12 +620,12 @@ internal partial class Module1
 		Module1.aaop(_Al, _Ptr, last);
 	}
 
-	internal unsafe static void DestroyCaRangeCsu(csu* _Al, StringHandle* _Ptr, StringHandle* last)
+	internal unsafe static void DestroyCaRangeStringTreeNodeAllocatorB(StringTreeNodeAllocatorB* _Al, StringHandle* _Ptr, StringHandle* last)
 	{
 		Module1.aaoq(_Al, _Ptr, last);
 	}
 
-	internal unsafe static void DestroyCaRangeCsuAlt(csu* _Al, StringHandle* _Ptr, StringHandle* last)
+	internal unsafe static void DestroyCaRangeStringTreeNodeAllocatorBAlt(StringTreeNodeAllocatorB* _Al, StringHandle* _Ptr, StringHandle* last)
 	{
 		Module1.aaor(_Al, _Ptr, last);
 	}
@@ -779,7 +779,7 @@ internal partial class Module1
 		return 1152921504606846975UL;
 	}
 
-	internal unsafe static ulong MaxElementCountBbj(bbj* self, NilTag nil)
+	internal unsafe static ulong MaxElementCountTableSharedPtrAllocator(TableSharedPtrAllocator* self, NilTag nil)
 	{
 		return 1152921504606846975UL;
 	}
@@ -787,7 +787,7 @@ internal partial class Module1
 	/// <summary>
 	/// _Count times 16 must stay within MaxElementCountAuf.
 	/// </summary>
-	internal unsafe static TableSharedPtr* AllocateAueNodes(bbj* self, ulong _Count)
+	internal unsafe static TableSharedPtr* AllocateAueNodes(TableSharedPtrAllocator* self, ulong _Count)
 	{
 		return (TableSharedPtr*)Module1.rrp(_Count, 16UL, true);
 	}
@@ -797,9 +797,9 @@ internal partial class Module1
 		return (bca*)self;
 	}
 
-	internal unsafe static bbj* CastToBbjFromBbl(NativeBlock24Bytes117* self)
+	internal unsafe static TableSharedPtrAllocator* CastToTableSharedPtrAllocatorFromBbl(NativeBlock24Bytes117* self)
 	{
-		return (bbj*)self;
+		return (TableSharedPtrAllocator*)self;
 	}
 
 	internal unsafe static cti* CastToCtiFromCtkAlt(ctk* self)
@@ -812,22 +812,22 @@ internal partial class Module1
 		return (bca*)self;
 	}
 
-	internal unsafe static bbj* CastToBbjFromBbz(Block24Slot034* self)
+	internal unsafe static TableSharedPtrAllocator* CastToTableSharedPtrAllocatorFromBbz(Block24Slot034* self)
 	{
-		return (bbj*)self;
+		return (TableSharedPtrAllocator*)self;
 	}
 
-	internal unsafe static ulong MaxElementCountBce(bce* _Al)
+	internal unsafe static ulong MaxElementCountTableSharedPtrAllocatorB(TableSharedPtrAllocatorB* _Al)
 	{
 		return 1152921504606846975UL;
 	}
 
-	internal unsafe static TableSharedPtr* AllocateAueFromBce(bce* self, ulong _Count)
+	internal unsafe static TableSharedPtr* AllocateAueFromTableSharedPtrAllocatorB(TableSharedPtrAllocatorB* self, ulong _Count)
 	{
 		return (TableSharedPtr*)Module1.rrp(_Count, 16UL, true);
 	}
 
-	internal unsafe static ulong MaxElementCountBceAlt(bce* self)
+	internal unsafe static ulong MaxElementCountTableSharedPtrAllocatorBAlt(TableSharedPtrAllocatorB* self)
 	{
 		return 1152921504606846975UL;
 	}
@@ -837,7 +837,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static bbj* ReturnBbjSelf(bbj* _Arg)
+	internal unsafe static TableSharedPtrAllocator* ReturnTableSharedPtrAllocatorSelf(TableSharedPtrAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -854,15 +854,15 @@ internal partial class Module1
 
 	internal unsafe static TableSharedPtr* UninitCopyAueRange(NativeBlock24N* self, TableSharedPtr* _First, TableSharedPtr* _Last, TableSharedPtr* _Ptr)
 	{
-		return Module1.aarq(_First, _Last, _Ptr, (bbj*)self);
+		return Module1.aarq(_First, _Last, _Ptr, (TableSharedPtrAllocator*)self);
 	}
 
-	internal unsafe static bbj* ReturnBbjSelfAlt(bbj* self)
+	internal unsafe static TableSharedPtrAllocator* ReturnTableSharedPtrAllocatorSelfAlt(TableSharedPtrAllocator* self)
 	{
 		return self;
 	}
 
-	internal unsafe static bce* ReturnBceSelf(bce* self)
+	internal unsafe static TableSharedPtrAllocatorB* ReturnTableSharedPtrAllocatorBSelf(TableSharedPtrAllocatorB* self)
 	{
 		return self;
 	}
@@ -877,18 +877,18 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static bbj* ReturnBbjSelfB(bbj* _Arg)
+	internal unsafe static TableSharedPtrAllocator* ReturnTableSharedPtrAllocatorSelfB(TableSharedPtrAllocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static bbj* AssignBbjAllocator(bbj* self, bbj* _Right)
+	internal unsafe static TableSharedPtrAllocator* AssignTableSharedPtrAllocator(TableSharedPtrAllocator* self, TableSharedPtrAllocator* _Right)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static bce* AssignBceAllocator(bce* self, bce* other)
+	internal unsafe static TableSharedPtrAllocatorB* AssignTableSharedPtrAllocatorB(TableSharedPtrAllocatorB* self, TableSharedPtrAllocatorB* other)
 	{
 		return self;
 	}
@@ -1020,9 +1020,9 @@ internal partial class Module1
 		return (IntTreeNode**)self;
 	}
 
-	internal unsafe static xk* CastToXkFromVo(NativeBlock16Bytes5* self)
+	internal unsafe static IntTreeNodeAllocator* CastToIntTreeNodeAllocatorFromVo(NativeBlock16Bytes5* self)
 	{
-		return (xk*)self;
+		return (IntTreeNodeAllocator*)self;
 	}
 
 	internal unsafe static void FreeVoSingleNode(NativeBlock16Bytes5* self, IntTreeNode* _Pnode)
@@ -1036,9 +1036,9 @@ internal partial class Module1
 		return (IntTreeNode**)_Pnode;
 	}
 
-	internal unsafe static xk* CastToXkFromZj(Block16Slot014* self)
+	internal unsafe static IntTreeNodeAllocator* CastToIntTreeNodeAllocatorFromZj(Block16Slot014* self)
 	{
-		return (xk*)self;
+		return (IntTreeNodeAllocator*)self;
 	}
 
 	internal unsafe static IntTreeNode** CastXjToPtrPtrAlt(IntTreeNode* _Pnode)
@@ -1046,7 +1046,7 @@ internal partial class Module1
 		return (IntTreeNode**)_Pnode;
 	}
 
-	internal unsafe static void DeallocateXjNodes(xk* self, IntTreeNode* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateXjNodes(IntTreeNodeAllocator* self, IntTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 32UL);
@@ -1091,7 +1091,7 @@ internal partial class Module1
 		return (NativeBlock16Bytes65*)self;
 	}
 
-	internal unsafe static void DeallocateAcjNodes(acj* self, IntTreeNode* _Ptr, ulong _Count)
+	internal unsafe static void DeallocateIntTreeNodeAllocatorBNodes(IntTreeNodeAllocatorB* self, IntTreeNode* _Ptr, ulong _Count)
 	{
 		void* ptr = _Ptr;
 		Module1.rsc(ptr, _Count, 32UL);
@@ -1114,12 +1114,12 @@ internal partial class Module1
 	/// <summary>
 	/// _Count times 32 must stay within MaxElementCountSp to avoid overflow.
 	/// </summary>
-	internal unsafe static IntTreeNode* AllocateXjNodes(xk* self, ulong _Count)
+	internal unsafe static IntTreeNode* AllocateXjNodes(IntTreeNodeAllocator* self, ulong _Count)
 	{
 		return (IntTreeNode*)Module1.rrp(_Count, 32UL, true);
 	}
 
-	internal unsafe static IntTreeNode* AllocateAcjXjNodes(acj* self, ulong _Count)
+	internal unsafe static IntTreeNode* AllocateIntTreeNodeAllocatorBXjNodes(IntTreeNodeAllocatorB* self, ulong _Count)
 	{
 		return (IntTreeNode*)Module1.rrp(_Count, 32UL, true);
 	}
@@ -1154,15 +1154,15 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static void NoOpXkPtr(xk* self, IntTreeNode** _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorPtr(IntTreeNodeAllocator* self, IntTreeNode** _Ptr)
 	{
 	}
 
-	internal unsafe static void NoOpXkIntPtr(xk* self, int* _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorIntPtr(IntTreeNodeAllocator* self, int* _Ptr)
 	{
 	}
 
-	internal unsafe static void CopyXjPointerIfNotNull(xk* self, IntTreeNode** _Ptr, IntTreeNode** value)
+	internal unsafe static void CopyXjPointerIfNotNull(IntTreeNodeAllocator* self, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1185,7 +1185,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void NoOpAcjPtr(acj* _Al, IntTreeNode** _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorBPtr(IntTreeNodeAllocatorB* _Al, IntTreeNode** _Ptr)
 	{
 	}
 
@@ -1194,7 +1194,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void NoOpAcjIntPtr(acj* _Al, int* _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorBIntPtr(IntTreeNodeAllocatorB* _Al, int* _Ptr)
 	{
 	}
 
@@ -1203,7 +1203,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static void CopyAcjPointerIfNotNull(acj* _Al, IntTreeNode** _Ptr, IntTreeNode** value)
+	internal unsafe static void CopyIntTreeNodeAllocatorBPointerIfNotNull(IntTreeNodeAllocatorB* _Al, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1217,7 +1217,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static xk* ReturnXkSelf(xk* self)
+	internal unsafe static IntTreeNodeAllocator* ReturnIntTreeNodeAllocatorSelf(IntTreeNodeAllocator* self)
 	{
 		return self;
 	}
@@ -1226,20 +1226,20 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static acj* ReturnAcjSelf(acj* self)
+	internal unsafe static IntTreeNodeAllocatorB* ReturnIntTreeNodeAllocatorBSelf(IntTreeNodeAllocatorB* self)
 	{
 		return self;
 	}
 
-	internal unsafe static void NoOpAcjPtrAlt(acj* self, IntTreeNode** _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorBPtrAlt(IntTreeNodeAllocatorB* self, IntTreeNode** _Ptr)
 	{
 	}
 
-	internal unsafe static void NoOpAcjIntPtrAlt(acj* self, int* _Ptr)
+	internal unsafe static void NoOpIntTreeNodeAllocatorBIntPtrAlt(IntTreeNodeAllocatorB* self, int* _Ptr)
 	{
 	}
 
-	internal unsafe static void CopyAcjPointerIfNotNullAlt(acj* self, IntTreeNode** _Ptr, IntTreeNode** value)
+	internal unsafe static void CopyIntTreeNodeAllocatorBPointerIfNotNullAlt(IntTreeNodeAllocatorB* self, IntTreeNode** _Ptr, IntTreeNode** value)
 	{
 		if (_Ptr != null)
 		{
@@ -1256,27 +1256,27 @@ internal partial class Module1
 		return 576460752303423487UL;
 	}
 
-	internal unsafe static ulong MaxElementCountXk(xk* self, NilTag nil)
+	internal unsafe static ulong MaxElementCountIntTreeNodeAllocator(IntTreeNodeAllocator* self, NilTag nil)
 	{
 		return 576460752303423487UL;
 	}
 
-	internal unsafe static xk* CastToXkFromVoAlt(NativeBlock16Bytes5* self)
+	internal unsafe static IntTreeNodeAllocator* CastToIntTreeNodeAllocatorFromVoAlt(NativeBlock16Bytes5* self)
 	{
-		return (xk*)self;
+		return (IntTreeNodeAllocator*)self;
 	}
 
-	internal unsafe static xk* CastToXkFromZjAlt(Block16Slot014* self)
+	internal unsafe static IntTreeNodeAllocator* CastToIntTreeNodeAllocatorFromZjAlt(Block16Slot014* self)
 	{
-		return (xk*)self;
+		return (IntTreeNodeAllocator*)self;
 	}
 
-	internal unsafe static ulong MaxElementCountAcj(acj* _Al)
+	internal unsafe static ulong MaxElementCountIntTreeNodeAllocatorB(IntTreeNodeAllocatorB* _Al)
 	{
 		return 576460752303423487UL;
 	}
 
-	internal unsafe static ulong MaxElementCountAcjAlt(acj* self)
+	internal unsafe static ulong MaxElementCountIntTreeNodeAllocatorBAlt(IntTreeNodeAllocatorB* self)
 	{
 		return 576460752303423487UL;
 	}
@@ -1306,7 +1306,7 @@ internal partial class Module1
 	/// A null _Ptr is a no-op, but value is dereferenced whenever _Ptr is non-null and must then be
 	/// valid.
 	/// </summary>
-	internal unsafe static void CopyIntIfNotNull(xk* self, int* _Ptr, int* value)
+	internal unsafe static void CopyIntIfNotNull(IntTreeNodeAllocator* self, int* _Ptr, int* value)
 	{
 		if (_Ptr != null)
 		{
@@ -1314,7 +1314,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void CopyIntIfNotNullAcj(acj* _Al, int* _Ptr, int* value)
+	internal unsafe static void CopyIntIfNotNullIntTreeNodeAllocatorB(IntTreeNodeAllocatorB* _Al, int* _Ptr, int* value)
 	{
 		if (_Ptr != null)
 		{
@@ -1322,7 +1322,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void CopyIntIfNotNullAcjAlt(acj* self, int* _Ptr, int* value)
+	internal unsafe static void CopyIntIfNotNullIntTreeNodeAllocatorBAlt(IntTreeNodeAllocatorB* self, int* _Ptr, int* value)
 	{
 		if (_Ptr != null)
 		{

@@ -1415,7 +1415,7 @@ internal partial class Module1
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.acj* AssignAcjOperator(std.acj* self, std.acj* other)
+    internal static unsafe std.IntTreeNodeAllocatorB* AssignIntTreeNodeAllocatorBOperator(std.IntTreeNodeAllocatorB* self, std.IntTreeNodeAllocatorB* other)
     {
         return self;
     }
