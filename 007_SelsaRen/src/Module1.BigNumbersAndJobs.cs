@@ -755,271 +755,271 @@ internal partial class Module1
 	/// returns false. Each SizeA/SizeB pair gives the same fixed byte count, for example 16 for
 	/// UniqueIdentifier and 1 for TinyInt.
 	/// </summary>
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgb(SqlHandleA* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgb(XmlFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Xml;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgcNullable(SqlHandleB* a)
+	internal static unsafe bool IsCgcNullable(UdtFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgc(SqlHandleB* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgc(UdtFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Udt;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgd(SqlHandleC* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgd(VarCharFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.VarChar;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCge(SqlHandleD* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCge(VarBinaryFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.VarBinary;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgfNullable(SqlHandleE* a)
+	internal static unsafe bool IsCgfNullable(UniqueIdentifierFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgf(SqlHandleE* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgf(UniqueIdentifierFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.UniqueIdentifier;
 	}
 
-	internal static unsafe ulong GetCgfSizeA(SqlHandleE* a)
+	internal static unsafe ulong GetCgfSizeA(UniqueIdentifierFieldTypeTraits* a)
 	{
 		return 16;
 	}
 
-	internal static unsafe ulong GetCgfSizeB(SqlHandleE* a)
+	internal static unsafe ulong GetCgfSizeB(UniqueIdentifierFieldTypeTraits* a)
 	{
 		return 16;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCggNullable(SqlHandleF* a)
+	internal static unsafe bool IsCggNullable(TinyIntFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgg(SqlHandleF* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgg(TinyIntFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.TinyInt;
 	}
 
-	internal static unsafe ulong GetCggSizeA(SqlHandleF* a)
+	internal static unsafe ulong GetCggSizeA(TinyIntFieldTypeTraits* a)
 	{
 		return 1;
 	}
 
-	internal static unsafe ulong GetCggSizeB(SqlHandleF* a)
+	internal static unsafe ulong GetCggSizeB(TinyIntFieldTypeTraits* a)
 	{
 		return 1;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCghNullable(SqlHandleG* a)
+	internal static unsafe bool IsCghNullable(TimestampFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgh(SqlHandleG* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgh(TimestampFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Timestamp;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgiNullable(SqlHandleH* a)
+	internal static unsafe bool IsCgiNullable(TimeFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgi(SqlHandleH* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgi(TimeFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Time;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgj(SqlHandleI* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgj(TextFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Text;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgaNullable(SqlHandleJ* a)
+	internal static unsafe bool IsCgaNullable(SqlVariantFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCga(SqlHandleJ* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCga(SqlVariantFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.SqlVariant;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgkNullable(SqlHandleK* a)
+	internal static unsafe bool IsCgkNullable(SmallMoneyFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgk(SqlHandleK* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgk(SmallMoneyFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.SmallMoney;
 	}
 
-	internal static unsafe ulong GetCgkSizeA(SqlHandleK* a)
+	internal static unsafe ulong GetCgkSizeA(SmallMoneyFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe ulong GetCgkSizeB(SqlHandleK* a)
+	internal static unsafe ulong GetCgkSizeB(SmallMoneyFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCglNullable(SqlHandleL* a)
+	internal static unsafe bool IsCglNullable(SmallIntFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgl(SqlHandleL* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgl(SmallIntFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.SmallInt;
 	}
 
-	internal static unsafe ulong GetCglSizeA(SqlHandleL* a)
+	internal static unsafe ulong GetCglSizeA(SmallIntFieldTypeTraits* a)
 	{
 		return 2;
 	}
 
-	internal static unsafe ulong GetCglSizeB(SqlHandleL* a)
+	internal static unsafe ulong GetCglSizeB(SmallIntFieldTypeTraits* a)
 	{
 		return 2;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgmNullable(SqlHandleM* a)
+	internal static unsafe bool IsCgmNullable(SmallDateTimeFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgm(SqlHandleM* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgm(SmallDateTimeFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.SmallDateTime;
 	}
 
-	internal static unsafe ulong GetCgmSizeA(SqlHandleM* a)
+	internal static unsafe ulong GetCgmSizeA(SmallDateTimeFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe ulong GetCgmSizeB(SqlHandleM* a)
+	internal static unsafe ulong GetCgmSizeB(SmallDateTimeFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgnNullable(SqlHandleN* a)
+	internal static unsafe bool IsCgnNullable(RealFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgn(SqlHandleN* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgn(RealFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Real;
 	}
 
-	internal static unsafe ulong GetCgnSizeA(SqlHandleN* a)
+	internal static unsafe ulong GetCgnSizeA(RealFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe ulong GetCgnSizeB(SqlHandleN* a)
+	internal static unsafe ulong GetCgnSizeB(RealFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgo(SqlHandleO* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgo(NVarCharFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.NVarChar;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgpNullable(SqlHandleP* a)
+	internal static unsafe bool IsCgpNullable(NumericFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgp(SqlHandleP* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgp(NumericFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Numeric;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgq(SqlHandleQ* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgq(NTextFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.NText;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgrNullable(SqlHandleR* a)
+	internal static unsafe bool IsCgrNullable(NCharFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgr(SqlHandleR* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgr(NCharFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.NChar;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgsNullable(SqlHandleS* a)
+	internal static unsafe bool IsCgsNullable(MoneyFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgs(SqlHandleS* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgs(MoneyFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Money;
 	}
 
-	internal static unsafe ulong GetCgsSizeA(SqlHandleS* a)
+	internal static unsafe ulong GetCgsSizeA(MoneyFieldTypeTraits* a)
 	{
 		return 8;
 	}
 
-	internal static unsafe ulong GetCgsSizeB(SqlHandleS* a)
+	internal static unsafe ulong GetCgsSizeB(MoneyFieldTypeTraits* a)
 	{
 		return 8;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsCgtNullable(SqlHandleT* a)
+	internal static unsafe bool IsCgtNullable(IntFieldTypeTraits* a)
 	{
 		return false;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgt(SqlHandleT* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgt(IntFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Int;
 	}
 
-	internal static unsafe ulong GetCgtSizeA(SqlHandleT* a)
+	internal static unsafe ulong GetCgtSizeA(IntFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe ulong GetCgtSizeB(SqlHandleT* a)
+	internal static unsafe ulong GetCgtSizeB(IntFieldTypeTraits* a)
 	{
 		return 4;
 	}
 
-	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgu(SqlHandleU* a)
+	internal static unsafe DatabaseFieldType GetDatabaseFieldTypeCgu(ImageFieldTypeTraits* a)
 	{
 		return DatabaseFieldType.Image;
 	}

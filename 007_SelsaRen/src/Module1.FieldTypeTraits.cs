@@ -3,15 +3,15 @@ using SelsaRen.EngineCore.detail;
 
 internal static unsafe partial class Module1 {
         /// <summary>
-        /// Traits A always reports a non-nullable 8-byte, 8-aligned float column type; the four
-        /// functions for A must agree, since a caller sizing a row slot reads them together.
+        /// FloatFieldTypeTraits always reports a non-nullable 8-byte, 8-aligned float column type;
+        /// the four functions for it must agree, since a caller sizing a row slot reads them together.
         /// </summary>
-        internal static unsafe bool IsNullableTraitsA(SqlFieldTypeTraitsA* traits)
+        internal static unsafe bool IsNullableFloatTraits(FloatFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsA(SqlFieldTypeTraitsA* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeFloatTraits(FloatFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Float;
         }
@@ -20,72 +20,72 @@ internal static unsafe partial class Module1 {
         /// Size and alignment are equal for every fixed-width traits type here, so a value of this
         /// type starts on a multiple of its own width.
         /// </summary>
-        internal static unsafe ulong GetSizeTraitsA(SqlFieldTypeTraitsA* traits)
+        internal static unsafe ulong GetSizeFloatTraits(FloatFieldTypeTraits* traits)
         {
             return 8;
         }
 
-        internal static unsafe ulong GetAlignTraitsA(SqlFieldTypeTraitsA* traits)
+        internal static unsafe ulong GetAlignFloatTraits(FloatFieldTypeTraits* traits)
         {
             return 8;
         }
 
-        internal static unsafe bool IsNullableTraitsB(SqlFieldTypeTraitsB* traits)
+        internal static unsafe bool IsNullableDecimalTraits(DecimalFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsB(SqlFieldTypeTraitsB* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeDecimalTraits(DecimalFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Decimal;
         }
 
-        internal static unsafe bool IsNullableTraitsC(SqlFieldTypeTraitsC* traits)
+        internal static unsafe bool IsNullableDateTimeOffsetTraits(DateTimeOffsetFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsC(SqlFieldTypeTraitsC* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeDateTimeOffsetTraits(DateTimeOffsetFieldTypeTraits* traits)
         {
             return DatabaseFieldType.DateTimeOffset;
         }
 
-        internal static unsafe bool IsNullableTraitsD(SqlFieldTypeTraitsD* traits)
+        internal static unsafe bool IsNullableDateTime2Traits(DateTime2FieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsD(SqlFieldTypeTraitsD* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeDateTime2Traits(DateTime2FieldTypeTraits* traits)
         {
             return DatabaseFieldType.DateTime2;
         }
 
-        internal static unsafe bool IsNullableTraitsE(SqlFieldTypeTraitsE* traits)
+        internal static unsafe bool IsNullableDateTimeTraits(DateTimeFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsE(SqlFieldTypeTraitsE* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeDateTimeTraits(DateTimeFieldTypeTraits* traits)
         {
             return DatabaseFieldType.DateTime;
         }
 
-        internal static unsafe ulong GetSizeTraitsE(SqlFieldTypeTraitsE* traits)
+        internal static unsafe ulong GetSizeDateTimeTraits(DateTimeFieldTypeTraits* traits)
         {
             return 8;
         }
 
-        internal static unsafe ulong GetAlignTraitsE(SqlFieldTypeTraitsE* traits)
+        internal static unsafe ulong GetAlignDateTimeTraits(DateTimeFieldTypeTraits* traits)
         {
             return 8;
         }
 
-        internal static unsafe bool IsNullableTraitsF(SqlFieldTypeTraitsF* traits)
+        internal static unsafe bool IsNullableDateTraits(DateFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsF(SqlFieldTypeTraitsF* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeDateTraits(DateFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Date;
         }
@@ -95,32 +95,32 @@ internal static unsafe partial class Module1 {
         /// of two. Any caller that rounds an offset up with a bit mask instead of a modulo would
         /// get a wrong result for this type.
         /// </summary>
-        internal static unsafe ulong GetSizeTraitsF(SqlFieldTypeTraitsF* traits)
+        internal static unsafe ulong GetSizeDateTraits(DateFieldTypeTraits* traits)
         {
             return 3;
         }
 
-        internal static unsafe ulong GetAlignTraitsF(SqlFieldTypeTraitsF* traits)
+        internal static unsafe ulong GetAlignDateTraits(DateFieldTypeTraits* traits)
         {
             return 3;
         }
 
-        internal static unsafe bool IsNullableTraitsG(SqlFieldTypeTraitsG* traits)
+        internal static unsafe bool IsNullableCharTraits(CharFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsG(SqlFieldTypeTraitsG* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeCharTraits(CharFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Char;
         }
 
-        internal static unsafe bool IsNullableTraitsH(SqlFieldTypeTraitsH* traits)
+        internal static unsafe bool IsNullableBitTraits(BitFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsH(SqlFieldTypeTraitsH* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeBitTraits(BitFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Bit;
         }
@@ -129,42 +129,42 @@ internal static unsafe partial class Module1 {
         /// Bit values take one byte with byte alignment, so they are never packed several to a byte
         /// by these helpers.
         /// </summary>
-        internal static unsafe ulong GetSizeTraitsH(SqlFieldTypeTraitsH* traits)
+        internal static unsafe ulong GetSizeBitTraits(BitFieldTypeTraits* traits)
         {
             return 1;
         }
 
-        internal static unsafe ulong GetAlignTraitsH(SqlFieldTypeTraitsH* traits)
+        internal static unsafe ulong GetAlignBitTraits(BitFieldTypeTraits* traits)
         {
             return 1;
         }
 
-        internal static unsafe bool IsNullableTraitsI(SqlFieldTypeTraitsI* traits)
+        internal static unsafe bool IsNullableBinaryTraits(BinaryFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsI(SqlFieldTypeTraitsI* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeBinaryTraits(BinaryFieldTypeTraits* traits)
         {
             return DatabaseFieldType.Binary;
         }
 
-        internal static unsafe bool IsNullableTraitsJ(SqlFieldTypeTraitsJ* traits)
+        internal static unsafe bool IsNullableBigIntTraits(BigIntFieldTypeTraits* traits)
         {
             return false;
         }
 
-        internal static unsafe DatabaseFieldType GetFieldTypeTraitsJ(SqlFieldTypeTraitsJ* traits)
+        internal static unsafe DatabaseFieldType GetFieldTypeBigIntTraits(BigIntFieldTypeTraits* traits)
         {
             return DatabaseFieldType.BigInt;
         }
 
-        internal static unsafe ulong GetSizeTraitsJ(SqlFieldTypeTraitsJ* traits)
+        internal static unsafe ulong GetSizeBigIntTraits(BigIntFieldTypeTraits* traits)
         {
             return 8;
         }
 
-        internal static unsafe ulong GetAlignTraitsJ(SqlFieldTypeTraitsJ* traits)
+        internal static unsafe ulong GetAlignBigIntTraits(BigIntFieldTypeTraits* traits)
         {
             return 8;
         }
@@ -898,7 +898,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleA* IdentitySqlHandleA(SqlHandleA* _Arg)
+        internal static unsafe XmlFieldTypeTraits* IdentityXmlFieldTypeTraits(XmlFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -908,7 +908,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleB* IdentitySqlHandleB(SqlHandleB* _Arg)
+        internal static unsafe UdtFieldTypeTraits* IdentityUdtFieldTypeTraits(UdtFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -918,7 +918,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleC* IdentitySqlHandleC(SqlHandleC* _Arg)
+        internal static unsafe VarCharFieldTypeTraits* IdentityVarCharFieldTypeTraits(VarCharFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -928,7 +928,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleD* IdentitySqlHandleD(SqlHandleD* _Arg)
+        internal static unsafe VarBinaryFieldTypeTraits* IdentityVarBinaryFieldTypeTraits(VarBinaryFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -938,7 +938,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleE* IdentitySqlHandleE(SqlHandleE* _Arg)
+        internal static unsafe UniqueIdentifierFieldTypeTraits* IdentityUniqueIdentifierFieldTypeTraits(UniqueIdentifierFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -948,7 +948,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleF* IdentitySqlHandleF(SqlHandleF* _Arg)
+        internal static unsafe TinyIntFieldTypeTraits* IdentityTinyIntFieldTypeTraits(TinyIntFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -958,7 +958,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleG* IdentitySqlHandleG(SqlHandleG* _Arg)
+        internal static unsafe TimestampFieldTypeTraits* IdentityTimestampFieldTypeTraits(TimestampFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -968,7 +968,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleH* IdentitySqlHandleH(SqlHandleH* _Arg)
+        internal static unsafe TimeFieldTypeTraits* IdentityTimeFieldTypeTraits(TimeFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -978,7 +978,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleI* IdentitySqlHandleI(SqlHandleI* _Arg)
+        internal static unsafe TextFieldTypeTraits* IdentityTextFieldTypeTraits(TextFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -988,7 +988,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleJ* IdentitySqlHandleJ(SqlHandleJ* _Arg)
+        internal static unsafe SqlVariantFieldTypeTraits* IdentitySqlVariantFieldTypeTraits(SqlVariantFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -998,7 +998,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleK* IdentitySqlHandleK(SqlHandleK* _Arg)
+        internal static unsafe SmallMoneyFieldTypeTraits* IdentitySmallMoneyFieldTypeTraits(SmallMoneyFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1008,7 +1008,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleL* IdentitySqlHandleL(SqlHandleL* _Arg)
+        internal static unsafe SmallIntFieldTypeTraits* IdentitySmallIntFieldTypeTraits(SmallIntFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1018,7 +1018,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleM* IdentitySqlHandleM(SqlHandleM* _Arg)
+        internal static unsafe SmallDateTimeFieldTypeTraits* IdentitySmallDateTimeFieldTypeTraits(SmallDateTimeFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1028,7 +1028,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleN* IdentitySqlHandleN(SqlHandleN* _Arg)
+        internal static unsafe RealFieldTypeTraits* IdentityRealFieldTypeTraits(RealFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1038,7 +1038,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleO* IdentitySqlHandleO(SqlHandleO* _Arg)
+        internal static unsafe NVarCharFieldTypeTraits* IdentityNVarCharFieldTypeTraits(NVarCharFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1048,7 +1048,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleP* IdentitySqlHandleP(SqlHandleP* _Arg)
+        internal static unsafe NumericFieldTypeTraits* IdentityNumericFieldTypeTraits(NumericFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1058,7 +1058,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleQ* IdentitySqlHandleQ(SqlHandleQ* _Arg)
+        internal static unsafe NTextFieldTypeTraits* IdentityNTextFieldTypeTraits(NTextFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1068,7 +1068,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleR* IdentitySqlHandleR(SqlHandleR* _Arg)
+        internal static unsafe NCharFieldTypeTraits* IdentityNCharFieldTypeTraits(NCharFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1078,7 +1078,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleS* IdentitySqlHandleS(SqlHandleS* _Arg)
+        internal static unsafe MoneyFieldTypeTraits* IdentityMoneyFieldTypeTraits(MoneyFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1088,7 +1088,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleT* IdentitySqlHandleT(SqlHandleT* _Arg)
+        internal static unsafe IntFieldTypeTraits* IdentityIntFieldTypeTraits(IntFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1098,7 +1098,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlHandleU* IdentitySqlHandleU(SqlHandleU* _Arg)
+        internal static unsafe ImageFieldTypeTraits* IdentityImageFieldTypeTraits(ImageFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1108,7 +1108,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsA* IdentitySqlHandleV(SqlFieldTypeTraitsA* _Arg)
+        internal static unsafe FloatFieldTypeTraits* IdentityFloatFieldTypeTraits(FloatFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1118,7 +1118,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsB* IdentitySqlHandleW(SqlFieldTypeTraitsB* _Arg)
+        internal static unsafe DecimalFieldTypeTraits* IdentityDecimalFieldTypeTraits(DecimalFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1128,7 +1128,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsC* IdentitySqlHandleX(SqlFieldTypeTraitsC* _Arg)
+        internal static unsafe DateTimeOffsetFieldTypeTraits* IdentityDateTimeOffsetFieldTypeTraits(DateTimeOffsetFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1138,7 +1138,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsD* IdentitySqlHandleY(SqlFieldTypeTraitsD* _Arg)
+        internal static unsafe DateTime2FieldTypeTraits* IdentityDateTime2FieldTypeTraits(DateTime2FieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1148,7 +1148,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsE* IdentitySqlHandleZ(SqlFieldTypeTraitsE* _Arg)
+        internal static unsafe DateTimeFieldTypeTraits* IdentityDateTimeFieldTypeTraits(DateTimeFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1158,7 +1158,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsF* IdentitySqlHandleAa(SqlFieldTypeTraitsF* _Arg)
+        internal static unsafe DateFieldTypeTraits* IdentityDateFieldTypeTraits(DateFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1168,7 +1168,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsG* IdentitySqlHandleAb(SqlFieldTypeTraitsG* _Arg)
+        internal static unsafe CharFieldTypeTraits* IdentityCharFieldTypeTraits(CharFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1178,7 +1178,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsH* IdentitySqlHandleAc(SqlFieldTypeTraitsH* _Arg)
+        internal static unsafe BitFieldTypeTraits* IdentityBitFieldTypeTraits(BitFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1188,7 +1188,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsI* IdentitySqlHandleAd(SqlFieldTypeTraitsI* _Arg)
+        internal static unsafe BinaryFieldTypeTraits* IdentityBinaryFieldTypeTraits(BinaryFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
@@ -1198,7 +1198,7 @@ internal static unsafe partial class Module1 {
             return _Arg;
         }
 
-        internal static unsafe SqlFieldTypeTraitsJ* IdentitySqlHandleAe(SqlFieldTypeTraitsJ* _Arg)
+        internal static unsafe BigIntFieldTypeTraits* IdentityBigIntFieldTypeTraits(BigIntFieldTypeTraits* _Arg)
         {
             return _Arg;
         }
