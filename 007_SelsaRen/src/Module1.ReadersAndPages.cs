@@ -404,14 +404,14 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool NotEqualPointers(std.Block8Slot119* iterator, std.Block8Slot119* _Right)
+	internal static unsafe bool NotEqualPointers(std.AllocationUnitIdListIterator* iterator, std.AllocationUnitIdListIterator* _Right)
 	{
 		// Iterators compare equal only when they point to the same node. The owning list is never
 		// compared.
 		return *(long*)iterator != *(long*)_Right;
 	}
 
-	internal static unsafe SelsaRen.EngineCore.AllocationUnitId* GetAllocationUnitIdAt(std.Block8Slot119* iterator)
+	internal static unsafe SelsaRen.EngineCore.AllocationUnitId* GetAllocationUnitIdAt(std.AllocationUnitIdListIterator* iterator)
 	{
 		// The iterator holds a node address, and the value starts 16 bytes into the node. Example:
 		// a node at 0x1000 has its value at 0x1010.
@@ -419,31 +419,31 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool EqualPointers(std.Block8Slot119* iterator, std.Block8Slot119* _Right)
+	internal static unsafe bool EqualPointers(std.AllocationUnitIdListIterator* iterator, std.AllocationUnitIdListIterator* _Right)
 	{
 		return *(long*)iterator == *(long*)_Right;
 	}
 
-	internal static unsafe std.cvd** AsNodePointer(std.cvd* _Pnode)
+	internal static unsafe std.AllocationUnitIdListNode** AsNodePointer(std.AllocationUnitIdListNode* _Pnode)
 	{
-		return (std.cvd**)_Pnode;
+		return (std.AllocationUnitIdListNode**)_Pnode;
 	}
 
-	internal static unsafe std.Block8Slot119* CopyIterator(std.cve* source, std.Block8Slot119* destination)
+	internal static unsafe std.AllocationUnitIdListIterator* CopyIterator(std.cve* source, std.AllocationUnitIdListIterator* destination)
 	{
 		*(long*)destination = *(long*)source;
 		return destination;
 	}
 
-	internal static unsafe std.Block8Slot119* InitIteratorFromNode(std.Block8Slot119* iterator, std.cvd* _Pnode, std.cvc* _Plist)
+	internal static unsafe std.AllocationUnitIdListIterator* InitIteratorFromNode(std.AllocationUnitIdListIterator* iterator, std.AllocationUnitIdListNode* _Pnode, std.cvc* _Plist)
 	{
 		*(long*)iterator = (long)_Pnode;
 		return iterator;
 	}
 
-	internal static unsafe std.cvd** AsListNodeSlot(std.Block16Slot090* list)
+	internal static unsafe std.AllocationUnitIdListNode** AsListNodeSlot(std.Block16Slot090* list)
 	{
-		return (std.cvd**)list;
+		return (std.AllocationUnitIdListNode**)list;
 	}
 
 	internal static unsafe std.cvc* AsListHeadPtr(std.Block16Slot090* list)
@@ -451,9 +451,9 @@ internal partial class Module1
 		return (std.cvc*)list;
 	}
 
-	internal static unsafe std.cvd** AsNodeSlot(std.cvd* _Pnode)
+	internal static unsafe std.AllocationUnitIdListNode** AsNodeSlot(std.AllocationUnitIdListNode* _Pnode)
 	{
-		return (std.cvd**)_Pnode;
+		return (std.AllocationUnitIdListNode**)_Pnode;
 	}
 
 	internal static unsafe std.cvc* AsListHead(std.cvg* list)
@@ -461,7 +461,7 @@ internal partial class Module1
 		return (std.cvc*)list;
 	}
 
-	internal static unsafe std.cvh* InitListHead(std.cvh* iterator, std.cvd* _Pnode, std.cvc* _Plist)
+	internal static unsafe std.cvh* InitListHead(std.cvh* iterator, std.AllocationUnitIdListNode* _Pnode, std.cvc* _Plist)
 	{
 		*(long*)iterator = (long)_Pnode;
 		return iterator;
@@ -504,12 +504,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool NotEqualBcrIterators(std.Block8Slot120* iterator, std.Block8Slot120* _Right)
+	internal static unsafe bool NotEqualBcrIterators(std.IntListIterator* iterator, std.IntListIterator* _Right)
 	{
 		return *(long*)iterator != *(long*)_Right;
 	}
 
-	internal static unsafe int* GetBcrValueSlot(std.Block8Slot120* iterator)
+	internal static unsafe int* GetBcrValueSlot(std.IntListIterator* iterator)
 	{
 		// The int value lies 16 bytes past the node address held by the iterator.
 		return (int*)(*(long*)iterator + 16L);
@@ -533,17 +533,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool EqualBcrIterators(std.Block8Slot120* iterator, std.Block8Slot120* _Right)
+	internal static unsafe bool EqualBcrIterators(std.IntListIterator* iterator, std.IntListIterator* _Right)
 	{
 		return *(long*)iterator == *(long*)_Right;
 	}
 
-	internal static unsafe std.bcs** AsBcsNodePointer(std.bcs* _Pnode)
+	internal static unsafe std.IntListNode** AsIntListNodePointer(std.IntListNode* _Pnode)
 	{
-		return (std.bcs**)_Pnode;
+		return (std.IntListNode**)_Pnode;
 	}
 
-	internal static unsafe std.Block8Slot120* CopyBbfIterator(std.bbf* source, std.Block8Slot120* destination)
+	internal static unsafe std.IntListIterator* CopyBbfIterator(std.bbf* source, std.IntListIterator* destination)
 	{
 		*(long*)destination = *(long*)source;
 		return destination;
@@ -570,15 +570,15 @@ internal partial class Module1
 		return (std.cvp**)_Pnode;
 	}
 
-	internal static unsafe std.Block8Slot120* InitBcrIteratorFromNode(std.Block8Slot120* iterator, std.bcs* _Pnode, std.bcd* _Plist)
+	internal static unsafe std.IntListIterator* InitBcrIteratorFromNode(std.IntListIterator* iterator, std.IntListNode* _Pnode, std.bcd* _Plist)
 	{
 		*(long*)iterator = (long)_Pnode;
 		return iterator;
 	}
 
-	internal static unsafe std.bcs** AsBbwNodePointer(std.Block16Slot094* list)
+	internal static unsafe std.IntListNode** AsBbwNodePointer(std.Block16Slot094* list)
 	{
-		return (std.bcs**)list;
+		return (std.IntListNode**)list;
 	}
 
 	internal static unsafe std.bcd* AsBbwListHead(std.Block16Slot094* list)
@@ -586,9 +586,9 @@ internal partial class Module1
 		return (std.bcd*)list;
 	}
 
-	internal static unsafe std.bcs** AsBcsNodeSlot(std.bcs* _Pnode)
+	internal static unsafe std.IntListNode** AsIntListNodeSlot(std.IntListNode* _Pnode)
 	{
-		return (std.bcs**)_Pnode;
+		return (std.IntListNode**)_Pnode;
 	}
 
 	internal static unsafe std.cvo* AsCvsListHead(std.Block16Slot008* list)
@@ -607,7 +607,7 @@ internal partial class Module1
 		return (std.bcd*)list;
 	}
 
-	internal static unsafe std.ayg* InitAygIteratorFromNode(std.ayg* iterator, std.bcs* _Pnode, std.bcd* _Plist)
+	internal static unsafe std.ayg* InitAygIteratorFromNode(std.ayg* iterator, std.IntListNode* _Pnode, std.bcd* _Plist)
 	{
 		*(long*)iterator = (long)_Pnode;
 		return iterator;
