@@ -272,7 +272,7 @@ internal partial class Module1
 		return num;
 	}
 
-	internal static unsafe void ResetAndFreePointer(SizedBlock8_065* a, void* A_1)
+	internal static unsafe void ResetAndFreePointer(OwnedByteBuffer* a, void* A_1)
 	{
 		// The slot is cleared before abow runs, so it never keeps a pointer to freed memory. A
 		// null pointer is not passed to abow.
@@ -283,7 +283,7 @@ internal partial class Module1
 		abow((void*) numPtr);
 	}
 
-	internal static unsafe SizedBlock8_065* AssignBytePointer(SizedBlock8_065* a, byte* _Ptr)
+	internal static unsafe OwnedByteBuffer* AssignBytePointer(OwnedByteBuffer* a, byte* _Ptr)
 	{
 		*(long*) a = (long) _Ptr;
 		return a;
@@ -322,7 +322,7 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void SwapJpPointers(SizedBlock8_065* a, SizedBlock8_065* _Right)
+	internal static unsafe void SwapJpPointers(OwnedByteBuffer* a, OwnedByteBuffer* _Right)
 	{
 		byte* numPtr = *(byte**) a;
 		*(long*) a = (long) *(byte**) _Right;

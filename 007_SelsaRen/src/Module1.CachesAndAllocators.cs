@@ -1297,7 +1297,7 @@ internal partial class Module1
 	/// <summary>
 	/// Byte offset from the buffer's stored base address. _Idx is not checked against any length.
 	/// </summary>
-	internal unsafe static byte* OffsetBytePointer(SizedBlock8_065* buffer, ulong _Idx)
+	internal unsafe static byte* OffsetBytePointer(OwnedByteBuffer* buffer, ulong _Idx)
 	{
 		return (byte*)(*(long*)buffer + (long)_Idx);
 	}
@@ -1343,7 +1343,7 @@ internal partial class Module1
 	/// <summary>
 	/// Zeroes the field without freeing, so any memory it held is no longer tracked by this buffer.
 	/// </summary>
-	internal unsafe static SizedBlock8_065* ResetOwnedBuffer(SizedBlock8_065* buffer)
+	internal unsafe static OwnedByteBuffer* ResetOwnedBuffer(OwnedByteBuffer* buffer)
 	{
 		*(long*)buffer = 0L;
 		return buffer;
@@ -1353,7 +1353,7 @@ internal partial class Module1
 	/// Frees the held pointer if any. Unlike ReleaseBstrWrapper it leaves the field set, so the
 	/// buffer must not be released again or read afterwards.
 	/// </summary>
-	internal unsafe static void ReleaseOwnedBuffer(SizedBlock8_065* buffer)
+	internal unsafe static void ReleaseOwnedBuffer(OwnedByteBuffer* buffer)
 	{
 		long pointer = *(long*)buffer;
 		if (pointer != 0L)
@@ -1365,7 +1365,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same behaviour as ReleaseOwnedBuffer, including the stale field afterwards.
 	/// </summary>
-	internal unsafe static void ReleaseOwnedBufferAlt(SizedBlock8_065* buffer)
+	internal unsafe static void ReleaseOwnedBufferAlt(OwnedByteBuffer* buffer)
 	{
 		long pointer = *(long*)buffer;
 		if (pointer != 0L)
@@ -1384,7 +1384,7 @@ internal partial class Module1
 		return (byte**)buffer;
 	}
 
-	internal unsafe static byte* OwnedBufferPointer(SizedBlock8_065* buffer)
+	internal unsafe static byte* OwnedBufferPointer(OwnedByteBuffer* buffer)
 	{
 		return *(byte**)buffer;
 	}
@@ -1421,7 +1421,7 @@ internal partial class Module1
 	/// Stores the new pointer before freeing the old one, so the buffer never holds a freed
 	/// address. Passing the pointer it already holds would free the memory it now refers to.
 	/// </summary>
-	internal unsafe static void ReplaceOwnedBuffer(SizedBlock8_065* buffer, byte* _Ptr)
+	internal unsafe static void ReplaceOwnedBuffer(OwnedByteBuffer* buffer, byte* _Ptr)
 	{
 		byte* previous = *(byte**)buffer;
 		*(byte**)buffer = _Ptr;
