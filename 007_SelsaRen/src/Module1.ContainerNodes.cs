@@ -737,7 +737,7 @@ internal partial class Module1
 		return *(SizedBlock24_125**)self;
 	}
 
-	internal unsafe static void NoOpAuf(NativeBlock24N* self, TableSharedPtr* first, TableSharedPtr* last)
+	internal unsafe static void NoOpAuf(TableSharedPtrVector* self, TableSharedPtr* first, TableSharedPtr* last)
 	{
 	}
 
@@ -774,7 +774,7 @@ internal partial class Module1
 	/// The limit is (2^64 - 1) / 16 = 1152921504606846975, matching the 16-byte element size used
 	/// by AllocateAueNodes.
 	/// </summary>
-	internal unsafe static ulong MaxElementCountAuf(NativeBlock24N* self)
+	internal unsafe static ulong MaxElementCountAuf(TableSharedPtrVector* self)
 	{
 		return 1152921504606846975UL;
 	}
@@ -842,7 +842,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static NativeBlock24N* ReturnAufSelf(NativeBlock24N* _Arg)
+	internal unsafe static TableSharedPtrVector* ReturnAufSelf(TableSharedPtrVector* _Arg)
 	{
 		return _Arg;
 	}
@@ -852,7 +852,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static TableSharedPtr* UninitCopyAueRange(NativeBlock24N* self, TableSharedPtr* _First, TableSharedPtr* _Last, TableSharedPtr* _Ptr)
+	internal unsafe static TableSharedPtr* UninitCopyAueRange(TableSharedPtrVector* self, TableSharedPtr* _First, TableSharedPtr* _Last, TableSharedPtr* _Ptr)
 	{
 		return Module1.aarq(_First, _Last, _Ptr, (TableSharedPtrAllocator*)self);
 	}
