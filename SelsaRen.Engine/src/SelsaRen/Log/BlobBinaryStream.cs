@@ -183,13 +183,13 @@ namespace SelsaRen.Log
 					int result;
 					if (m_data.IsNull)
 					{
-						int num = 0;
+						int nullComparison = 0;
 						if (!dataPtrIsNull)
 						{
 							// Null sorts first: -1 against non-null, 0 against null.
-							num = ~num;
+							nullComparison = ~nullComparison;
 						}
-						result = num;
+						result = nullComparison;
 					}
 					else
 					{
@@ -371,10 +371,10 @@ namespace SelsaRen.Log
 				}
 				// A blob and raw binary data have a direct native comparison, so the general
 				// content comparison is skipped for that pair.
-				var target2 = other as BinaryStreamFromBinaryData;
-				if (target2 != null)
+				var binaryDataTarget = other as BinaryStreamFromBinaryData;
+				if (binaryDataTarget != null)
 				{
-					Boolean dataPtrIsNull = target2.IsDataNull;
+					Boolean dataPtrIsNull = binaryDataTarget.IsDataNull;
 					if (m_blob.IsNull)
 					{
 						return dataPtrIsNull;
@@ -383,7 +383,7 @@ namespace SelsaRen.Log
 					{
 						return false;
 					}
-					return global::Module1.BlobEqualsBinary (m_blob.Ptr, target2.GetBinaryData ());
+					return global::Module1.BlobEqualsBinary (m_blob.Ptr, binaryDataTarget.GetBinaryData ());
 				}
 				// All other kinds of source fall back to the general comparison of whole-stream
 				// content.
@@ -399,12 +399,12 @@ namespace SelsaRen.Log
 					int result;
 					if (m_blob.IsNull)
 					{
-						int num = 0;
+						int nullComparison = 0;
 						if (!dataPtrIsNull)
 						{
-							num = ~num;
+							nullComparison = ~nullComparison;
 						}
-						result = num;
+						result = nullComparison;
 					}
 					else
 					{
@@ -420,19 +420,19 @@ namespace SelsaRen.Log
 					}
 					return result;
 				}
-				var target2 = other as BinaryStreamFromBinaryData;
-				if (target2 != null)
+				var binaryDataTarget = other as BinaryStreamFromBinaryData;
+				if (binaryDataTarget != null)
 				{
-					Boolean dataPtrIsNull = target2.IsDataNull;
+					Boolean dataPtrIsNull = binaryDataTarget.IsDataNull;
 					int result;
 					if (m_blob.IsNull)
 					{
-						int num = 0;
+						int nullComparison = 0;
 						if (!dataPtrIsNull)
 						{
-							num = ~num;
+							nullComparison = ~nullComparison;
 						}
-						result = num;
+						result = nullComparison;
 					}
 					else
 					{
@@ -442,7 +442,7 @@ namespace SelsaRen.Log
 						}
 						else
 						{
-							result = global::Module1.CompareBlobToBinary (m_blob.Ptr, target2.GetBinaryData ());
+							result = global::Module1.CompareBlobToBinary (m_blob.Ptr, binaryDataTarget.GetBinaryData ());
 						}
 					}
 					return result;

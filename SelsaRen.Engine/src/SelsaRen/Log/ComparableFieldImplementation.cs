@@ -56,18 +56,18 @@ namespace SelsaRen.Log
                 
         protected sealed override int CompareToVirtual(IField otherIField)
         {   
-            ComparableFieldType val0  =  m_value;
+            ComparableFieldType thisValue  =  m_value;
             // The cast succeeds because CompareContent has already required both fields to be the
             // same runtime class.
-            ComparableFieldType val1  = (otherIField as ComparableFieldImplementation<ComparableFieldType>).m_value;
+            ComparableFieldType otherValue  = (otherIField as ComparableFieldImplementation<ComparableFieldType>).m_value;
 			
-            // Null values are settled by the reference check before val0.CompareTo is called.
+            // Null values are settled by the reference check before thisValue.CompareTo is called.
             ReferenceComparisonHelper.ReferenceComparisonResult result = 
-                ReferenceComparisonHelper.ReferenceComparison(val0, val1);
+                ReferenceComparisonHelper.ReferenceComparison(thisValue, otherValue);
             if (ReferenceComparisonHelper.CanConvertResultToCompareToResult(result))
                 return ReferenceComparisonHelper.ConvertResultToCompareToResult(result);
             else
-                return val0.CompareTo(val1);
+                return thisValue.CompareTo(otherValue);
         }    
 
         private ComparableFieldType m_value = default(ComparableFieldType);

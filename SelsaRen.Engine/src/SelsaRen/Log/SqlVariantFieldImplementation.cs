@@ -93,18 +93,18 @@ namespace SelsaRen.Log
 
         protected sealed override int CompareToVirtual(IField otherIField)
         {                        
-            Field val0  =  m_value;
+            Field thisValue  =  m_value;
             // The cast succeeds because CompareContent has already required both fields to be
             // SqlVariantFieldImplementation.
-            Field val1  = (otherIField as SqlVariantFieldImplementation).m_value;
+            Field otherValue  = (otherIField as SqlVariantFieldImplementation).m_value;
 
 			// Variants holding different inner types are ordered by the inner type's enum value,
 			// as in CompareContent. For example, 3 against 5 gives -1.
-			if( val0.Type != val1.Type )
+			if( thisValue.Type != otherValue.Type )
 			{
 				int ret = -1;
 
-				if( val0.Type >= val1.Type )
+				if( thisValue.Type >= otherValue.Type )
 					ret = -(ret);
 
 				return ret;
@@ -115,13 +115,13 @@ namespace SelsaRen.Log
             // Interpretation 2011.03.28 - static and dynamic .Net type of the field object shall determine 
             // availabilty of the reference comparison operator outcome.
             ReferenceComparisonHelper.ReferenceComparisonResult result =
-				ReferenceComparisonHelper.ReferenceComparison(val0, val1);
+				ReferenceComparisonHelper.ReferenceComparison(thisValue, otherValue);
             // Same inner type: Field.CompareTo runs the full validity, null and content comparison
             // on the inner fields.
             if (ReferenceComparisonHelper.CanConvertResultToCompareToResult(result))
                 return ReferenceComparisonHelper.ConvertResultToCompareToResult(result);
             else
-				return val0.CompareTo(val1);
+				return thisValue.CompareTo(otherValue);
         }
 
         private Field m_value;
