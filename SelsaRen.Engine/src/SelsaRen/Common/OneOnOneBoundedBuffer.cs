@@ -206,10 +206,10 @@ namespace SelsaRen.Common
             if (m_consumerQueue.Count == 0)
             {
                 IEnumerable<T> retval;
-                Lock @lockInner = new Lock(m_monitor);
+                Lock lockInner = new Lock(m_monitor);
                 try
                 {
-                    WaitUntilEndOrEnqueue(@lockInner);
+                    WaitUntilEndOrEnqueue(lockInner);
 
                     // After the swap, the recursive call takes one of the other branches, or the
                     // end-dequeued branch if the end arrived with nothing queued.
@@ -217,16 +217,16 @@ namespace SelsaRen.Common
                 }
                 finally
                 {
-                    ((IDisposable) @lockInner).Dispose();
+                    ((IDisposable) lockInner).Dispose();
                 }
                 return retval;
             }
             else if (m_consumerQueue.Count <= count)
             {
-                Lock @lockInner = new Lock(m_monitor);
+                Lock lockInner = new Lock(m_monitor);
                 try
                 {
-                    @lock = @lockInner;
+                    @lock = lockInner;
                     return DequeueEntireConsumerQueue(@lock, ref dequeuedCount);
                 }
                 finally

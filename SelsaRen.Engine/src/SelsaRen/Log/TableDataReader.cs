@@ -436,11 +436,11 @@ namespace SelsaRen.Log
 		/// <summary>
 		/// Reading thread entry point.
 		/// </summary>
-		private static void ReadThreadEntryPoint(Object @object)
+		private static void ReadThreadEntryPoint(Object state)
 		{
 			// The thread argument is always this reader, passed in by StartThreads.
-			TableDataReader @this = @object as TableDataReader;
-			@this.InternalRead();
+			TableDataReader reader = state as TableDataReader;
+			reader.InternalRead();
 		}
 
 		/// <summary>
@@ -448,10 +448,10 @@ namespace SelsaRen.Log
 		/// 
 		/// This thread converts rows read with reading thread to <see cref="Row" />.
 		/// </summary>
-		private static void ConvertThreadEntryPoint(Object @object)
+		private static void ConvertThreadEntryPoint(Object state)
 		{
-			TableDataReader @this = @object as TableDataReader;
-			@this.InternalConvert();
+			TableDataReader reader = state as TableDataReader;
+			reader.InternalConvert();
 		}
 
 		/// <summary>
