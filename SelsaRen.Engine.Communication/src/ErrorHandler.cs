@@ -13,7 +13,7 @@ namespace SelsaRen.Engine.Communication
 {
     public class ErrorHandler : IErrorHandler, IServiceBehavior
     {
-        public event Action<Exception> OnExceptionOccured;
+        public event Action<Exception> OnExceptionOccurred;
 
         #region [Service Behavior]
         public void AddBindingParameters(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase, Collection<ServiceEndpoint> endpoints, BindingParameterCollection bindingParameters)
@@ -32,10 +32,10 @@ namespace SelsaRen.Engine.Communication
 
         public bool HandleError(Exception exception)
         {
-            if (OnExceptionOccured != null)
+            if (OnExceptionOccurred != null)
             {
                 Logger.Exception(exception);
-                OnExceptionOccured(exception);
+                OnExceptionOccurred(exception);
             }
             return true;
         }

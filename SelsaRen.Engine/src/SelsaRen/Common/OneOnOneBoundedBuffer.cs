@@ -361,7 +361,7 @@ namespace SelsaRen.Common
             }
         }
 
-        private void WakeProduceIfWaiting(Lock @lock)
+        private void WakeProducerIfWaiting(Lock @lock)
         {
             if (m_producerWaiting)
             {
