@@ -22,11 +22,11 @@ namespace SelsaRen.Engine.Communication
 
         public void ApplyDispatchBehavior(ServiceDescription serviceDescription, ServiceHostBase serviceHostBase)
         {
-            foreach (ChannelDispatcherBase channelDispatcher in serviceHostBase.ChannelDispatchers)
+            foreach (ChannelDispatcherBase channelDispatcherBase in serviceHostBase.ChannelDispatchers)
             {
-                ChannelDispatcher channelDispatcherBase = channelDispatcher as ChannelDispatcher;
-                if (channelDispatcherBase != null)
-                    channelDispatcherBase.ErrorHandlers.Add(this);
+                ChannelDispatcher channelDispatcher = channelDispatcherBase as ChannelDispatcher;
+                if (channelDispatcher != null)
+                    channelDispatcher.ErrorHandlers.Add(this);
             }
         }
 
