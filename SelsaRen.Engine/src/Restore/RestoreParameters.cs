@@ -286,7 +286,7 @@ namespace SelsaRen.Restore
 		private void AddBackups(IEnumerable<IBackup> backups)
 		{
 			// Sorting Backups : 1st by Type (Full, Differential, Log), then by LastLsn
-			m_backups = backups.OrderBy(backup => (int)BackupTypeSortCriteria(backup.Type)).ThenBy(backup => backup.LastLsn).ToList();
+			m_backups = backups.OrderBy(backup => BackupTypeSortCriteria(backup.Type)).ThenBy(backup => backup.LastLsn).ToList();
 		}
 
 		/// <summary>

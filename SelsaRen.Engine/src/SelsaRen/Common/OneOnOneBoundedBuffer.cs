@@ -181,7 +181,7 @@ namespace SelsaRen.Common
                 }
                 finally
                 {
-                    ((IDisposable) @lock).Dispose();
+                    @lock.Dispose();
                 }
             }
 
@@ -217,7 +217,7 @@ namespace SelsaRen.Common
                 }
                 finally
                 {
-                    ((IDisposable) lockInner).Dispose();
+                    lockInner.Dispose();
                 }
                 return retval;
             }
@@ -231,7 +231,7 @@ namespace SelsaRen.Common
                 }
                 finally
                 {
-                    ((IDisposable) @lock).Dispose();
+                    @lock.Dispose();
                 }
             }
             else

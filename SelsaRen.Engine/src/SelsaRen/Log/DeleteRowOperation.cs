@@ -22,7 +22,7 @@ namespace SelsaRen.Log
         public sealed override Object Accept(ILogOperationVisitor visitor)
         {
             return VisitorPatternHelper.AcceptVisitor<ILogOperation, DeleteRowOperation, Object>(this,
-                (IVisitor<ILogOperation, Object>) visitor);
+                visitor);
         }
 
         protected sealed override BlobDataToOperationRelation GetBlobDataRelation()

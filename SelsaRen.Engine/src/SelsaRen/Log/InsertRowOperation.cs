@@ -27,7 +27,7 @@ namespace SelsaRen.Log
             // double dispatching to concrete visiting method (method having type of CurrentClass as argument 
             // instead of interface
             return VisitorPatternHelper.AcceptVisitor<ILogOperation, InsertRowOperation, Object>(this,
-                (IVisitor<ILogOperation, Object>) visitor);
+                visitor);
         }
 
         protected sealed override BlobDataToOperationRelation GetBlobDataRelation()

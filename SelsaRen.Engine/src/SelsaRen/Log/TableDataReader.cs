@@ -404,7 +404,7 @@ namespace SelsaRen.Log
 		/// <returns>Field from database.</returns>
 		private Field GetField(string columnName)
 		{
-			return m_currentRow[columnName] as Field;
+			return m_currentRow[columnName];
 		}
 
 		/// <summary>
@@ -415,7 +415,7 @@ namespace SelsaRen.Log
 		private Field GetField(int columnIndex)
 		{
 			int columnId = ConvertOrdinalToColumnId(columnIndex);
-			return m_currentRow[columnId] as Field;
+			return m_currentRow[columnId];
 		}
 
 		/// <summary>

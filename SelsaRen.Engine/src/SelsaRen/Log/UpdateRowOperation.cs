@@ -30,7 +30,7 @@ namespace SelsaRen.Log
         public sealed override Object Accept(ILogOperationVisitor visitor)
         {
             return VisitorPatternHelper.AcceptVisitor<ILogOperation, UpdateRowOperation, Object>(this,
-                (IVisitor<ILogOperation, Object>) visitor);
+                visitor);
         }
 
         /// <summary>The row before the update (null if the log does not hold it).</summary>
