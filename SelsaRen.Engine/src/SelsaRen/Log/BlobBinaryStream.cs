@@ -140,8 +140,7 @@ namespace SelsaRen.Log
 
 			public virtual unsafe Boolean IsNull ()
 			{
-				BinaryData* ptr = m_data.Ptr;
-				return global::Module1.IsBinaryEmpty (ptr);
+				return global::Module1.IsBinaryEmpty (m_data.Ptr);
 			}
 
 			public virtual IBlobStreamImplementation Clone ()
@@ -166,8 +165,7 @@ namespace SelsaRen.Log
 					{
 						return false;
 					}
-					BinaryData* ptr = target.m_data.Ptr;
-					return global::Module1.BinaryEquals (m_data.Ptr, ptr);
+					return global::Module1.BinaryEquals (m_data.Ptr, target.m_data.Ptr);
 				}
 				// For other kinds of source the call is handed to the other side, so the
 				// type-specific logic is written only once for each pair of kinds.
@@ -199,8 +197,7 @@ namespace SelsaRen.Log
 						}
 						else
 						{
-							BinaryData* ptr = target.m_data.Ptr;
-							result = global::Module1.CompareBinaries (m_data.Ptr, ptr);
+							result = global::Module1.CompareBinaries (m_data.Ptr, target.m_data.Ptr);
 						}
 					}
 					return result;
@@ -366,8 +363,7 @@ namespace SelsaRen.Log
 					{
 						return false;
 					}
-					Blob* ptr = target.m_blob.Ptr;
-					return global::Module1.BlobEquals (m_blob.Ptr, ptr);
+					return global::Module1.BlobEquals (m_blob.Ptr, target.m_blob.Ptr);
 				}
 				// A blob and raw binary data have a direct native comparison, so the general
 				// content comparison is skipped for that pair.
@@ -414,8 +410,7 @@ namespace SelsaRen.Log
 						}
 						else
 						{
-							Blob* ptr = target.m_blob.Ptr;
-							result = global::Module1.CompareBlobs (m_blob.Ptr, ptr);
+							result = global::Module1.CompareBlobs (m_blob.Ptr, target.m_blob.Ptr);
 						}
 					}
 					return result;

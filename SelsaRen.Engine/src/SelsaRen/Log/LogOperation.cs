@@ -101,8 +101,7 @@ namespace SelsaRen.Log
                 return 1; /*shouldn't happen...*/
             }
 
-            Lsn otherLsn = other.Lsn;
-            return m_lsn.CompareTo(otherLsn);
+            return m_lsn.CompareTo(other.Lsn);
         }
 
         /// <summary>
