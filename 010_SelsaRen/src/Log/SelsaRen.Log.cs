@@ -22,11 +22,11 @@ namespace SelsaRen.Log
         /// <summary>
         /// Combined value: 8 | 0x40 = 0x48, before-update images limited to changed fields.
         /// </summary>
-        PrepareChangedBeforeUpdateBlobFields = 8 | PrepareOnlyChangedBlobFields,
+        PrepareChangedBeforeUpdateBlobFields = PrepareBeforeUpdateBlobFields | PrepareOnlyChangedBlobFields,
         /// <summary>
         /// Combined value: 0x10 | 0x40 = 0x50, after-update images limited to changed fields.
         /// </summary>
-        PrepareChangedAfterUpdateBlobFields = 0x10 | PrepareOnlyChangedBlobFields,
+        PrepareChangedAfterUpdateBlobFields = PrepareAfterUpdateBlobFields | PrepareOnlyChangedBlobFields,
         MergeQualifiedDeleteInsertPairsIntoUpdates = 0x80
     }
 
