@@ -448,7 +448,7 @@ namespace SelsaRen.Log.Forms
         /// </summary>
         private bool CloseProject()
         {
-            if (!PropmtToSaveProjectIfDirty())
+            if (!PromptToSaveProjectIfDirty())
             {
                 UpdateSelectedButton(m_currentRecoverType);
                 return false;
@@ -595,7 +595,7 @@ namespace SelsaRen.Log.Forms
         /// </summary>
         private void NewMainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (!PropmtToSaveProjectIfDirty())
+            if (!PromptToSaveProjectIfDirty())
             {
                 e.Cancel = true;
                 return;
@@ -801,7 +801,7 @@ namespace SelsaRen.Log.Forms
         /// without saving, Cancel keeps it. Without project support the question is whether to
         /// close the session: Yes closes, No keeps it.
         /// </summary>
-        private bool PropmtToSaveProjectIfDirty()
+        private bool PromptToSaveProjectIfDirty()
         {
             if (m_activeControl == null || m_activeControl.LogProject == null || !m_activeControl.LogProject.IsDirty)
             {

@@ -493,7 +493,7 @@ namespace SelsaRen.Log.Controls.Grid
         {
             m_contextMenuEnabled = enabled;
             // The flag is kept so the popup's own refresh respects a disabled menu.
-            EnableContexMenuItems(m_contextMenuEnabled);
+            EnableContextMenuItems(m_contextMenuEnabled);
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace SelsaRen.Log.Controls.Grid
         /// Enables context menu items
         /// </summary>
         /// <param name="enabled">Are the enabled</param>
-        private void EnableContexMenuItems(bool enabled)
+        private void EnableContextMenuItems(bool enabled)
         {
             for (int i = 0; i < barManager.Items.Count; i++)
             {
@@ -872,7 +872,7 @@ namespace SelsaRen.Log.Controls.Grid
 
             // With no rows, every command is disabled except Refresh. Trial mode additionally
             // disables script, before-after and export commands, whatever the row count.
-            EnableContexMenuItems(OptimizedGrid.RowsCount > 0);
+            EnableContextMenuItems(OptimizedGrid.RowsCount > 0);
             mnuRefresh.Enabled = true;
             mnuUndo.Enabled = !Model.IsTrial;
             mnuRedo.Enabled = !Model.IsTrial;

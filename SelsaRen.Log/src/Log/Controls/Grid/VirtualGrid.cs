@@ -819,9 +819,9 @@ namespace SelsaRen.Log.Controls.Grid
             // screen.
             for (int i = 0; i < m_operations.Count; i++)
             {
-                var absloutePosition = ScreenToAbsolutePosition(i);
+                var absolutePosition = ScreenToAbsolutePosition(i);
 
-                bool isChecked = CheckedRows.Contains(absloutePosition);
+                bool isChecked = CheckedRows.Contains(absolutePosition);
                 m_operations[i].Checked = isChecked;
 
                 var rowHandle = gvMain.GetRowHandle(i);

@@ -189,7 +189,7 @@ namespace SelsaRen.Log.Controls.GridDetails
             newValueButtonEdit.Buttons[0].ImageOptions.Image = IconsExtensions.Grid(Icons.Grid);
         }
 
-        private void SetOpDetalisColumnVisibility()
+        private void SetOpDetailsColumnVisibility()
         {
             if (gridDdlDetails.DataSource == null)
             {
@@ -255,7 +255,7 @@ namespace SelsaRen.Log.Controls.GridDetails
                     if (dataTable?.Rows.Count > 0)
                     {
                         gridDdlDetails.DataSource = dataTable;
-                        SetOpDetalisColumnVisibility();
+                        SetOpDetailsColumnVisibility();
                         gridViewDdlDetails.BestFitColumns();
                         gridDdlDetails.BringToFront();
                     }

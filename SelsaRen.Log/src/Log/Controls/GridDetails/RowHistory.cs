@@ -103,26 +103,26 @@ namespace SelsaRen.Log.Controls.GridDetails
                 {
                     // Width is fitted first, then height. For example, 1024x128 becomes 256x32,
                     // and 300x300 becomes 256x256 and then 64x64. Integer division rounds down.
-                    int preferedWidth = img.Width, preferedHeight = img.Height;
+                    int preferredWidth = img.Width, preferredHeight = img.Height;
 
                     if (img.Width > MAX_THUMBNAIL_SIZE_HORIZONTAL)
                     {
-                        preferedWidth = MAX_THUMBNAIL_SIZE_HORIZONTAL;
-                        preferedHeight = img.Height * preferedWidth / img.Width;
+                        preferredWidth = MAX_THUMBNAIL_SIZE_HORIZONTAL;
+                        preferredHeight = img.Height * preferredWidth / img.Width;
                     }
 
-                    if (preferedHeight > MAX_THUMBNAIL_SIZE_VERTICAL)
+                    if (preferredHeight > MAX_THUMBNAIL_SIZE_VERTICAL)
                     {
-                        preferedHeight = MAX_THUMBNAIL_SIZE_VERTICAL;
+                        preferredHeight = MAX_THUMBNAIL_SIZE_VERTICAL;
 
-                        preferedWidth = img.Width * preferedHeight / img.Height;
+                        preferredWidth = img.Width * preferredHeight / img.Height;
                     }
-                    var resizedImg = new Bitmap(preferedWidth, preferedHeight);
+                    var resizedImg = new Bitmap(preferredWidth, preferredHeight);
 
                     var graphics = Graphics.FromImage(resizedImg);
 
                     graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
-                    graphics.DrawImage(img, 0, 0, preferedWidth, preferedHeight);
+                    graphics.DrawImage(img, 0, 0, preferredWidth, preferredHeight);
                     graphics.Dispose();
 
                     MemoryStream ms2 = new MemoryStream();

@@ -65,11 +65,11 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                             break;
 
                         case 1:
-                            SelectOptioon(true);
+                            SelectOption(true);
                             break;
 
                         case 2:
-                            SelectOptioon(false);
+                            SelectOption(false);
                             break;
                   }
             }
@@ -84,7 +84,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                   {
                         // off-line database, need to scrap backups for tlog backup* msgs
                         MetroMessage.Warning(this, GuiStrings.ScrapingInfo, MessageBoxButtons.OK);
-                        SelectOptioon(false);
+                        SelectOption(false);
                         return;
                   }
 
@@ -98,7 +98,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                         return;
                   // Answering No to the truncation question counts as sources available.
                   if (result == System.Windows.Forms.DialogResult.No)
-                        SelectOptioon(true);
+                        SelectOption(true);
                   else
                   {
                         result = MetroMessage.Question(this,
@@ -109,7 +109,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                         else if (result == System.Windows.Forms.DialogResult.Yes)
                         {
                               MetroMessage.Info(this, GuiStrings.AddBackups);
-                              SelectOptioon(true);
+                              SelectOption(true);
                         }
                         else
                         {
@@ -121,7 +121,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                               else if (result == System.Windows.Forms.DialogResult.Yes)
                               {
                                     MetroMessage.Info(this, GuiStrings.AddDetached);
-                                    SelectOptioon(true);
+                                    SelectOption(true);
                               }
                               else
                               {
@@ -129,13 +129,13 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                                                          GuiStrings.NoTlogWarning,
                                                          MessageBoxButtons.OK);
 
-                                    SelectOptioon(false);
+                                    SelectOption(false);
                               }
                         }
                   }
             }
 
-            void SelectOptioon(bool additionalSourcesAvailable)
+            void SelectOption(bool additionalSourcesAvailable)
             {
                   // The flag must be set before GoNext, which reads it to decide whether
                   // Datasources is skipped. If validation fails, the page stays.

@@ -231,9 +231,9 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 this.transactionCommitedCheckBox.Checked = false;
                 this.transactionRunningCheckBox.Checked = false;
                 this.transactionUnknownCheckBox.Checked = false;
-                foreach (TransactionState transactioState in transactionState)
+                foreach (TransactionState state in transactionState)
                 {
-                    switch (transactioState)
+                    switch (state)
                     {
                         case TransactionState.Running:
                             this.transactionRunningCheckBox.Checked = true;
