@@ -716,9 +716,9 @@ namespace SelsaRen.Log.Forms
 
                 return CollectLogsFromServer;
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                MetroMessage.Exception(this, e1);
+                MetroMessage.Exception(this, ex);
                 return null;
             }
         }
@@ -1364,16 +1364,16 @@ namespace SelsaRen.Log.Forms
             lblServer.Visibility = BarItemVisibility.Never;
             lblDatabase.Visibility = BarItemVisibility.Never;
 
-            var selectedNode = GetActiveDatabase();
-            if (selectedNode == null)
+            var database = GetActiveDatabase();
+            if (database == null)
             {
                 return;
             }
 
             lblServer.Visibility = BarItemVisibility.Always;
             lblDatabase.Visibility = BarItemVisibility.Always;
-            lblDatabase.Caption = string.Format(CultureInfo.CurrentCulture, "{0}", selectedNode.Name);
-            lblServer.Caption = string.Format(CultureInfo.CurrentCulture, "{0}", selectedNode.ServerInstanceName);
+            lblDatabase.Caption = string.Format(CultureInfo.CurrentCulture, "{0}", database.Name);
+            lblServer.Caption = string.Format(CultureInfo.CurrentCulture, "{0}", database.ServerInstanceName);
         }
 
         /// <summary>

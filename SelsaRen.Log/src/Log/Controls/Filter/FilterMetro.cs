@@ -127,21 +127,21 @@ namespace SelsaRen.Log.Controls.Filter
 
         private void control_Click(object sender, EventArgs e)
         {
-            var method = (sender as AxMetroButton);
+            var button = (sender as AxMetroButton);
 
-            if (method != null)
+            if (button != null)
             {
                 // These tag strings must match the ones passed in InitializeFilterCommands. A
                 // button with any other tag does nothing.
-                if (method.Tag.ToString() == "save")
+                if (button.Tag.ToString() == "save")
                 {
                     SaveFilter();
                 }
-                else  if (method.Tag.ToString() == "open")
+                else  if (button.Tag.ToString() == "open")
                     {
                         OpenFilter();
                 }
-                else if ( method.Tag.ToString() == "clear")
+                else if ( button.Tag.ToString() == "clear")
                 {
                     // The filter is cleared only when the user answers Yes. Any other answer
                     // leaves it unchanged.
@@ -151,7 +151,7 @@ namespace SelsaRen.Log.Controls.Filter
                         Apply();
                     }
                 }
-                else if (method.Tag.ToString() == "apply")
+                else if (button.Tag.ToString() == "apply")
                 {
                     Apply();
                 }

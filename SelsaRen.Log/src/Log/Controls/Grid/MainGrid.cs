@@ -1276,12 +1276,12 @@ namespace SelsaRen.Log.Controls.Grid
                 return;
             }
             
-            var toReturn = Model.DataManager.GetLogOperations(fromPosition, numberOfRows);
+            var fetchedOperations = Model.DataManager.GetLogOperations(fromPosition, numberOfRows);
 
 
             // If the data manager returns fewer rows than asked, for example near the end of a
             // still-growing log, the grid's wrappers are left untouched rather than partly filled.
-            if (toReturn.Count != numberOfRows)
+            if (fetchedOperations.Count != numberOfRows)
             {
                 return;
             }
@@ -1294,12 +1294,12 @@ namespace SelsaRen.Log.Controls.Grid
             foreach (var operation in operations)
             {
                 // we send refernece type
-                var copyTo = toReturn[i];
+                var fetchedOperation = fetchedOperations[i];
 
                 // we need to preserve existing check mark state
                 bool itemChecked = operation.Checked;
 
-                copyTo.CopyTo(operation);               
+                fetchedOperation.CopyTo(operation);               
 
                 operation.Checked = itemChecked;
                 i++;

@@ -126,14 +126,14 @@ namespace SelsaRen.Log.Controls.GridDetails
                 List<TransactionInformationWrapper> items = new List<TransactionInformationWrapper>();
                 if (newRow != null)
                 {
-                    foreach (DataColumn cell in newRow.Table.Columns)
+                    foreach (DataColumn column in newRow.Table.Columns)
                     {
                         // A column named FilterMatched is left out of the name/value list.
-                        if (cell.ColumnName != "FilterMatched")
+                        if (column.ColumnName != "FilterMatched")
                         {
                             // Cells left unset hold DBNull, whose ToString is an empty string, so
                             // those names still appear with a blank value.
-                            items.Add(new TransactionInformationWrapper(cell.ColumnName, newRow[cell].ToString()));
+                            items.Add(new TransactionInformationWrapper(column.ColumnName, newRow[column].ToString()));
                         }
                     }
                     gridTransactionInformations.DataSource = items;

@@ -84,10 +84,10 @@ namespace SelsaRen.Log.Controls.Options
                     // The test script path comes from ApplicationOptions.Instance, not from the
                     // value passed in. For example, an output folder C:\Out gives
                     // C:\Out\$test$.sql.
-                    string m_fullPath = Path.Combine(ApplicationOptions.Instance.DefaultOutputDir, "$test$.sql");
+                    string testFileName = Path.Combine(ApplicationOptions.Instance.DefaultOutputDir, "$test$.sql");
 
                     usrEditors.TestFolderPath = ApplicationOptions.Instance.DefaultOutputDir;
-                    usrEditors.LoadOptions((IEditorOptions)value, DataBaseSession, m_fullPath);
+                    usrEditors.LoadOptions((IEditorOptions)value, DataBaseSession, testFileName);
                 }
             }
         }

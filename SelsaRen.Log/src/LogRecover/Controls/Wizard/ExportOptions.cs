@@ -744,7 +744,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
         {
             ExportTypeUndo undoExport = export as ExportTypeUndo;
             ExportTypeRedo redoExport = export as ExportTypeRedo;
-            ExportTypeBulk csvBulk = export as ExportTypeBulk;
+            ExportTypeBulk bulkExport = export as ExportTypeBulk;
             ExportTypeCsv csvExport = export as ExportTypeCsv;
             ExportTypeHtml htmlExport = export as ExportTypeHtml;
             ExportTypeSql sqlExport = export as ExportTypeSql;
@@ -760,7 +760,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
                 return FileType.Undo;
             if (redoExport != null)
                 return FileType.Redo;
-            if (csvBulk != null)
+            if (bulkExport != null)
                 return FileType.Bulk;
             if (csvExport != null)
                 return FileType.Csv;

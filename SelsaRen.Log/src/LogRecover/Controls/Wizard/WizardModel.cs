@@ -460,11 +460,11 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             TableNames.Clear();
             if (offlineDatabase != null)
             {
-                foreach (ITable take in offlineDatabase.Tables)
+                foreach (ITable table in offlineDatabase.Tables)
                 {
                     // System tables are never offered for selection.
-                    if (!take.IsSystemTable)
-                        TableNames.Add(new TableName(take.Id, take.SchemaName, take.Name, false, false));
+                    if (!table.IsSystemTable)
+                        TableNames.Add(new TableName(table.Id, table.SchemaName, table.Name, false, false));
                 }
             }
         }
