@@ -619,7 +619,7 @@ namespace SelsaRen.Log.Forms
                 if (ApplicationOptions.Instance.CleanAppLogsEnabled)
                 {
                     SelsaRen.Log.Classes.AppDataCleaner.CleanAppLogs(
-                        (int)ApplicationOptions.Instance.CleanOlderThanDays);
+                        ApplicationOptions.Instance.CleanOlderThanDays);
                 }
 
                 if (ApplicationOptions.Instance.CleanAppMetadataEnabled)

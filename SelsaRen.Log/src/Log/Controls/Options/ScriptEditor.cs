@@ -87,7 +87,7 @@ namespace SelsaRen.Log.Controls.Options
                     string testFileName = Path.Combine(ApplicationOptions.Instance.DefaultOutputDir, "$test$.sql");
 
                     usrEditors.TestFolderPath = ApplicationOptions.Instance.DefaultOutputDir;
-                    usrEditors.LoadOptions((IEditorOptions)value, DataBaseSession, testFileName);
+                    usrEditors.LoadOptions(value, DataBaseSession, testFileName);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace SelsaRen.Log.Controls.Options
         {
             // Requires Options to have been set with a non-null value first; otherwise m_viewModel
             // is null.
-            usrEditors.SaveOptions((IEditorOptions)m_viewModel.Options);
+            usrEditors.SaveOptions(m_viewModel.Options);
         }
         #endregion
     }
