@@ -368,8 +368,7 @@ namespace SelsaRen.Log
                 // IS_SRVROLEMEMBER returns 1 only for members of the sysadmin role. Any other
                 // value, a connection failure, or a null result (where ToString throws into the
                 // empty catch) ends in false.
-                object obj = commonDatabase.ExecuteScalar("SELECT IS_SRVROLEMEMBER('sysadmin') AS Result");
-                string result = obj.ToString();
+                string result = commonDatabase.ExecuteScalar("SELECT IS_SRVROLEMEMBER('sysadmin') AS Result").ToString();
                 if (result.Equals("1"))
                 {
                     return true;

@@ -180,8 +180,7 @@ namespace SelsaRen.Log.Controls.Filter
                     if (findUser == null) Project.GridFilter.UsersFilter.Users.Add(user);
                 }
                 
-                User usrMdl = new User(user, Project.GridFilter.UsersFilter);
-                m_users.Add(usrMdl);
+                m_users.Add(new User(user, Project.GridFilter.UsersFilter));
             }
 
             // A new list instance is published, so bound controls must re-read Users rather than

@@ -317,13 +317,10 @@ namespace SelsaRen.Log.Controls.Grid
             //state is cleared during scroll... 
             for (int i = 0; i < m_operationsInGrid; i++)
             {
-                SortedSet<int> chks = CheckedRows;
-                chks.Remove(ScreenToAbsolutePosition(i));
+                CheckedRows.Remove(ScreenToAbsolutePosition(i));
             }
             
-            var list = gvMain.GetSelectedRows();
-
-            foreach (var rowHandle in list)
+            foreach (var rowHandle in gvMain.GetSelectedRows())
             {
                 CheckedRows.Add(ScreenToAbsolutePosition(rowHandle));
             }

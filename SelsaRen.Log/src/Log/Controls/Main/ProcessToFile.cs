@@ -368,8 +368,7 @@ namespace SelsaRen.Log.Controls.Main
 	                                positions = string.Format("{0}, {1}", positions, p);
 	                        }
 
-	                        string fullSource = string.Format("{0} ({1})", source.Item.FileName, positions);
-	                        sb.AppendLine(fullSource);
+	                        sb.AppendLine(string.Format("{0} ({1})", source.Item.FileName, positions));
 	                    }
 						else
 	                    {

@@ -319,9 +319,8 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 				var col = e.Column.ColumnEdit;
 				// Type of cell is text editor
 				var cell = e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo;
-				DevExpress.XtraGrid.Views.Grid.GridView gridView = gridViewDdlOperations;
 
-				var row = gridView.GetRow(e.RowHandle) as OperationRow;
+				var row = gridViewDdlOperations.GetRow(e.RowHandle) as OperationRow;
 				if (row != null)
 				{
 					// The Name column's editor is a text edit, so its view info is a
@@ -355,9 +354,8 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 				var col = e.Column.ColumnEdit;
 				// Type of cell is text editor
 				var cell = e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo;
-				DevExpress.XtraGrid.Views.Grid.GridView gridView = gridViewDmlOperations;
 
-				var row = gridView.GetRow(e.RowHandle) as OperationRow;
+				var row = gridViewDmlOperations.GetRow(e.RowHandle) as OperationRow;
 				if (row != null)
 				{
 					// Same per-row image swap as in the DDL grid.

@@ -176,8 +176,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             view.OptionsMenu.EnableGroupPanelMenu = false;
             view.OptionsCustomization.AllowFilter = false;
             view.OptionsCustomization.AllowSort = true;
-            int width = Utils.GetSizeDpiScaled(24);
-            view.OptionsSelection.CheckBoxSelectorColumnWidth = width;
+            view.OptionsSelection.CheckBoxSelectorColumnWidth = Utils.GetSizeDpiScaled(24);
             view.OptionsSelection.EnableAppearanceFocusedCell = false;
             view.OptionsSelection.EnableAppearanceFocusedRow = false;
             view.OptionsSelection.EnableAppearanceHideSelection = true;

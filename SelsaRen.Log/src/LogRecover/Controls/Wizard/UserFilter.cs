@@ -114,8 +114,7 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             {
                 foreach (string name in Project.Database.UserNames)
                 {
-                    UserRow user = new UserRow(name);
-                    m_users.Add(user);
+                    m_users.Add(new UserRow(name));
                 }
             }
             gridUsers.RefreshDataSource();
