@@ -316,7 +316,6 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 		{
 			if (e.Column.FieldName == "Name")
 			{
-				var col = e.Column.ColumnEdit;
 				// Type of cell is text editor
 				var cell = e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo;
 
@@ -351,7 +350,6 @@ namespace SelsaRen.LogRecover.Controls.Wizard
 		{
 			if (e.Column.FieldName == "Name")
 			{
-				var col = e.Column.ColumnEdit;
 				// Type of cell is text editor
 				var cell = e.Cell as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo;
 

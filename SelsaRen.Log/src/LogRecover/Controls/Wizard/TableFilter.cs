@@ -249,7 +249,6 @@ namespace SelsaRen.LogRecover.Controls.Wizard
             // Only the table-name column gets the table icon drawn into its cell's text editor.
             if (e.Column.FieldName == "Name")
             {
-                var r = e.Column.ColumnEdit;
                 (((e.Cell as GridCellInfo).ViewInfo as 
                     DevExpress.XtraEditors.ViewInfo.TextEditViewInfo).ContextImage) 
                     = Icons.Table.Grid();
@@ -260,7 +259,6 @@ namespace SelsaRen.LogRecover.Controls.Wizard
         {
             if (e.Column.FieldName == "Name")
             {
-                var r = e.Column.ColumnEdit;
                 (((e.Cell as GridCellInfo).ViewInfo as
                     DevExpress.XtraEditors.ViewInfo.TextEditViewInfo).ContextImage)
                     = Icons.Table.Grid();
