@@ -318,7 +318,7 @@ namespace SelsaRen.Log.Controls.GridDetails
                     }
                     else
                     {
-                        row[4] = string.Format(CultureInfo.CurrentCulture,
+                        row[ROW_HISTORY_STATIC_COLUMN_COUNT] = string.Format(CultureInfo.CurrentCulture,
                             GuiStrings.RowDataUnavailable, i);
                     }
 
