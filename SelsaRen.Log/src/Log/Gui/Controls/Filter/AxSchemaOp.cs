@@ -194,12 +194,12 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 				if (this.groupButtons.Where(p => p.Tag.ToString() == "groupbyobject").First<AxMetroButton>().IsSelected)
 				{
 					string text = e.Row.Cells[NameColumn].Text;
-					char[] array = new char[]
+					char[] separators = new char[]
 					{
 						' '
 					};
-					string[] array2 = text.Split(array);
-					e.Row.Cells[NameColumn].Text = array2[0];
+					string[] words = text.Split(separators);
+					e.Row.Cells[NameColumn].Text = words[0];
 					return;
 				}
 				if (this.groupButtons.Where(p => p.Tag.ToString() == "groupbyoperation").First<AxMetroButton>().IsSelected)
@@ -359,21 +359,21 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 
 		private void RemoveUnauditedOperations()
 		{
-			int num = 0;
+			int index = 0;
 			// The index only advances when nothing was removed, because removing shifts the next
 			// item into the current slot. Advancing on every pass would skip the row after each
 			// removal.
-			while (num < this.operationRows.Count)
+			while (index < this.operationRows.Count)
 			{
 				// Only operations that the project's log filter passes are offered. A row for an
 				// operation the log never contains would have no effect.
-				if (!base.Model.Project.LogFilter.DdlOperationTypesToPass.Contains(this.operationRows[num].DdlOperationType))
+				if (!base.Model.Project.LogFilter.DdlOperationTypesToPass.Contains(this.operationRows[index].DdlOperationType))
 				{
-					this.operationRows.Remove(this.operationRows[num]);
+					this.operationRows.Remove(this.operationRows[index]);
 				}
 				else
 				{
-					num++;
+					index++;
 				}
 			}
 		}
@@ -436,17 +436,17 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 		private void CreateGroupButtons()
 		{
 			this.groupButtons = new List<AxMetroButton>();
-			AxMetroButton axMetroButton = this.CreateGroupButton(GuiStrings.GroupByObject, Resources.GroupBy_Object_Type_small, "groupbyobject");
-			AxMetroButton axMetroButton2 = this.CreateGroupButton(GuiStrings.GroupByOperation, Resources.GroupBy_Operations_Type_small, "groupbyoperation");
-			AxMetroButton axMetroButton3 = this.CreateGroupButton(GuiStrings.NoGroup, Resources.No_Group_small, "nogroup");
-			this.groupButtons.Add(axMetroButton);
-			this.groupButtons.Add(axMetroButton2);
-			this.groupButtons.Add(axMetroButton3);
+			AxMetroButton groupByObjectButton = this.CreateGroupButton(GuiStrings.GroupByObject, Resources.GroupBy_Object_Type_small, "groupbyobject");
+			AxMetroButton groupByOperationButton = this.CreateGroupButton(GuiStrings.GroupByOperation, Resources.GroupBy_Operations_Type_small, "groupbyoperation");
+			AxMetroButton noGroupButton = this.CreateGroupButton(GuiStrings.NoGroup, Resources.No_Group_small, "nogroup");
+			this.groupButtons.Add(groupByObjectButton);
+			this.groupButtons.Add(groupByOperationButton);
+			this.groupButtons.Add(noGroupButton);
 			// The buttons fill the first three of the eight columns. The percent column after them
 			// takes up the remaining width.
-			this.tlpPrintCommands.Controls.Add(axMetroButton, 0, 0);
-			this.tlpPrintCommands.Controls.Add(axMetroButton2, 1, 0);
-			this.tlpPrintCommands.Controls.Add(axMetroButton3, 2, 0);
+			this.tlpPrintCommands.Controls.Add(groupByObjectButton, 0, 0);
+			this.tlpPrintCommands.Controls.Add(groupByOperationButton, 1, 0);
+			this.tlpPrintCommands.Controls.Add(noGroupButton, 2, 0);
 		}
 
 		private AxMetroButton CreateGroupButton(string text, Image image, string tag)
