@@ -207,8 +207,7 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 					// Grouped by operation, the text from the first space onward is kept, so the
 					// leading word is dropped and the leading space stays. For example, "Create
 					// Table" becomes " Table".
-					string text2 = e.Row.Cells[NameColumn].Text.Substring(e.Row.Cells[NameColumn].Text.IndexOf(' '));
-					e.Row.Cells[NameColumn].Text = text2;
+					e.Row.Cells[NameColumn].Text = e.Row.Cells[NameColumn].Text.Substring(e.Row.Cells[NameColumn].Text.IndexOf(' '));
 					return;
 				}
 			}
@@ -506,12 +505,11 @@ namespace SelsaRen.Log.Gui.Controls.Filter
 		/// </summary>
 		private void ApplyGrouping(GroupDdl group)
 		{
-			GroupDdl groupDdl = group;
-			if (groupDdl != GroupDdl.Operation)
+			if (group != GroupDdl.Operation)
 			{
-				if (groupDdl != GroupDdl.ObjectType)
+				if (group != GroupDdl.ObjectType)
 				{
-					if (groupDdl == GroupDdl.None)
+					if (group == GroupDdl.None)
 					{
 						this.groupButtons.Where(p => p.Tag.ToString() == "groupbyobject").First<AxMetroButton>().IsSelected = false;
 						this.groupButtons.Where(p => p.Tag.ToString() == "groupbyoperation").First<AxMetroButton>().IsSelected = false;

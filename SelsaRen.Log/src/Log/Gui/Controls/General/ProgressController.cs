@@ -186,8 +186,7 @@ namespace SelsaRen.Log.Gui.Controls.General
                 {
                     if (_currentStepProgress is AxProgressBarIncrementing)
                     {
-                        AxProgressBarIncrementing bariP = (AxProgressBarIncrementing)_currentStepProgress;
-                        bariP.IncrementStep();
+                        ((AxProgressBarIncrementing)_currentStepProgress).IncrementStep();
                     }
                 }
             }

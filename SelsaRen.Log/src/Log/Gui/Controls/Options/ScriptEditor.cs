@@ -67,8 +67,7 @@ namespace SelsaRen.Log.Gui.Controls.Options
                 // cached.
                 if (null == this.m_session)
                 {
-                    IDatabaseInfo session = new CurrentSession();
-                    return session;
+                    return new CurrentSession();
                 }
                 return this.m_session;
             }
