@@ -507,11 +507,11 @@ namespace SelsaRen.Log.Gui.Classes
         /// <summary>
         /// Converts DmlFilterFieldComparisonOperator into sql string representation
         /// </summary>
-        /// <param name="comparasion"><see cref="DmlFilterFieldComparisonOperator"/> to convert</param>
+        /// <param name="comparison"><see cref="DmlFilterFieldComparisonOperator"/> to convert</param>
         /// <returns><see cref="System.String"/> representation</returns>
-        private static string ConvertToSign(DmlFilterFieldComparisonOperator comparasion)
+        private static string ConvertToSign(DmlFilterFieldComparisonOperator comparison)
         {
-            switch (comparasion)
+            switch (comparison)
             {
                 case DmlFilterFieldComparisonOperator.Equal:
                     return "=";

@@ -43,7 +43,7 @@ namespace SelsaRen.Log.Gui.Controls
 
         #endregion
 
-        #region Overriden methods
+        #region Overridden methods
 
         /// <summary>
         /// Images are assigned at load time, not in the designer.

@@ -85,7 +85,7 @@ namespace SelsaRen.Log.Gui.Controls
 
 		#endregion
 
-		#region Public proerties
+		#region Public properties
 
 		/// <summary>Gets or sets the text for the "reading logs..." label.		/// </summary>
 		public string Caption

@@ -540,7 +540,7 @@ namespace SelsaRen.Log.Gui.Forms
         private bool CloseProject()
         {
             // If project is dirty ask for changes saving
-            if (PropmtToSaveProjectIfDirty() == DialogResult.Cancel)
+            if (PromptToSaveProjectIfDirty() == DialogResult.Cancel)
                 return false;
 
             CurrentLogProject = null;
@@ -1202,7 +1202,7 @@ namespace SelsaRen.Log.Gui.Forms
         /// cancels or a save fails. Otherwise it returns Yes or No. Callers stop their close, open
         /// or new action only on Cancel.
         /// </summary>
-        private System.Windows.Forms.DialogResult PropmtToSaveProjectIfDirty()
+        private System.Windows.Forms.DialogResult PromptToSaveProjectIfDirty()
         {
             // If project is dirty ask for changes saving
             if (CurrentLogProject != null && CurrentLogProject.IsDirty)
@@ -1296,7 +1296,7 @@ namespace SelsaRen.Log.Gui.Forms
         private void SaveProject(FormClosingEventArgs e)
         {
             // If project is dirty ask for changes saving
-            if (PropmtToSaveProjectIfDirty() == DialogResult.Cancel)
+            if (PromptToSaveProjectIfDirty() == DialogResult.Cancel)
             {
                 e.Cancel = true;
             }

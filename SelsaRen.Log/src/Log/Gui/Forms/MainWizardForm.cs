@@ -890,7 +890,7 @@ namespace SelsaRen.Log.Gui.Forms
             acTimeRange_Click(null, null);
         }
 
-        private void SetControlVisiblity(LayoutControlItem item, bool visible)
+        private void SetControlVisibility(LayoutControlItem item, bool visible)
         {
             item.Visibility = visible ? LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
         }
@@ -974,9 +974,9 @@ namespace SelsaRen.Log.Gui.Forms
         private void SetUIStepStates()
         {
             layoutControl.BeginInit();
-            SetControlVisiblity(lcNextFinish, m_wizard.NextVisible);
-            SetControlVisiblity(lcPrev, m_wizard.PrevVisible);
-            SetControlVisiblity(lcSave, m_wizard.SaveVisible);
+            SetControlVisibility(lcNextFinish, m_wizard.NextVisible);
+            SetControlVisibility(lcPrev, m_wizard.PrevVisible);
+            SetControlVisibility(lcSave, m_wizard.SaveVisible);
             Text = m_wizard.CurrentStepTitle;
             btnNextFinish.Text = m_wizard.NextText;
             acFilter.Visible = m_wizard.ButtonBarVisible;

@@ -196,7 +196,7 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 		/// </summary>
 		public bool Export(ExportType exportType, ExportVisitorColumns selectedColumns, ReadOnlyCollection<Lsn> exportLsns)
 		{
-			WaitForProcesssingToFinish();
+			WaitForProcessingToFinish();
 
 			// Start the notification object
 			EngineUIHandler notificationObject = null;
@@ -925,7 +925,7 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 			}
 		}
 
-		private void WaitForProcesssingToFinish()
+		private void WaitForProcessingToFinish()
 		{
 			while (m_processing)
 			{

@@ -403,7 +403,7 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 
 			List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> dmlOperationsActiveTests = PrepareDmlFilter();
 			List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> ddlOperationsActiveTests = PrepareDdlFilter();
-			List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> additionallyActiceTests = PrepareAdditionalFilter();
+			List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> additionallyActiveTests = PrepareAdditionalFilter();
 
 			bool needDescription = m_currentFilter.IsDescriptionFilterApplied();
 
@@ -429,7 +429,7 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 						continue;
 				}
 
-				if (!additionallyActiceTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
+				if (!additionallyActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
 					continue;
 
 				// The description filter is applied last because it needs a cell lookup for each
@@ -483,7 +483,7 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 			return m_filtered ? m_filteredList.AsReadOnly() : m_rowList.AsReadOnly();
         }
 
-		internal IEnumerable<LogDataFilterEntry> GetAllOperationFilterdData()
+		internal IEnumerable<LogDataFilterEntry> GetAllOperationFilteredData()
 		{
 			if (!m_filtered)
 				return m_filterBoost.GetAllEntries();

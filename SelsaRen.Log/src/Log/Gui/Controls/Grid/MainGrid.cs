@@ -434,7 +434,7 @@ namespace SelsaRen.Log.Gui.Controls.Grid
             TransactionId transid = lo.TransactionId.TransactionFromString();
             // The position of each entry in the filtered list is used as the grid row index, so
             // this list must be in the same order as the grid rows.
-            foreach (LogDataFilterEntry op in Model.DataManager.GetAllOperationFilterdData())
+            foreach (LogDataFilterEntry op in Model.DataManager.GetAllOperationFilteredData())
             {
                 if (op.TransId == transid)
                 {
@@ -509,7 +509,7 @@ namespace SelsaRen.Log.Gui.Controls.Grid
         internal void EnableContextMenu(bool enabled)
         {
             m_contextMenuEnabled = enabled;
-            EnableContexMenuItems(m_contextMenuEnabled);
+            EnableContextMenuItems(m_contextMenuEnabled);
         }
 
         internal string SelectedRowsToString()
@@ -642,7 +642,7 @@ namespace SelsaRen.Log.Gui.Controls.Grid
             }
         }
 
-        private void EnableContexMenuItems(bool enabled)
+        private void EnableContextMenuItems(bool enabled)
         {
             for (int i = 0; i < barManager.Items.Count; i++)
             {
@@ -850,7 +850,7 @@ namespace SelsaRen.Log.Gui.Controls.Grid
             // Every item is disabled when the grid is empty. Refresh is then enabled again, and
             // the script, before-after and export menus are set after that, so for trial users
             // they stay off even when rows are present.
-            EnableContexMenuItems(usrVirtualGrid.RowsCount > 0);
+            EnableContextMenuItems(usrVirtualGrid.RowsCount > 0);
             mnuRefresh.Enabled = true;
 
             mnuUndo.Enabled = !Model.IsTrial;

@@ -1034,8 +1034,8 @@ namespace SelsaRen.Log.Gui.Controls.Grid
         /// Sets the row position.
         /// </summary>
         /// <param name="position">The position.</param>
-        /// <param name="perserveLocation"></param>
-        private void SetRowPosition(int position, bool perserveLocation)
+        /// <param name="preserveLocation"></param>
+        private void SetRowPosition(int position, bool preserveLocation)
         {
             // Out-of-range positions are clamped into 0..RowsCount-1. When RowsCount is 0, the
             // upper clamp gives -1 and the lower clamp then gives 0.
@@ -1061,16 +1061,16 @@ namespace SelsaRen.Log.Gui.Controls.Grid
             if (position < vsbVirtualScroller.Value || position >= vsbVirtualScroller.Value + m_operationsInGrid)
             {
                 // When the target row is outside the window, the window is moved so the row is
-                // centred, or placed at the bottom when perserveLocation is set. For example, with
-                // 20 rows on screen and position 100, Value becomes 90; with perserveLocation it
+                // centred, or placed at the bottom when preserveLocation is set. For example, with
+                // 20 rows on screen and position 100, Value becomes 90; with preserveLocation it
                 // becomes 81.
-                var newScrollPostion = position - (m_operationsInGrid / 2);
-                if (perserveLocation)
+                var newScrollPosition = position - (m_operationsInGrid / 2);
+                if (preserveLocation)
                 {
-                    newScrollPostion = position - (m_operationsInGrid - 1);
+                    newScrollPosition = position - (m_operationsInGrid - 1);
                 }
 
-                var positionValue = Math.Max(0, newScrollPostion);
+                var positionValue = Math.Max(0, newScrollPosition);
                 // Clamped so the window never runs past the last row. For example, with 150 rows,
                 // 20 on screen and position 145, Value is 130 instead of 135.
                 vsbVirtualScroller.Value = positionValue + m_operationsInGrid > RowsCount ? RowsCount - m_operationsInGrid : positionValue;

@@ -129,7 +129,7 @@ namespace SelsaRen.Log.Gui.Controls.GridDetails
                         gridDdlDetails.DataSource = data;
                         // The DDL view has no designer columns, so visibility can only be set
                         // after binding.
-                        SetOpDetalisColumnVisibility();
+                        SetOpDetailsColumnVisibility();
                         gridViewDdlDetails.BestFitColumns();
                         gridDdlDetails.BringToFront();
                     }
@@ -152,7 +152,7 @@ namespace SelsaRen.Log.Gui.Controls.GridDetails
         /// <summary>
         /// Sets the visibility of the op. details columns.
         /// </summary>
-        private void SetOpDetalisColumnVisibility()
+        private void SetOpDetailsColumnVisibility()
         {
             if (gridDdlDetails.DataSource == null)
             { return; }

@@ -2321,7 +2321,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
                     this._autoScrollToFirstOperation = true;
                     this.cancelFiltering = false;
                     SetFilterState(FilterInfoState.ApplyingFilter);
-                    OnApllingFilter(true);
+                    OnApplyingFilter(true);
                     Model.DataManager.StartFiltering(Model.Project.GridFilter);
                     Helper.CallAsyncUI<bool>(ApplyFilterAsync, ApplyFilterCompleted);
                 }
@@ -2365,7 +2365,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
             }
 
             SetFilterState(FilterInfoState.NoMessage);
-            OnApllingFilter(false);
+            OnApplyingFilter(false);
         }
 
         /// <summary>
@@ -2432,7 +2432,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
         /// <param name="waitForDataManager">
         /// Should we wait for datamanager or we know that we already have data
         /// </param>
-        private void OnApllingFilter(bool waitForDataManager)
+        private void OnApplyingFilter(bool waitForDataManager)
         {
             if (this.ApplyingFilterEventHandler != null)
             {
@@ -2565,11 +2565,11 @@ namespace SelsaRen.Log.Gui.Controls.Project
         {
             if (this.Model != null && this.Model.DataManager != null)
             {
-                ReadOnlyCollection<LogOperationWrapper> dataToDispaly = this.Model.DataManager.GetRows(startRow, count);
+                ReadOnlyCollection<LogOperationWrapper> dataToDisplay = this.Model.DataManager.GetRows(startRow, count);
 
                 //If count is the same as the grid's page size the dataset is valid and
                 //the grid will be updated with new data.
-                if (dataToDispaly.Count != count)
+                if (dataToDisplay.Count != count)
                 {
                     return;
                 }
@@ -2580,7 +2580,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
                     // be kept across the copy.
                     bool check = fromGrid.Checked;
 
-                    dataToDispaly[i].CopyTo(fromGrid);
+                    dataToDisplay[i].CopyTo(fromGrid);
 
                     fromGrid.Checked = check;
                     i++;

@@ -125,7 +125,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
                 // Every details visibility setter updates the section first and then recalculates
                 // the details panel state, so the panel always matches the flags.
                 this.axDetails.OperationDetailsVisible = value;
-                UpdatePanelVisiableState();
+                UpdatePanelVisibleState();
             }
         }
 
@@ -142,7 +142,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
             set
             {
                 this.axDetails.RedoScriptVisible = value;
-                UpdatePanelVisiableState();
+                UpdatePanelVisibleState();
             }
         }
 
@@ -158,7 +158,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
             set
             {
                 this.axDetails.RowHistoryVisible = value;
-                UpdatePanelVisiableState();
+                UpdatePanelVisibleState();
             }
         }
 
@@ -191,7 +191,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
             set
             {
                 this.axDetails.TransactionInformationVisible = value;
-                UpdatePanelVisiableState();
+                UpdatePanelVisibleState();
             }
         }
 
@@ -207,7 +207,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
             set
             {
                 this.axDetails.UndoScriptVisible = value;
-                UpdatePanelVisiableState();
+                UpdatePanelVisibleState();
             }
         }
         #endregion
@@ -298,7 +298,7 @@ namespace SelsaRen.Log.Gui.Controls.Project
         /// <summary>
         /// Shows or hide details panel
         /// </summary>
-        private void UpdatePanelVisiableState()
+        private void UpdatePanelVisibleState()
         {
             // The details panel is closed only when all five sections are hidden. Showing any one
             // section opens it again.

@@ -548,8 +548,8 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
         /// </summary>
         private void pgProgress_CustomDisplayText(object sender, CustomDisplayTextEventArgs e)
         {
-            int procent = (int)((float)pgProgress.Position / (float)pgProgress.Properties.Maximum * 100);
-            e.DisplayText = string.Format(GuiStrings.ReadingLogs, procent);
+            int percent = (int)((float)pgProgress.Position / (float)pgProgress.Properties.Maximum * 100);
+            e.DisplayText = string.Format(GuiStrings.ReadingLogs, percent);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
     /// </summary>
     public class TableMappings : DevExpress.XtraEditors.XtraUserControl, ILogWizardControl
     {
-        #region Private properies
+        #region Private properties
 
         private LogProject m_project;        
 
