@@ -42,13 +42,13 @@ namespace SelsaRen.Log.Gui.Controls
 
 		/// <summary>Number of data sources that are still being loaded asynchronously</summary>
 		//NOTE: This has to be accessed thru atomic operations
-		private volatile int m_iLogProccessed = 0;
+		private volatile int m_iLogsPending = 0;
 
 		/// <summary>Set once loading has finished; the add button then adds sources instead of cancelling.</summary>
-		private bool m_Sort = false;
+		private bool m_LoadFinished = false;
 
 		/// <summary>Counter of cancel requests for the asynchronous loading</summary>
-		private volatile int m_iLogToProcess = 0;
+		private volatile int m_iCancelRequests = 0;
 
 		/// <summary>List of data binded to source grid</summary>
 		private List<DataSourceWrapper> m_lDataSource;
@@ -200,10 +200,10 @@ namespace SelsaRen.Log.Gui.Controls
 				return;
 			}
 
-			// HashCredentials returns true when the connection properties differ from the last
+			// CredentialsChanged returns true when the connection properties differ from the last
 			// loaded ones. The UI is rebuilt only when the connection has changed. On the first
 			// call they are compared against a new, empty ConnectionProperties.
-			if (HashCredentials(m_Project.ProjectDatabase.Properties))
+			if (CredentialsChanged(m_Project.ProjectDatabase.Properties))
 			{
 				propsProject = m_Project.ProjectDatabase.Properties;
 				UpdateUIFromProject(addAdditionalSources);
@@ -268,11 +268,11 @@ namespace SelsaRen.Log.Gui.Controls
 		/// Cancels the loading, or adds an additional source once loading has finished.		/// </summary>
 		private void btnAdd_Click(object sender, EventArgs e)
 		{
-			// While loading, the button acts as Cancel. After SetUIFinished sets m_Sort, it adds a
+			// While loading, the button acts as Cancel. After SetUIFinished sets m_LoadFinished, it adds a
 			// source.
-			if (!m_Sort)
+			if (!m_LoadFinished)
 			{
-				Interlocked.Increment(ref m_iLogToProcess);
+				Interlocked.Increment(ref m_iCancelRequests);
 				btnAdd.Enabled = false;
 			}
 			else
@@ -293,7 +293,7 @@ namespace SelsaRen.Log.Gui.Controls
 			// list.
 			LogsGrid.SetDataBinding(null, string.Empty);
 			m_lDataSource = new List<DataSourceWrapper>();
-			m_iLogProccessed = 0;
+			m_iLogsPending = 0;
 
 			Dictionary<string, DataSourceWrapper> dictionary = GetAllUISources(asyncCapable);
 			// Resets the progress bar, the cancel flag and the processed count before any worker
@@ -302,7 +302,7 @@ namespace SelsaRen.Log.Gui.Controls
 
 			// The pending counter is set for all items before any is queued. Otherwise a fast
 			// worker could bring it to 0 while other items are still waiting to be queued.
-			m_iLogProccessed = dictionary.Count;
+			m_iLogsPending = dictionary.Count;
 			foreach (KeyValuePair<string, DataSourceWrapper> wrapper in dictionary)
 			{
 				ThreadPool.QueueUserWorkItem(ProcessLog, wrapper.Value);
@@ -351,7 +351,7 @@ namespace SelsaRen.Log.Gui.Controls
 		/// <summary>Compares value is connection properties value</summary>
 		/// <param name="cp">Connection properties to compare to</param>
 		/// <returns></returns>
-		private bool HashCredentials(ConnectionProperties cp)
+		private bool CredentialsChanged(ConnectionProperties cp)
 		{
 			// Options, password and user are compared case-sensitively. Application, database and
 			// server names are compared ignoring case.
@@ -389,10 +389,10 @@ namespace SelsaRen.Log.Gui.Controls
 		{
 			try
 			{
-				// Cancellation is signalled by m_iLogToProcess being exactly 1. btnAdd_Click
+				// Cancellation is signalled by m_iCancelRequests being exactly 1. btnAdd_Click
 				// raises it once and then disables the button, and SetUIProgress resets it to 0
 				// for every new load.
-				if (m_iLogToProcess == 1)
+				if (m_iCancelRequests == 1)
 				{
 					return;
 				}
@@ -404,7 +404,7 @@ namespace SelsaRen.Log.Gui.Controls
 
 				// The flag is checked again after IsPathGood because that check can take a while.
 				// This way a cancel issued during the check still skips reading the source.
-				if (m_iLogToProcess == 1)
+				if (m_iCancelRequests == 1)
 				{
 					return;
 				}
@@ -453,14 +453,14 @@ namespace SelsaRen.Log.Gui.Controls
 			finally
 			{
 				// This runs for every queued item, including ones that returned early on cancel or
-				// a bad path. Without it m_iLogProccessed would never reach 0 and the UI would
+				// a bad path. Without it m_iLogsPending would never reach 0 and the UI would
 				// never switch to its finished state.
 				Interlocked.Increment(ref m_iProcessed);
-				Interlocked.Decrement(ref m_iLogProccessed);
+				Interlocked.Decrement(ref m_iLogsPending);
 
 				// Only the worker that brings the pending count to 0 finishes the UI. Every other
 				// worker just reports progress.
-				if (m_iLogProccessed == 0)
+				if (m_iLogsPending == 0)
 				{
 					SetUIProcessed(m_iProcessed);
 					SetUIFinished(true);
@@ -520,7 +520,7 @@ namespace SelsaRen.Log.Gui.Controls
 				btnAdd.Text = GuiStrings.Add;
                 btnAdd.TitleImage = Resources.Database_Add_small;
 				// From here on the add button adds sources instead of cancelling.
-				m_Sort = true;
+				m_LoadFinished = true;
 
 				if (bZoomGrid && LogsGrid.RowCount > 0)
 				{
@@ -867,8 +867,8 @@ namespace SelsaRen.Log.Gui.Controls
 
 			lblChecking.Text = GuiStrings.ReadingLogs;
 			// Clears the cancel flag so a previous cancel does not stop the new load.
-			m_iLogToProcess = 0;
-			m_Sort = false;
+			m_iCancelRequests = 0;
+			m_LoadFinished = false;
 			btnAdd.Text = GuiStrings.Cancel;
 			btnAdd.TitleImage = Resources.Error_medium;
 			m_iProcessed = 0;
