@@ -1242,14 +1242,14 @@ namespace SelsaRen.Log.Gui
             {
                 if (go.VersionFormat < CURRENT_VERSION)
                 {
-                    string ss1;
-                    string ss2;
+                    string editorString;
+                    string editorArguments;
                     // If SplitCmdLine returns false, the editor string is left unchanged and only
                     // the version number is raised. The split is not tried again on later loads.
-                    if (StrUtils.SplitCmdLine(go.OtherEditorString, out ss1, out ss2))
+                    if (StrUtils.SplitCmdLine(go.OtherEditorString, out editorString, out editorArguments))
                     {
-                        go.OtherEditorString = ss1;
-                        go.OtherEditorArguments = ss2.Trim();
+                        go.OtherEditorString = editorString;
+                        go.OtherEditorArguments = editorArguments.Trim();
                     }
                 }
                 // Set even when the split was skipped or failed, so the conversion runs once per

@@ -1680,38 +1680,38 @@ namespace SelsaRen.Log.Gui.Controls
         private void SetInfo()
         {
             //Header             
-            ExportType totype = m_process.Project.Outputs[0];
-            if (totype is ExportTypeUndo)
+            ExportType exportType = m_process.Project.Outputs[0];
+            if (exportType is ExportTypeUndo)
             {
                 pbExport.Image = Properties.Resources.CreateUndo_Script;
                 lblHeader.Text = "Exporting undo script";
             }
-            else if (totype is ExportTypeRedo)
+            else if (exportType is ExportTypeRedo)
             {
                 pbExport.Image = Properties.Resources.CreateRedo_Script;
                 lblHeader.Text = "Exporting redo script";
             }
-            else if (totype is ExportTypeXml)
+            else if (exportType is ExportTypeXml)
             {
                 pbExport.Image = Properties.Resources.Export_XML;
                 lblHeader.Text = "Exporting data to XML";
             }
-            else if (totype is ExportTypeHtml)
+            else if (exportType is ExportTypeHtml)
             {
                 pbExport.Image = Properties.Resources.Export_HTML;
                 lblHeader.Text = "Exporting data to HTML";
             }
-            else if (totype is ExportTypeCsv)
+            else if (exportType is ExportTypeCsv)
             {
                 pbExport.Image = Properties.Resources.Export_CSV;
                 lblHeader.Text = "Exporting data to CSV";
             }
-            else if (totype is ExportTypeSql)
+            else if (exportType is ExportTypeSql)
             {
                 pbExport.Image = Properties.Resources.ExportToSQL_Script;
                 lblHeader.Text = "Exporting data to SQL script";
             }
-            else if (totype is ExportTypeBulk)
+            else if (exportType is ExportTypeBulk)
             {
                 pbExport.Image = Properties.Resources.ExportToSQL_Bulk;
                 lblHeader.Text = "Exporting data to SQL bulk files";

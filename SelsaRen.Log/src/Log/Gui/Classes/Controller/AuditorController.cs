@@ -1120,13 +1120,13 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 			/// A method which fetches the details about an operation and stores them in a DataTable
 			/// for the GUI mode software
 			/// </summary>
-			/// <param name="operation">The operation for which to parse details</param>
+			/// <param name="lsn">The operation for which to parse details</param>
             /// <param name="detailsTable">The DataTable in which to store the details</param>
             /// <returns>The filled DataTable</returns>
-            private DataTable PopulateUpdateDetails(Lsn operation, DataTable detailsTable)
+            private DataTable PopulateUpdateDetails(Lsn lsn, DataTable detailsTable)
             {
                 // Get the operation Row details
-                var rowDetails = m_auditor.GetOperationDetails(operation);
+                var rowDetails = m_auditor.GetOperationDetails(lsn);
                 // Returns null rather than an empty table when the auditor has no details for the
                 // LSN.
                 if (rowDetails == null)

@@ -533,13 +533,13 @@ namespace SelsaRen.Log.Gui.Controls.Grid
 
             sb.Append(Environment.NewLine);
 
-            LogOperationWrapper loop = null;
+            LogOperationWrapper operationWrapper = null;
 
             foreach (int i in usrVirtualGrid.CheckedRows)
             {
                 // Rows are fetched one at a time by grid index, in the order in which CheckedRows
                 // lists them.
-                loop = Model.DataManager.GetLogOperations(i, 1).First();
+                operationWrapper = Model.DataManager.GetLogOperations(i, 1).First();
                 first = true;
                 for (int c = 0; c < Model.GridVisibleColumns.Length; c++)
                 {
@@ -556,7 +556,7 @@ namespace SelsaRen.Log.Gui.Controls.Grid
                     // property name on LogOperationWrapper, so these names must match the property
                     // names exactly. Values are joined with commas and are not quoted, so a value
                     // that contains a comma shifts the columns.
-                    object value = loop.GetType().GetProperty(Model.GridVisibleColumns[c].ToString()).GetValue(loop, null);
+                    object value = operationWrapper.GetType().GetProperty(Model.GridVisibleColumns[c].ToString()).GetValue(operationWrapper, null);
                     sb.Append($"{value}");
                 }
 

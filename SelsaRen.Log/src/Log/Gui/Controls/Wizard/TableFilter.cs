@@ -141,23 +141,23 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 
         public void UpdateUIFromProject()
         {
-            var ukDatabase = Project.ProjectDatabase;
+            var database = Project.ProjectDatabase;
 
             // Reloading rows only when the project or database object changes keeps the user's
             // current selection when the step is shown again for the same project and database.
-            if (ukDatabase != null && ukDatabase == m_lastLoadedDatabase && Project == m_lastLoadedProject)
+            if (database != null && database == m_lastLoadedDatabase && Project == m_lastLoadedProject)
                 return;
 
-            m_lastLoadedDatabase = ukDatabase;
+            m_lastLoadedDatabase = database;
             m_lastLoadedProject = Project;
             m_userTables.Clear();
             m_systemTables.Clear();
 
-            if (ukDatabase != null)
+            if (database != null)
             {
-                foreach (TableName userTable in ukDatabase.UserTableNames)
+                foreach (TableName userTable in database.UserTableNames)
                     m_userTables.Add(new TableRow(userTable.Name, userTable.Schema, userTable.Id));
-                foreach (TableName systemTable in ukDatabase.SystemTableNames)
+                foreach (TableName systemTable in database.SystemTableNames)
                     m_systemTables.Add(new TableRow(systemTable.Name, systemTable.Schema, systemTable.Id));
             }
 
