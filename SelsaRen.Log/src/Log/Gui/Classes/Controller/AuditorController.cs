@@ -1010,8 +1010,8 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 				{
 					foreach (int i in operation.ColumnIds)
 					{
-						var oldValue = (Field)before[i];
-						var newValue = (Field)after[i];
+						var oldValue = before[i];
+						var newValue = after[i];
 
 						// Insert a new row in the new data table
 						DataRow dr = dt.NewRow();

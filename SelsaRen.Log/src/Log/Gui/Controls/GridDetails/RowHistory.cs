@@ -233,7 +233,7 @@ namespace SelsaRen.Log.Gui.Controls.GridDetails
                                 if (rowHistoric != null)
                                 {
                                     string columnName = m_rowHistory.GetColumnName(j);
-                                    Field field = (Field)rowHistoric[columnName];
+                                    Field field = rowHistoric[columnName];
 
                                     if (field != null)
                                     {

@@ -74,7 +74,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
             if(tlMain.GetAllCheckedNodes().Count > 0)
                 return true;
 
-            MetroMessage.Warning( (IWin32Window)Parent, GuiStrings.ChooseAtLeastOneLogSource, MessageBoxButtons.OK);
+            MetroMessage.Warning( Parent, GuiStrings.ChooseAtLeastOneLogSource, MessageBoxButtons.OK);
             return false;
         }
 
@@ -164,7 +164,7 @@ namespace SelsaRen.Log.Gui.Controls.Wizard
 
             dlg.Multiselect = true;
             dlg.Filter = GuiStrings.SourceFilesFilter;
-            if(dlg.ShowDialog((IWin32Window)Parent) == DialogResult.OK)
+            if(dlg.ShowDialog(Parent) == DialogResult.OK)
             {
                 // Once the user confirms a choice, the next dialog no longer starts in the
                 // instance backup folder.
