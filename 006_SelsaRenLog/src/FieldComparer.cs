@@ -22,20 +22,20 @@ namespace SelsaRen.Log
         /// <summary>
         /// Creates a comparer from a row field comparison item.
         /// </summary>
-        public FieldComparer(RowFieldComparisonItem rowFieldComparasionItem)
+        public FieldComparer(RowFieldComparisonItem rowFieldComparisonItem)
         {
             // This constructor copies all eight settings but sets neither the nested conditions
             // nor HasBeenInitialized, which stays false.
-            Column = rowFieldComparasionItem.column;
-            ComparisonOp = rowFieldComparasionItem.comparisonOp;
-            LogicalOp = rowFieldComparasionItem.logicalOp;
-            MatchCase = rowFieldComparasionItem.matchCase;
+            Column = rowFieldComparisonItem.column;
+            ComparisonOp = rowFieldComparisonItem.comparisonOp;
+            LogicalOp = rowFieldComparisonItem.logicalOp;
+            MatchCase = rowFieldComparisonItem.matchCase;
             // The compiled regex is taken as given and is not rebuilt from Value here, so the two
             // can disagree.
-            Regex = rowFieldComparasionItem.regex;
-            Table = rowFieldComparasionItem.table;
-            UseRegex = rowFieldComparasionItem.useRegex;
-            Value = rowFieldComparasionItem.value;
+            Regex = rowFieldComparisonItem.regex;
+            Table = rowFieldComparisonItem.table;
+            UseRegex = rowFieldComparisonItem.useRegex;
+            Value = rowFieldComparisonItem.value;
         }
 
         /// <summary>

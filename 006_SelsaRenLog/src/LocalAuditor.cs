@@ -75,7 +75,7 @@ namespace SelsaRen.Log
          }
       }
 
-      protected virtual bool LazyInitializateWhenFiltering
+      protected virtual bool LazyInitializeWhenFiltering
       {
          get
          {
@@ -146,7 +146,7 @@ namespace SelsaRen.Log
       {
          get
          {
-            return m_notyifingThread != null && m_notyifingThread.IsAlive;
+            return m_notifyingThread != null && m_notifyingThread.IsAlive;
          }
       }
 
@@ -197,7 +197,7 @@ namespace SelsaRen.Log
 
             if (IsNotifyingThreadAlive)
             {
-               m_notyifingThread.Abort();
+               m_notifyingThread.Abort();
             }
          }
 
@@ -344,7 +344,7 @@ namespace SelsaRen.Log
          m_readingThread = new Thread(ExecuteThreadWithLogException(ReadingThreadEntryPoint));
          m_preprocessingThread = new Thread(ExecuteThreadWithLogException(PreProcessingThreadEntryPoint));
          m_filteringThread = new Thread(ExecuteThreadWithLogException(FilteringThreadEntryPoint));
-         m_notyifingThread = new Thread(ExecuteThreadWithLogException(NotifyingThreadEntryPoint));
+         m_notifyingThread = new Thread(ExecuteThreadWithLogException(NotifyingThreadEntryPoint));
 
          // starts threads.
          GC.Collect();
@@ -353,11 +353,11 @@ namespace SelsaRen.Log
          m_readingThread.IsBackground = true;
          m_preprocessingThread.IsBackground = true;
          m_filteringThread.IsBackground = true;
-         m_notyifingThread.IsBackground = true;
+         m_notifyingThread.IsBackground = true;
          
          // Downstream threads start first because each upstream thread stops as soon as the next
          // stage is not alive, and a thread that has not started yet reports IsAlive as false.
-         m_notyifingThread.Start();
+         m_notifyingThread.Start();
          m_filteringThread.Start();
          m_preprocessingThread.Start();
          m_readingThread.Start();
@@ -516,11 +516,11 @@ namespace SelsaRen.Log
                   m_filteredOperations.Enqueue(operation);
                   
                   // Scheduled after the operation is already in the output buffer.
-                  if (LazyInitializateWhenFiltering)
+                  if (LazyInitializeWhenFiltering)
                   {
                      DmlLogOperation filteredOperation = operation as DmlLogOperation;
 
-                     if (filteredOperation != null && LazyInitializateWhenFiltering)
+                     if (filteredOperation != null && LazyInitializeWhenFiltering)
                      {
                         filteredOperation.ScheduleLazyInitialization();
                      }
@@ -850,7 +850,7 @@ namespace SelsaRen.Log
 
       private CpuCacheLineSeparator m_notifyingThreadSeparator;
 
-      private Thread m_notyifingThread;
+      private Thread m_notifyingThread;
 
       #endregion
       

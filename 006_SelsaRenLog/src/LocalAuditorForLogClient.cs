@@ -264,7 +264,7 @@ namespace SelsaRen.Log
         /// <summary>
         /// Enables lazy initialization when filtering
         /// </summary>
-        public bool LazyInitializate { get; set; }
+        public bool LazyInitialize { get; set; }
 
         /// <summary>
         /// Create DDL previous state script
@@ -289,11 +289,11 @@ namespace SelsaRen.Log
         /// <summary>
         /// Filtering should enabled or not
         /// </summary>
-        protected override bool LazyInitializateWhenFiltering
+        protected override bool LazyInitializeWhenFiltering
         {
             get
             {
-                return LazyInitializate;
+                return LazyInitialize;
             }
         }
 

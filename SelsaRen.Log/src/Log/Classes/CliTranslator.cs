@@ -281,11 +281,11 @@ namespace SelsaRen.Log.Classes
         /// <summary>
         /// Converts comparison operator to the appropriate sign for CLI
         /// </summary>
-        /// <param name="comparasion">Comparison operator</param>
+        /// <param name="comparison">Comparison operator</param>
         /// <returns>Wanted sign to be passed to the appropriate cli filtering switch</returns>
-        private static string ConvertToSign(DmlFilterFieldComparisonOperator comparasion)
+        private static string ConvertToSign(DmlFilterFieldComparisonOperator comparison)
         {
-            switch (comparasion)
+            switch (comparison)
             {
                 case DmlFilterFieldComparisonOperator.Equal:
                     return "=";

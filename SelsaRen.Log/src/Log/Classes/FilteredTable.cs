@@ -26,7 +26,7 @@ namespace SelsaRen.Log.Classes
 
 		#endregion
 
-		#region Contructor
+		#region Constructor
 
 		/// <summary>
 		/// Starts with Id 0 and empty names. Id must be set before TableColumns is first read,
@@ -105,9 +105,9 @@ namespace SelsaRen.Log.Classes
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(changedProperty));
 		}
 
-		private static string ConvertToSign(DmlFilterFieldComparisonOperator comparasion)
+		private static string ConvertToSign(DmlFilterFieldComparisonOperator comparison)
 		{
-			switch (comparasion)
+			switch (comparison)
 			{
 				case DmlFilterFieldComparisonOperator.Equal:
 					return "=";

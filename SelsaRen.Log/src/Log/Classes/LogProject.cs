@@ -662,15 +662,15 @@ namespace SelsaRen.Log.Classes
         /// Persists the last audited position so the next LoadTrackingFile can continue from it;
         /// does nothing without a tracking file.
         /// </summary>
-        public void UpdateTrackingFile(Lsn lastauditedLsn)
+        public void UpdateTrackingFile(Lsn lastAuditedLsn)
         {
             if (TrackingFile == null)
                 return;
 
-            TrackingFile.LastAuditedLsn = lastauditedLsn;
+            TrackingFile.LastAuditedLsn = lastAuditedLsn;
             if (!TrackingFile.Save())
             {
-                Logger.Error("Couldn't save tracking file ({0}).", lastauditedLsn);
+                Logger.Error("Couldn't save tracking file ({0}).", lastAuditedLsn);
                 return;
             }
             Logger.Info("Continuous auditing to: {0}", TrackingFile.LastAuditedLsn.ToString());

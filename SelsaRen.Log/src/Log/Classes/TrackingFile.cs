@@ -91,11 +91,11 @@ namespace SelsaRen.Log.Classes
 			XmlSerializer serializer = new XmlSerializer(typeof(TrackingFile));
 			// StreamWriter creates or truncates the file, so a failed serialize can leave it
 			// partly written.
-			TextWriter textWritter = new StreamWriter(Filename);
+			TextWriter textWriter = new StreamWriter(Filename);
 
 			try
 			{
-				serializer.Serialize(textWritter, this);
+				serializer.Serialize(textWriter, this);
 				return true;
 			}
 			catch (Exception ex)
@@ -105,8 +105,8 @@ namespace SelsaRen.Log.Classes
 			}
 			finally
 			{
-				textWritter.Close();
-				textWritter.Dispose();
+				textWriter.Close();
+				textWriter.Dispose();
 			}
 		}
 

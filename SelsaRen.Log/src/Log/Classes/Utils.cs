@@ -120,7 +120,7 @@ namespace SelsaRen.Log.Classes
         /// Gets the DateTime format with milliseconds.
         /// </summary>
         /// <returns>DateTime format with milliseconds</returns>
-        public static string GetDateTimeFormatWithMiliseconds()
+        public static string GetDateTimeFormatWithMilliseconds()
         {
             // If the long time pattern has no "ss", for example a single "s", the text is
             // unchanged and no milliseconds are shown. With "h:mm:ss tt" the result is
@@ -186,7 +186,7 @@ namespace SelsaRen.Log.Classes
                 // through as the same instance, not a copy.
                 if (origProperty.FileName.Contains("*") || origProperty.FileName.Contains("?"))
                 {
-                    string[] fileNames = GetFileNamesFromAsterixString(origProperty.FileName);
+                    string[] fileNames = GetFileNamesFromAsteriskString(origProperty.FileName);
                     // A pattern that matches no files adds nothing, so that source disappears from
                     // the result.
                     if (fileNames != null && fileNames.Length > 0)
@@ -218,7 +218,7 @@ namespace SelsaRen.Log.Classes
         /// </summary>
         /// <param name="value">The asterix string</param>
         /// <returns>Array of file names</returns>
-        public static string[] GetFileNamesFromAsterixString(string value)
+        public static string[] GetFileNamesFromAsteriskString(string value)
         {
             string cleanFileName = value;
             string directory = Directory.GetCurrentDirectory();

@@ -18,7 +18,7 @@ namespace SelsaRen.Log.Classes.Auditing
         private const string INSERT_OPERATION_NAME = "Insert";
         private const int MAX_NUMBER_OF_LSNS_LEFT_TO_NOTIFY = 10000;
         private const int OPERATION_CACHE_SIZE = 10000;
-        private const string UNKNOWN_OPERAION_NAME = "Unknown";
+        private const string UNKNOWN_OPERATION_NAME = "Unknown";
         private const string UPDATE_OPERATION_NAME = "Update";
         
         #endregion
@@ -129,7 +129,7 @@ namespace SelsaRen.Log.Classes.Auditing
                 case DmlOperationType.Delete :
                     return DELETE_OPERATION_NAME;
                 default :
-                    return UNKNOWN_OPERAION_NAME;
+                    return UNKNOWN_OPERATION_NAME;
             }
         }
 

@@ -66,7 +66,7 @@ public class AuditorEngine : IDisposable {
     private AuditingFilter m_filter;
     private OneOnOneBoundedBuffer<ILogOperation> m_filteredOperations;
 
-    private Thread m_notyifingThread;
+    private Thread m_notifyingThread;
     public event Action OnAuditingCompleted;
     public event Action<ILogOperation> OnMatchingOperationFound;
     /// <summary>
@@ -98,7 +98,7 @@ public class AuditorEngine : IDisposable {
 
     private bool IsFilteringThreadAlive => m_filteringThread != null && m_filteringThread.IsAlive;
 
-    private bool IsNotifyingThreadAlive => m_notyifingThread != null && m_notyifingThread.IsAlive;
+    private bool IsNotifyingThreadAlive => m_notifyingThread != null && m_notifyingThread.IsAlive;
 
     private bool IsPreProcessingThreadAlive => m_preprocessingThread != null && m_preprocessingThread.IsAlive;
 
@@ -149,7 +149,7 @@ public class AuditorEngine : IDisposable {
             }
 
             if (IsNotifyingThreadAlive) {
-                m_notyifingThread.Abort();
+                m_notifyingThread.Abort();
             }
         }
 
@@ -291,16 +291,16 @@ public class AuditorEngine : IDisposable {
         m_readingThread = new Thread(ExecuteThreadWithLogException(ReadingThreadEntryPoint));
         m_preprocessingThread = new Thread(ExecuteThreadWithLogException(PreProcessingThreadEntryPoint));
         m_filteringThread = new Thread(ExecuteThreadWithLogException(FilteringThreadEntryPoint));
-        m_notyifingThread = new Thread(ExecuteThreadWithLogException(NotifyingThreadEntryPoint));
+        m_notifyingThread = new Thread(ExecuteThreadWithLogException(NotifyingThreadEntryPoint));
         GC.Collect();
         m_readingThread.IsBackground = true;
         m_preprocessingThread.IsBackground = true;
         m_filteringThread.IsBackground = true;
-        m_notyifingThread.IsBackground = true;
+        m_notifyingThread.IsBackground = true;
 
         // Consumers start before their producers. Each producer stops as soon as its downstream
         // thread is not alive, so starting the reader first could end the run after one operation.
-        m_notyifingThread.Start();
+        m_notifyingThread.Start();
         m_filteringThread.Start();
         m_preprocessingThread.Start();
         m_readingThread.Start();

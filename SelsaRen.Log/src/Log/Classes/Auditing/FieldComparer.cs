@@ -13,15 +13,15 @@ public class FieldComparer {
     /// Copies the item's settings. This constructor leaves Conditions null and does not touch
     /// HasBeenInitialized; only the parameterless one starts with an empty list.
     /// </summary>
-    public FieldComparer(RowFieldComparisonItem rowFieldComparasionItem) : this() {
-        Column = rowFieldComparasionItem.column;
-        ComparisonOp = rowFieldComparasionItem.comparisonOp;
-        LogicalOp = rowFieldComparasionItem.logicalOp;
-        MatchCase = rowFieldComparasionItem.matchCase;
-        Regex = rowFieldComparasionItem.regex;
-        Table = rowFieldComparasionItem.table;
-        UseRegex = rowFieldComparasionItem.useRegex;
-        Value = rowFieldComparasionItem.value;
+    public FieldComparer(RowFieldComparisonItem rowFieldComparisonItem) : this() {
+        Column = rowFieldComparisonItem.column;
+        ComparisonOp = rowFieldComparisonItem.comparisonOp;
+        LogicalOp = rowFieldComparisonItem.logicalOp;
+        MatchCase = rowFieldComparisonItem.matchCase;
+        Regex = rowFieldComparisonItem.regex;
+        Table = rowFieldComparisonItem.table;
+        UseRegex = rowFieldComparisonItem.useRegex;
+        Value = rowFieldComparisonItem.value;
     }
 
     public FieldComparer() {

@@ -456,12 +456,12 @@ namespace SelsaRen.Log.Classes.Cli
         /// one of them is applied.
         /// </summary>
         private void CheckSwitchCombination(CliStringSwitch testSwitch,
-            IEnumerable<CliSwitch> incompatibileSwitches)
+            IEnumerable<CliSwitch> incompatibleSwitches)
         {
             var combinationString = string.Empty;
             bool foundCombination = false, firstAppliedSwitch = true;
 
-            foreach (SelsaRen.Common.Cli.CliSwitch cliSwitch in incompatibileSwitches)
+            foreach (SelsaRen.Common.Cli.CliSwitch cliSwitch in incompatibleSwitches)
             {
                 if (cliSwitch.IsApplied)
                 {
@@ -792,7 +792,7 @@ namespace SelsaRen.Log.Classes.Cli
             {
                 if (bf.Contains("*") || bf.Contains("?"))
                 {
-                    string[] backupNames = Utils.GetFileNamesFromAsterixString(bf);
+                    string[] backupNames = Utils.GetFileNamesFromAsteriskString(bf);
 
                     if (backupNames != null && backupNames.Length > 0)
                     {

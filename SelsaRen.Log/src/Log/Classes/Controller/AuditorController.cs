@@ -198,7 +198,7 @@ namespace SelsaRen.Log.Classes.Controller
         /// <returns>System.Boolean indicating whether export was successful or not.</returns>
         public bool Export(ExportType exportType, ExportVisitorColumns selectedColumns, ReadOnlyCollection<Lsn> exportLsns)
         {
-            WaitForProcesssingToFinish();
+            WaitForProcessingToFinish();
 
             EngineUIHandler engineUIHandler = null;
             if (CoreEngineer.UserInterfaceObject != null)
@@ -869,7 +869,7 @@ namespace SelsaRen.Log.Classes.Controller
             m_auditor?.RethrowInnerExceptionIfExists();
         }
 
-        private void WaitForProcesssingToFinish()
+        private void WaitForProcessingToFinish()
         {
             // Lets Export wait for an audit run to finish before it reuses the auditor and the
             // visitor list.

@@ -65,7 +65,7 @@ namespace SelsaRen.Log.Classes.Exporters
 			}
 		}
 
-		protected override string GetDecleration(IColumn column)
+		protected override string GetDeclaration(IColumn column)
 		{
 			//If its user type, don't try to get the physical name.
 			if ((column.UserTypeId >= LOWEST_USER_DEFINED_TYPE_ID))

@@ -49,7 +49,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		private int m_uniqueIndex = 0;
 
 		private ITable m_lastTable;
-		private int m_noOflastTableRecoveredRows;
+		private int m_noOfLastTableRecoveredRows;
 		private uint m_operationsSinceLastGo;
 
 		private SqlScriptFormatter m_formatter;
@@ -134,7 +134,7 @@ namespace SelsaRen.Log.Classes.Exporters
 
 				if(visited.Table != null)
 				{
-					string blobName = ReplaceInvaildFilenameChars(visited.Table.Name);
+					string blobName = ReplaceInvalidFilenameChars(visited.Table.Name);
 					fileName = string.Format(CultureInfo.InvariantCulture, "Blob_{0}_{1}.blob", blobName, m_uniqueIndex);
 				}
 
@@ -344,7 +344,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		{
 		}
 
-		protected virtual string GetDecleration(IColumn column)
+		protected virtual string GetDeclaration(IColumn column)
 		{
 			return column.FullTypeDeclaration;
 		}
@@ -433,15 +433,15 @@ namespace SelsaRen.Log.Classes.Exporters
 			}
 
 			//Didn't recover any rows
-			if (m_noOflastTableRecoveredRows == 0)
+			if (m_noOfLastTableRecoveredRows == 0)
 			{
 				WriteLineRaw(NO_ROWS_RECOVERED);
 			}
 			else
 			{
 				//Simple way to decrease the number of lines - append S
-				string sPlural = m_noOflastTableRecoveredRows == 1 ? "" : "S";
-				WriteLineRaw(string.Format("--\tRECOVERED {0} ROW{1}.", m_noOflastTableRecoveredRows, sPlural));
+				string sPlural = m_noOfLastTableRecoveredRows == 1 ? "" : "S";
+				WriteLineRaw(string.Format("--\tRECOVERED {0} ROW{1}.", m_noOfLastTableRecoveredRows, sPlural));
 			}
 
 			//Outputs summary
@@ -498,7 +498,7 @@ namespace SelsaRen.Log.Classes.Exporters
 				//Column specific append
 				SelsaRen.Log.Column innerColumn = column as SelsaRen.Log.Column;
 
-				sb.AppendFormat("\t\t[{0}] {1}", EscapeIdentifier(column.Name), GetDecleration(column));
+				sb.AppendFormat("\t\t[{0}] {1}", EscapeIdentifier(column.Name), GetDeclaration(column));
 
                 // The collation is written only for built-in types that have a collation, never
                 // for user-defined types.
@@ -598,10 +598,10 @@ namespace SelsaRen.Log.Classes.Exporters
 			}//Inner foreach
 
 			WriteLineRaw(")"); //Finishes up insert statement
-			this.m_noOflastTableRecoveredRows++;
+			this.m_noOfLastTableRecoveredRows++;
 		}
 
-		private static string ReplaceInvaildFilenameChars(string inputFileName)
+		private static string ReplaceInvalidFilenameChars(string inputFileName)
 		{
 			for (int i = 0; i < InvalidPathChars.Length; i++)
 			{
@@ -655,7 +655,7 @@ namespace SelsaRen.Log.Classes.Exporters
 				//Raps up last comment
 				AddCommentTableSummary();
 
-				m_noOflastTableRecoveredRows = 0;
+				m_noOfLastTableRecoveredRows = 0;
 
 				//Outputs comment about new table
 				AddCommentRecoveryStartForTable(row.Table);

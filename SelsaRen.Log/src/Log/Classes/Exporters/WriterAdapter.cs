@@ -374,7 +374,7 @@ namespace SelsaRen.Log.Classes.Exporters
 
                     var xmlReader = sqlXml.CreateReader();
 
-                    bool outputSucceded = true;
+                    bool outputSucceeded = true;
 
                     xmlReader.Read();
                     while (xmlReader.ReadState == System.Xml.ReadState.Interactive)
@@ -389,13 +389,13 @@ namespace SelsaRen.Log.Classes.Exporters
                         else
                         {
                             // Try to output the old way if method OuterXml fails.
-                            outputSucceded = false;
+                            outputSucceeded = false;
                             break;
                         }
                     }
 
                     // Fall back on the old way of doing things.
-                    if (!outputSucceded)
+                    if (!outputSucceeded)
                     {
                         // If a node yields empty outer XML, the whole value is written again via
                         // sqlXml.Value. Any nodes already written stay in front of it, so output

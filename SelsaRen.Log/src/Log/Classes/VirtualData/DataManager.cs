@@ -249,7 +249,7 @@ namespace SelsaRen.Log.Classes.VirtualData
 
             List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> dmlFilterFunc = PrepareDmlFilter();
             List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> ddlFilterFunc = PrepareDdlFilter();
-            List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> additionalFilterFuc = PrepareAdditionalFilter();
+            List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> additionalFilterFunc = PrepareAdditionalFilter();
             bool descriptionFilter = m_currentFilter.IsDescriptionFilterApplied();
 
             foreach (LogDataFilterEntry operation in m_filterBoost.GetAllEntries())
@@ -268,7 +268,7 @@ namespace SelsaRen.Log.Classes.VirtualData
                     continue;
 
                 }
-                if (additionalFilterFuc.All(p => p(operation, m_currentFilter)))
+                if (additionalFilterFunc.All(p => p(operation, m_currentFilter)))
                 {
                     // The description check fetches cell data from the auditor for each entry, so
                     // it runs only after the cheaper predicates have passed.
