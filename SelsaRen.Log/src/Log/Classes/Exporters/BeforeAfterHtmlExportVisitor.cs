@@ -16,7 +16,7 @@ namespace SelsaRen.Log.Classes.Exporters
         private const string VERBOSE_HTML_TRANSFORM = "Converting exported data to HTML...";
         private const string TEMPORARY_XML_FILE_EXTENSION = ".xml";
         private string m_originalExtension;
-        private string m_xlsTransform;
+        private string m_xslTransform;
 
         /// <summary>
         /// The base exporter writes XML to fileName with its extension changed to .xml. For
@@ -27,7 +27,7 @@ namespace SelsaRen.Log.Classes.Exporters
             ExportVisitorColumns includedColumns)
             : base(Path.ChangeExtension(fileName, TEMPORARY_XML_FILE_EXTENSION), isServerUnderEvaluation, includedColumns)
         {
-            CreateXlsConverter();
+            CreateXslConverter();
             // Kept so GetHtmlFilename can restore the extension the caller asked for.
             m_originalExtension = Path.GetExtension(fileName);
         }
@@ -52,7 +52,7 @@ namespace SelsaRen.Log.Classes.Exporters
             try
             {
                 Logger.Info(VERBOSE_HTML_TRANSFORM);
-                InitializeXlsConverter(converter);
+                InitializeXslConverter(converter);
 
                 StreamWriter sw =
                     StreamWriterCreator.Create(GetHtmlFilename(), false, Encoding.Unicode);
@@ -88,17 +88,17 @@ namespace SelsaRen.Log.Classes.Exporters
             m_formatter = new HtmlFormatter();
         }
 
-        private void CreateXlsConverter()
+        private void CreateXslConverter()
         {
             // The stylesheet and styles.css must sit beside the executing assembly. A missing file
             // makes the constructor throw.
             string xslPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "converterBeforeAfter.xsl");
-            m_xlsTransform = File.ReadAllText(xslPath);
+            m_xslTransform = File.ReadAllText(xslPath);
             string cssFile = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "styles.css"));
             // CSS_FILE and APPLICATION_NAME are replaced by plain text substitution, so the CSS is
             // inlined into the stylesheet.
-            m_xlsTransform = m_xlsTransform.Replace("CSS_FILE", cssFile);
-            m_xlsTransform = m_xlsTransform.Replace("APPLICATION_NAME", ApplicationFeatures.ProductNameAndVersion);
+            m_xslTransform = m_xslTransform.Replace("CSS_FILE", cssFile);
+            m_xslTransform = m_xslTransform.Replace("APPLICATION_NAME", ApplicationFeatures.ProductNameAndVersion);
 
             string tmp = Path.Combine(Path.GetTempPath(), "EvnoRo");
 
@@ -113,13 +113,13 @@ namespace SelsaRen.Log.Classes.Exporters
             return Path.ChangeExtension(FileName, m_originalExtension);
         }
 
-        private void InitializeXlsConverter(XslCompiledTransform xlsTransform)
+        private void InitializeXslConverter(XslCompiledTransform xslTransform)
         {
-            using (StringReader textReader = new StringReader(m_xlsTransform))
+            using (StringReader textReader = new StringReader(m_xslTransform))
             {
                 using (XmlReader xmlReader = XmlReader.Create(textReader))
                 {
-                    xlsTransform.Load(xmlReader);
+                    xslTransform.Load(xmlReader);
                 }
             }
         }

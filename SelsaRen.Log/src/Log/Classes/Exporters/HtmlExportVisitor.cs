@@ -20,7 +20,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// <summary>
         /// Used XLS transformation file name for converting exported XML file into an HTML file
         /// </summary>
-        private string m_xlsTransform;
+        private string m_xslTransform;
         /// <summary>
         /// Temporary XML file extension
         /// </summary>
@@ -49,7 +49,7 @@ namespace SelsaRen.Log.Classes.Exporters
             , includedColumns)
         {
             // The XML is first written to a temporary .xml file and transformed at Close.
-            CreateXlsConverter();
+            CreateXslConverter();
             // The requested extension is stored so the final HTML file keeps it.
             m_originalExtension = Path.GetExtension(fileName);
         }
@@ -73,19 +73,19 @@ namespace SelsaRen.Log.Classes.Exporters
                 CoreEngineer.ReleaseMemory();
 
             //Transform exported XML file into an HTML file
-            XslCompiledTransform xlsTransform = new XslCompiledTransform();
+            XslCompiledTransform xslTransform = new XslCompiledTransform();
             try
             {
                 // The HTML is written in UTF-16.
                 Logger.Info(VERBOSE_HTML_TRANSFORM);
 
-                // Loads the stylesheet from the text prepared in CreateXlsConverter.
-                InitializeXlsConverter(xlsTransform);
+                // Loads the stylesheet from the text prepared in CreateXslConverter.
+                InitializeXslConverter(xslTransform);
                 StreamWriter writer = StreamWriterCreator.Create(GetHtmlFilename(), false, Encoding.Unicode);
                 XmlWriter xmlWriter = XmlWriter.Create(writer);
                 // FileName still points to the temporary .xml file; the output goes to that name
                 // with the original extension.
-                xlsTransform.Transform(FileName, xmlWriter);
+                xslTransform.Transform(FileName, xmlWriter);
                 // The XML writer is closed before the stream so its buffered output reaches the
                 // file.
                 xmlWriter.Close();
@@ -103,7 +103,7 @@ namespace SelsaRen.Log.Classes.Exporters
                 //Delete the temporary XML file
                 File.Delete(FileName);
                 // Deletes scratch files left by the XSLT compilation.
-                xlsTransform.TemporaryFiles?.Delete();
+                xslTransform.TemporaryFiles?.Delete();
 
                 if (closing && CoreEngineer.UserInterfaceObject != null)
                     CoreEngineer.UserInterfaceObject.FinishedJob(EngineJob.HtmlTransform);
@@ -122,20 +122,20 @@ namespace SelsaRen.Log.Classes.Exporters
         /// <summary>
         /// Creates an XSL converter
         /// </summary>
-        private void CreateXlsConverter()
+        private void CreateXslConverter()
         {
             // converter.xsl and styles.css must sit beside the assembly; if either is missing the
             // constructor throws.
             string path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "converter.xsl");
-            m_xlsTransform = File.ReadAllText(path);
+            m_xslTransform = File.ReadAllText(path);
 
             string cssContent = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "styles.css"));
             // Inlines the CSS text in place of the CSS_FILE placeholder so the HTML does not
             // depend on an external file.
-            m_xlsTransform = m_xlsTransform.Replace("CSS_FILE", cssContent);
+            m_xslTransform = m_xslTransform.Replace("CSS_FILE", cssContent);
             
             // Fills in the APPLICATION_NAME placeholder with the product name and version.
-            m_xlsTransform = m_xlsTransform.Replace("APPLICATION_NAME", ApplicationFeatures.ProductNameAndVersion);
+            m_xslTransform = m_xslTransform.Replace("APPLICATION_NAME", ApplicationFeatures.ProductNameAndVersion);
 
             // Makes sure this folder exists under the temp path.
             string htmlTempPath = Path.Combine(Path.GetTempPath(), "EvnoRo");
@@ -156,16 +156,16 @@ namespace SelsaRen.Log.Classes.Exporters
         /// <summary>
         /// Initializes an XSL converter
         /// </summary>
-        /// <param name="xlsTransform">XSL transform</param>
-        private void InitializeXlsConverter(XslCompiledTransform xlsTransform)
+        /// <param name="xslTransform">XSL transform</param>
+        private void InitializeXslConverter(XslCompiledTransform xslTransform)
         {    
             // The stylesheet is read from memory because its placeholders were replaced in the
             // loaded text.
-            using (StringReader textStreamReader = new StringReader(m_xlsTransform))
+            using (StringReader textStreamReader = new StringReader(m_xslTransform))
             {
                 using (XmlReader xmlReader = XmlReader.Create(textStreamReader))
                 {
-                    xlsTransform.Load(xmlReader);
+                    xslTransform.Load(xmlReader);
                 }
             }
         }
