@@ -1046,7 +1046,7 @@ namespace SelsaRen.Log
                 {
                     case (DatabaseFieldType.Bigint):
                     {
-                        comparisonItem.ComparableValue = (IComparable)Int64.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
+                        comparisonItem.ComparableValue = Int64.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
                         break;
                     }
                     case (DatabaseFieldType.Binary):
@@ -1056,7 +1056,7 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Bit):
                     {
-                        comparisonItem.ComparableValue = (IComparable)Boolean.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = Boolean.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.Char):
@@ -1066,32 +1066,32 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Date):
                     {
-                        comparisonItem.ComparableValue = (IComparable)DateTime.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
+                        comparisonItem.ComparableValue = DateTime.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
                         break;
                     }
                     case (DatabaseFieldType.DateTime):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlDateTime.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlDateTime.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.DateTimeN):
                     {
-                        comparisonItem.ComparableValue = (IComparable)DateTime.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
+                        comparisonItem.ComparableValue = DateTime.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
                         break;
                     }
                     case (DatabaseFieldType.DatetimeOffset):
                     {
-                        comparisonItem.ComparableValue = (IComparable)DateTimeOffset.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
+                        comparisonItem.ComparableValue = DateTimeOffset.Parse(comparisonItem.Value, CultureInfo.InvariantCulture);
                         break;
                     }
                     case (DatabaseFieldType.Decimal):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlDecimal.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlDecimal.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.Float):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlDouble.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlDouble.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.Geography):
@@ -1116,12 +1116,12 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Int):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlInt32.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlInt32.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.Money):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlMoney.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlMoney.Parse(comparisonItem.Value);
                             break;
                     }
                     case (DatabaseFieldType.NChar):
@@ -1136,7 +1136,7 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Numeric):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlDecimal.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlDecimal.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.NVarChar):
@@ -1146,22 +1146,22 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Real):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlSingle.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlSingle.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.SmallDateTime):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlDateTime.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlDateTime.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.SmallInt):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlInt16.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlInt16.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.SmallMoney):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlMoney.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlMoney.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.SQLVariant):
@@ -1181,7 +1181,7 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.Time):
                     {
-                        comparisonItem.ComparableValue = (IComparable)TimeSpan.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = TimeSpan.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.Timestamp):
@@ -1191,12 +1191,12 @@ namespace SelsaRen.Log
                     }
                     case (DatabaseFieldType.TinyInt):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlByte.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlByte.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.UniqueIdentifier):
                     {
-                        comparisonItem.ComparableValue = (IComparable)SqlGuid.Parse(comparisonItem.Value);
+                        comparisonItem.ComparableValue = SqlGuid.Parse(comparisonItem.Value);
                         break;
                     }
                     case (DatabaseFieldType.UserDefinedType):

@@ -850,8 +850,8 @@ namespace SelsaRen.Log.Classes
             }
 
             // support for extracting all DML OPERATIONS output
-            if ((long) flag ==
-                (long)(INSERT_SPECIFIED | UPDATE_SPECIFIED | DELETE_SPECIFIED))
+            if (flag ==
+                (INSERT_SPECIFIED | UPDATE_SPECIFIED | DELETE_SPECIFIED))
             {
                 return new string[] {"DMLALL"};
             }

@@ -89,8 +89,8 @@ namespace SelsaRen.Log.Classes.Controller
             {
                 foreach (int columnId in operation.ColumnIds)
                 {
-                    Field oldField = (Field)before[columnId];
-                    Field newField = (Field)after[columnId];
+                    Field oldField = before[columnId];
+                    Field newField = after[columnId];
 
                     DataRow newRow = columnDetails.NewRow();
                     // The name and type come from the new image when it has the column, otherwise
