@@ -806,7 +806,7 @@ namespace SelsaRen.Log.Classes
             }
 
             // support for extracting all DDL OPERATIONS output
-            if ((long)allDDLFlags == 8796093022207L)
+            if (allDDLFlags == DdlOperationTypes.AllOperation)
             {
                 return new string[] { "DDLALL" };
             }
