@@ -593,9 +593,7 @@ namespace SelsaRen.Log
         public string GetCellData(Lsn lsn, Column column)
         {
             // A missing operation is passed on as null and becomes N/A in GetOperationData.
-            ILogOperation operation = GetOperation(lsn);
-
-            return GetOperationData(operation, column);
+            return GetOperationData(GetOperation(lsn), column);
         }
 
         /// <summary>
@@ -616,8 +614,7 @@ namespace SelsaRen.Log
                 dataHolder.DmlOperation = operation is DmlLogOperation;
                 foreach (Column column in columns)
                 {
-                    string data = GetOperationData(operation, column);
-                    dataHolder[column] = data;
+                    dataHolder[column] = GetOperationData(operation, column);
                 }
                 result.Add(dataHolder);
             }

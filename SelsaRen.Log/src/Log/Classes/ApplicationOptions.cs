@@ -325,8 +325,7 @@ namespace SelsaRen.Log.Classes
                     {
                         CurrentSession session = new CurrentSession();
                         session.Clone(serverSession.CurrentSession);
-                        ServerSession session2 = new ServerSession(serverSession.ServerName, session);
-                        options.LastServerSessions.Add(session2);
+                        options.LastServerSessions.Add(new ServerSession(serverSession.ServerName, session));
                     }
                 }
             }

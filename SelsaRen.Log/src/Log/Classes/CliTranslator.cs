@@ -76,9 +76,7 @@ namespace SelsaRen.Log.Classes
 			if (overwrite)
 				AppendParam(cmd, "/f");
 
-			string output = cmd.ToString().TrimEnd();
-
-			return output;
+			return cmd.ToString().TrimEnd();
 		}
 
         /// <summary>

@@ -794,8 +794,7 @@ public class AuditorEngine : IDisposable {
             };
             
             foreach (var column in columns) {
-                var operationData = GetOperationData(operation, column);
-                fields[column] = operationData;
+                fields[column] = GetOperationData(operation, column);
             }
 
             list.Add(fields);

@@ -130,9 +130,7 @@ namespace SelsaRen.Log.Classes.Exporters
         /// </summary>
         public override void OutputFooter()
         {
-			DateTime dt = DateTime.Now;
-
-			WriteLineRaw("\"FINISHED ON " + ExportVisitorHelpers.DateToString(dt) + "\"");
+			WriteLineRaw("\"FINISHED ON " + ExportVisitorHelpers.DateToString(DateTime.Now) + "\"");
 			WriteLineRaw("\"END OF FILE\"");
         }
 

@@ -515,8 +515,7 @@ namespace SelsaRen.Log.Classes.Exporters
 			{
 				// Copies the text between the previous match and the current one, then lets the
 				// handler append the replacement.
-				string str1 = str.Substring(index2, index1 - index2);
-				s.Append(str1);
+				s.Append(str.Substring(index2, index1 - index2));
 				handler(s, str[index1]);
 				index2 = index1 + 1;
 				index1 = str.IndexOfAny(characterSet, index2);

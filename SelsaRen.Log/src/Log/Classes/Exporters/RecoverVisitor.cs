@@ -74,8 +74,7 @@ namespace SelsaRen.Log.Classes.Exporters
 				try
 				{
 					// Determine whether the directory exists.
-					DirectoryInfo di = new DirectoryInfo(fileName);
-					m_tempBlobFolder = di.FullName;
+					m_tempBlobFolder = new DirectoryInfo(fileName).FullName;
 					if (!Directory.Exists(m_tempBlobFolder))
 					{
 						// Try to create the directory.

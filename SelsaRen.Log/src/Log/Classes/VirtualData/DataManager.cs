@@ -739,9 +739,7 @@ namespace SelsaRen.Log.Classes.VirtualData
                 return (new List<Lsn>()).AsReadOnly();
             }
 
-            ReadOnlyCollection<Lsn> lsns = list.GetRange(index, actualCount).AsReadOnly();
-
-            return lsns;
+            return list.GetRange(index, actualCount).AsReadOnly();
         }
 
         private Lsn GetSingleLsn(int index, bool useFilteredList)
