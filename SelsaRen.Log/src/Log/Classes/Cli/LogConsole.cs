@@ -595,7 +595,7 @@ namespace SelsaRen.Log.Classes.Cli
             {
                 // One tick is 100 ns, so 10,000,000 ticks make a second; for example 90 gives a
                 // TimeSpan of 1 min 30 s.
-                m_project.LogFilter.MinDurationToPass = new TimeSpan(m_cliSwitches.MinDuration.IntegerValue * 10000000L);
+                m_project.LogFilter.MinDurationToPass = new TimeSpan(m_cliSwitches.MinDuration.IntegerValue * TimeSpan.TicksPerSecond);
             }
 
             if (m_cliSwitches.Tables.IsApplied)
