@@ -216,20 +216,20 @@ public class AuditorEngine : IDisposable {
         m_source.CreateRandomReader();
 
         var list = new List<ILogOperation>();
-        foreach (var item in lsns) {
-            if (!m_cachedOperations.Query(item, out var result) &&
-                !m_cachedDdlOperations.Query(item, out result)) {
+        foreach (var lsn in lsns) {
+            if (!m_cachedOperations.Query(lsn, out var result) &&
+                !m_cachedDdlOperations.Query(lsn, out result)) {
                 try {
-                    result = m_source.CreateRandomReader().ReadLogOperation(item);
+                    result = m_source.CreateRandomReader().ReadLogOperation(lsn);
                     if (m_ddlProcessor != null) {
                         result = m_ddlProcessor.ProcessSingle(result);
                     }
 
                     if (result is DdlLogOperation) {
-                        m_cachedDdlOperations.Add(item, result);
+                        m_cachedDdlOperations.Add(lsn, result);
                     }
                     else if (result is DmlLogOperation) {
-                        m_cachedOperations.Add(item, result);
+                        m_cachedOperations.Add(lsn, result);
                     }
                 } catch (Exception e) {
                     Logger.Exception(e);

@@ -36,11 +36,11 @@ namespace SelsaRen.Log.Classes.Auditing
         /// Keys come from each field's column name, in the order the row enumerates its fields.
         /// </summary>
         internal FieldsMap(SelsaRen.Engine.IRow row) {
-            List<Pair> list = new List<Pair> ();
+            List<Pair> fields = new List<Pair> ();
             foreach (SelsaRen.Log.Field f in row) {
-                list.Add (new Pair (f.Column.Name, f));
+                fields.Add (new Pair (f.Column.Name, f));
             }
-            this.m_fields = list.AsReadOnly ();
+            this.m_fields = fields.AsReadOnly ();
         }
 
         /// <summary>

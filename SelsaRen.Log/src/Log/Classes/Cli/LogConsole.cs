@@ -1095,7 +1095,7 @@ namespace SelsaRen.Log.Classes.Cli
                     // The flag is set when the name is not a DML operation, so the DDL parse is
                     // tried next. A name that is neither type throws on both passes, while a DML
                     // name never reaches the DDL parse.
-                    bool success = false;
+                    bool notDmlOperation = false;
 
                     try
                     {
@@ -1111,10 +1111,10 @@ namespace SelsaRen.Log.Classes.Cli
                     }
                     catch (ArgumentException)
                     {
-                        success = true;
+                        notDmlOperation = true;
                     }
 
-                    if (success)
+                    if (notDmlOperation)
                     {
                         try
                         {

@@ -506,23 +506,23 @@ namespace SelsaRen.Log.Classes.Exporters
         private static string ConvertCharacterSet(string str, char[] characterSet, Action<StringBuilder, char> handler)
 		{
 			// When nothing matches, the input string is returned unchanged with no allocation.
-			int index1 = str.IndexOfAny(characterSet, 0);
-			if (index1 < 0)
+			int matchIndex = str.IndexOfAny(characterSet, 0);
+			if (matchIndex < 0)
 				return str;
 			StringBuilder s = new StringBuilder();
-			int index2 = 0;
-			while (index1 >= 0)
+			int copyFrom = 0;
+			while (matchIndex >= 0)
 			{
 				// Copies the text between the previous match and the current one, then lets the
 				// handler append the replacement.
-				s.Append(str.Substring(index2, index1 - index2));
-				handler(s, str[index1]);
-				index2 = index1 + 1;
-				index1 = str.IndexOfAny(characterSet, index2);
+				s.Append(str.Substring(copyFrom, matchIndex - copyFrom));
+				handler(s, str[matchIndex]);
+				copyFrom = matchIndex + 1;
+				matchIndex = str.IndexOfAny(characterSet, copyFrom);
 			}
 			// Appends the tail after the last match; the tail is empty if the string ends with a
 			// matched character.
-			s.Append(str.Substring(index2, str.Length - index2));
+			s.Append(str.Substring(copyFrom, str.Length - copyFrom));
 			return s.ToString();
 		}
 

@@ -227,7 +227,7 @@ namespace SelsaRen.Log.Classes.VirtualData
             m_filterBoost.Add(entry);
         }
 
-        public delegate TResult FilterFunc<TResult, Param1, Param2>(Param1 operation, Param2 filter);
+        public delegate TResult FilterFunc<TResult, TOperation, TFilter>(TOperation operation, TFilter filter);
 
         /// <summary>
         /// Returns true when the run was cancelled through CancelFiltering and false when it
