@@ -15,7 +15,7 @@ namespace SelsaRen.Log.Classes.Exporters
 
         private const string EMPTY_RAW_VALUE = "\"\"";
 
-        #region overriden methods
+        #region overridden methods
 
         /// <summary>
         /// Getting raw value if string value is not available
