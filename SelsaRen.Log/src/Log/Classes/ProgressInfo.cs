@@ -161,45 +161,45 @@ namespace SelsaRen.Log.Classes
         /// </summary>
         void DevExpress.XtraTreeList.TreeList.IVirtualTreeListData.VirtualTreeGetCellValue(DevExpress.XtraTreeList.VirtualTreeGetCellValueInfo e)
         {
-            FieldComparerWrapper obj = e.Node as FieldComparerWrapper;
-            if (obj != null)
+            FieldComparerWrapper comparerNode = e.Node as FieldComparerWrapper;
+            if (comparerNode != null)
             {
                 if (e.Column.FieldName == "Operator")
-                    e.CellData = obj.Operator;
+                    e.CellData = comparerNode.Operator;
                 else if (e.Column.FieldName == "Field")
-                    e.CellData = obj.Field;
+                    e.CellData = comparerNode.Field;
                 else if (e.Column.FieldName == "Comparison")
-                    e.CellData = obj.Comparison;
+                    e.CellData = comparerNode.Comparison;
                 else if(e.Column.FieldName=="Value")
-                    e.CellData = obj.Value;
+                    e.CellData = comparerNode.Value;
             }
         }
 
         void DevExpress.XtraTreeList.TreeList.IVirtualTreeListData.VirtualTreeGetChildNodes(DevExpress.XtraTreeList.VirtualTreeGetChildNodesInfo e)
         {
-            FieldComparerWrapper obj = e.Node as FieldComparerWrapper;
+            FieldComparerWrapper comparerNode = e.Node as FieldComparerWrapper;
 
-            if (obj != null)
+            if (comparerNode != null)
             {
-                e.Children = obj.Childs;
+                e.Children = comparerNode.Childs;
             }
         }
 
         void DevExpress.XtraTreeList.TreeList.IVirtualTreeListData.VirtualTreeSetCellValue(DevExpress.XtraTreeList.VirtualTreeSetCellValueInfo e)
         {
-            FieldComparerWrapper obj = e.Node as FieldComparerWrapper;
-            if (obj != null)
+            FieldComparerWrapper comparerNode = e.Node as FieldComparerWrapper;
+            if (comparerNode != null)
             {
                 // NewCellData must already be of the enum type for Operator and Comparison, and
                 // must be non-null for Field and Value.
                 if (e.Column.FieldName == "Operator")
-                    obj.Operator = (DmlFilterFieldLogicalOperator)e.NewCellData;
+                    comparerNode.Operator = (DmlFilterFieldLogicalOperator)e.NewCellData;
                 else if (e.Column.FieldName == "Field")
-                    obj.Field = e.NewCellData.ToString();
+                    comparerNode.Field = e.NewCellData.ToString();
                 else if (e.Column.FieldName == "Comparison")
-                    obj.Comparison = (DmlFilterFieldComparisonOperator)e.NewCellData;
+                    comparerNode.Comparison = (DmlFilterFieldComparisonOperator)e.NewCellData;
                 else if (e.Column.FieldName == "Value")
-                    obj.Value = e.NewCellData.ToString();              
+                    comparerNode.Value = e.NewCellData.ToString();              
             }
         }
         #endregion 

@@ -392,14 +392,14 @@ namespace SelsaRen.Log.Classes.Data
         /// <summary>
         /// Gets the DDL types by operation type.
         /// </summary>
-        /// <param name="obj">The obj.</param>
-        internal static IEnumerable<DdlOperationTypes> GetOperationTypes(OperationObjectTypeEnum obj)
+        /// <param name="objectType">The objectType.</param>
+        internal static IEnumerable<DdlOperationTypes> GetOperationTypes(OperationObjectTypeEnum objectType)
         {
             // This is a lazy iterator, so the switch runs only when the result is enumerated.
             // Every object kind yields at least one change kind, and None or an unlisted kind
             // yields Other, so the result is never empty. For example, Table yields TableAdd,
             // TableAlter and TableDrop, and GetObjectType maps each of those back to Table.
-            switch (obj)
+            switch (objectType)
             {
                 case OperationObjectTypeEnum.Table:
                     yield return DdlOperationTypes.TableAdd;
