@@ -263,15 +263,15 @@ namespace SelsaRen.Log.Classes.Controller
 
         public DataTable GetDdlRowDetails(Lsn lsn, IEnumerable<OutputColumn> columns, out int tableId)
         {
-            var doOperation = GetOperation(lsn) as DdlLogOperation;
+            var ddlOperation = GetOperation(lsn) as DdlLogOperation;
 
             tableId = 0;
-            if (doOperation == null)
+            if (ddlOperation == null)
                 return null;
 
-            if (doOperation.OperationType == DdlOperationTypes.CreateTable || doOperation.OperationType == DdlOperationTypes.DropTable || doOperation.OperationType == DdlOperationTypes.AlterTable)
+            if (ddlOperation.OperationType == DdlOperationTypes.CreateTable || ddlOperation.OperationType == DdlOperationTypes.DropTable || ddlOperation.OperationType == DdlOperationTypes.AlterTable)
             {
-                var tableChanges = doOperation.ChangedObjectsInfo.MainObjectChanges;
+                var tableChanges = ddlOperation.ChangedObjectsInfo.MainObjectChanges;
                 // Takes the first non-zero table id from the main object changes. tableId stays 0
                 // when there is none, or when the operation type is not a table operation.
                 foreach (var id in tableChanges.Value)
@@ -304,7 +304,7 @@ namespace SelsaRen.Log.Classes.Controller
             }
 
             // Add data to table
-            foreach (var operation in doOperation.DmlOperations)
+            foreach (var operation in ddlOperation.DmlOperations)
             {
                 var newDataRow = table.NewRow();
                 var columnIndex = 0;
@@ -686,14 +686,14 @@ namespace SelsaRen.Log.Classes.Controller
             using (var memoryStream = new MemoryStream())
             {
                 var streamReader = new StreamReader(memoryStream);
-                var undoSqlExportVisitor = new UndoRedoSqlExportVisitor(memoryStream, isRedo, false);
-                undoSqlExportVisitor.Open(false);
+                var undoRedoVisitor = new UndoRedoSqlExportVisitor(memoryStream, isRedo, false);
+                undoRedoVisitor.Open(false);
 
-                var doOperation = m_auditor.GetOperation(lsn);
-                if (doOperation != null)
+                var operation = m_auditor.GetOperation(lsn);
+                if (operation != null)
                 {
-                    doOperation.Accept(undoSqlExportVisitor);
-                    undoSqlExportVisitor.OutputFooterForSingleOperation();
+                    operation.Accept(undoRedoVisitor);
+                    undoRedoVisitor.OutputFooterForSingleOperation();
                 }
 
                 // The stream is rewound so the reader starts from the first byte the visitor
@@ -704,7 +704,7 @@ namespace SelsaRen.Log.Classes.Controller
 
                 // The script is read before the visitor is closed, because closing may release the
                 // memory stream.
-                undoSqlExportVisitor.Close(true);
+                undoRedoVisitor.Close(true);
 
                 return script;
             }
