@@ -829,7 +829,7 @@ namespace SelsaRen.Log.Classes.Controller
             m_currentVisitorWorkers = visitorWorkers;
         }
 
-        private void UpdateProgress(ulong noMatchingOperations, bool forceUpdate)
+        private void UpdateProgress(ulong noOfMatchingOperations, bool forceUpdate)
         {
             if (ProgressUpdate == null)
                 return;
@@ -842,7 +842,7 @@ namespace SelsaRen.Log.Classes.Controller
                 return;
 
             m_lastUpdateTick = currentTimerValue;
-            var progressText = string.Format(CultureInfo.CurrentCulture, GuiStrings.LogEntriesReturned, noMatchingOperations.ToString(NUMBER_FORMAT, CultureInfo.CurrentCulture));
+            var progressText = string.Format(CultureInfo.CurrentCulture, GuiStrings.LogEntriesReturned, noOfMatchingOperations.ToString(NUMBER_FORMAT, CultureInfo.CurrentCulture));
             ProgressUpdate(progressText, -1);
         }
 
