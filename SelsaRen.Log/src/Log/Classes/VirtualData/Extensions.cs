@@ -66,9 +66,9 @@ namespace SelsaRen.Log.Classes.VirtualData
             string[] split = value.Split(':');
             try
             {
-                ushort u1 = Convert.ToUInt16(split[0], 16);
-                uint u2 = Convert.ToUInt32(split[1], 16);
-                return new TransactionId(u1, u2);
+                ushort highId = Convert.ToUInt16(split[0], 16);
+                uint lowId = Convert.ToUInt32(split[1], 16);
+                return new TransactionId(highId, lowId);
             }
             catch
             {
