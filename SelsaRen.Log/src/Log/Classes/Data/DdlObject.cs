@@ -11,7 +11,7 @@ namespace SelsaRen.Log.Classes.Data
             Name = name;
             Schema = schema;
             ObjectType = objectType;
-            Key = CalcualteKey(name, string.IsNullOrEmpty(schema) ? string.Empty : schema, objectType);
+            Key = CalculateKey(name, string.IsNullOrEmpty(schema) ? string.Empty : schema, objectType);
             Id = Key.GetHashCode();
         }
 
@@ -26,7 +26,7 @@ namespace SelsaRen.Log.Classes.Data
         public OperationObjectTypeEnum ObjectType { get; }
 
         /// <summary>The key of an object: its type, schema and name, e.g. "Table:dbo.Orders".</summary>
-        public static string CalcualteKey(string name, string schema, OperationObjectTypeEnum objectType)
+        public static string CalculateKey(string name, string schema, OperationObjectTypeEnum objectType)
         {
             return objectType + ":" + schema + "." + name;
         }

@@ -267,7 +267,7 @@ namespace SelsaRen.Log.Classes.Data
 
             // Null and empty schema give the same key, so both find the same object. The
             // constructor below still receives schema unchanged.
-            string key = DdlObject.CalcualteKey(name, string.IsNullOrEmpty(schema) ? string.Empty : schema, objectType);
+            string key = DdlObject.CalculateKey(name, string.IsNullOrEmpty(schema) ? string.Empty : schema, objectType);
 
             DdlObject ddlObject;
 
@@ -282,7 +282,7 @@ namespace SelsaRen.Log.Classes.Data
 
         /// <summary>
         /// Looks up by Key as stored in m_sortedObjects. AddObject forms that key with
-        /// DdlObject.CalcualteKey.
+        /// DdlObject.CalculateKey.
         /// </summary>
         public bool ContainsKey(string key)
         {

@@ -158,7 +158,7 @@ namespace SelsaRen.Log.Classes.Data
         public bool IsTransactionFilterAvailable => IsTransactionStateFilterAvailable || IsTransactionDurationFilterAvailable;
         public bool IsOtherFilterAvailableSpid => true;
         public bool IsOtherFilterAvailableDescription => true;
-        public bool IsOtherFilterAvailavle => IsOtherFilterAvailableSpid || IsOtherFilterAvailableDescription;
+        public bool IsOtherFilterAvailable => IsOtherFilterAvailableSpid || IsOtherFilterAvailableDescription;
 
         public bool ApplyEnabled()
         {
@@ -532,7 +532,7 @@ namespace SelsaRen.Log.Classes.Data
             return false;
         }
 
-        public bool IsTansactionsFilterApplied()
+        public bool IsTransactionsFilterApplied()
         {
             return TransactionFilter.GuiCommited != DefaultFilter.TransactionFilter.GuiCommited ||
                 TransactionFilter.GuiAborted != DefaultFilter.TransactionFilter.GuiAborted ||

@@ -533,7 +533,7 @@ namespace SelsaRen.Log.Classes.VirtualData
                 functions.Add(LogDataFilterEntry.PassTransactionMinDurationFilter);
             }
 
-            if (m_currentFilter.IsTansactionsFilterApplied())
+            if (m_currentFilter.IsTransactionsFilterApplied())
             {
                 functions.Add(LogDataFilterEntry.PassTransactionStateFilter);
             }
@@ -629,7 +629,7 @@ namespace SelsaRen.Log.Classes.VirtualData
             }
         }
 
-        internal System.Collections.Generic.IEnumerable<LogDataFilterEntry> GetAllOperationFilterdData()
+        internal System.Collections.Generic.IEnumerable<LogDataFilterEntry> GetAllOperationFilteredData()
         {
             if (!m_filtered)
             {

@@ -242,7 +242,7 @@ namespace SelsaRen.Log.Controls.Filter
             // Each tab is shown only when the model reports that its kind of filter is available.
             tabDataOperations.TabVisible = this.Model.GridFilter.IsDataOperationsFilterAvailable;
             tabDateTime.TabVisible = this.Model.GridFilter.IsDateTimeFilterAvailable;
-            tabOther.TabVisible = this.Model.GridFilter.IsOtherFilterAvailavle;
+            tabOther.TabVisible = this.Model.GridFilter.IsOtherFilterAvailable;
             tabSchemaOperations.TabVisible = this.Model.GridFilter.IsSchemaOperationsFilterAvailable;
             tabTransaction.TabVisible = this.Model.GridFilter.IsTransactionFilterAvailable;
             tabUsers.TabVisible = this.Model.GridFilter.IsUsersFilterAvailable;

@@ -411,7 +411,7 @@ namespace SelsaRen.Log.Controls.Grid
             TransactionId transId = row.TransactionId.TransactionFromString();
             // Position counting follows the filtered data, matching grid row positions. Matching
             // rows are added to the existing checks, which are not cleared first.
-            foreach (var entry in Model.DataManager.GetAllOperationFilterdData())
+            foreach (var entry in Model.DataManager.GetAllOperationFilteredData())
             {
                 if (entry.TransId == transId)
                 {

@@ -263,7 +263,7 @@ namespace SelsaRen.Log.Gui.Classes.Data
         {
             DdlObject obj;
             OperationObjectTypeEnum typeEnum = GetObjectType(type);
-            string key = DdlObject.CalcualteKey(name, (string.IsNullOrEmpty(schema) ? string.Empty : schema), typeEnum);
+            string key = DdlObject.CalculateKey(name, (string.IsNullOrEmpty(schema) ? string.Empty : schema), typeEnum);
 
             if(!m_sortedObjects.TryGetValue(key, out obj))
             {

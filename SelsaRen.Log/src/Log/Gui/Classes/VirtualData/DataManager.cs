@@ -616,7 +616,7 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 		{
 			List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> activeTests = new List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>>();
 
-			if (m_currentFilter.IsTansactionsFilterApplied())
+			if (m_currentFilter.IsTransactionsFilterApplied())
 			{
 				activeTests.Add(LogDataFilterEntry.PassTransactionMinDurationFilter );
 				activeTests.Add(LogDataFilterEntry.PassTransactionStateFilter);
