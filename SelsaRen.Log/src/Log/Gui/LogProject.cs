@@ -585,18 +585,18 @@ namespace SelsaRen.Log.Gui
             }
         }
 
-        public void UpdateTrackingFile(Lsn lastauditedLsn)
+        public void UpdateTrackingFile(Lsn lastAuditedLsn)
         {
             if (this.TrackingFile == null)
                 return;
 
-            this.TrackingFile.LastAuditedLsn = lastauditedLsn;
+            this.TrackingFile.LastAuditedLsn = lastAuditedLsn;
 
             // When saving fails, only an error is logged, and the in-memory position stays
             // updated. A later load then reads whatever the file still holds.
             if (!this.TrackingFile.Save())
             {
-                Logger.Error("Couldn't save tracking file ({0}).", lastauditedLsn);
+                Logger.Error("Couldn't save tracking file ({0}).", lastAuditedLsn);
                 return;
             }
 

@@ -473,7 +473,7 @@ namespace SelsaRen.Log.Gui.Classes
             {
                 if (prop.FileName.Contains("*") || prop.FileName.Contains("?"))
                 {
-                    string[] files = GetFileNamesFromAsterixString(prop.FileName);
+                    string[] files = GetFileNamesFromAsteriskString(prop.FileName);
 
                     if (files != null && files.Length > 0)
                     {
@@ -517,7 +517,7 @@ namespace SelsaRen.Log.Gui.Classes
 			return result;
 		}
 
-        public static string[] GetFileNamesFromAsterixString(string value)
+        public static string[] GetFileNamesFromAsteriskString(string value)
         {
             string logFileWildCard = value;
             string logFileParentFolder = Directory.GetCurrentDirectory();

@@ -885,7 +885,7 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 			m_currentVisitorWorkers = ret;
 		}
 
-		private void UpdateProgress(ulong noMatchingOperations, bool forceUpdate)
+		private void UpdateProgress(ulong noOfMatchingOperations, bool forceUpdate)
 		{
 			if (ProgressUpdate == null)
 				return;
@@ -898,7 +898,7 @@ namespace SelsaRen.Log.Gui.Classes.Controller
 				return;
 			m_lastUpdateTick = currentTick;
 
-			string progressString = string.Format(CultureInfo.CurrentCulture, Prp.GuiStrings.LogEntriesReturned, noMatchingOperations.ToString(NUMBER_FORMAT, CultureInfo.CurrentCulture));
+			string progressString = string.Format(CultureInfo.CurrentCulture, Prp.GuiStrings.LogEntriesReturned, noOfMatchingOperations.ToString(NUMBER_FORMAT, CultureInfo.CurrentCulture));
 			// A progress value of -1 reports only the text, because the total number of matching
 			// operations is not known while auditing.
 			ProgressUpdate(progressString, -1);

@@ -99,7 +99,7 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 	public class DataManager : IDisposable
     {
 		public delegate void NewDataAvailableHandler();
-		public delegate TResult FilterFunc<TResult, Param1, Param2>(Param1 operation, Param2 filter);
+		public delegate TResult FilterFunc<TResult, TOperation, TFilter>(TOperation operation, TFilter filter);
 		public delegate void RowFoundEventHandler(int index, ref bool shouldContinue);
 
 		private const int NEW_DATA_AVAILABLE_UPDATE_INTERVAL = 1000;
