@@ -759,9 +759,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                                                 {
                                                     foreach (byte flag in tested)
                                                     {
-                                                        if (GetIsCheked(actionNormalBefore, index, flag) || GetIsCheked(actionCascadeBefore, index, flag))
+                                                        if (GetIsChecked(actionNormalBefore, index, flag) || GetIsChecked(actionCascadeBefore, index, flag))
                                                         {
-                                                            if (!GetIsCheked(actionNormalAfter, index, flag) && !GetIsCheked(actionCascadeAfter, index, flag))
+                                                            if (!GetIsChecked(actionNormalAfter, index, flag) && !GetIsChecked(actionCascadeAfter, index, flag))
                                                             {
                                                                 operationType = DdlOperationTypes.RevokePermissions;
                                                                 isRevoke = true;
@@ -808,7 +808,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         /// Treats a null array, or an index past its end, as an unset bit. This lets bitmaps of
         /// different lengths be compared without a bounds error.
         /// </summary>
-        private static bool GetIsCheked(byte[] x, int index, byte b)
+        private static bool GetIsChecked(byte[] x, int index, byte b)
         {
             if (x == null)
                 return false;

@@ -16,7 +16,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// Inserts a row into the sys.filegroups table
         /// </summary>
         /// <param name="table">the table into which the rows should be inserted</param>
-        internal static void InititalizeFilegroup2000(ArrayTable table)
+        internal static void InitializeFilegroup2000(ArrayTable table)
         {
             // The filegroup row is fixed and does not depend on the database. The fields are
             // positional, so their count and order must match the columns of the table passed in.
@@ -35,7 +35,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// Inserts the default users and fixed database roles into the sys.sysusers table
         /// </summary>
         /// <param name="table">the table into which the rows should be inserted</param>
-        internal static void InititalizeOwners2000(ArrayTable table)
+        internal static void InitializeOwners2000(ArrayTable table)
         {
             // Every sysusers row lists its nine fields in the same positional order. DateTime.Now
             // is read separately for each field, so the two timestamps in a row, and those of
@@ -178,7 +178,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// </summary>
         /// <param name="table">the table into which the rows should be inserted</param>
         /// <param name="collation">the database collation id</param>
-        internal static void InititalizeTypes2000(ArrayTable table, int collation)
+        internal static void InitializeTypes2000(ArrayTable table, int collation)
         {
             // Each systypes row lists its twelve fields in the same positional order. For every
             // built-in type except sysname, the second field (byte) and the fourth field (short)

@@ -62,10 +62,10 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
         /// <summary>
         /// Seeds the built-in schemas and fixed database roles, one row each. The ids and names
-        /// here must stay identical to the schema rows in InititalizeSysClsObjs2005, because both
+        /// here must stay identical to the schema rows in InitializeSysClsObjs2005, because both
         /// methods describe the same principals.
         /// </summary>
-        internal static void InititalizeOwners2005(ADS.Types.ArrayTable table)
+        internal static void InitializeOwners2005(ADS.Types.ArrayTable table)
         {
             IField[] row;
 
@@ -111,9 +111,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
         /// <summary>
         /// Seeds one filegroup row plus one schema-class row for every principal seeded by
-        /// InititalizeOwners2005. Each row has eight fields.
+        /// InitializeOwners2005. Each row has eight fields.
         /// </summary>
-        internal static void InititalizeSysClsObjs2005(ADS.Types.ArrayTable table)
+        internal static void InitializeSysClsObjs2005(ADS.Types.ArrayTable table)
         {
             IField[] row;
 
@@ -122,7 +122,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
             // "FG" where the schema rows hold DBNull.
             row = new IField[] { new ADS.ValueField((Byte)31), new ADS.ValueField(1), new ADS.ValueField("PRIMARY"), new ADS.ValueField(1), new ADS.ValueField("FG"), new ADS.ValueField(0), new ADS.ValueField(DateTime.Now), new ADS.ValueField(DateTime.Now) };
             table.PrepareInsert(row);
-            // Every row with class 50 reuses an id and name from InititalizeOwners2005. If one
+            // Every row with class 50 reuses an id and name from InitializeOwners2005. If one
             // side is added, removed or renamed, the other must change with it.
             row = new IField[] { new ADS.ValueField((Byte)50), new ADS.ValueField(1), new ADS.ValueField("dbo"), new ADS.ValueField(0), new ADS.ValueField(DBNull.Value), new ADS.ValueField(0), new ADS.ValueField(DateTime.Now), new ADS.ValueField(DateTime.Now) };
             table.PrepareInsert(row);
@@ -159,7 +159,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// types text, varchar, char, nvarchar, nchar and sysname. Every other type stores 0, and
         /// ntext stores the fixed value shown on its row.
         /// </summary>
-        internal static void InititalizeTypes2005(ADS.Types.ArrayTable table, Int32 collation)
+        internal static void InitializeTypes2005(ADS.Types.ArrayTable table, Int32 collation)
         {
             IField[] row;
 

@@ -6,11 +6,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 {
     static class SystemTableHelper2008
     {
-        internal static void InititalizeTypes2008(ArrayTable table, int collation)
+        internal static void InitializeTypes2008(ArrayTable table, int collation)
         {
             // Load the 2005 type rows first, since the 2008 set extends them; the rows below are
             // added on top of that result.
-            SystemTableHelper2005.InititalizeTypes2005(table, collation);
+            SystemTableHelper2005.InitializeTypes2005(table, collation);
 
             // Insert known types
             table.PrepareInsert(new Engine.IField[] { new ValueField(40), new ValueField(4), new ValueField("date"), new ValueField((byte)40), new ValueField((short)3), new ValueField((byte)10), new ValueField((byte)0), new ValueField(0), new ValueField(0), new ValueField(DateTime.Now), new ValueField(DateTime.Now), new ValueField(0), new ValueField(0) });

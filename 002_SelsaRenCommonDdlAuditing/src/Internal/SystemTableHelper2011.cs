@@ -12,7 +12,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
     {
         // [sys].[database_principals]
 
-        internal static void InititalizeOwners2011(ArrayTable table)
+        internal static void InitializeOwners2011(ArrayTable table)
         {
             // Each row gives, in order: principal id, name, type, SID bytes, four further values,
             // then two timestamps and a trailing null. Rows are only staged here; nothing is

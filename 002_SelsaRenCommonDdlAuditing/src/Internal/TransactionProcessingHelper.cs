@@ -1053,7 +1053,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         // A lone DML operation left on the stack counts as a user operation only
                         // when it matches one of these single-row command patterns. Any other lone
                         // DML operation becomes an internal operation.
-                        if (IsAlterColumnOperation2000(op) || op.Table.FullName == "[dbo].[syspermissions]" || op.Table.FullName == "[dbo].[systypes]" || IsEnableDisableTriggerOperation2000(op) || IsRenameObjectOperation2000(op) || IsDropIndexOrStatisitcsOperation2000(op) || IsCreateNumberedProcedureOperation2000(op) || DdlScriptHelper.IsCheckConstraintOperation(op))
+                        if (IsAlterColumnOperation2000(op) || op.Table.FullName == "[dbo].[syspermissions]" || op.Table.FullName == "[dbo].[systypes]" || IsEnableDisableTriggerOperation2000(op) || IsRenameObjectOperation2000(op) || IsDropIndexOrStatisticsOperation2000(op) || IsCreateNumberedProcedureOperation2000(op) || DdlScriptHelper.IsCheckConstraintOperation(op))
                         {
                             ddlOperation = new DdlLogOperation(op.Transaction);
                             ddlOperation.MainOperation = op;
@@ -1550,7 +1550,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// <summary>
         /// Checks the specified operation on 'DropIndex' or 'DropStatistics' for SQL Server 2000.
         /// </summary>
-        private bool IsDropIndexOrStatisitcsOperation2000(DmlLogOperation dmlOperation)
+        private bool IsDropIndexOrStatisticsOperation2000(DmlLogOperation dmlOperation)
         {
             return dmlOperation.Table.FullName == "[dbo].[sysindexes]" && dmlOperation.OperationType == DmlOperationType.Delete;
         }
@@ -1871,25 +1871,25 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 case SqlServerVersion.Sql2000:
                 case SqlServerVersion.Sql2000X64:
                 {
-                    SystemTableHelper2000.InititalizeTypes2000(m_defaultDataSource.GetTableByName("[dbo].[systypes]"), m_database.Collation);
-                    SystemTableHelper2000.InititalizeFilegroup2000(m_defaultDataSource.GetTableByName("[dbo].[sysfilegroups]"));
-                    SystemTableHelper2000.InititalizeOwners2000(m_defaultDataSource.GetTableByName("[dbo].[sysusers]"));
+                    SystemTableHelper2000.InitializeTypes2000(m_defaultDataSource.GetTableByName("[dbo].[systypes]"), m_database.Collation);
+                    SystemTableHelper2000.InitializeFilegroup2000(m_defaultDataSource.GetTableByName("[dbo].[sysfilegroups]"));
+                    SystemTableHelper2000.InitializeOwners2000(m_defaultDataSource.GetTableByName("[dbo].[sysusers]"));
                     break;
                 }
                 case SqlServerVersion.Sql2005:
                 {
-                    SystemTableHelper2005.InititalizeTypes2005(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
-                    SystemTableHelper2005.InititalizeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-                    SystemTableHelper2005.InititalizeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+                    SystemTableHelper2005.InitializeTypes2005(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
+                    SystemTableHelper2005.InitializeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
+                    SystemTableHelper2005.InitializeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
                     SystemTableHelper2005.InitializeSysSingleObjRefs2005(m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
                     break;
                 }
                 case SqlServerVersion.Sql2008:
                 case SqlServerVersion.Sql2008R2:
                 {
-                    SystemTableHelper2008.InititalizeTypes2008(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
-                    SystemTableHelper2005.InititalizeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-                    SystemTableHelper2005.InititalizeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+                    SystemTableHelper2008.InitializeTypes2008(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
+                    SystemTableHelper2005.InitializeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
+                    SystemTableHelper2005.InitializeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
                     SystemTableHelper2005.InitializeSysSingleObjRefs2005(m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
                     break;
                 }
@@ -1897,9 +1897,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 case SqlServerVersion.Sql2014:
                 case SqlServerVersion.Sql2016:
                 {
-                    SystemTableHelper2008.InititalizeTypes2008(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
-                    SystemTableHelper2005.InititalizeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-                    SystemTableHelper2011.InititalizeOwners2011(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+                    SystemTableHelper2008.InitializeTypes2008(m_defaultDataSource.GetTableByName(TYPES), m_database.Collation);
+                    SystemTableHelper2005.InitializeSysClsObjs2005(m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
+                    SystemTableHelper2011.InitializeOwners2011(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
                     SystemTableHelper2005.InitializeSysSingleObjRefs2005(m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
                     break;
                 }

@@ -10,7 +10,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
         {
         }
 
-        protected override bool IsInternalAlloweed(object valueBefore, object valueAfter)
+        protected override bool IsInternalAllowed(object valueBefore, object valueAfter)
         {
             var bMasked = ((int) valueBefore)&256;
             var  aMasked = ((int) valueAfter)&256;

@@ -17,7 +17,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// <summary>
         /// Seeds a single filegroup row named PRIMARY.
         /// </summary>
-        internal static void InititalizeFilegroup2000(ArrayTable table)
+        internal static void InitializeFilegroup2000(ArrayTable table)
         {
             // The casts choose the field type. An uncast literal would be passed as int, as the
             // third value here is, so the casts must match the table's column types.
@@ -30,7 +30,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// and flags are literal and must stay as written, since later lookups see exactly these
         /// values.
         /// </summary>
-        internal static void InititalizeOwners2000(ArrayTable table)
+        internal static void InitializeOwners2000(ArrayTable table)
         {
             // DateTime.Now is read separately for every field, so the two stamps in one row can
             // differ by a few ticks and no two rows share a guaranteed time.
@@ -58,7 +58,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// Seeds one row per built-in type, in alphabetical order by name. The collation argument
         /// is stored only on character types; every other type gets DBNull in the last column.
         /// </summary>
-        internal static void InititalizeTypes2000(ArrayTable table, int collation)
+        internal static void InitializeTypes2000(ArrayTable table, int collation)
         {
             // The second and fourth values repeat the same type id for every row except sysname.
             // The fifth value follows storage size: 8 for bigint, 4 for int, 2 for smallint, 1 for

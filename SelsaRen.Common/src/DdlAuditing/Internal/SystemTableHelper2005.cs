@@ -59,9 +59,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// Adds the fixed users and roles. Each row has nine fields in this order: id, name, type
         /// ("R" or "S"), a binary value from Hex2Byte or DBNull, DBNull, a default schema name or
         /// DBNull, 0, then two timestamps. The ids and names here must stay the same as the schema
-        /// rows added by InititalizeSysClsObjs2005.
+        /// rows added by InitializeSysClsObjs2005.
         /// </summary>
-        internal static void InititalizeOwners2005(ArrayTable table)
+        internal static void InitializeOwners2005(ArrayTable table)
         {
             // DateTime.Now is read separately for each timestamp field. Two timestamps in the same
             // row can therefore differ by a few ticks, and both are local time.
@@ -104,7 +104,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// Adds one filegroup row followed by one row for each schema. Each row has eight fields:
         /// class byte, id, name, a flag, a type string or DBNull, 0, then two timestamps.
         /// </summary>
-        internal static void InititalizeSysClsObjs2005(ArrayTable table)
+        internal static void InitializeSysClsObjs2005(ArrayTable table)
         {
             // Class 31 marks the filegroup row. Its id of 1 does not clash with schema id 1,
             // because the class byte is different.
@@ -133,7 +133,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// a flag, two timestamps, then 0 and 0. The casts decide which ValueField overload is used
         /// and must be kept to preserve each column's type.
         /// </summary>
-        internal static void InititalizeTypes2005(ArrayTable table, int collation)
+        internal static void InitializeTypes2005(ArrayTable table, int collation)
         {
             // For most rows the user type id equals the system type id. That holds only while the
             // value fits in a byte.

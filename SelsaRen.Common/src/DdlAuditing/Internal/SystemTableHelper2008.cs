@@ -15,11 +15,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
     static class SystemTableHelper2008
     {
-        internal static void InititalizeTypes2008(ArrayTable table, int collation)
+        internal static void InitializeTypes2008(ArrayTable table, int collation)
         {
             // The 2005 types are queued first, and the 2008 rows below join the same prepared
             // batch that runs once at the end.
-            SystemTableHelper2005.InititalizeTypes2005(table, collation);
+            SystemTableHelper2005.InitializeTypes2005(table, collation);
             IField[] newValues;
 
             // Each row has 13 fields in the catalog's column order; the first field is the type

@@ -14,7 +14,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 		/// Each row is id, name, type, sid, a null column, default schema, an int column, two
 		/// timestamps and a trailing null; roles use type R and fixed roles start at 0x4000.
 		/// </summary>
-		internal static void InititalizeOwners2011(ArrayOfflineMetadata.Types.ArrayTable table)
+		internal static void InitializeOwners2011(ArrayOfflineMetadata.Types.ArrayTable table)
 		{
 			// Both timestamps take the local time at the moment of loading, not a value read from
 			// the database.

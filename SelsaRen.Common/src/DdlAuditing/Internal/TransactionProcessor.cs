@@ -664,21 +664,21 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 			switch (m_database.Version)
 			{
 				case SqlServerVersion.SqlServer2005:
-					SystemTableHelper2005.InititalizeTypes2005(m_defaultDataSource.GetTableByName(TYPES),
+					SystemTableHelper2005.InitializeTypes2005(m_defaultDataSource.GetTableByName(TYPES),
 						((DataSource) m_database).Collation);
-					SystemTableHelper2005.InititalizeSysClsObjs2005(
+					SystemTableHelper2005.InitializeSysClsObjs2005(
 						m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-					SystemTableHelper2005.InititalizeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+					SystemTableHelper2005.InitializeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
 					SystemTableHelper2005.InitializeSysSingleObjRefs2005(
 						m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
 					break;
 				case SqlServerVersion.SqlServer2008:
 				case SqlServerVersion.SqlServer2008R2:
-					SystemTableHelper2008.InititalizeTypes2008(m_defaultDataSource.GetTableByName(TYPES),
+					SystemTableHelper2008.InitializeTypes2008(m_defaultDataSource.GetTableByName(TYPES),
 						((DataSource) m_database).Collation);
-					SystemTableHelper2005.InititalizeSysClsObjs2005(
+					SystemTableHelper2005.InitializeSysClsObjs2005(
 						m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-					SystemTableHelper2005.InititalizeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+					SystemTableHelper2005.InitializeOwners2005(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
 					SystemTableHelper2005.InitializeSysSingleObjRefs2005(
 						m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
 					break;
@@ -687,11 +687,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				case SqlServerVersion.SqlServer2016:
 				case SqlServerVersion.SqlServer2017:
 				case SqlServerVersion.SqlServer2019:
-					SystemTableHelper2008.InititalizeTypes2008(m_defaultDataSource.GetTableByName(TYPES),
+					SystemTableHelper2008.InitializeTypes2008(m_defaultDataSource.GetTableByName(TYPES),
 						((DataSource) m_database).Collation);
-					SystemTableHelper2005.InititalizeSysClsObjs2005(
+					SystemTableHelper2005.InitializeSysClsObjs2005(
 						m_defaultDataSource.GetTableByName("[sys].[sysclsobjs]"));
-					SystemTableHelper2011.InititalizeOwners2011(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
+					SystemTableHelper2011.InitializeOwners2011(m_defaultDataSource.GetTableByName("[sys].[sysowners]"));
 					SystemTableHelper2005.InitializeSysSingleObjRefs2005(
 						m_defaultDataSource.GetTableByName("[sys].[syssingleobjrefs]"));
 					break;

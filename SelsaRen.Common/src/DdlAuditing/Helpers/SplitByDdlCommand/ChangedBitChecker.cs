@@ -13,7 +13,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
             m_bits = new[] { bit };
         }
 
-        protected override bool IsInternalAlloweed(object valueBefore, object valueAfter)
+        protected override bool IsInternalAllowed(object valueBefore, object valueAfter)
         {
             int before = (int) valueBefore;
             int after = (int) valueAfter;

@@ -23,7 +23,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 		/// the value goes from even to odd; e.g. 4 to 5 is refused, 5 to 4 allowed. Both values
 		/// must be boxed ints or the cast throws.
 		/// </summary>
-		protected override bool IsInternalAlloweed(object valueBefore, object valueAfter)
+		protected override bool IsInternalAllowed(object valueBefore, object valueAfter)
 		{
 			int intValueBefore = (int) valueBefore;
 			int intValueAfter = (int) valueAfter;

@@ -32,9 +32,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
 			// Arguments are swapped on purpose: value2 is the before value, value1 the after
 			// value.
-			return IsInternalAlloweed(value2, value1);
+			return IsInternalAllowed(value2, value1);
 		}
 
-		protected abstract bool IsInternalAlloweed(object valueBefore, object valueAfter);
+		protected abstract bool IsInternalAllowed(object valueBefore, object valueAfter);
 	}
 }

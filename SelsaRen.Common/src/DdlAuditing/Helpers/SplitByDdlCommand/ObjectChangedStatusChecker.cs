@@ -5,7 +5,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 		public ObjectChangedStatusChecker() : base("status")
 		{ }
 
-		protected override bool IsInternalAlloweed(object valueBefore, object valueAfter)
+		protected override bool IsInternalAllowed(object valueBefore, object valueAfter)
 		{
 			// Only bit 0x100 of the status is compared; changes to any other status bits are not
 			// allowed.
