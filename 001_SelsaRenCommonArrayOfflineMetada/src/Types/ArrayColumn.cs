@@ -15,18 +15,18 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
     {
         private readonly bool m_isConvertToSqlString;
         private readonly ColumnType m_columnType;
-        private readonly DatabaseFieldType m_databaseFiledType;
+        private readonly DatabaseFieldType m_databaseFieldType;
         private readonly int m_id;
         private readonly string m_name;
         private readonly string m_fullTypeName;
 
-        internal ArrayColumn(string name, int id, string fullTypeName, DatabaseFieldType databaseFiledType, ColumnType columnType)
+        internal ArrayColumn(string name, int id, string fullTypeName, DatabaseFieldType databaseFieldType, ColumnType columnType)
         {
             m_name = name;
             m_id = id;
             m_fullTypeName = fullTypeName;
             m_columnType = columnType;
-            m_databaseFiledType = databaseFiledType;
+            m_databaseFieldType = databaseFieldType;
             // The match is ordinal and case-sensitive, so "char" and "char(10)" set the flag while
             // "nchar", "varchar" and "CHAR" leave it clear.
             if (fullTypeName.StartsWith("char", StringComparison.Ordinal))
@@ -69,7 +69,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         }
         public DatabaseFieldType Type
         {
-            get { return m_databaseFiledType; }
+            get { return m_databaseFieldType; }
         }
         public int CollationId
         {

@@ -250,7 +250,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         /// followed by the filtered CopyData. ColumnType.None means the value is passed on
         /// unconverted.
         /// </summary>
-        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType)
+        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType convertToType)
         {
             int columnIndex = GetColumnIndex(inIndex);
             if (columnIndex == -1)
@@ -261,11 +261,11 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             ArrayColumn column = GetColumn(columnIndex) as ArrayColumn;
             if (column != null)
             {
-                this.m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, covertToType));
+                this.m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType));
             }
         }
 
-        public void AddReferenceColumn(string columnName, string referencedTable, ColumnType covertToType)
+        public void AddReferenceColumn(string columnName, string referencedTable, ColumnType convertToType)
         {
             int columnIndex = GetColumnIndex(columnName);
             if (columnIndex == -1)
@@ -276,7 +276,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             ArrayColumn column = GetColumn(columnIndex) as ArrayColumn;
             if (column != null)
             {
-                this.m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, covertToType));
+                this.m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType));
             }
         }
 
@@ -285,7 +285,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         /// getValue before the DBNull check, so getValue can suppress a reference by returning
         /// DBNull.
         /// </summary>
-        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType, RowConditions.IRowCondition condition, GetValue getValue)
+        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType convertToType, RowConditions.IRowCondition condition, GetValue getValue)
         {
             int columnIndex = GetColumnIndex(inIndex);
             if (columnIndex == -1)
@@ -296,7 +296,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             ArrayColumn column = GetColumn(columnIndex) as ArrayColumn;
             if (column != null)
             {
-                this.m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, covertToType, getValue, condition));
+                this.m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, convertToType, getValue, condition));
             }
         }
 

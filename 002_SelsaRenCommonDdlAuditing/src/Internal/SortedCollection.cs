@@ -79,7 +79,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
         internal List<T> FindAll(T item, IEqualityComparer<T> comparer)
         {
-            List<T> findedEvents = new List<T>();
+            List<T> foundItems = new List<T>();
             int selectedIndex = FindFirstIndex(item);
             if (selectedIndex >= 0)
             {
@@ -94,11 +94,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
                     if (comparer.Equals(itemToCompare, item))
                     {
-                        findedEvents.Add(itemToCompare);
+                        foundItems.Add(itemToCompare);
                     }
                 }
             }
-            return findedEvents;
+            return foundItems;
         }
 
         /// <summary>
@@ -111,16 +111,16 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 return FindAll(item, comparer);
             else
             {
-                List<T> findedEvents = new List<T>();
+                List<T> foundItems = new List<T>();
                 for (int selectedIndex = 0; selectedIndex < m_collection.Count; selectedIndex++)
                 {
                     if (comparer.Equals(m_collection[selectedIndex], item))
                     {
-                        findedEvents.Add(m_collection[selectedIndex]);
+                        foundItems.Add(m_collection[selectedIndex]);
                     }
                 }
 
-                return findedEvents;
+                return foundItems;
             }
         }
 

@@ -707,7 +707,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         {
             var previousObjId = (int)OfflineDataReaderHelper.GetValue(Helpers.DdlAuditingHelper.GetRowFromDmlOperation(previousMainOperation)[1]);
             var previousColId = (int)OfflineDataReaderHelper.GetValue(Helpers.DdlAuditingHelper.GetRowFromDmlOperation(previousMainOperation)[3]);
-            var currentManinColId = (int)OfflineDataReaderHelper.GetValue(Helpers.DdlAuditingHelper.GetRowFromDmlOperation(currentMainOperation)[1]);
+            var currentMainColId = (int)OfflineDataReaderHelper.GetValue(Helpers.DdlAuditingHelper.GetRowFromDmlOperation(currentMainOperation)[1]);
             bool result = false;
             // check operations on 'syscolpars' table of database
             foreach (var op in currentOperation.DmlOperations)
@@ -723,7 +723,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         (int)OfflineDataReaderHelper.GetValue(update.RowAfter[14]);
 
                     if (previousObjId.Equals(objId) && previousColId.Equals(colId) &&
-                        currentManinColId.Equals(defaultObjId))
+                        currentMainColId.Equals(defaultObjId))
                     {
                         result = true;
                         break;

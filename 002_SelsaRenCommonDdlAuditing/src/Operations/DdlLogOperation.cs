@@ -497,8 +497,8 @@ namespace SelsaRen.Common.DdlAuditing.Operations
                 // The two operations are ordered by LSN so the helper always sees the earlier one
                 // first. leftIsUpdatable records whether the earlier one already belongs to this
                 // DDL operation.
-                int comparionResult = DmlLogOperationComparerByLsn.Instance.Compare( operation, dmlOperation );
-                if( comparionResult < 0 )
+                int comparisonResult = DmlLogOperationComparerByLsn.Instance.Compare( operation, dmlOperation );
+                if( comparisonResult < 0 )
                 {
                     leftOperation = operation;
                     rightOperation = dmlOperation;

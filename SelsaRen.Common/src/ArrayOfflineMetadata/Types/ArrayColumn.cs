@@ -11,13 +11,13 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
     /// </summary>
     internal class ArrayColumn : IColumn
     {
-        internal ArrayColumn(string name, int id, string fullTypeName, Engine.DatabaseFieldType databaseFiledType, ColumnType columnType)
+        internal ArrayColumn(string name, int id, string fullTypeName, Engine.DatabaseFieldType databaseFieldType, ColumnType columnType)
         {
             Name = name;
             Id = id;
             FullTypeDeclaration = fullTypeName;
             ColumnType = columnType;
-            Type = databaseFiledType;
+            Type = databaseFieldType;
 
             // Ordinal prefix match, so "char", "char(10)" and also "character..." set the flag;
             // "nchar" and "varchar" do not.

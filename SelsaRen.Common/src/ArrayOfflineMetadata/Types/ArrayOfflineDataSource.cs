@@ -151,12 +151,12 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             while (filter.CurrentFilterIncident != null)
             {
                 var table = GetTableByName(filter.CurrentFilterIncident.TableName);
-                var filtedTable = filteredDataSource.GetTableByName(filter.CurrentFilterIncident.TableName);
+                var filteredTable = filteredDataSource.GetTableByName(filter.CurrentFilterIncident.TableName);
                 // Incidents naming a table absent from either source are skipped but still
                 // dequeued.
-                if (filtedTable != null && table != null)
+                if (filteredTable != null && table != null)
                 {
-                    filtedTable.CopyData(table, filter);
+                    filteredTable.CopyData(table, filter);
                 }
                 // Dequeued after copying, so incidents added during the copy stay behind it in the
                 // queue.

@@ -124,7 +124,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         /// <summary>
         /// A ColumnType of default means no type conversion when following the reference.
         /// </summary>
-        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType)
+        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType convertToType)
         {
             int columnIndex = GetColumnIndex(inIndex);
             if (columnIndex == -1)
@@ -133,10 +133,10 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             }
             if (GetColumn(columnIndex) is ArrayColumn column)
             {
-                m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, covertToType));
+                m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType));
             }
         }
-        public void AddReferenceColumn(string columnName, string referencedTable, ColumnType covertToType)
+        public void AddReferenceColumn(string columnName, string referencedTable, ColumnType convertToType)
         {
             int columnIndex = GetColumnIndex(columnName);
             if (columnIndex == -1)
@@ -145,14 +145,14 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             }
             if (GetColumn(columnIndex) is ArrayColumn column)
             {
-                m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, covertToType));
+                m_referencedColumns.Add(new ReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType));
             }
         }
         /// <summary>
         /// Like the other overloads, but the reference is followed only for rows passing the
         /// condition, and getValue may transform the value first.
         /// </summary>
-        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType covertToType, IRowCondition condition, GetValue getValue = null)
+        public void AddReferenceColumn(int inIndex, string referencedTable, ColumnType convertToType, IRowCondition condition, GetValue getValue = null)
         {
             int columnIndex = GetColumnIndex(inIndex);
             if (columnIndex == -1)
@@ -161,7 +161,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             }
             if (GetColumn(columnIndex) is ArrayColumn column)
             {
-                m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, covertToType, getValue,
+                m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, convertToType, getValue,
                     condition));
             }
         }

@@ -79,7 +79,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         /// <returns>Whether operation</returns>
         public static bool AreCheckConstraintTypeAndStatus(UpdateRowOperation updateRowOperation, int typeColumnId, int statusColumnId, int statusCheck)
         {
-            bool typeAndStatusArechanged = false;
+            bool typeAndStatusAreChanged = false;
             string type = OfflineDataReaderHelper.GetValue(updateRowOperation.RowAfter[typeColumnId].GetValue()) as string;
             if (!string.IsNullOrEmpty(type))
             {
@@ -96,10 +96,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                     int statusAfterCheck = statusAfter & statusCheck;
                     // The result is true only when the masked bit differs between the before image
                     // and the after image. Changes to other status bits return false.
-                    typeAndStatusArechanged = statusBeforeCheck != statusAfterCheck;
+                    typeAndStatusAreChanged = statusBeforeCheck != statusAfterCheck;
                 }
             }
-            return typeAndStatusArechanged;
+            return typeAndStatusAreChanged;
         }
 
         /// <summary>
@@ -241,9 +241,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                         {
                             removedObjects.Add(objectPair.Key);
                         }
-                        foreach (var addtionalObject in ddlOperation.ChangedObjectsInfo)
+                        foreach (var additionalObject in ddlOperation.ChangedObjectsInfo)
                         {
-                            foreach (SqlObjectPair objectPair in GetObjectPair(addtionalObject))
+                            foreach (SqlObjectPair objectPair in GetObjectPair(additionalObject))
                             {
                                 // The key combines the source and modified object keys. An object
                                 // present on only one side therefore gets a key such as "T1@" that

@@ -99,12 +99,12 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         }
                         break;
                     case DmlOperationType.UPDATE:
-                        UpdateRowOperation udpateOperation = (UpdateRowOperation)dmlOperation;
+                        UpdateRowOperation updateOperation = (UpdateRowOperation)dmlOperation;
                         // Only the after-image is read for updates, so an id that the update
                         // replaced is not recorded.
-                        GetChangedObjectIds(currentTable.FilteredColumn.Name, udpateOperation.RowAfter, changedIds);
+                        GetChangedObjectIds(currentTable.FilteredColumn.Name, updateOperation.RowAfter, changedIds);
                         if (!String.IsNullOrEmpty(additionalColumn))
-                            GetChangedObjectIds(additionalColumn, udpateOperation.RowAfter, changedIds);
+                            GetChangedObjectIds(additionalColumn, updateOperation.RowAfter, changedIds);
                         break;
                     case DmlOperationType.DELETE:
                         foreach (Row row in ((DeleteRowOperation)dmlOperation).Rows)

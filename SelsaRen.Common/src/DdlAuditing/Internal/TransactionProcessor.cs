@@ -1067,14 +1067,14 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 			{
 				return false;
 			}
-			var previosInsertOperation = previousOperation.MainOperation as InsertRowOperation;
+			var previousInsertOperation = previousOperation.MainOperation as InsertRowOperation;
 			var operation = currentOperation as UpdateRowOperation;
 			const string tableName = "[sys].[syscolpars]";
 			bool isNewOperationOnTheSameTable = operation != null &&
 			                                    operation.Table.FullName.Equals("[sys].[sysrowsets]", StringComparison.Ordinal);
-			bool isPreviosInsertOperation = previosInsertOperation != null &&
-			                                previosInsertOperation.Table.FullName.Equals(tableName, StringComparison.Ordinal);
-			if (!isNewOperationOnTheSameTable || !isPreviosInsertOperation)
+			bool isPreviousInsertOperation = previousInsertOperation != null &&
+			                                 previousInsertOperation.Table.FullName.Equals(tableName, StringComparison.Ordinal);
+			if (!isNewOperationOnTheSameTable || !isPreviousInsertOperation)
 			{
 				return false;
 			}
@@ -1096,19 +1096,19 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 			{
 				return false;
 			}
-			var previosInsertOperation = previousOperation.MainOperation as InsertRowOperation;
+			var previousInsertOperation = previousOperation.MainOperation as InsertRowOperation;
 			var insertOperation = currentOperation.MainOperation as InsertRowOperation;
 			const string tableName = "[sys].[syscolpars]";
 			bool isNewMainOperationOnTheSameTable = insertOperation != null &&
 			                                        insertOperation.Table.FullName.Equals("[sys].[sysschobjs]",
 				                                        StringComparison.Ordinal);
-			bool isPreviosInsertOperation = previosInsertOperation != null &&
-			                                previosInsertOperation.Table.FullName.Equals(tableName, StringComparison.Ordinal);
-			if (!isNewMainOperationOnTheSameTable || !isPreviosInsertOperation)
+			bool isPreviousInsertOperation = previousInsertOperation != null &&
+			                                 previousInsertOperation.Table.FullName.Equals(tableName, StringComparison.Ordinal);
+			if (!isNewMainOperationOnTheSameTable || !isPreviousInsertOperation)
 			{
 				return false;
 			}
-			if (!AreSetDefaultConstraintOnTheSameColumns(currentOperation, previosInsertOperation, insertOperation))
+			if (!AreSetDefaultConstraintOnTheSameColumns(currentOperation, previousInsertOperation, insertOperation))
 			{
 				return false;
 			}
@@ -1168,14 +1168,14 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 			}
 			var insertOperation = currentOperation.MainOperation as InsertRowOperation;
 			var prevInsertOperation = previousOperation.MainOperation as InsertRowOperation;
-			bool isInsertOpertaion = insertOperation != null &&
+			bool isInsertOperation = insertOperation != null &&
 			                         insertOperation.Table.FullName.Equals("[sys].[sysidxstats]",
 				                         StringComparison.OrdinalIgnoreCase);
-			bool isInsertOpertaion2 = prevInsertOperation != null &&
+			bool isPrevInsertOperation = prevInsertOperation != null &&
 			                          prevInsertOperation.Table.FullName.Equals("[sys].[sysidxstats]",
 				                          StringComparison.OrdinalIgnoreCase);
 
-			if (!isInsertOpertaion || !isInsertOpertaion2)
+			if (!isInsertOperation || !isPrevInsertOperation)
 			{
 				return false;
 			}

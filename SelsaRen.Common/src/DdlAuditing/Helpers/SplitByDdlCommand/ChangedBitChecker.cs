@@ -8,7 +8,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
     {
         private readonly int[] m_bits;
 
-        public ChangedBitChecker(string fialdName, int bit):base(fialdName)
+        public ChangedBitChecker(string fieldName, int bit):base(fieldName)
         {
             m_bits = new[] { bit };
         }

@@ -26,7 +26,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 		/// </summary>
 		public static List<DdlLogOperation> CompressRecreateUqOperations(IList<DdlLogOperation> operations, int startIndex, int endIndex, int mainOperationId, Queue<PrimaryKeyOperationContext> dropContexts)
 		{
-			var grouppedOperations = new List<DdlLogOperation>();
+			var groupedOperations = new List<DdlLogOperation>();
 
 			for (var i = startIndex; i <= endIndex; i++)
 			{
@@ -43,14 +43,14 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 				if (dropContext.IndId != insertContext.Id)
 					return null;
 
-				grouppedOperations.Add(dropContext.DdlOperation);
-				grouppedOperations.Add(insertOperation);
+				groupedOperations.Add(dropContext.DdlOperation);
+				groupedOperations.Add(insertOperation);
 			}
 
 			if (dropContexts.Count > 0)
 				return null;
 
-			return grouppedOperations;
+			return groupedOperations;
 		}
 
 		/// <summary>
@@ -211,7 +211,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 			if (endIndex - startIndex + 1 != insertUqOperationContexts.Count)
 				return null;
 
-			var grouppedOperations = new List<DdlLogOperation>();
+			var groupedOperations = new List<DdlLogOperation>();
 
 			var contextIndex = 0;
 			for (var i = endIndex; i >= startIndex; i--)
@@ -221,11 +221,11 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 				if (!IsInternalInsertUqOperation(operation, insertUqOperationContexts[contextIndex]))
 					return null;
 
-				grouppedOperations.Add(operation);
+				groupedOperations.Add(operation);
 				contextIndex++;
 			}
 
-			return grouppedOperations;
+			return groupedOperations;
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 			if (deleteUqOperationIndex < 0)
 				return null;
 
-			var grouppedOperations = new List<DdlLogOperation>();
+			var groupedOperations = new List<DdlLogOperation>();
 			var insertUqOperationsContexts = new List<PrimaryKeyOperationContext>();
 
 			var lastOperationIndex = FindIndexOfLastOperation(operations, mainOperationIndex + 1, mainOperationContext);
@@ -262,7 +262,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 			if (lastOperationIndex == -1)
 				return null;
 
-			grouppedOperations.Add(operations[lastOperationIndex]);
+			groupedOperations.Add(operations[lastOperationIndex]);
 
 			for (var i = lastOperationIndex - 1; i > mainOperationIndex; i--)
 			{
@@ -281,7 +281,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 					if (internalOperations == null || internalOperations.Count <= 0)
 						return null;
 
-					grouppedOperations.AddRange(internalOperations);
+					groupedOperations.AddRange(internalOperations);
 					break;
 				}
 
@@ -295,19 +295,19 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
 				insertUqOperationsContexts.Add(insertUqContext);
 
-				grouppedOperations.Add(insertUqOperation);
-				grouppedOperations.Add(deleteUqOperation);
+				groupedOperations.Add(insertUqOperation);
+				groupedOperations.Add(deleteUqOperation);
 			}
 
 			// If a "PK" sysschobjs insert with the same id sits just before the consumed deletes,
 			// it becomes the main operation and the original index insert joins the group instead.
 			if (deleteUqOperationIndex >= 0 && IsMainCreateOperationOnObjects(operations[deleteUqOperationIndex], mainOperationContext.Id))
 			{
-				grouppedOperations.Add(mainOperationContext.DdlOperation);
+				groupedOperations.Add(mainOperationContext.DdlOperation);
 				mainOperationContext.DdlOperation = operations[deleteUqOperationIndex];
 			}
 
-			return grouppedOperations;
+			return groupedOperations;
 		}
 
 		/// <summary>
@@ -326,9 +326,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
 			var dropUqIndex = deleteUqOperationIndex + 1;
 
-			var grouppedOperations = new List<DdlLogOperation>();
+			var groupedOperations = new List<DdlLogOperation>();
 
-			grouppedOperations.Add(operations[deleteUqOperationIndex]);
+			groupedOperations.Add(operations[deleteUqOperationIndex]);
 
 			var dropContexts = FindDropContexts(operations, dropUqIndex, insertUqOperationIndex, mainOperationContext.Id);
 
@@ -352,7 +352,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
 				dropUqIndex += internalOperations.Count;
 
-				grouppedOperations.AddRange(internalOperations);
+				groupedOperations.AddRange(internalOperations);
 			}
 
 			var operationsToGroup = CompressRecreateUqOperations(operations, dropUqIndex, insertUqOperationIndex, mainOperationContext.Id, dropContexts);
@@ -360,9 +360,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 			if (operationsToGroup == null || operationsToGroup.Count <= 0)
 				return null;
 
-			grouppedOperations.AddRange(operationsToGroup);
+			groupedOperations.AddRange(operationsToGroup);
 
-			return grouppedOperations;
+			return groupedOperations;
 		}
 
 		private static PrimaryKeyOperationContext GetDropUqOperationContext(DdlLogOperation operation, int mainOperationId)

@@ -287,26 +287,26 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             // Every table name must be spelled exactly like the name in operation.Table.FullName,
             // or the rule never matches.
-            const string syssschobjs2005 = "[sys].[sysschobjs]";
+            const string sysschobjs2005 = "[sys].[sysschobjs]";
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}),
                         true,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {9}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {9}),
                         true,
                         new[]
                             {
@@ -315,7 +315,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             const string syscolpars2005 = "[sys].[syscolpars]";
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(syscolpars2005),
                         true,
                         new[]
@@ -335,7 +335,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             const string sysidxstats2005 = "[sys].[sysidxstats]";
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysidxstats2005),
                         true,
                         new[]
@@ -345,7 +345,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             const string sysobjvalues2005 = "[sys].[sysobjvalues]";
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         true,
                         new[]
@@ -355,7 +355,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 1, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         true,
                         new[]
@@ -454,7 +454,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {14}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
@@ -463,7 +463,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {15}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
@@ -472,7 +472,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {13}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
@@ -480,7 +480,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(2, (short) 0, true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new UpdateDmlOperationIncident(syscolpars2005, new[] {14}),
                         true,
                         new[]
@@ -491,8 +491,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(2, (short) 0, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -503,7 +503,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
             // isLeftMain is false here, so when this rule matches, the right-hand operation
             // becomes the main one.
             AddIncident(new InsertDmlOperationIncident(sysidxstats2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -512,8 +512,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(4, 32, true, true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -521,8 +521,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "F ", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -530,7 +530,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, 7)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                       new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                       false,
                       new[]
@@ -539,7 +539,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 27, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -549,7 +549,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 27, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -559,7 +559,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 28, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -569,8 +569,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 29, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -578,8 +578,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(7, 1)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -587,7 +587,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, 7)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(syscolpars2005),
                         true,
                         new[]
@@ -598,7 +598,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(9, 3)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new UpdateDmlOperationIncident(syscolpars2005, new[] {15}),
                         true,
                         new[]
@@ -620,8 +620,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 2, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -629,8 +629,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TR", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -656,14 +656,14 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(sysidxstats2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new InsertDmlOperationIncident(sysidxstats2005),
                         false,
                         new[]
@@ -681,15 +681,15 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 60, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
                                 new SplitCondition(1, 7)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         true,
                         new[]
@@ -698,8 +698,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 70, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -707,8 +707,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TR", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -737,7 +737,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -746,7 +746,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 40, true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -755,7 +755,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 11, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         true,
                         new[]
@@ -765,7 +765,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 11, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -811,8 +811,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 35, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -820,8 +820,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TF", true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -829,7 +829,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "FT", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         false,
                         new[]
@@ -849,7 +849,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 50, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new UpdateDmlOperationIncident(syscolpars2005),
                         false,
                         new[]
@@ -867,7 +867,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
@@ -875,7 +875,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(syscolpars2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {9}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {9}),
                         true,
                         new[]
                             {
@@ -883,7 +883,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {14}),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -891,8 +891,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "D ", false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}),
                         true,
                         new[]
                             {
@@ -900,7 +900,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(syscolpars2005),
-                        new InsertDmlOperationIncident(syssschobjs2005),
+                        new InsertDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -908,7 +908,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "PK", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new InsertDmlOperationIncident(syscolpars2005),
                         false,
                         new[]
@@ -917,14 +917,14 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(syscolpars2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {9}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {9}),
                         true,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident("[sys].[sysrowsets]"),
                         true,
                         new[]
@@ -961,7 +961,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(7, (byte) 1, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
                         new InsertDmlOperationIncident(sysidxstats2005),
                         true,
                         new[]
@@ -970,8 +970,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "UQ", true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs2005),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}),
                         true,
                         new[]
                             {
@@ -980,8 +980,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             // Both sides are updates on the same table, each with its own ChangedStatusChecker, so
             // one incident pair covers updates to the same table on both sides.
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
                         true,
                         new[]
                             {
@@ -989,8 +989,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TR", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
                         true,
                         new[]
                             {
@@ -998,8 +998,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TA", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
                         true,
                         new[]
                             {
@@ -1007,8 +1007,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TR", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ChangedStatusChecker()),
                         true,
                         new[]
                             {
@@ -1016,24 +1016,24 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TA", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {2}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {2}),
                         false,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1041,7 +1041,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1051,7 +1051,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1061,7 +1061,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysidxstats2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1096,7 +1096,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 1, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new InsertDmlOperationIncident(sysobjvalues2005),
                         false,
                         new[]
@@ -1105,8 +1105,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(3, 0, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -1115,8 +1115,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "C ", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -1125,8 +1125,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "F ", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -1134,8 +1134,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "C ", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}, new ObjectChangedStatusChecker()),
                         false,
                         new[]
                             {
@@ -1164,7 +1164,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             // SplitExclusiveCondition sits in the same condition list as SplitCondition. Each one
             // is checked through IsTrue for every pair of rows.
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new DeleteDmlOperationIncident(sysidxstats2005),
                         false,
                         new[]
@@ -1174,7 +1174,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysidxstats2005),
-                        new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         true,
                         new[]
                             {
@@ -1292,24 +1292,24 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(2, 2)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {5}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {5}),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {9}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {9}),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1317,7 +1317,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(syscolpars2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1325,7 +1325,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysidxstats2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1333,7 +1333,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1428,7 +1428,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {14}, false),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1439,7 +1439,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {15}, false),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1450,7 +1450,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {13}, false),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1460,8 +1460,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(2, (short) 0, true)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1469,7 +1469,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysidxstats2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1485,8 +1485,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(3, 1)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1495,7 +1495,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1504,7 +1504,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 27, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         false,
                         new[]
@@ -1514,7 +1514,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1524,7 +1524,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1534,7 +1534,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1542,8 +1542,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 70, true)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1552,7 +1552,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(syscolpars2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1563,7 +1563,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new UpdateDmlOperationIncident(syscolpars2005, new[] {15}),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1592,7 +1592,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, 11)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new DeleteDmlOperationIncident(syscolpars2005),
                         false,
                         new[]
@@ -1601,7 +1601,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[sysprivs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1630,7 +1630,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         true,
                         new[]
                             {
@@ -1639,7 +1639,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 40, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new DeleteDmlOperationIncident(sysidxstats2005),
                         true,
                         new[]
@@ -1648,7 +1648,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "IT", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {11}),
                         new DeleteDmlOperationIncident(sysidxstats2005),
                         false,
                         new[]
@@ -1658,7 +1658,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1667,7 +1667,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1677,7 +1677,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1685,8 +1685,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 22, true)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1694,8 +1694,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "TF", false)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1704,7 +1704,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues2005),
-                        new DeleteDmlOperationIncident(syssschobjs2005),
+                        new DeleteDmlOperationIncident(sysschobjs2005),
                         false,
                         new[]
                             {
@@ -1723,7 +1723,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 50, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {2}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {2}),
                         new UpdateDmlOperationIncident(sysidxstats2005, new[] {3}),
                         true,
                         new[]
@@ -1732,7 +1732,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "PK", true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs2005, new[] {2}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs2005, new[] {2}),
                         new UpdateDmlOperationIncident(sysidxstats2005, new[] {3}),
                         true,
                         new[]
@@ -1781,9 +1781,9 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(2, 2)
                             });
 
-            const string syssschobjs = "[sys].[sysschobjs]";
+            const string sysschobjs = "[sys].[sysschobjs]";
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         false,
                         new[]
@@ -1845,7 +1845,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 94, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         false,
                         new[]
@@ -1865,7 +1865,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 40, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[sysiscols]"),
                         true,
                         new[]
@@ -1917,7 +1917,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(sysidxstats),
-                        new InsertDmlOperationIncident(syssschobjs),
+                        new InsertDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
@@ -1925,8 +1925,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "UQ", false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs, new[] {11}),
-                        new UpdateDmlOperationIncident(syssschobjs, new[] {5}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs, new[] {11}),
+                        new UpdateDmlOperationIncident(sysschobjs, new[] {5}),
                         false,
                         new[]
                             {
@@ -1934,7 +1934,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "U ", true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         false,
                         new[]
@@ -1955,7 +1955,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new InsertDmlOperationIncident(sysobjvalues),
-                        new UpdateDmlOperationIncident(syssschobjs, new[] {5}),
+                        new UpdateDmlOperationIncident(sysschobjs, new[] {5}),
                         false,
                         new[]
                             {
@@ -1973,7 +1973,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 40, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs, new[] {5}, new ChangedStatusChecker()),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs, new[] {5}, new ChangedStatusChecker()),
                         new DeleteDmlOperationIncident(sysobjvalues),
                         false,
                         new[]
@@ -1982,7 +1982,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 95, false)
                             });
 
-            AddIncident(new DeleteDmlOperationIncident(syssschobjs),
+            AddIncident(new DeleteDmlOperationIncident(sysschobjs),
                         new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         false,
                         new[]
@@ -2041,7 +2041,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         true,
                         new[]
                             {
@@ -2061,7 +2061,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[sysiscols]"),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
@@ -2091,14 +2091,14 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             // The same table names as in the earlier initializers. Keep them identical or these
             // rules fall into separate buckets.
-            const string syssschobjs = "[sys].[sysschobjs]";
+            const string sysschobjs = "[sys].[sysschobjs]";
             const string sysobjvalues = "[sys].[sysobjvalues]";
             const string sysidxstats = "[sys].[sysidxstats]";
 
             // Two conditions share the same arguments and differ only in the final flag, so both
             // must hold.
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
-                        new UpdateDmlOperationIncident(syssschobjs, new[] {9}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
+                        new UpdateDmlOperationIncident(sysschobjs, new[] {9}),
                         true,
                         new[]
                             {
@@ -2107,8 +2107,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "SO", false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
-                        new UpdateDmlOperationIncident(syssschobjs, new[] {9, 5}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
+                        new UpdateDmlOperationIncident(sysschobjs, new[] {9, 5}),
                         true,
                         new[]
                             {
@@ -2117,7 +2117,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(6, "SO", false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -2127,7 +2127,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 43, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident(sysobjvalues),
                         true,
                         new[]
@@ -2167,7 +2167,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 63, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident(sysobjvalues),
                         false,
                         new[]
@@ -2178,7 +2178,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
@@ -2207,7 +2207,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 7, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -2217,7 +2217,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
@@ -2225,7 +2225,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 8, true)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -2235,7 +2235,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
@@ -2244,7 +2244,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident("[sys].[syssingleobjrefs]"),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         true,
                         new[]
                             {
@@ -2262,15 +2262,15 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 40, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
-                        new UpdateDmlOperationIncident(syssschobjs, new[] {12}),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
+                        new UpdateDmlOperationIncident(sysschobjs, new[] {12}),
                         true,
                         new[]
                             {
                                 new SplitCondition(1, 1)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident("[sys].[syssingleobjrefs]"),
                         true,
                         new[]
@@ -2279,7 +2279,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 42, false)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs, new[] {11}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs, new[] {11}),
                         new InsertDmlOperationIncident(sysobjvalues),
                         false,
                         new[]
@@ -2298,7 +2298,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 98, true)
                             });
 
-            AddIncident(new UpdateDmlOperationIncident(syssschobjs, new[] {5}),
+            AddIncident(new UpdateDmlOperationIncident(sysschobjs, new[] {5}),
                         new InsertDmlOperationIncident(sysobjvalues),
                         false,
                         new[]
@@ -2308,7 +2308,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                                 new SplitCondition(1, (byte) 98, false)
                             });
 
-            AddIncident(new InsertDmlOperationIncident(syssschobjs),
+            AddIncident(new InsertDmlOperationIncident(sysschobjs),
                         new InsertDmlOperationIncident(sysobjvalues),
                         false,
                         new[]
@@ -2319,7 +2319,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                             });
 
             AddIncident(new DeleteDmlOperationIncident(sysobjvalues),
-                        new DeleteDmlOperationIncident(syssschobjs),
+                        new DeleteDmlOperationIncident(sysschobjs),
                         false,
                         new[]
                             {
