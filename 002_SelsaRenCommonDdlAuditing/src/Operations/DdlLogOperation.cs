@@ -425,7 +425,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
         }
         #endregion
 
-        #region GetHashCode overriden method
+        #region GetHashCode overridden method
         /// <summary>
         /// Get hash code
         /// </summary>
@@ -595,7 +595,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
         }
         #endregion
 
-        #region Other metods
+        #region Other methods
         /// <summary>
         /// Sets the main operation
         /// </summary>
