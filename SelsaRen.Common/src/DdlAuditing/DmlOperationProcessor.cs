@@ -380,22 +380,22 @@ namespace SelsaRen.Common.DdlAuditing
             // checks if transaction passes the filter
             if (m_transactionFilter.PassesTransactionFilter(dmlOperation))
             {
-                DdlLogOperation opub;
+                DdlLogOperation groupedOperation;
 
                 if (m_processedTransactions.TryGetValue(dmlOperation.TransId, out transactionInfo))
                 {
                     // transaction is processed and is operation to show
 
-                    transactionInfo.GroupedOperations.TryGetValue(dmlOperation, out opub);
-                    if (opub != null && (opub.IsInternalOperation || !opub.FirstLsn.Equals(dmlOperation.Lsn)))
+                    transactionInfo.GroupedOperations.TryGetValue(dmlOperation, out groupedOperation);
+                    if (groupedOperation != null && (groupedOperation.IsInternalOperation || !groupedOperation.FirstLsn.Equals(dmlOperation.Lsn)))
                     {
                         return null;
                     }
 
-                    skipFurtherProcessing = opub != null;
+                    skipFurtherProcessing = groupedOperation != null;
                     // For processed transactions, a grouped operation is returned in place of its
                     // first DML row, otherwise the row itself.
-                    var result = (ILogOperation)opub ?? dmlOperation;
+                    var result = (ILogOperation)groupedOperation ?? dmlOperation;
 
                     // everything is done for this transaction, let's skip it from further processing
                     return result; // skipped operation
@@ -413,32 +413,32 @@ namespace SelsaRen.Common.DdlAuditing
                     return operation;
                 }
 
-                transactionInfo.GroupedOperations.TryGetValue(dmlOperation, out opub);
+                transactionInfo.GroupedOperations.TryGetValue(dmlOperation, out groupedOperation);
 
-                if (opub != null)
+                if (groupedOperation != null)
                 {
                     // operation is part of the ddl operation
                     // if it is the first operation for the selected DDL operation write final script, otherwise skip it
 
-                    if (opub.FirstLsn.Equals(dmlOperation.Lsn))
+                    if (groupedOperation.FirstLsn.Equals(dmlOperation.Lsn))
                     {
                         // first operation from the DDL statement, 
                         // check for the COMMIT result and load scripts in this case
 
-                        if (!transactionInfo.IsCommittedOperation(opub))
+                        if (!transactionInfo.IsCommittedOperation(groupedOperation))
                         {
-                            transactionInfo.CommitDdlOperation(ref opub, m_transactionProcessor, m_readingHint,
+                            transactionInfo.CommitDdlOperation(ref groupedOperation, m_transactionProcessor, m_readingHint,
                                 CreatePreviousStateScript, CreateSubsequentStateScript, CreateUndoScript, CreateRedoScript);
 
-                            transactionInfo.UpdateDdlOperation(opub);
+                            transactionInfo.UpdateDdlOperation(groupedOperation);
                         }
 
-                        if (!opub.IsInternalOperation)
+                        if (!groupedOperation.IsInternalOperation)
                         {
-                            operationToReturn = opub;
+                            operationToReturn = groupedOperation;
                         }
                     }
-                    else if(!opub.IsInternalOperation)
+                    else if(!groupedOperation.IsInternalOperation)
                     {
                         operationToReturn = null;
                     }
@@ -535,9 +535,9 @@ namespace SelsaRen.Common.DdlAuditing
                 return new List<ILogOperation>{operation};
             }
 
-            var op = ProcessInternal(operation, out var proceeded);
+            var op = ProcessInternal(operation, out var skipFurtherProcessing);
 
-            if (proceeded)
+            if (skipFurtherProcessing)
             {
                 return new List<ILogOperation> { op };
             }

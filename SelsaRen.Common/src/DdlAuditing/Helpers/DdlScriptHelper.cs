@@ -359,10 +359,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                     }
                     return GetObjectPair(new KeyValuePair<string, List<int>>("[sys].[sysschobjs]", new List<int> { id }));
                 case "[sys].[sysschobjs]":
-                    Row rowx = DdlAuditingHelper.GetRowFromDmlOperation(operation.MainOperation);
+                    Row objectRow = DdlAuditingHelper.GetRowFromDmlOperation(operation.MainOperation);
                     // Column 6 of a sysschobjs row holds the type code, and column 7 holds the
                     // parent id. The same indexes are used in IsCheckConstraintOperation.
-                    string type = OfflineDataReaderHelper.GetValue(rowx[6].GetValue()) as string;
+                    string type = OfflineDataReaderHelper.GetValue(objectRow[6].GetValue()) as string;
                     bool isTriggerOperation;
                     if (string.IsNullOrEmpty(type))
                     {
@@ -377,7 +377,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                     {
                         // A trigger row with a parent id of 0 has no parent table, so it is loaded
                         // as a DDL trigger rather than through the top-level object lookup.
-                        if ((!rowx[7].IsNull) && ((int)OfflineDataReaderHelper.GetValue(rowx[7].GetValue()) == 0))
+                        if ((!objectRow[7].IsNull) && ((int)OfflineDataReaderHelper.GetValue(objectRow[7].GetValue()) == 0))
                         {
                             //if parent id is 0 it is DDL trigger
                             return GetObjectPair(operation.ChangedObjectsInfo.MainObjectChanges, ScripterHelper.GetDdlTriggerById);

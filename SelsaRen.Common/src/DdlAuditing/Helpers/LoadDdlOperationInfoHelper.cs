@@ -220,10 +220,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                             // internal. No kind is set, so it stays None.
                             if (ddlOperation.DmlOperations.Count == 2)
                             {
-                                foreach (DmlLogOperation operation1 in ddlOperation.DmlOperations)
+                                foreach (DmlLogOperation dmlOperation in ddlOperation.DmlOperations)
                                 {
-                                    if (operation1.Table.FullName == "[sys].[syssingleobjrefs]" &&
-                                        ((byte) OfflineDataReaderHelper.GetValue(DdlAuditingHelper.GetRowFromDmlOperation(operation1)[1].GetValue()) == 93))
+                                    if (dmlOperation.Table.FullName == "[sys].[syssingleobjrefs]" &&
+                                        ((byte) OfflineDataReaderHelper.GetValue(DdlAuditingHelper.GetRowFromDmlOperation(dmlOperation)[1].GetValue()) == 93))
                                     {
                                         isInternalOperation = true;
                                     }
@@ -447,10 +447,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                             // including a syssingleobjrefs row whose column 1 is 93.
                             if (ddlOperation.DmlOperations.Count == 2)
                             {
-                                foreach (DmlLogOperation operation1 in ddlOperation.DmlOperations)
+                                foreach (DmlLogOperation dmlOperation in ddlOperation.DmlOperations)
                                 {
-                                    if (operation1.Table.FullName == "[sys].[syssingleobjrefs]" &&
-                                        ((byte)OfflineDataReaderHelper.GetValue(DdlAuditingHelper.GetRowFromDmlOperation(operation1)[1].GetValue()) == 93))
+                                    if (dmlOperation.Table.FullName == "[sys].[syssingleobjrefs]" &&
+                                        ((byte)OfflineDataReaderHelper.GetValue(DdlAuditingHelper.GetRowFromDmlOperation(dmlOperation)[1].GetValue()) == 93))
                                     {
                                         isInternalOperation = true;
                                     }
@@ -701,11 +701,11 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                                         // index. The index id comes from column 2 of the last
                                         // sysidxstats operation in the group. Without such an
                                         // operation the entry is internal.
-                                        foreach (DmlLogOperation operation1 in ddlOperation.DmlOperations)
+                                        foreach (DmlLogOperation dmlOperation in ddlOperation.DmlOperations)
                                         {
-                                            if (operation1.Table.FullName == "[sys].[sysidxstats]")
+                                            if (dmlOperation.Table.FullName == "[sys].[sysidxstats]")
                                             {
-                                                Row rowIdxBeforeUpdate = DdlAuditingHelper.GetRowFromDmlOperation(operation1);
+                                                Row rowIdxBeforeUpdate = DdlAuditingHelper.GetRowFromDmlOperation(dmlOperation);
                                                 if (rowAfter != null)
                                                 {
                                                     indexid = (int)OfflineDataReaderHelper.GetValue(rowIdxBeforeUpdate[2].GetValue());

@@ -128,8 +128,8 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         {
             // Passing None leaves the operation type unchanged by the overload, so only the lookup
             // result matters here.
-            var temp = DdlOperationTypes.None;
-            return GetIndexName(tableId, indexId, scripting, ref temp);
+            var operationType = DdlOperationTypes.None;
+            return GetIndexName(tableId, indexId, scripting, ref operationType);
         }
 
         /// <summary>

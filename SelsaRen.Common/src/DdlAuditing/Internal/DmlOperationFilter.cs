@@ -97,22 +97,22 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
 		public bool Passes(ILogOperation operation)
 		{
-			var op = operation as DmlLogOperation;
+			var dmlOperation = operation as DmlLogOperation;
 
 			// Anything that is not a DML operation is rejected.
-			return op != null && m_tableIdsToPass.Contains(op.Table.Id) &&
-				   PassesTransactionFilter(op);
+			return dmlOperation != null && m_tableIdsToPass.Contains(dmlOperation.Table.Id) &&
+				   PassesTransactionFilter(dmlOperation);
 		}
 		#endregion //ILogOperationFilter Methods
 
 		#region Public Methods
 		public bool PassesTransactionFilter(DmlLogOperation dmlOperation)
 		{
-			var t = dmlOperation.Transaction;
+			var transaction = dmlOperation.Transaction;
 
 			// The description match is exact and case-sensitive against the maintenance
 			// descriptions listed above.
-			return m_statesToPass.Contains(t.State) && !m_descriptionsToExclude.Contains(t.Description);
+			return m_statesToPass.Contains(transaction.State) && !m_descriptionsToExclude.Contains(transaction.Description);
 		}
 		#endregion //Public Methods
 	}

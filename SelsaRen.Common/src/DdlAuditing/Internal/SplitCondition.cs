@@ -93,11 +93,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         /// <returns>True, if relation condition is fullfilled</returns>
         internal virtual bool IsTrue(Row mainRow, Row dependRow)
         {
-            var a = m_getValue1(mainRow, dependRow);
-            var b = m_getValue2(mainRow, dependRow);
+            var value1 = m_getValue1(mainRow, dependRow);
+            var value2 = m_getValue2(mainRow, dependRow);
             // Equals on boxed objects also compares types, so an int field never matches a long or
             // short user value of the same number.
-            return a.Equals(b);
+            return value1.Equals(value2);
         }
 
         private readonly Func<Row, Row, object> m_getValue1;

@@ -485,8 +485,8 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				{
 					continue;
 				}
-				var name = OfflineDataReaderHelper.GetValue(currentOperationRow[6].GetValue()) as string;
-				if (!string.IsNullOrEmpty(name) && name.Equals("PK", StringComparison.OrdinalIgnoreCase))
+				var type = OfflineDataReaderHelper.GetValue(currentOperationRow[6].GetValue()) as string;
+				if (!string.IsNullOrEmpty(type) && type.Equals("PK", StringComparison.OrdinalIgnoreCase))
 				{
 					return true;
 				}
@@ -903,8 +903,8 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				IRow rowAfter = updateSingleOperation.RowAfter;
 				if ((int) OfflineDataReaderHelper.GetValue(rowAfter[1].GetValue()) == id)
 				{ // id
-					var updatemask = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
-					if ((updatemask & 2) > 0)
+					var status2 = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
+					if ((status2 & 2) > 0)
 					{
 						return id;
 					}
@@ -950,8 +950,8 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				IRow rowAfter = updateSingleOperation.RowAfter;
 				if ((int) OfflineDataReaderHelper.GetValue(rowAfter[1].GetValue()) == id)
 				{ // id
-					var updatemask = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
-					if ((updatemask & 1) > 0)
+					var status2 = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
+					if ((status2 & 1) > 0)
 					{
 						return true;
 					}
@@ -1423,21 +1423,21 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 									    DdlScriptHelper.AreCheckConstraintTypeAndStatus(updateOperation, 6, 5, 1024))
 									{
 										int idConstraint = (int) OfflineDataReaderHelper.GetValue(updateOperation.RowBefore[1].GetValue());
-										foreach (DdlLogOperation ddlOperation2 in resultOperations)
+										foreach (DdlLogOperation resultOperation in resultOperations)
 										{
-											if (ddlOperation2.MainOperation == null ||
-											    ddlOperation2.MainOperation.OperationType != DmlOperationType.Insert ||
-											    ddlOperation2.MainOperation.Table.FullName != "[sys].[sysschobjs]")
+											if (resultOperation.MainOperation == null ||
+											    resultOperation.MainOperation.OperationType != DmlOperationType.Insert ||
+											    resultOperation.MainOperation.Table.FullName != "[sys].[sysschobjs]")
 											{
 												continue;
 											}
-											IRow updateMain = DdlAuditingHelper.GetRowFromDmlOperation(ddlOperation2.MainOperation);
+											IRow updateMain = DdlAuditingHelper.GetRowFromDmlOperation(resultOperation.MainOperation);
 											if ((int) OfflineDataReaderHelper.GetValue(updateMain[1].GetValue()) !=
 											    idConstraint)
 											{
 												continue;
 											}
-											ddlOperation2.DmlOperations.Add(updateOperation);
+											resultOperation.DmlOperations.Add(updateOperation);
 											isSet = true;
 											break;
 										}
