@@ -75,12 +75,12 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
         /// </summary>
         public SelsaRen.Engine.IField[] GetFailRowData(ArrayRow mainRow)
         {
-            var column = new SelsaRen.Engine.IField[FailColumns.Count];
+            var fields = new SelsaRen.Engine.IField[FailColumns.Count];
             for (int i = 0; i < FailColumns.Count; i++)
             {
-                column[i] = new ValueField(FailColumns[i].GetValue(mainRow));
+                fields[i] = new ValueField(FailColumns[i].GetValue(mainRow));
             }
-            return column;
+            return fields;
         }
 
         private object[] GetValuesForSearch(ArrayRow mainRow)

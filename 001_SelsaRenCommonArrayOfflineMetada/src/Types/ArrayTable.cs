@@ -281,7 +281,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
         }
 
         /// <summary>
-        /// ReferencedColumn2 first tests the condition against the source row. It then applies
+        /// ConditionalReferencedColumn first tests the condition against the source row. It then applies
         /// getValue before the DBNull check, so getValue can suppress a reference by returning
         /// DBNull.
         /// </summary>
@@ -296,7 +296,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             ArrayColumn column = GetColumn(columnIndex) as ArrayColumn;
             if (column != null)
             {
-                this.m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, convertToType, getValue, condition));
+                this.m_referencedColumns.Add(new ConditionalReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType, getValue, condition));
             }
         }
 
@@ -709,7 +709,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             #endregion Methods
         }
 
-        private class ReferencedColumn2 : ReferencedColumn
+        private class ConditionalReferencedColumn : ReferencedColumn
         {
             #region Fields
 
@@ -721,7 +721,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
 
             #region Constructors
 
-            internal ReferencedColumn2(int columnIndex, string referencedTable, ColumnType srcColumnType,
+            internal ConditionalReferencedColumn(int columnIndex, string referencedTable, ColumnType srcColumnType,
                                        ColumnType dstColumnType, GetValue getValue, RowConditions.IRowCondition condition)
                 : base(columnIndex, referencedTable, srcColumnType, dstColumnType)
             {

@@ -38,27 +38,27 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
         {
             // Comparison and equality work only when the held value is itself an IField; other
             // values throw or compare unequal.
-            var test = m_value as IField;
-            if (test != null)
+            var field = m_value as IField;
+            if (field != null)
             {
-                return ((IComparable) test).CompareTo(obj);
+                return ((IComparable) field).CompareTo(obj);
             }
             throw new System.NotImplementedException();
         }
 
         public int CompareTo(IField other)
         {
-            var test = m_value as IField;
-            if (test != null)
+            var field = m_value as IField;
+            if (field != null)
             {
-                return ((IComparable<IField>)test).CompareTo(other);
+                return ((IComparable<IField>)field).CompareTo(other);
             }
             throw new System.NotImplementedException();
         }
 
         public bool Equals(IField other)
         {
-            return m_value is IField test && test.Equals(other);
+            return m_value is IField field && field.Equals(other);
         }
 
         public IAsyncResult BeginGetBinaryStream()
@@ -269,13 +269,13 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
                     case ColumnType.VarBinary:
                         // Copied into a fresh stream rewound to position 0, so SqlBytes reads from
                         // the start.
-                        MemoryStream s = new MemoryStream();
+                        MemoryStream stream = new MemoryStream();
                         
                         var value = (byte[]) inValue;
-                        s.Write(value, 0, value.Length);
-                        s.Seek(0, SeekOrigin.Begin);
+                        stream.Write(value, 0, value.Length);
+                        stream.Seek(0, SeekOrigin.Begin);
 
-                        outValue = new SqlBytes(s);
+                        outValue = new SqlBytes(stream);
                         break;
                     case ColumnType.Guid:
                         outValue = new SqlGuid((Guid)inValue);

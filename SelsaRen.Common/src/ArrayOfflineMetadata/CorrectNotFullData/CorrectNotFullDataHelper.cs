@@ -112,9 +112,9 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.CorrectNotFullData
         /// </summary>
         private static bool FindByPredicate(IEnumerable<IField[]> rows, RowPredicate predicate)
         {
-            foreach (var field in rows)
+            foreach (var row in rows)
             {
-                if (predicate.IsTrue(field))
+                if (predicate.IsTrue(row))
                 {
                     return true;
                 }

@@ -161,7 +161,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             }
             if (GetColumn(columnIndex) is ArrayColumn column)
             {
-                m_referencedColumns.Add(new ReferencedColumn2(columnIndex, referencedTable, column.ColumnType, convertToType, getValue,
+                m_referencedColumns.Add(new ConditionalReferencedColumn(columnIndex, referencedTable, column.ColumnType, convertToType, getValue,
                     condition));
             }
         }
@@ -454,11 +454,11 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 filter.AddFilterIncident(m_referencedTable, srcValue);
             }
         }
-        private class ReferencedColumn2 : ReferencedColumn
+        private class ConditionalReferencedColumn : ReferencedColumn
         {
             private readonly IRowCondition m_condition;
             private readonly GetValue m_getValue;
-            internal ReferencedColumn2(int columnIndex, string referencedTable, ColumnType srcColumnType, ColumnType dstColumnType, GetValue getValue, IRowCondition condition) : base(columnIndex, referencedTable, srcColumnType, dstColumnType)
+            internal ConditionalReferencedColumn(int columnIndex, string referencedTable, ColumnType srcColumnType, ColumnType dstColumnType, GetValue getValue, IRowCondition condition) : base(columnIndex, referencedTable, srcColumnType, dstColumnType)
             {
                 m_getValue = getValue;
                 m_condition = condition;
