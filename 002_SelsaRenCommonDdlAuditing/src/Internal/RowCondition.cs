@@ -106,10 +106,10 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 
         private object GetRightFieldValueCheckBit(Row mainRow, Row dependRow)
         {
-            object leftValue = GetRightFieldValue(mainRow, dependRow);
-            if (leftValue is int)
-                leftValue = ((int)leftValue) & ((int)m_userValue);
-            return leftValue;
+            object rightValue = GetRightFieldValue(mainRow, dependRow);
+            if (rightValue is int)
+                rightValue = ((int)rightValue) & ((int)m_userValue);
+            return rightValue;
         }
 
         private object GetUserValue(Row mainRow, Row dependRow)

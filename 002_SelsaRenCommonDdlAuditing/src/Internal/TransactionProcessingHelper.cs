@@ -244,9 +244,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         {
                             ScriptHelper.GetUndoRedoScript(ddlOperation, createUndoScript, createRedoScript);
                         }
-                        catch (Exception exception2)
+                        catch (Exception exception)
                         {
-                            throw new InternalException(exception2);
+                            throw new InternalException(exception);
                         }
                         finally
                         {
@@ -338,9 +338,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                     filtered.CorrectNotFullData(GetData);
                     filteredScripting.Reload();
                 }
-                catch (Exception exception1)
+                catch (Exception exception)
                 {
-                    throw new InternalException(exception1);
+                    throw new InternalException(exception);
                 }
 
                 // Here we execute command.
@@ -351,9 +351,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                     cleared.CorrectNotFullData(GetData);
                     clearedScripting.Reload();
                 }
-                catch (Exception exception3)
+                catch (Exception exception)
                 {
-                    throw new InternalException(exception3);
+                    throw new InternalException(exception);
                 }
             }
             catch (InternalException e)
@@ -471,7 +471,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                     return;
                 }
                 int id;
-                bool oldCondition = false;
+                bool isInternalOperation = false;
                 // Each case reads the id column of the main row for that system table. Negative
                 // object ids, and type ids below 256, mark the row as belonging to a system
                 // object. For sysprivs, class 1 is checked as an object id and class 6 as a type
@@ -480,47 +480,47 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 {
                     case "[dbo].[sysobjects]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[2].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[dbo].[systypes]":
                         id = (Int16)OfflineDataReaderHelper.GetValue(mainRow[4].GetValue());
-                        oldCondition = id < 256;
+                        isInternalOperation = id < 256;
                         break;
                     case "[dbo].[syscolumns]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[2].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[dbo].[sysindexes]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[dbo].[syscomments]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[dbo].[syspermissions]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[sys].[sysschobjs]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case TYPES:
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 256;
+                        isInternalOperation = id < 256;
                         break;
                     case "[sys].[syscolpars]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[sys].[sysidxstats]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case "[sys].[sysobjvalues]":
                         id = (int)OfflineDataReaderHelper.GetValue(mainRow[2].GetValue());
-                        oldCondition = id < 0;
+                        isInternalOperation = id < 0;
                         break;
                     case PERMISSIONS:
                         byte classId = (byte)OfflineDataReaderHelper.GetValue(mainRow[1].GetValue());
@@ -528,20 +528,20 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                         switch (classId)
                         {
                             case 1:
-                                oldCondition = id < 0;
+                                isInternalOperation = id < 0;
                                 break;
                             case 6:
-                                oldCondition = id < 256;
+                                isInternalOperation = id < 256;
                                 break;
                             default:
-                                oldCondition = true;
+                                isInternalOperation = true;
                                 break;
                         }
                         break;
                 }
-                // Tables not listed in the switch leave oldCondition false, so the operation
+                // Tables not listed in the switch leave isInternalOperation false, so the operation
                 // becomes non-internal even if it was not internal before.
-                ddlOperation.IsInternalOperation = oldCondition;
+                ddlOperation.IsInternalOperation = isInternalOperation;
             }
         }
 
@@ -775,13 +775,13 @@ namespace SelsaRen.Common.DdlAuditing.Internal
             {
                 if (dmlOperation2 != null)
                 {
-                    bool mainIsI;
-                    if (m_splitByDdlCommandHelper.AllowedJoinOperations(dmlOperation1, dmlOperation2, out mainIsI))
+                    bool isMainOperation;
+                    if (m_splitByDdlCommandHelper.AllowedJoinOperations(dmlOperation1, dmlOperation2, out isMainOperation))
                     {
                         result = new DdlLogOperation(dmlOperation1.Transaction)
                         {
                             DmlOperations = { dmlOperation1, dmlOperation2 },
-                            MainOperation = mainIsI ? dmlOperation1 : dmlOperation2
+                            MainOperation = isMainOperation ? dmlOperation1 : dmlOperation2
                         };
 
                     }
@@ -1143,7 +1143,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                                     result.AddRange(SplitByDdlCommandHelper.SplitPseudoPermission(prevPseudoOperation));
                                     prevPseudoOperation = null;
                                 }
-                                bool oldCondition = false;
+                                bool isSet = false;
                                 {
                                     var updateRow = op as UpdateRowOperation;
                                     if (updateRow != null && DdlScriptHelper.AreCheckConstraintTypeAndStatus(updateRow, 6, 5))
@@ -1151,11 +1151,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                                         ddlOperation = new DdlLogOperation(op.Transaction);
                                         ddlOperation.MainOperation = op;
                                         ddlOperation.DmlOperations.Add(op);
-                                        oldCondition = true;
+                                        isSet = true;
                                     }
                                 }
 
-                                if (!oldCondition)
+                                if (!isSet)
                                 {
                                     var updateRow = op as UpdateRowOperation;
                                     // This check passes the extra 0x00000400 argument, unlike the
@@ -1176,7 +1176,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                                                     if ((int)OfflineDataReaderHelper.GetValue(insertRow[1].GetValue()) == objectId)
                                                     {
                                                         operation.DmlOperations.Add(updateRow);
-                                                        oldCondition = true;
+                                                        isSet = true;
                                                         break;
                                                     }
                                                 }
@@ -1184,7 +1184,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                                         }
                                     }
                                 }
-                                if (!oldCondition)
+                                if (!isSet)
                                 {
                                     ddlOperation = DdlLogOperation.CreateInternalOperation(op);
                                 }
@@ -1363,11 +1363,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                     filetableCreateOperation = null;
                 }
 
-                var isFT = IsCreateFileTableOperation(operation);
-                if (isFT != null)
+                var mainIdValue = IsCreateFileTableOperation(operation);
+                if (mainIdValue != null)
                 {
                     filetableCreateOperation = operation;
-                    filetableId = isFT;
+                    filetableId = mainIdValue;
                 }
                 index++;
             }
@@ -1701,11 +1701,11 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         private bool FindLastStatusUpdate(DdlLogOperation operation, int mainId, int mainIndid, out int status)
         {
             status = -1;
-            var index1 = operation.DmlOperations.IndexOf(operation.MainOperation);
+            var startPos = operation.DmlOperations.IndexOf(operation.MainOperation);
             // The search runs backwards and stops before the main operation, so it finds only the
             // last qualifying update that comes after the main insert. When nothing is found,
             // status stays -1.
-            for (int index = operation.DmlOperations.Count - 1; index > index1; index--)
+            for (int index = operation.DmlOperations.Count - 1; index > startPos; index--)
             {
                 var update = operation.DmlOperations[index] as UpdateRowOperation;
                 if (update != null && update.Table.FullName.Equals("[sys].[sysidxstats]", StringComparison.OrdinalIgnoreCase))

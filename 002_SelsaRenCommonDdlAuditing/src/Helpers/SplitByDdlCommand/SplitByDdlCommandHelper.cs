@@ -195,7 +195,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
         {
             var dmlOperations = new List<DmlLogOperation>();
             var deletedOperationPermission = new List<DmlLogOperation>();
-            var pc = new PermissionComparer();
+            var permissionComparer = new PermissionComparer();
 
             foreach (var dml in operation.DmlOperations)
             {
@@ -208,7 +208,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                         // The list is re-sorted after every add because BinarySearch needs it
                         // sorted by the same comparer. Without this, matching inserts could be
                         // missed.
-                        deletedOperationPermission.Sort(pc);
+                        deletedOperationPermission.Sort(permissionComparer);
                         break;
 
                     case DmlOperationType.Update:
@@ -219,7 +219,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                         // A negative index means no held delete compares equal to this insert.
                         // When several equal deletes are held, only one is removed for each
                         // insert, so duplicates cancel one for one.
-                        var index = deletedOperationPermission.BinarySearch(dml, pc);
+                        var index = deletedOperationPermission.BinarySearch(dml, permissionComparer);
                         if (index < 0)
                         {
                             dmlOperations.Add(dml);
@@ -247,10 +247,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 // Each command holds exactly one row change, which is also its main operation. For
                 // example, an update, a delete and a delete–insert pair give two commands: the
                 // update and the lone delete.
-                var ddl = new DdlLogOperation(dml.Transaction);
-                ddl.MainOperation = dml;
-                ddl.DmlOperations.Add(dml);
-                result.Add(ddl);
+                var ddlOperation = new DdlLogOperation(dml.Transaction);
+                ddlOperation.MainOperation = dml;
+                ddlOperation.DmlOperations.Add(dml);
+                result.Add(ddlOperation);
             }
 
             return result;
@@ -292,13 +292,13 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                     // A rule with no conditions, or an operation that yields no rows, passes
                     // without any checks. The breaks stop at the first failing pair and move on to
                     // the next candidate.
-                    foreach (var rc in candidate.Conditions)
+                    foreach (var condition in candidate.Conditions)
                     {
                         foreach (var row1 in candidate.LeftOperation.GetRows(operation1))
                         {
                             foreach (var row2 in candidate.RightOperation.GetRows(operation2))
                             {
-                                if (rc.IsTrue(row1, row2) == false)
+                                if (condition.IsTrue(row1, row2) == false)
                                 {
                                     result = false;
                                     break;
