@@ -70,10 +70,10 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     object originValue = OfflineDataReaderHelper.GetValue(origin[pair.Key].GetValue());
                     object value = OfflineDataReaderHelper.GetValue(values[pair.Key].GetValue());
-                    if (TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value) !=
+                    if (TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value) !=
                         0)
                     {
-                        return TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value);
+                        return TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value);
                     }
                 }
             }
@@ -84,9 +84,9 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     object originValue = OfflineDataReaderHelper.GetValue(origin[index++].GetValue());
                     object value = OfflineDataReaderHelper.GetValue(values[pair.Key].GetValue());
-                    if (TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value) != 0)
+                    if (TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value) != 0)
                     {
-                        return TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value);
+                        return TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value);
                     }
                 }
             }
@@ -111,7 +111,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     object originValue = m_originValues[pair.Key];
                     object value = OfflineDataReaderHelper.GetValue(values[pair.Key].GetValue());
-                    if (TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value) != 0)
+                    if (TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value) != 0)
                     {
                         return false;
                     }
@@ -124,7 +124,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     object originValue = m_originValues[index++];
                     object value = OfflineDataReaderHelper.GetValue(values[pair.Key].GetValue());
-                    if (TypeHelper.CompareValues(((ArrayColumn)(object)pair.Value).ColumnType, originValue, value) != 0)
+                    if (TypeHelper.CompareValues(((ArrayColumn)pair.Value).ColumnType, originValue, value) != 0)
                     {
                         return false;
                     }

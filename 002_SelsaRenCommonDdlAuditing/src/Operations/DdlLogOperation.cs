@@ -632,7 +632,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
             // IDdlLogOperation as the last fallback.
             if (!VisitorPatternHelper.ImplementsVisitation<ILogOperation, TVisitedType, object>(operation, visitor))
             {
-                DdlLogOperation ddlOperation = (DdlLogOperation)operation;
+                DdlLogOperation ddlOperation = operation;
                 if (VisitorPatternHelper.ImplementsVisitation<ILogOperation, DdlLogOperation, object>(ddlOperation, visitor))
                     return VisitorPatternHelper.AcceptVisitor<ILogOperation, DdlLogOperation, object>(ddlOperation, visitor);
 

@@ -253,7 +253,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata
                         outValue = new SqlDouble((Double)inValue);
                         break;
                     case ColumnType.Variant:
-                        outValue = InternalColumn.IsConvertToSqlString ? (object)new SqlString((string)inValue) : inValue;
+                        outValue = InternalColumn.IsConvertToSqlString ? new SqlString((string)inValue) : inValue;
                         break;
                     case ColumnType.Bit:
                         outValue = new SqlBoolean((bool)inValue);

@@ -333,15 +333,15 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
             // as 'g' gives 0.
             if (character >= 'a' && character <= 'f')
             {
-                return (byte)((int)character - (int)'a' + 10);
+                return (byte)(character - 'a' + 10);
             }
             if (character >= 'A' && character <= 'F')
             {
-                return (byte)((int)character - (int)'A' + 10);
+                return (byte)(character - 'A' + 10);
             }
             if (character >= '0' && character <= '9')
             {
-                return (byte)((int)character - (int)'0');
+                return (byte)(character - '0');
             }
             return 0x0;
         }

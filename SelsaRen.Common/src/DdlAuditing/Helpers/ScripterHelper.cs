@@ -318,7 +318,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         {
             // Linear scan by id that returns the first match, or null if none. Cost grows with the
             // number of schemas.
-            foreach (SqlObject schema in (System.Collections.IEnumerable)scripting.Schemas)
+            foreach (SqlObject schema in scripting.Schemas)
             {
                 if (schema.Id == id)
                 {
@@ -332,7 +332,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         {
             // Same linear first-match scan as the type lookup below, but without reporting the
             // system flag.
-            foreach (SqlObject type in (System.Collections.IEnumerable)scripting.DataTypes)
+            foreach (SqlObject type in scripting.DataTypes)
             {
                 if (type.Id == id)
                 {
@@ -400,7 +400,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         internal static SqlObject GetTypeName(int id, IScripting scripting, out bool isSystemObject)
         {
             // First type with a matching id wins; isSystemObject is false when no type matches.
-            foreach (SqlObject type in (System.Collections.IEnumerable)scripting.DataTypes)
+            foreach (SqlObject type in scripting.DataTypes)
             {
                 if (type.Id == id)
                 {

@@ -352,7 +352,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
 
 			object retVal;
 
-			var visited = (TVisitedType) operation;
+			var visited = operation;
 
 			if (VisitorPatternHelper.ImplementsVisitation<ILogOperation, TVisitedType, object>(visited, visitor))
 			{
@@ -362,7 +362,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
 			{
 				// Fallback so a visitor that only handles the base DDL type still receives
 				// subclass instances.
-				retVal = VisitorPatternHelper.AcceptVisitor<ILogOperation, DdlLogOperation, object>((DdlLogOperation) operation, visitor);
+				retVal = VisitorPatternHelper.AcceptVisitor<ILogOperation, DdlLogOperation, object>(operation, visitor);
 			}
 
 			return retVal;
