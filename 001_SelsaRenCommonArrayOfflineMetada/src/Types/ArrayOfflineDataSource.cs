@@ -135,8 +135,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
 
             foreach (ArrayTable sourceTable in m_tables)
             {
-                ArrayTable destinationTable = (ArrayTable)sourceTable.Clone();
-                dataSource.AddTable(destinationTable);
+                dataSource.AddTable((ArrayTable)sourceTable.Clone());
             }
             return dataSource;
         }
@@ -196,8 +195,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             {
                 if (sourceTable.FilteredColumn == null)
                 {
-                    ArrayTable destinationDataTable = filteredDataSource.GetTableByName(sourceTable.FullName);
-                    destinationDataTable.CopyData(sourceTable);
+                    filteredDataSource.GetTableByName(sourceTable.FullName).CopyData(sourceTable);
                 }
             }
 

@@ -584,9 +584,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     if (fields[index] == null)
                     {
-                        var nullField = new ValueField(DBNull.Value);
-
-                        fields[index] = nullField;
+                        fields[index] = new ValueField(DBNull.Value);
                     }
                 }
 

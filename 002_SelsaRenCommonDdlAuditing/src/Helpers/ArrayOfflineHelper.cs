@@ -104,9 +104,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                     fieldsList.Add(field);
                 }
 
-                IField[] fieldValues = fieldsList.ToArray();
-
-                table.PrepareInsert(fieldValues);
+                table.PrepareInsert(fieldsList.ToArray());
             }
         }
 

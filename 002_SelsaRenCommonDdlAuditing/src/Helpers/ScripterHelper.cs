@@ -140,9 +140,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
 
                 if (fkObject is SqlForeignKey)
                 {
-                    SqlForeignKey constraint = fkObject as SqlForeignKey;
-
-                    return constraint;
+                    return fkObject as SqlForeignKey;
                 }
             }
 

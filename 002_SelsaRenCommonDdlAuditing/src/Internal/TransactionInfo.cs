@@ -58,8 +58,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                 return null;
             var transactionInfo = new TransactionInfo(transaction, dmlLogOperations);
             transactionInfo.GroupedOperations = new Dictionary<DmlLogOperation, DdlLogOperation>();
-            var ddlOperations = helper.SplitOnDdlOperations(transaction.State, transactionInfo.m_dmlOperations);
-            foreach (var ddlOperation in ddlOperations)
+            foreach (var ddlOperation in helper.SplitOnDdlOperations(transaction.State, transactionInfo.m_dmlOperations))
             {
                 foreach (var dmlOperation in ddlOperation.DmlOperations)
                 {

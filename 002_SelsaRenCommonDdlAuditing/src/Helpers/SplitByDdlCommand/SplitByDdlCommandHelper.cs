@@ -363,8 +363,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
         /// </summary>
         private void AddIncident(DmlOperationIncident leftOperation, DmlOperationIncident rightOperation, bool isLeftMain, IEnumerable<RowCondition> conditions)
         {
-            var ji = new OperationJoinIncident(leftOperation, rightOperation, isLeftMain, conditions);
-            m_data.AddWithSort(ji);
+            m_data.AddWithSort(new OperationJoinIncident(leftOperation, rightOperation, isLeftMain, conditions));
         }
 
         /// <summary>

@@ -364,8 +364,7 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
                 {
                     if (newFields[i] == null)
                     {
-                        var nullField = new ValueField(DBNull.Value);
-                        newFields[i] = nullField;
+                        newFields[i] = new ValueField(DBNull.Value);
                     }
                 }
                 values = newFields;

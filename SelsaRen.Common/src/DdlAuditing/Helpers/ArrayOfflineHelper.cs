@@ -136,9 +136,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                     fields.Add(field);
                 }
 
-                var fieldsArr = fields.ToArray();
-
-                table.PrepareInsert(fieldsArr);
+                table.PrepareInsert(fields.ToArray());
             }
         }
 

@@ -329,8 +329,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
         private static List<DmlLogOperation> GetDmlOperations(Transaction transaction, ILogOperationFilter filter)
         {
             List<DmlLogOperation> dmlOperations = new List<DmlLogOperation>();
-            var logOperations = transaction.GetFilteredOperations(filter);
-            foreach (ILogOperation operation in logOperations)
+            foreach (ILogOperation operation in transaction.GetFilteredOperations(filter))
             {
                 // Operations that are not DML operations are dropped here, so DDL records are
                 // never part of m_dmlOperations.

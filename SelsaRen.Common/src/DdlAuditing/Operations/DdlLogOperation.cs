@@ -374,9 +374,7 @@ namespace SelsaRen.Common.DdlAuditing.Operations
 		/// </summary>
 		internal static DdlLogOperation CreateInternalOperation(DmlLogOperation dmlOperation)
 		{
-			var ddlOp = new DdlLogOperation(dmlOperation.Transaction) { DmlOperations = { dmlOperation }, IsInternalOperation = true };
-
-			return ddlOp;
+			return new DdlLogOperation(dmlOperation.Transaction) { DmlOperations = { dmlOperation }, IsInternalOperation = true };
 		}
 
 		/// <summary>
