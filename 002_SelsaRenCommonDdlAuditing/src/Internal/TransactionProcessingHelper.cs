@@ -1514,7 +1514,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
                     var objectType = (byte) OfflineDataReaderHelper.GetValue(row[1].GetValue());
                     if ((int) OfflineDataReaderHelper.GetValue(row[2].GetValue()) == fileTableId)
                     {
-                        if (objectType == 2 || objectType == 98)
+                        if (objectType == Constants.COMPUTED_COLUMN_VALCLASS || objectType == Constants.FILE_TABLE_OPTION_VALCLASS)
                         {
                             return true;
                         }

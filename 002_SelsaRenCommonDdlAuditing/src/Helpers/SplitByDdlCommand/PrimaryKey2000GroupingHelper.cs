@@ -355,7 +355,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
             short indid = (short)OfflineDataReaderHelper.GetValue(row[4].GetValue());
             // Only indid values above 1 are taken as secondary indexes. Values 0 and 1 are the
             // base row and the clustered index, and those are handled elsewhere.
-            if (indid <= 1)
+            if (indid <= CLUSTERED_INDEX_VALUE)
                 return null;
 
             // For drops, the context stores the indid as its Id, so the comparison in
@@ -391,7 +391,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 return null;
 
             short indid = (short)OfflineDataReaderHelper.GetValue(row[4].GetValue());
-            if (indid <= 1)
+            if (indid <= CLUSTERED_INDEX_VALUE)
                 return null;
 
             return new PrimaryKeyOperationContext(pid, indid);
@@ -412,7 +412,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 return null;
 
             short indid = (short)OfflineDataReaderHelper.GetValue(row[4].GetValue());
-            if (indid <= 1)
+            if (indid <= CLUSTERED_INDEX_VALUE)
                 return null;
 
             // Here too the Id slot holds the indid, not the object id. This is what lets the
@@ -438,7 +438,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
             short indid = (short)OfflineDataReaderHelper.GetValue(row[4].GetValue());
             // Unlike the other insert lookups, this one accepts only the clustered index row with
             // indid 1.
-            if (indid != 1)
+            if (indid != CLUSTERED_INDEX_VALUE)
                 return null;
 
             return new PrimaryKeyOperationContext(pid, indid);

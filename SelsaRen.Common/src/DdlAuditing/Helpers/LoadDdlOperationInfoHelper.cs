@@ -5,6 +5,7 @@ using SelsaRen.Common.DdlAuditing.Enums;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.OfflineMetadata.Helpers;
 using SelsaRen.Common.Scripting;
+using SelsaRen.Common.Scripting.Metadata;
 using SelsaRen.Engine;
 
 namespace SelsaRen.Common.DdlAuditing.Helpers
@@ -308,7 +309,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                         // 2) gives internal, because 8193 tests bits 1 and 8192 together.
                         int status = GetStatusForSysIndex(ddlOperation);
 
-                        if ((status & 1) == 1)
+                        if ((status & (int) IndexStatuses.Index) == (int) IndexStatuses.Index)
                         {
                             operationType = DdlOperationTypes.DropIndex;
                             scriptingObjects.ParentObject1 = ScripterHelper.GetObjectName(parentId, m_scripting1, out isInternalOperation);
@@ -318,7 +319,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                         }
                         else if ((status & 8193) == 0)
                         {
-                            if ((status & 2) == 2)
+                            if ((status & (int) IndexStatuses.Statistics) == (int) IndexStatuses.Statistics)
                             {
                                 operationType = DdlOperationTypes.DropStatistics;
                                 scriptingObjects.ParentObject1 = ScripterHelper.GetObjectName(parentId, m_scripting1, out isInternalOperation);
@@ -524,7 +525,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
 
                         int status = GetStatusForSysIndex(ddlOperation);
 
-                        if ((status & 1) == 1)
+                        if ((status & (int) IndexStatuses.Index) == (int) IndexStatuses.Index)
                         {
                             operationType = DdlOperationTypes.CreateIndex;
                             scriptingObjects.ParentObject2 = ScripterHelper.GetObjectName(parentId, m_scripting2, out isInternalOperation);
@@ -532,7 +533,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
                         }
                         else if ((status & 8193) == 0)
                         {
-                            if ((status & 2) == 2)
+                            if ((status & (int) IndexStatuses.Statistics) == (int) IndexStatuses.Statistics)
                             {
                                 operationType = DdlOperationTypes.CreateStatistics;
                                 scriptingObjects.ParentObject2 = ScripterHelper.GetObjectName(parentId, m_scripting2, out isInternalOperation);

@@ -904,7 +904,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				if ((int) OfflineDataReaderHelper.GetValue(rowAfter[1].GetValue()) == id)
 				{ // id
 					var status2 = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
-					if ((status2 & 2) > 0)
+					if ((status2 & Constants.FILE_TABLE_STATUS2_BIT) > 0)
 					{
 						return id;
 					}
@@ -951,7 +951,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 				if ((int) OfflineDataReaderHelper.GetValue(rowAfter[1].GetValue()) == id)
 				{ // id
 					var status2 = (int) OfflineDataReaderHelper.GetValue(rowAfter[12].GetValue());
-					if ((status2 & 1) > 0)
+					if ((status2 & Constants.FILE_TABLE_SUBOBJECT_STATUS2_BIT) > 0)
 					{
 						return true;
 					}
@@ -979,7 +979,7 @@ namespace SelsaRen.Common.DdlAuditing.Internal
 			IRow row = insertOperation[insertOperation.SlotId];
 			var category = (byte) OfflineDataReaderHelper.GetValue(row[1].GetValue());
 			return (int) OfflineDataReaderHelper.GetValue(row[2].GetValue()) == fileTableId &&
-			       (category == 2 || category == 98);
+			       (category == Constants.COMPUTED_COLUMN_VALCLASS || category == Constants.FILE_TABLE_OPTION_VALCLASS);
 		}
 
 		private static bool IsOperationOnInternalTable(IRow operationRow, int typeFieldIndex)

@@ -407,7 +407,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 
             short indId = (short)OfflineDataReaderHelper.GetValue(operationRow[4].GetValue());
             // Same cutoff as CLUSTERED_INDEX_VALUE: indid 0 and 1 are excluded.
-            if (indId <= 1)
+            if (indId <= CLUSTERED_INDEX_VALUE)
                 return null;
 
             return new PrimaryKeyOperationContext(rowId, indId);
@@ -448,7 +448,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
                 return null;
 
             short indId = (short)OfflineDataReaderHelper.GetValue(operationRow[4].GetValue());
-            if (indId != 1)
+            if (indId != CLUSTERED_INDEX_VALUE)
                 return null;
 
             return new PrimaryKeyOperationContext(rowId, indId);

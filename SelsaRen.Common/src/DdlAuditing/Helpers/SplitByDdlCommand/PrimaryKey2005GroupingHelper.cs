@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SelsaRen.Common.DdlAuditing.Internal;
 using SelsaRen.Common.DdlAuditing.Operations;
 using SelsaRen.Common.OfflineMetadata.Helpers;
+using SelsaRen.Common.Scripting.Metadata;
 using SelsaRen.Engine;
 
 namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
@@ -601,7 +602,7 @@ namespace SelsaRen.Common.DdlAuditing.Helpers.SplitByDdlCommand
 		/// </summary>
 		private static bool IsPrimaryKeyStatus(int status)
 		{
-			return (status & 32) > 0;
+			return (status & (int) IndexStatuses.PrimaryKey) > 0;
 		}
 	}
 }
