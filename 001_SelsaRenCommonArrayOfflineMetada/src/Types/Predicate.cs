@@ -167,9 +167,9 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             this.m_collection.Add(item);
         }
 
-        internal void AddRange(IEnumerable<T> item)
+        internal void AddRange(IEnumerable<T> items)
         {
-            this.m_collection.AddRange(item);
+            this.m_collection.AddRange(items);
         }
 
         internal void AddRangeWithSort(IEnumerable<T> range)

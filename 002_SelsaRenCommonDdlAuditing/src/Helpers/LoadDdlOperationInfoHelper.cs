@@ -808,16 +808,16 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         /// Treats a null array, or an index past its end, as an unset bit. This lets bitmaps of
         /// different lengths be compared without a bounds error.
         /// </summary>
-        private static bool GetIsChecked(byte[] x, int index, byte b)
+        private static bool GetIsChecked(byte[] bitmap, int index, byte flag)
         {
-            if (x == null)
+            if (bitmap == null)
                 return false;
 
-            if ((index >= x.Length))
+            if ((index >= bitmap.Length))
                 return false;
 
-            // Example: x = {0x05}, index 0 and b 4 gives true; b 2 gives false.
-            return ((x[index] & b) > 0);
+            // Example: bitmap = {0x05}, index 0 and flag 4 gives true; flag 2 gives false.
+            return ((bitmap[index] & flag) > 0);
         }
 
         /// <summary>

@@ -40,9 +40,9 @@ namespace SelsaRen.Common.DdlAuditing.Internal
             m_collection.Add(item);
         }
 
-        internal void AddRange(IEnumerable<T> item)
+        internal void AddRange(IEnumerable<T> items)
         {
-            m_collection.AddRange(item);
+            m_collection.AddRange(items);
         }
 
         internal void AddRangeWithSort(IEnumerable<T> range)

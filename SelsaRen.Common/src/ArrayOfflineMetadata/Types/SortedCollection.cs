@@ -64,9 +64,9 @@ namespace SelsaRen.Common.ArrayOfflineMetadata.Types
             m_collection.Add(item);
         }
 
-        internal void AddRange(IEnumerable<T> item)
+        internal void AddRange(IEnumerable<T> items)
         {
-            m_collection.AddRange(item);
+            m_collection.AddRange(items);
         }
 
         internal void AddRangeWithSort(IEnumerable<T> range)
