@@ -308,10 +308,10 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
 
         private static byte Hex2Byte(char character1, char character2)
         {
-            var result1 = Hex2Byte(character1);
-            var result2 = Hex2Byte(character2);
+            var highNibble = Hex2Byte(character1);
+            var lowNibble = Hex2Byte(character2);
             // The high nibble comes first, so "1F" gives (1 << 4) + 15 = 31.
-            return (byte)(((byte)(result1 << 4)) + result2);
+            return (byte)(((byte)(highNibble << 4)) + lowNibble);
         }
     }
 }

@@ -354,11 +354,11 @@ namespace SelsaRen.Common.DdlAuditing.Helpers
         /// <returns>Hex value</returns>
         private static byte Hex2Byte(char character1, char character2)
         {
-            byte value = Hex2Byte(character1);
-            byte tempValue = Hex2Byte(character2);
+            byte highNibble = Hex2Byte(character1);
+            byte lowNibble = Hex2Byte(character2);
             // The first character supplies the high nibble. For example, 'A' and '5' give (10 <<
             // 4) + 5 = 165.
-            return (byte)(((byte)(value << 4)) + tempValue);
+            return (byte)(((byte)(highNibble << 4)) + lowNibble);
         }
     }
 }
