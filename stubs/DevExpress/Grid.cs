@@ -607,7 +607,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 m_building = true;
                 int i = 0;
                 foreach (PropertyDescriptor p in m_props)
-                    if (p.IsBrowsable) Columns.Add(new GridColumn { FieldName = p.Name, Caption = p.DisplayName, VisibleIndex = i++ });
+                    if (p.IsBrowsable) Columns.Add(new GridColumn { FieldName = p.Name, Caption = (list as System.Data.DataView)?.Table.Columns[p.Name]?.Caption ?? p.DisplayName, VisibleIndex = i++ });
                 m_building = false;
             }
             BuildColumns();
