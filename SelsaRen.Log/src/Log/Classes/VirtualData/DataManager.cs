@@ -212,14 +212,20 @@ namespace SelsaRen.Log.Classes.VirtualData
         /// </summary>
         public void Add(DdlLogOperation operation, int objectId, ushort userId)
         {
-            m_rowList.Add(operation.Lsn);
-            AddFilterBoost(new LogDataFilterEntry(operation, objectId, userId));
+            lock (m_lockObject)
+            {
+                m_rowList.Add(operation.Lsn);
+                AddFilterBoost(new LogDataFilterEntry(operation, objectId, userId));
+            }
         }
 
         public void Add(DmlLogOperation operation, ushort userId)
         {
-            m_rowList.Add(operation.Lsn);
-            AddFilterBoost(new LogDataFilterEntry(operation, userId));
+            lock (m_lockObject)
+            {
+                m_rowList.Add(operation.Lsn);
+                AddFilterBoost(new LogDataFilterEntry(operation, userId));
+            }
         }
 
         public void AddFilterBoost(LogDataFilterEntry entry)
@@ -252,35 +258,38 @@ namespace SelsaRen.Log.Classes.VirtualData
             List<FilterFunc<bool, LogDataFilterEntry, LogProjectFilter>> additionalFilterFunc = PrepareAdditionalFilter();
             bool descriptionFilter = m_currentFilter.IsDescriptionFilterApplied();
 
-            foreach (LogDataFilterEntry operation in m_filterBoost.GetAllEntries())
+            lock (m_lockObject)
             {
-                if (CancelFiltering) return true;
+                foreach (LogDataFilterEntry operation in m_filterBoost.GetAllEntries())
+                {
+                    if (CancelFiltering) return true;
 
-                if (operation.IsDml)
-                {
-                    if (!dmlFilterFunc.All(p => p(operation, m_currentFilter)))
+                    if (operation.IsDml)
                     {
-                        continue;
-                    }
-                }
-                else if (!ddlFilterFunc.All(p => p(operation, m_currentFilter)))
-                {
-                    continue;
-
-                }
-                if (additionalFilterFunc.All(p => p(operation, m_currentFilter)))
-                {
-                    // The description check fetches cell data from the auditor for each entry, so
-                    // it runs only after the cheaper predicates have passed.
-                    if (descriptionFilter)
-                    {
-                        string dataCell = m_auditor.GetCellData(operation.Lsn, OutputColumn.Description);
-                        if (!m_currentFilter.OtherFilter.Descriptions.Contains(dataCell))
+                        if (!dmlFilterFunc.All(p => p(operation, m_currentFilter)))
                         {
                             continue;
                         }
                     }
-                    m_filteredList.Add(operation.Lsn);
+                    else if (!ddlFilterFunc.All(p => p(operation, m_currentFilter)))
+                    {
+                        continue;
+
+                    }
+                    if (additionalFilterFunc.All(p => p(operation, m_currentFilter)))
+                    {
+                        // The description check fetches cell data from the auditor for each entry, so
+                        // it runs only after the cheaper predicates have passed.
+                        if (descriptionFilter)
+                        {
+                            string dataCell = m_auditor.GetCellData(operation.Lsn, OutputColumn.Description);
+                            if (!m_currentFilter.OtherFilter.Descriptions.Contains(dataCell))
+                            {
+                                continue;
+                            }
+                        }
+                        m_filteredList.Add(operation.Lsn);
+                    }
                 }
             }
             // A cancellation before this point leaves m_filtered unset, so the full row list is shown.
@@ -726,33 +735,39 @@ namespace SelsaRen.Log.Classes.VirtualData
 
         private ReadOnlyCollection<Lsn> GetLsns(int index, int count, bool useFilteredList)
         {
-            List<Lsn> list = (useFilteredList && m_filtered) ? m_filteredList : m_rowList;
-
-            // The count is clamped at the end of the list: with 100 rows, index 95 and count 10, 5
-            // rows are returned.
-            int actualCount = Math.Min(count, list.Count - index);
-
-            // A negative index or an index past the end returns an empty collection instead of
-            // letting GetRange throw.
-            if (((list.Count - index) < 0) || (index < 0))
+            lock (m_lockObject)
             {
-                return (new List<Lsn>()).AsReadOnly();
-            }
+                List<Lsn> list = (useFilteredList && m_filtered) ? m_filteredList : m_rowList;
 
-            return list.GetRange(index, actualCount).AsReadOnly();
+                // The count is clamped at the end of the list: with 100 rows, index 95 and count 10, 5
+                // rows are returned.
+                int actualCount = Math.Min(count, list.Count - index);
+
+                // A negative index or an index past the end returns an empty collection instead of
+                // letting GetRange throw.
+                if (((list.Count - index) < 0) || (index < 0))
+                {
+                    return (new List<Lsn>()).AsReadOnly();
+                }
+
+                return list.GetRange(index, actualCount).AsReadOnly();
+            }
         }
 
         private Lsn GetSingleLsn(int index, bool useFilteredList)
         {
-            List<Lsn> list = (useFilteredList && m_filtered) ? m_filteredList : m_rowList;
-
-            // A zero LSN marks an index outside the view, and callers treat IsZero as the end.
-            if ((index >= list.Count) || (index < 0))
+            lock (m_lockObject)
             {
-                return Lsn.Zero;
-            }
+                List<Lsn> list = (useFilteredList && m_filtered) ? m_filteredList : m_rowList;
 
-            return list[index];
+                // A zero LSN marks an index outside the view, and callers treat IsZero as the end.
+                if ((index >= list.Count) || (index < 0))
+                {
+                    return Lsn.Zero;
+                }
+
+                return list[index];
+            }
         }
 
         private bool UpdateNeeded()
