@@ -170,14 +170,20 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 
 		public void Add(DdlLogOperation operation, int objectId, ushort userId)
 		{
-			m_rowList.Add(operation.Lsn);
-			AddFilterBoost(new LogDataFilterEntry(operation, objectId, userId));
+			lock (m_lockObject)
+			{
+				m_rowList.Add(operation.Lsn);
+				AddFilterBoost(new LogDataFilterEntry(operation, objectId, userId));
+			}
 		}
 
 		public void Add(DmlLogOperation operation, ushort userId)
 		{
-			m_rowList.Add(operation.Lsn);
-			AddFilterBoost(new LogDataFilterEntry(operation, userId));
+			lock (m_lockObject)
+			{
+				m_rowList.Add(operation.Lsn);
+				AddFilterBoost(new LogDataFilterEntry(operation, userId));
+			}
 		}
 
 		public void AddFilterBoost(LogDataFilterEntry entry)
@@ -409,38 +415,41 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 
 			// Each entry has to pass all tests of its own kind (DML or DDL) and then all
 			// additional tests; an empty test list passes everything.
-			foreach (var nextOperation in m_filterBoost.GetAllEntries())
+			lock (m_lockObject)
 			{
-				if (CancelFiltering)
+				foreach (var nextOperation in m_filterBoost.GetAllEntries())
 				{
-					m_filtered = false;
-					m_filteredList.Clear();
-					return true;
-				}
+					if (CancelFiltering)
+					{
+						m_filtered = false;
+						m_filteredList.Clear();
+						return true;
+					}
 
-				if (nextOperation.IsDml)
-				{
-					if (!dmlOperationsActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
-						continue;
-				}
-				else
-				{
-					if (!ddlOperationsActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
-						continue;
-				}
+					if (nextOperation.IsDml)
+					{
+						if (!dmlOperationsActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
+							continue;
+					}
+					else
+					{
+						if (!ddlOperationsActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
+							continue;
+					}
 
-				if (!additionallyActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
-					continue;
-
-				// The description filter is applied last because it needs a cell lookup for each
-				// row from the auditor.
-				if (needDescription)
-				{
-					string descriptionFilterValue = m_auditor.GetCellData(nextOperation.Lsn, LocalAuditorForLogClient.Column.OperationDescription);
-					if (!m_currentFilter.OtherFilter.Descriptions.Contains(descriptionFilterValue))
+					if (!additionallyActiveTests.All(p => p.Invoke(nextOperation, m_currentFilter)))
 						continue;
+
+					// The description filter is applied last because it needs a cell lookup for each
+					// row from the auditor.
+					if (needDescription)
+					{
+						string descriptionFilterValue = m_auditor.GetCellData(nextOperation.Lsn, LocalAuditorForLogClient.Column.OperationDescription);
+						if (!m_currentFilter.OtherFilter.Descriptions.Contains(descriptionFilterValue))
+							continue;
+					}
+					m_filteredList.Add(nextOperation.Lsn);
 				}
-				m_filteredList.Add(nextOperation.Lsn);
 			}
 
 			// Cancellation is checked again after the loop and after notifying, because handlers
@@ -552,28 +561,34 @@ namespace SelsaRen.Log.Gui.Classes.VirtualData
 
 		private ReadOnlyCollection<Lsn> GetLsns(int index, int count, bool useFilteredList)
 		{
-			List<Lsn> lsnList = useFilteredList && m_filtered ? m_filteredList : m_rowList;
-			// The count is clamped to the rows that remain, so a page request past the end returns
-			// a shorter range instead of throwing.
-			int numberToGet = Math.Min(count, lsnList.Count - index);
+			lock (m_lockObject)
+			{
+				List<Lsn> lsnList = useFilteredList && m_filtered ? m_filteredList : m_rowList;
+				// The count is clamped to the rows that remain, so a page request past the end returns
+				// a shorter range instead of throwing.
+				int numberToGet = Math.Min(count, lsnList.Count - index);
 
-			// The bounds check comes after the subtraction but before GetRange, so a negative or
-			// out-of-range index yields an empty list.
-			if (lsnList.Count - index < 0 || index < 0)
-				return new List<Lsn>().AsReadOnly();
+				// The bounds check comes after the subtraction but before GetRange, so a negative or
+				// out-of-range index yields an empty list.
+				if (lsnList.Count - index < 0 || index < 0)
+					return new List<Lsn>().AsReadOnly();
 
-			return lsnList.GetRange(index, numberToGet).AsReadOnly();
+				return lsnList.GetRange(index, numberToGet).AsReadOnly();
+			}
 		}
 
 		private Lsn GetSingleLsn(int index, bool useFilteredList)
 		{
-			List<Lsn> lsnList = useFilteredList && m_filtered ? m_filteredList : m_rowList;
+			lock (m_lockObject)
+			{
+				List<Lsn> lsnList = useFilteredList && m_filtered ? m_filteredList : m_rowList;
 
-			// Lsn.Zero marks an index outside the list; callers check IsZero to detect the end.
-			if (index >= lsnList.Count || index < 0)
-				return Lsn.Zero;
+				// Lsn.Zero marks an index outside the list; callers check IsZero to detect the end.
+				if (index >= lsnList.Count || index < 0)
+					return Lsn.Zero;
 
-			return lsnList[index];
+				return lsnList[index];
+			}
 		}
 
         private void InitializeSearchForm(ISearchProgress searchProgress, int toIndex, bool initializeProgressOnce, bool ignoreSearchUp)
