@@ -113,6 +113,10 @@ namespace SelsaRen.Tests
             Assert.True(first["Data"].Equals(second["Data"]));
             Assert.True(first["Data"].CompareTo(third["Data"]) > 0);
 
+            // Equal fields hash alike, so a set keeps one of them.
+            Assert.Single(new HashSet<Field> { first["Small"], second["Small"] });
+            Assert.Single(new HashSet<Field> { first["Data"], second["Data"] });
+
             // Fields of different types order by their type; they are never equal.
             Assert.NotEqual(0, first["Id"].CompareTo(first["Small"]));
             Assert.False(first["Id"].Equals(first["Name"]));

@@ -356,14 +356,15 @@ namespace SelsaRen.Log
 		#region Object members and comparison methods and properties
 
         /// <summary>
-        /// Serves as a hash function for a particular type. 
+        /// Serves as a hash function for a particular type. Fields that compare equal always have
+        /// the same type, so null, invalid and blob fields, whose content is not hashed, hash by it.
         /// </summary>
         /// <returns>
         /// A hash code for the current object.
         /// </returns>
         public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return (int) Type;
 		}
 
 	    /// <summary>
