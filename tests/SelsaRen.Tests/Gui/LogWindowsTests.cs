@@ -179,9 +179,19 @@ namespace SelsaRen.Tests
                 Assert.False(loaded.LoadAddtionalSources);
                 Assert.True(page.StartupActionShowProject);
                 Assert.True(File.Exists(file));
+
+                // A file that cannot be written leaves the password of the live options plain.
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                ApplicationOptions.Instance.LastUsedSession.StoreEncryptedPassword = true;
+                ApplicationOptions.Instance.LastUsedSession.Password = "secret";
+                Assert.ThrowsAny<Exception>(() => ApplicationOptions.Instance.Save());
+                Assert.Equal("secret", ApplicationOptions.Instance.LastUsedSession.Password);
             }
             finally
             {
+                if (Directory.Exists(file))
+                    Directory.Delete(file);
                 before.CopyTo(ApplicationOptions.Instance);
                 if (saved == null)
                     File.Delete(file);

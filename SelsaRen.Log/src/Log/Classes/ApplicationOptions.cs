@@ -425,6 +425,10 @@ namespace SelsaRen.Log.Classes
         //Writes settings to options file
         public void Save()
         {
+            // Created first and outside the try, so a failure to open the file reaches the caller
+            // before the password is encrypted in place.
+            StreamWriter stm = new StreamWriter(OptionsFileName);
+
             // The plain password is restored in finally, so the live instance keeps plain text
             // even when serialization fails.
             string originalPassword = LastUsedSession.Password;
@@ -432,10 +436,6 @@ namespace SelsaRen.Log.Classes
             {
                 LastUsedSession.Password = Crypto.Encrypt(LastUsedSession.Password);
             }
-
-            // Created outside the try, so a failure to open the file reaches the caller and the
-            // password is never encrypted in place.
-            StreamWriter stm = new StreamWriter(OptionsFileName);
 
             try
             {
