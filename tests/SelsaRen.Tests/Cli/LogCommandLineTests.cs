@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using SelsaRen.Common.Db;
 using SelsaRen.Engine;
 using SelsaRen.Log;
@@ -84,6 +85,25 @@ namespace SelsaRen.Tests
             Assert.Contains("Alice Martin", File.ReadAllText(Output("loadDetails.dat")));
             Assert.Contains("BULK INSERT SELSAREN_BEFORE_AFTER_OPERATION", File.ReadAllText(beforeAfterScript));
             Assert.Contains(FIRST_LSN, File.ReadAllText(Output("baloadOperations.dat")));
+        }
+
+        [Fact]
+        public void BeforeAfterScriptsKeyEachDatabaseByItsOwnName()
+        {
+            string depot = Path.Combine(m_server, "Depot");
+            CopyFolder(Path.Combine(m_server, "Shop"), depot);
+            string described = Path.Combine(depot, "database.txt");
+            File.WriteAllText(described, File.ReadAllText(described).Replace("database Shop", "database Depot"));
+            string shop = Output("shop.sql");
+            string other = Output("depot.sql");
+
+            Assert.Equal(0, Run(Online("/basql:" + shop)).ExitCode);
+            Assert.Equal(0, Run("/s:SHOPSERVER", "/d:Depot", "/e", "/o:Shop_log", "/basql:" + other).ExitCode);
+
+            string shopKey = Regex.Match(File.ReadAllText(shop), @"DATABASE VALUES\((-?\d+), 'SHOPSERVER', 'Shop'\)").Groups[1].Value;
+            string otherKey = Regex.Match(File.ReadAllText(other), @"DATABASE VALUES\((-?\d+), 'SHOPSERVER', 'Depot'\)").Groups[1].Value;
+            Assert.NotEqual(shopKey, otherKey);
+            Assert.Contains("OPERATION VALUES('" + FIRST_LSN + "', " + otherKey + ",", File.ReadAllText(other));
         }
 
         [Fact]

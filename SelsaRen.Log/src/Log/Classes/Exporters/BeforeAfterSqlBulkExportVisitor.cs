@@ -70,9 +70,14 @@ namespace SelsaRen.Log.Classes.Exporters
         private System.IO.TextWriter m_bulkWriter;
 
         /// <summary>
-        /// Hash of the server name+database name string
+        /// Hash of the server name+database name string, the database key of every operation and
+        /// detail row and of the database row. It is taken when written, once the names are set,
+        /// and is the same in every run, so rows from separate runs join the same database row.
         /// </summary>
-        int m_databaseStringHash;
+        int DatabaseStringHash
+        {
+            get { return ExportVisitorHelpers.GetStableHash( ServerName + DatabaseName ); }
+        }
 
         /// <summary>
         /// Name of the file where details are exported
@@ -129,12 +134,6 @@ namespace SelsaRen.Log.Classes.Exporters
                 fileNameWithoutExtension );
             m_operationFileName = string.Format( "{0}" + System.IO.Path.DirectorySeparatorChar + "{1}Operations.dat", directoryName,
                 fileNameWithoutExtension );
-
-            // This hash is the database key written into every operation and detail row and into
-            // the database table. String.GetHashCode is not guaranteed to be stable across
-            // runtimes or processes, so rows from separate runs are keyed consistently only while
-            // it returns the same value.
-            m_databaseStringHash = ( ServerName + DatabaseName ).GetHashCode();
         }
 
         /// <summary>
@@ -269,7 +268,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // string literals. A null name is registered as an empty string.
             m_bulkWriter.WriteLine( DATABASE_INSERT_SCRIPT, m_companyName,
                 ( ServerName ?? string.Empty ).Replace( "'", "''" ),
-                ( DatabaseName ?? string.Empty ).Replace( "'", "''" ), m_databaseStringHash );
+                ( DatabaseName ?? string.Empty ).Replace( "'", "''" ), DatabaseStringHash );
             m_bulkWriter.WriteLine( "GO\r\n" );
 
             // The BULK INSERT statements go into the header, before any operation has been
@@ -411,7 +410,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // table: LSN, database hash, row ordinal, line number, key bit, name, old value, new
             // value.
             m_detailsWriterAdapter.WriteRaw( TAB );
-            m_detailsWriterAdapter.Write( m_databaseStringHash.ToString() );
+            m_detailsWriterAdapter.Write( DatabaseStringHash.ToString() );
             m_detailsWriterAdapter.WriteRaw( TAB );
             m_detailsWriterAdapter.Write( rowOrdinal.ToString() );
             m_detailsWriterAdapter.WriteRaw( TAB );
@@ -514,7 +513,7 @@ namespace SelsaRen.Log.Classes.Exporters
 
             sb.Append( operation.Lsn.ToString() );
             sb.Append( DELIMITER );
-            sb.Append( m_databaseStringHash );
+            sb.Append( DatabaseStringHash );
             sb.Append( DELIMITER );
             sb.Append( m_formatter.FormatToRaw( operation.Transaction.BeginTime ) );
             sb.Append( DELIMITER );

@@ -38,9 +38,14 @@ namespace SelsaRen.Log.Classes.Exporters
         const string SCRIPT_HEADER_LINE = "-- '********************************************************************************************************'";
 
         /// <summary>
-        /// Hash of the server name+database name string
+        /// Hash of the server name+database name string, the database key of every operation and
+        /// detail row and of the database row. It is taken when written, once the names are set,
+        /// and is the same in every run, so rows from separate runs join the same database row.
         /// </summary>
-        int m_databaseStringHash;
+        int DatabaseStringHash
+        {
+            get { return ExportVisitorHelpers.GetStableHash( ServerName + DatabaseName ); }
+        }
 
         /// <summary>
         /// Set to a formatter that outputs data that is not specially formatted for any output
@@ -54,10 +59,6 @@ namespace SelsaRen.Log.Classes.Exporters
         public BeforeAfterSqlExportVisitor( string fileName, bool isServerUnderEvaluation )
             : base( fileName, isServerUnderEvaluation, null )
         {                        
-            // This hash keys every operation and detail INSERT and the database row. It depends on
-            // String.GetHashCode producing the same value every time the hash is taken, so it is
-            // only consistent within a runtime that keeps that value stable.
-            m_databaseStringHash = ( ServerName + DatabaseName ).GetHashCode();            
         }
 
         /// <summary>
@@ -145,7 +146,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // null name is registered as an empty string.
             WriteLineRaw( string.Format( DATABASE_INSERT_SCRIPT, m_companyName,
                 ( ServerName ?? string.Empty ).Replace( "'", "''" ),
-                ( DatabaseName ?? string.Empty ).Replace( "'", "''" ), m_databaseStringHash ) );
+                ( DatabaseName ?? string.Empty ).Replace( "'", "''" ), DatabaseStringHash ) );
             WriteGo();
             WriteEmptyLineRaw();
 
@@ -286,7 +287,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // values must follow the column order of _BEFORE_AFTER_DETAIL.
             WriteRaw( "INSERT INTO " + m_companyName + "_BEFORE_AFTER_DETAIL VALUES(" +
                 m_formatter.FormatToRaw( lsn ) + ", " +
-                m_formatter.FormatToRaw( m_databaseStringHash ) + ", " +
+                m_formatter.FormatToRaw( DatabaseStringHash ) + ", " +
                 m_formatter.FormatToRaw( rowOrdinal ) + ", " +
                 m_formatter.FormatToRaw( lineNumber ) + ", " +
                 m_formatter.FormatToRaw( isPrimaryKey ) + ", " +
@@ -374,7 +375,7 @@ namespace SelsaRen.Log.Classes.Exporters
             // Output the operation header
             WriteLineRaw( "INSERT INTO " + m_companyName + "_BEFORE_AFTER_OPERATION VALUES(" +                 
                 m_formatter.FormatToRaw( operation.Lsn ) + ", " +
-                m_formatter.FormatToRaw( m_databaseStringHash ) + ", " +
+                m_formatter.FormatToRaw( DatabaseStringHash ) + ", " +
                 ( operation.Transaction.BeginTime.HasValue ? m_formatter.FormatToRaw( ExportVisitorHelpers.DateToSqlString( operation.Transaction.BeginTime.Value ) ) : "NULL" ) + ", " +
                 m_formatter.FormatToRaw( ExportVisitorHelpers.GetOperationTypeName( operation.OperationType ) ) + ", " +
                 m_formatter.FormatToRaw( schemaName ) + ", " +

@@ -446,6 +446,20 @@ namespace SelsaRen.Log.Classes.Exporters
 		}
 
 		/// <summary>
+		/// Gets a hash of the text that is the same in every run and on every runtime, which
+		/// String.GetHashCode is not, so rows exported by separate runs key the same database row
+		/// </summary>
+		/// <param name="text">Text to hash</param>
+		/// <returns>Hash of the text</returns>
+		public static int GetStableHash(string text)
+		{
+			int hash = 0;
+			foreach (char c in text)
+				hash = unchecked(hash * 31 + c);
+			return hash;
+		}
+
+		/// <summary>
 		/// Gets transaction string
 		/// </summary>
 		/// <param name="state">Transaction state</param>
