@@ -283,6 +283,10 @@ namespace SelsaRen.Tests
             FieldComparer[] wrongTable = new FieldFilterParser().FieldFilterParse(new[] { "[Nope].[X] = '1'" }, database);
             var unquoted = new FieldFilterParser();
             FieldComparer[] wrongValue = unquoted.FieldFilterParse(new[] { "[Orders].[Amount] = 5" }, database);
+            var unfinished = new FieldFilterParser();
+            FieldComparer[] noValue = unfinished.FieldFilterParse(new[] { "[Orders].[Amount] >" }, database);
+            FieldComparer[] noOperator = new FieldFilterParser().FieldFilterParse(new[] { "[Orders].[Amount]" }, database);
+            FieldComparer[] shortValue = new FieldFilterParser().FieldFilterParse(new[] { "[Orders].[Amount] >'1'" }, database);
 
             Assert.Equal(3, parsed.Length);
             Assert.Equal(DmlFilterFieldComparisonOperator.GreaterThan, parsed[0].ComparisonOp);
@@ -298,6 +302,10 @@ namespace SelsaRen.Tests
             Assert.Null(wrongTable);
             Assert.Null(wrongValue);
             Assert.NotEmpty(unquoted.ParseError);
+            Assert.Null(noValue);
+            Assert.NotEmpty(unfinished.ParseError);
+            Assert.Null(noOperator);
+            Assert.Null(shortValue);
         }
 
         [Fact]

@@ -256,7 +256,11 @@ namespace SelsaRen.Log.Classes.Cli
                 }
                 index++;
             }
-            return parseResult;
+            // The text ended before the value: the operator or the quoted value is missing.
+            m_parseError = op.Length == 0
+                ? string.Format(Properties.CliStrings.FieldFilterParserWrongOperator, op, fieldFilter)
+                : string.Format(Properties.CliStrings.FieldFilterParserValueFormatWrong, value, fieldFilter);
+            return false;
         }
 
         /// <summary>
@@ -350,8 +354,9 @@ namespace SelsaRen.Log.Classes.Cli
                     }
 
                     // LIKE matches in any letter case but needs whitespace right after it, so
-                    // "LIKE'a%'" is not read as LIKE. Index then points at that whitespace.
-                    if (fieldFilter.Substring(index, 4).ToUpper(CultureInfo.InvariantCulture).Equals(OPERATOR_LIKE))
+                    // "LIKE'a%'" is not read as LIKE. Index then points at that whitespace. Fewer
+                    // than four characters left cannot be LIKE.
+                    if (index + 4 <= fieldFilter.Length && fieldFilter.Substring(index, 4).ToUpper(CultureInfo.InvariantCulture).Equals(OPERATOR_LIKE))
                     {
                         int nextCharPosition = index + 4;
                         if (nextCharPosition < fieldFilter.Length && InIgnoreParseCharList(fieldFilter[nextCharPosition]))
