@@ -286,10 +286,10 @@ namespace SelsaRen.Log.Classes.Exporters
 
                         OutputColumnChange( field.Name, oldValue, isInsert, newValue, !isInsert );
                     }
-                    
-                    // operation footer
-                    OutputOperationFooter();
                 }
+
+                // operation footer, also for a row that is not valid, whose element stays empty
+                OutputOperationFooter();
             }
         }
 
