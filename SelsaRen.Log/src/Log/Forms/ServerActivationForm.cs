@@ -320,6 +320,10 @@ namespace SelsaRen.Log.Forms
             {
                 Logger.Exception(ex);
                 PopulateDataFromManagers(item, false, false, ex.Message);
+                // The row shows its error as soon as the grid is refreshed; a form already closed
+                // has no grid to refresh.
+                if (IsHandleCreated)
+                    BeginInvoke(new Action(UpdateGrid));
             }
         }
 
@@ -419,13 +423,14 @@ namespace SelsaRen.Log.Forms
             // With no resolver, DTDs and external entities in the file are not fetched while it
             // loads.
             doc.XmlResolver = null;
-            // Read through a stream: a path string would be taken as a URI, which turns the
-            // application folder's backslashes into separators on Mono.
-            using (var stream = File.OpenRead(s_serverExplorerFilename))
-                doc.Load(stream);
-            // A bad entry stops loading at that point. Servers read before it stay in the list.
+            // A file that cannot be read or a bad entry stops loading at that point. Servers read
+            // before it stay in the list.
             try
             {
+                // Read through a stream: a path string would be taken as a URI, which turns the
+                // application folder's backslashes into separators on Mono.
+                using (var stream = File.OpenRead(s_serverExplorerFilename))
+                    doc.Load(stream);
                 foreach (XmlNode item in doc.GetElementsByTagName("Database"))
                 {
                     ActivationStatusInfo info = new ActivationStatusInfo(new CurrentSession() { AsXml = item.OuterXml });
