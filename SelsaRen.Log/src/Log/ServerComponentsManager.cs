@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 
 using SelsaRen.Common.Ssc;
 using SelsaRen.Log.Gui.Properties;
@@ -202,6 +203,16 @@ namespace SelsaRen.Log
         }
 
         /// <summary>
+        /// Quotes one argument of the helper's command line so that the helper reads it as
+        /// written: a quote is escaped, and backslashes before a quote or at the end are doubled.
+        /// </summary>
+        private static string QuoteArgument(string value)
+        {
+            return "\"" + Regex.Replace(Regex.Replace(value ?? string.Empty, @"(\\*)""", "$1$1\\\""),
+                @"(\\+)$", "$1$1") + "\"";
+        }
+
+        /// <summary>
         /// Attempts to install / uninstall server-side components on <paramref name="database"/>
         /// by running the server-side components manager
         /// </summary>
@@ -223,16 +234,17 @@ namespace SelsaRen.Log
             // Six quoted arguments, in a fixed order the helper program depends on: install type
             // as an integer, server, Windows-authentication flag, user, password, components
             // version. For example, an install with version 5 starts with "0" and ends with "5".
-            // The Boolean flag is written as "True" or "False".
+            // The Boolean flag is written as "True" or "False". Each value is escaped, so a quote
+            // or backslash in it cannot end its argument or start another.
             processStartInfo.Arguments = string.Format(
             CultureInfo.InvariantCulture,
-            "\"{0}\" \"{1}\" \"{2}\" \"{3}\" \"{4}\" \"{5}\"",
-                    ((int)installType).ToString(CultureInfo.InvariantCulture),
-                    database.Properties.server,
-                    database.Properties.ntAuthentication.ToString(CultureInfo.InvariantCulture),
-                    database.Properties.user,
-                    database.Properties.password,
-                    componentsVersion.ToString(CultureInfo.InvariantCulture)
+            "{0} {1} {2} {3} {4} {5}",
+                    QuoteArgument(((int)installType).ToString(CultureInfo.InvariantCulture)),
+                    QuoteArgument(database.Properties.server),
+                    QuoteArgument(database.Properties.ntAuthentication.ToString(CultureInfo.InvariantCulture)),
+                    QuoteArgument(database.Properties.user),
+                    QuoteArgument(database.Properties.password),
+                    QuoteArgument(componentsVersion.ToString(CultureInfo.InvariantCulture))
             );
 
             if (LogGuiUtils.IsElevationNeeded(database))
