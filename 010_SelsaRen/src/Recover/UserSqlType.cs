@@ -11,8 +11,7 @@ namespace SelsaRen.Recover
 		{
 			// Base types for user types are not resolved during static analysis.
 			m_fullTypeName = fullTypeName;
-			// The baseTypeName argument is ignored, and BaseTypeName always equals FullTypeName.
-			m_baseTypeName = m_fullTypeName;
+			m_baseTypeName = baseTypeName;
 			m_nullable = nullable;
 		}
 
