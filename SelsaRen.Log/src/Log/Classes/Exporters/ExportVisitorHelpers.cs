@@ -455,7 +455,7 @@ namespace SelsaRen.Log.Classes.Exporters
 		{
 			int hash = 0;
 			foreach (char c in text)
-				hash = unchecked(hash * 31 + c);
+				Hasher.Combine(ref hash, c);
 			return hash;
 		}
 
